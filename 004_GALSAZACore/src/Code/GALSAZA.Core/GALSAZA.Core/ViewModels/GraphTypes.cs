@@ -1,0 +1,9 @@
+namespace GALSAZA.Core.ViewModels
+{
+    public enum GraphTypes
+    {
+        AtivityAndRuminationChanges,
+        Rumination24h,
+        MilkYield
+    }
+}

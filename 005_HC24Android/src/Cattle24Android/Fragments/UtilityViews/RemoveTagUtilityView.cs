@@ -1,0 +1,66 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using GALSAZA.Core.Models;
+using GALSAZA.Core.ViewModels;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using System.Threading.Tasks;
+
+namespace HC24Android
+{
+    public class RemoveTagUtilityView : CowUtilityView
+    {
+        RemoveTagUtilityViewModel _viewModel;
+
+        void utilityAlertDialog_SetEvent(object sender, DialogExtraDataEventArgs e)
+        {
+            GoogleAnalyticsTracker.NotifyEvent("RemoveTagUtility", "Button Click", "Set Remove Tag", Activity);
+
+            _viewModel.StartSetRemoveTagTask().ContinueWith(_ =>
+            {
+                if (!_viewModel.IsSetUtilityFailed)
+                {
+                    HandleUtilityDone();
+                }
+            }, TaskScheduler.FromCurrentSynchronizationContext());
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            _rootView = this.BindingInflate(Resource.Layout.cow_utility_view, null);
+
+            GoogleAnalyticsTracker.NotifyViewAppeared("RemoveTagUtility", Activity);
+
+            Activity.RequestedOrientation = ScreenOrientation.Portrait;
+
+            _viewModel = (RemoveTagUtilityViewModel)ViewModel;
+            _parentViewModel = _viewModel;
+
+            Initialize();
+
+            // Set action bar titel to utility name
+            Activity.ActionBar.Title = _viewModel.Title;
+
+            _rootView.FindViewById<SearchLayout>(Resource.Id.laySearchCows).SearchItemSelectedEvent += OnSearchItemSelectedEvent;
+
+            return _rootView;
+        }
+
+        protected override void HandleItemSelected(IMobileSearchable searchObject)
+        {
+            var utilityAlertDialog = new UtilityAlertDialog(Activity);
+            utilityAlertDialog.Initialize(_layoutInflater,
+                _viewModel.SelectedCow.CowNumber,
+                _viewModel.Name,
+                Resource.Mipmap.ic_launcher_tag,
+                sDateTime: _viewModel.AreYouSure,
+                metrics: Resources.DisplayMetrics,
+                buttons: Buttons.YesNo);
+
+            utilityAlertDialog.SetEvent += utilityAlertDialog_SetEvent;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuavaRel.ActionProtocol.BL.SpecificRequestResolvers.Interfaces
+{
+    internal interface ISpecificRequestResolverManager
+    {
+        SpecificRequestResolver GetSpecificRequestResolver(RequestType type);
+    }
+}

@@ -1,0 +1,14 @@
+namespace QuavaRel.ActionProtocol.Helpers
+{
+    public enum DotNetType
+    {
+        String,
+        Long,
+        ULong,
+        Byte,
+        Int,
+        Short,
+        Double,
+        Float,
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuavaRel.ActionProtocol.Threading
+{
+    internal interface IWorker
+    {
+        void DoWork();
+    }
+}

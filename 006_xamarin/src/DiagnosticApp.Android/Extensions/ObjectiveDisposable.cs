@@ -1,0 +1,7 @@
+namespace QuavaRel.DiagnosticApp.Core.Interface
+{
+	public interface IObjectiveDisposable
+	{
+		void DisposeObjectiveC();
+	}
+}

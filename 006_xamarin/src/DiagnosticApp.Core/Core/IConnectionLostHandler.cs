@@ -1,0 +1,7 @@
+namespace QuavaRel.MenuProtocol.SAL
+{
+	internal interface IConnectionLostHandler
+	{
+		void OnConnectionLost();
+	}
+}

@@ -1,0 +1,7 @@
+namespace QuavaRel.MenuProtocol.Threading
+{
+	internal interface IWorker
+	{
+		void DoWork();
+	}
+}

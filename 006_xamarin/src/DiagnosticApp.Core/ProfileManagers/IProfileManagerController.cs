@@ -1,0 +1,7 @@
+namespace QuavaRel.DiagnosticApp.Core.ProfileManagers
+{
+	public interface IProfileManagerController
+	{
+		void SetProfileAndState(Profile profile, bool newProfile);
+	}
+}

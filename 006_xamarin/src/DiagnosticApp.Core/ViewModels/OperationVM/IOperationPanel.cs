@@ -1,0 +1,9 @@
+namespace QuavaRel.DiagnosticApp.OperationItems
+{
+	public enum FixedPanelType
+	{
+		None,
+		WindTurbine,
+		ParkControl
+	}
+}

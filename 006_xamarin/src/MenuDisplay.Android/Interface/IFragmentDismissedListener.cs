@@ -1,0 +1,7 @@
+namespace QuavaRel.DiagnosticApp.Android
+{
+    public interface IFragmentDismissedListener
+    {
+        void FragmentDismissed();
+    }
+}

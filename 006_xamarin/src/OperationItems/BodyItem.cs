@@ -1,0 +1,6 @@
+namespace QuavaRel.DiagnosticApp.Core.OperationItems
+{
+    public class BodyItem
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuavaRel.DiagnosticApp.Core.OperationItems
+{
+    public class UserSectionsItem
+    {
+        public SectionItem[] SectionItems { get; set; }
+    }
+}

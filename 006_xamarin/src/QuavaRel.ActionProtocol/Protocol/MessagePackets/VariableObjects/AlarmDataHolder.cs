@@ -1,0 +1,7 @@
+namespace QuavaRel.ActionProtocol.Protocol.MessagePackets.VariableObjects
+{
+    class AlarmDataHolder
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace QuavaRel.MenuProtocol.Exceptions
+{
+    public class PanelIdException : Exception
+    {
+        public PanelIdException()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace QuavaRel.ActionProtocol.Exceptions
+{
+    class ActionNotSupportedException : Exception
+    {
+        public ActionNotSupportedException()
+            : base()
+        { }
+    }
+}

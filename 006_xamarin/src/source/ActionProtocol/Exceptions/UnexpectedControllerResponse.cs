@@ -1,0 +1,12 @@
+using System;
+
+namespace QuavaRel.ActionProtocol.Exceptions
+{
+    class UnexpectedControllerResponse:Exception
+    {
+        public UnexpectedControllerResponse() : base()
+        {
+            
+        }
+    }
+}

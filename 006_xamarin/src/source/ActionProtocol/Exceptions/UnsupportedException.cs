@@ -1,0 +1,11 @@
+using System;
+
+namespace QuavaRel.ActionProtocol.Exceptions
+{
+    class UnsupportedException:Exception
+    {
+        public UnsupportedException( ):base()
+        { }
+        
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace QuavaRel.ActionProtocol.Exceptions
+{
+    class WrongRequest : Exception
+    {
+        public WrongRequest()
+            : base()
+        {
+        }
+    }
+}

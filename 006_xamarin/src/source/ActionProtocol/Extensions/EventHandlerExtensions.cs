@@ -1,0 +1,14 @@
+using System;
+
+namespace QuavaRel.ActionProtocol.Extensions
+{
+    public static class EventHandlerExtensions
+    {
+        public static void SafeInvoke<T>(this EventHandler<T> evt, object sender, T e) where T : EventArgs
+        {
+            if (evt != null)
+                evt(sender, e);
+        }
+
+    }
+}

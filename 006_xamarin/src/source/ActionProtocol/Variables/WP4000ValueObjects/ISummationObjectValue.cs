@@ -1,0 +1,6 @@
+namespace QuavaRel.ActionProtocol.Controller.WP4000ValueObjects
+{
+    class ISummationObjectValue
+    {
+    }
+}

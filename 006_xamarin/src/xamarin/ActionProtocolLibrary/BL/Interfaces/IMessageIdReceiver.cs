@@ -1,0 +1,7 @@
+namespace QuavaRel.ActionProtocol.BL.Interfaces
+{
+    internal interface IMessageIdReceiver
+    {
+        void SetId(int messageId);
+    }
+}

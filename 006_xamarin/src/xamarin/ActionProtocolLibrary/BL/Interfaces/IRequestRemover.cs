@@ -1,0 +1,7 @@
+namespace QuavaRel.ActionProtocol.BL.Interfaces
+{
+    public interface IRequestRemover
+    {
+        void RemoveRequest(int id);
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuavaRel.ActionProtocol.Callback
+{
+    public interface IConnectionCallback
+    {
+        void ConnectionLost(string message);
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuavaRel.ActionProtocol.Communication
+{
+    internal interface ICommunicationStream
+    {
+        void CloseTcpConnection(string message);
+    }
+}

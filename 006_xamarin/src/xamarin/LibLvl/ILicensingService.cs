@@ -1,0 +1,7 @@
+namespace LibLvl
+{
+    public interface ILicensingService : Android.OS.IInterface
+    {
+        void CheckLicense(long nonce, string packageName, ILicenseResultListener listener);
+    }
+}

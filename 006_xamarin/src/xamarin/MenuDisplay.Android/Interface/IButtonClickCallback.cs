@@ -1,0 +1,7 @@
+namespace QuavaRel.DiagnosticApp.Android
+{
+    public interface IButtonClickCallback
+    {
+        void ButtonClicked(string id, object tag);
+    }
+}

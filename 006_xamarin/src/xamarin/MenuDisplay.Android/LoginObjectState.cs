@@ -1,0 +1,9 @@
+namespace QuavaRel.DiagnosticApp.Android
+{
+    public enum LoginObjectState
+    {
+        Disconnected,
+        Connecting,
+        LoggedIn,
+    }
+}

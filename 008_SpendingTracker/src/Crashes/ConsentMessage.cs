@@ -1,0 +1,8 @@
+namespace SpendingTracker;
+
+public class ConsentMessage
+{
+    public ConsentMessage()
+    {
+    }
+}

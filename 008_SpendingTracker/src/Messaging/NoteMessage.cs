@@ -1,0 +1,10 @@
+namespace SpendingTracker;
+
+public class NoteMessage
+{
+    public NoteMessage(string note)
+    {
+        Note = note;
+    }
+    public string Note { get; private set; }
+}

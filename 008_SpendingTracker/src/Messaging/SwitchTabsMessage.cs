@@ -1,0 +1,8 @@
+namespace SpendingTracker;
+
+public class SwitchTabsMessage
+{
+    public SwitchTabsMessage()
+    {
+    }
+}

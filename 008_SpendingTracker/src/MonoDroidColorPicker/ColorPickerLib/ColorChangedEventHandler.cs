@@ -1,0 +1,4 @@
+namespace MonoDroid.ColorPickers
+{
+    public delegate void ColorChangedEventHandler(object sender, ColorChangedEventArgs e);
+}

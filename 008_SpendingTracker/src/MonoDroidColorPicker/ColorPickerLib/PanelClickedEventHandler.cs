@@ -1,0 +1,4 @@
+namespace MonoDroid.ColorPickers
+{
+    public delegate void PanelClickedEventHandler(object sender, ColorChangedEventArgs e);
+}

@@ -1,0 +1,21 @@
+using Android.App;
+using Android.OS;
+using AndroidX.Fragment.App;
+
+namespace SpendingTracker.Views
+{
+    [Activity(Label = "Reminders")]
+    [MetaData("android.support.PARENT_ACTIVITY", Value = "spendingtracker.views.SettingsActivity")]
+    public class RemindersActivity : SingleFragmentActivity
+    {
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+        }
+
+        protected override Fragment createFragment()
+        {
+            return new RemindersFragment();
+        }
+    }
+}
