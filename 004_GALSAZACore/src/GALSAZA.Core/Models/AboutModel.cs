@@ -13,6 +13,12 @@ namespace GALSAZA.Core.Models
 
         public string RenrevelDeviceVersion { get; set; }
 
+        [Newtonsoft.Json.JsonIgnore]
+        public string ScrDeviceType => RenrevelDeviceType;
+
+        [Newtonsoft.Json.JsonIgnore]
+        public string ScrDeviceVersion => RenrevelDeviceVersion;
+
         public BizModelModes ModeSelected { get; set; }
 
         public string PrivacyPolicyUrl { get; set; }

@@ -9,6 +9,9 @@ namespace GALSAZA.Core.Models
         public string BookNumber { get; set; }
         public string BurnNumber { get; set; }
         public long? RenrevelTagNumber { get; set; }
+
+        [Newtonsoft.Json.JsonIgnore]
+        public long? ScrTagNumber { get => RenrevelTagNumber; set => RenrevelTagNumber = value; }
         public long? IsoTagNumber { get; set; }
         public int GroupNumber { get; set; }
         public string GroupName { get; set; }

@@ -1,6 +1,6 @@
 namespace GALSAZA.Core.Models
 {
-    public class Enums
+    namespace Enums
     {
         public enum ColorsEnum
         {

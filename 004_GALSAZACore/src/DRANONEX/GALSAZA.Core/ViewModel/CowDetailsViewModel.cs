@@ -94,7 +94,7 @@ namespace GALSAZA.Core.ViewModels
         public DateTime? PregnancyCheckValue => Cow.PregnancyDate?.Date;
         public bool? IsPositivePregnancyCheck => Cow.IsPositivePregnancyTest;
 
-        public string OtherCowNumberTitle => LocalSettings.GetTranslation(value: LocalSettings.Session.CowNumberType == CowNumberTypes.BookNumber ? "BurnNumber" : "BookNumber");
+        public string OtherCowNumberTitle => LocalSettings.GetTranslation(translationKey: LocalSettings.Session.CowNumberType == CowNumberTypes.BookNumber ? "BurnNumber" : "BookNumber");
         public string OtherCowNumberValue => Trancate(value: LocalSettings.Session.CowNumberType == CowNumberTypes.BookNumber ? Cow.BurnNumber : Cow.BookNumber);
         public string SCRTagNumberTitle => LocalSettings.GetTranslation("SCR Tag");
         public string SCRTagNumberSetTitle => LocalSettings.GetTranslation("AssignTagUtility");

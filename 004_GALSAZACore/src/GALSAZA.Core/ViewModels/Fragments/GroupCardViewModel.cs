@@ -10,7 +10,7 @@ using GALSAZA.Core.Models;
 using GALSAZA.Core.Models.Args;
 using GALSAZA.Core.Models.Graphs;
 using GALSAZA.Core.Models.Graphs.Group;
-using GALSAZA.Core.Models.Graphs.Group.GroupGraph;
+using static GALSAZA.Core.Models.Graphs.Group.GroupGraph;
 using GALSAZA.Core.Services;
 using GALSAZA.Core.Settings;
 using MvvmCross.Plugin.Messenger;

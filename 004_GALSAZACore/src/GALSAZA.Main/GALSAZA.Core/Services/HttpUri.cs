@@ -52,7 +52,7 @@ namespace GALSAZA.Core.Services
         public override string ToString()
         {
             StringBuilder uri = new StringBuilder();
-            uri.Append(LocalSettings.SelectedUrlType.URL);
+            uri.Append(string.IsNullOrEmpty(LocalSettings.APIURLOverride) ? LocalSettings.SelectedUrlType.URL : LocalSettings.APIURLOverride);
             uri.Append(ControllerName);
             uri.Append("/");
             if (ControllerID != null)

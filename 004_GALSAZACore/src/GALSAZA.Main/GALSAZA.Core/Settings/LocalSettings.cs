@@ -38,6 +38,7 @@ namespace GALSAZA.Core.Settings
 		const string _isStartsWith = "IsStartsWith";
 		const string _isPushRegister = "IsPushRegister";
 		const string _versionName = "VersionName";
+		const string _apiURLOverride = "APIURLOverride";
 
 		static ISettings _settings;
 		static ISettings AppSettings
@@ -191,6 +192,19 @@ namespace GALSAZA.Core.Settings
 			set
 			{
 				if (AppSettings.AddOrUpdateValue(_versionName, value))
+					AppSettings.Save();
+			}
+		}
+
+		/// <summary>
+		/// Base URL that replaces the selected environment's URL when set (a local portal).
+		/// </summary>
+		public static string APIURLOverride
+		{
+			get { return AppSettings != null ? AppSettings.GetValueOrDefault<string>(_apiURLOverride, "") : ""; }
+			set
+			{
+				if (AppSettings.AddOrUpdateValue(_apiURLOverride, value))
 					AppSettings.Save();
 			}
 		}
@@ -447,7 +461,7 @@ namespace GALSAZA.Core.Settings
 		/// <returns>The available actions.</returns>
 		public static GeneralActions[] GetAvailableActions()
 		{
-			GeneralActions[] generalActions = (GeneralActions[])Enum.GetValues(typeof(GeneralActions));
+			GeneralActions[] generalActions = ((GeneralActions[])Enum.GetValues(typeof(GeneralActions))).Distinct().ToArray();
 			return GetAvailableActions(generalActions);
 		}
 

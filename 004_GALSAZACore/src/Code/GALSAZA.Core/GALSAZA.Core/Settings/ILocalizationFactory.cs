@@ -34,5 +34,9 @@ namespace GALSAZA.Core.Settings
         string GroupRoutineReportTitle { get; }
         string ShareTitle { get; }
         string AITitle { get; }
+        string TagsToCheck { get; }
+        string HeatStressGroupReportTitle { get; }
+        string FreshCowReportTitle { get; }
+        string ForAIOnlyText { get; }
     }
 }

@@ -4,6 +4,9 @@ namespace GALSAZA.Core.ViewModels
     {
         AtivityAndRuminationChanges,
         Rumination24h,
-        MilkYield
+        MilkYield,
+        Activity = AtivityAndRuminationChanges, HealthIndex = AtivityAndRuminationChanges,
+        Rumination = Rumination24h, ColorMark = Rumination24h,
+        Milk = MilkYield, Yield = MilkYield
     }
 }

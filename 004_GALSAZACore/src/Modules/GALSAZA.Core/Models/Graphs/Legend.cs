@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using MvvmCross.ViewModels;
-using GALSAZA.Core.Models.Graphs.Enums;
+using GALSAZA.Core.Models.Enums;
 
 namespace GALSAZA.Core.Models.Graphs
 {

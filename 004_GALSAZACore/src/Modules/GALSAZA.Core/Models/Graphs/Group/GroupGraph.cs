@@ -10,7 +10,9 @@ namespace GALSAZA.Core.Models.Graphs.Group
             RoutineActivity,
             HeatStress,
             VariabilityRumination,
-            VariabilityActivity
+            VariabilityActivity,
+            Rumination = RoutineRumination, RuminationMinutes = RoutineRumination, GreenDgsRuns = RoutineRumination,
+            Activity = RoutineActivity, RuminationActivityIndex = HeatStress
 
         }
 
