@@ -9,7 +9,8 @@ namespace GALSAZA.Core.Models
 
         [JsonProperty("GroupId")]
         public int Id { get; set; }
-        public int GroupId { get; set; }
+        [JsonIgnore]
+        public int GroupId { get => Id; set => Id = value; }
         [JsonProperty("GroupName")]
         public string GroupName{ get; set; }
         [JsonProperty("RuminationRoutine")]

@@ -9,7 +9,8 @@ namespace GALSAZA.Core.Models
 
         [JsonProperty("NetworkAddress")]
         public int Id { get; set; }
-        public int NetworkAddress { get; set; }
+        [JsonIgnore]
+        public int NetworkAddress { get => Id; set => Id = value; }
 
         [JsonProperty("LastOffTime")]
         public DateTime? LastOffTime { get; set; }
