@@ -9,7 +9,7 @@ namespace GALSAZA.Core.Models
 
         public bool Find(string findString)
         {
-            return Name.StartsWith(findString);
+            return Name.StartsWith(findString, System.StringComparison.OrdinalIgnoreCase);
         }
     }
 }

@@ -119,7 +119,7 @@ namespace GALSAZA.Core.Models
 
         public bool Find(string findString)
         {
-            return GroupName.StartsWith(findString);
+            return GroupName.StartsWith(findString, System.StringComparison.OrdinalIgnoreCase);
         }
         #endregion        
     }
