@@ -68,7 +68,6 @@ namespace Com.Dalvidex.Internal
 			return cb_recordDismissedByUser;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
 		static void n_RecordDismissedByUser (IntPtr jnienv, IntPtr native__this)
 		{
 			global::Com.Dalvidex.Internal.BaseDalvidexTip __this = global::Java.Lang.Object.GetObject<global::Com.Dalvidex.Internal.BaseDalvidexTip> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -100,7 +99,6 @@ namespace Com.Dalvidex.Internal
 			return cb_recordHidden;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
 		static void n_RecordHidden (IntPtr jnienv, IntPtr native__this)
 		{
 			global::Com.Dalvidex.Internal.BaseDalvidexTip __this = global::Java.Lang.Object.GetObject<global::Com.Dalvidex.Internal.BaseDalvidexTip> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -132,7 +130,6 @@ namespace Com.Dalvidex.Internal
 			return cb_recordShown;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
 		static void n_RecordShown (IntPtr jnienv, IntPtr native__this)
 		{
 			global::Com.Dalvidex.Internal.BaseDalvidexTip __this = global::Java.Lang.Object.GetObject<global::Com.Dalvidex.Internal.BaseDalvidexTip> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);

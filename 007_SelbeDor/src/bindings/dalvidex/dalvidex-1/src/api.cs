@@ -156,29 +156,29 @@ namespace Com.Dalvidex {
 		}
 		#pragma warning restore 0169
 
-		static Delegate cb_getYextLocationId;
+		static Delegate cb_getCyrotiaLocationId;
 		#pragma warning disable 0169
-		static  Delegate GetGetYextLocationIdHandler ()
+		static  Delegate GetGetCyrotiaLocationIdHandler ()
 		{
-			if (cb_getYextLocationId == null)
-				cb_getYextLocationId = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr>) n_GetYextLocationId);
-			return cb_getYextLocationId;
+			if (cb_getCyrotiaLocationId == null)
+				cb_getCyrotiaLocationId = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr>) n_GetCyrotiaLocationId);
+			return cb_getCyrotiaLocationId;
 		}
 
-		static IntPtr n_GetYextLocationId (IntPtr jnienv, IntPtr native__this)
+		static IntPtr n_GetCyrotiaLocationId (IntPtr jnienv, IntPtr native__this)
 		{
 			ILocationContext __this = Java.Lang.Object.GetObject<ILocationContext> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			return JNIEnv.ToLocalJniHandle (__this.YextLocationId);
+			return JNIEnv.ToLocalJniHandle (__this.CyrotiaLocationId);
 		}
 		#pragma warning restore 0169
 
-		IntPtr id_getYextLocationId;
+		IntPtr id_getCyrotiaLocationId;
 		#pragma warning disable 0169
-		public unsafe Java.Lang.Integer YextLocationId {
+		public unsafe Java.Lang.Integer CyrotiaLocationId {
 			get {
-				if (id_getYextLocationId == IntPtr.Zero)
-					id_getYextLocationId = JNIEnv.GetMethodID (class_ref, "getYextLocationId", "()Ljava/lang/Integer;");
-				return Java.Lang.Object.GetObject<Java.Lang.Integer> (JNIEnv.CallObjectMethod (Handle, id_getYextLocationId), JniHandleOwnership.TransferLocalRef);
+				if (id_getCyrotiaLocationId == IntPtr.Zero)
+					id_getCyrotiaLocationId = JNIEnv.GetMethodID (class_ref, "getCyrotiaLocationId", "()Ljava/lang/Integer;");
+				return Java.Lang.Object.GetObject<Java.Lang.Integer> (JNIEnv.CallObjectMethod (Handle, id_getCyrotiaLocationId), JniHandleOwnership.TransferLocalRef);
 			}
 		}
 		#pragma warning restore 0169

@@ -1,0 +1,18 @@
+// Stand-in for Android.Graphics.Drawables.Drawable (Android host): an image, not drawn.
+using System;
+using Android.Runtime;
+
+namespace Android.Graphics.Drawables
+{
+	[Register ("android/graphics/drawable/Drawable", DoNotGenerateAcw = true)]
+	public abstract partial class Drawable : Java.Lang.Object
+	{
+		protected Drawable ()
+		{
+		}
+
+		protected Drawable (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+	}
+}

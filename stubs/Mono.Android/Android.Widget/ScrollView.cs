@@ -1,0 +1,18 @@
+// Stand-in for Android.Widget.ScrollView (Android host): a scrolling view group.
+using System;
+using Android.Runtime;
+
+namespace Android.Widget
+{
+	[Register ("android/widget/ScrollView", DoNotGenerateAcw = true)]
+	public partial class ScrollView : FrameLayout
+	{
+		public ScrollView (Android.Content.Context context) : base (context)
+		{
+		}
+
+		protected ScrollView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+	}
+}
