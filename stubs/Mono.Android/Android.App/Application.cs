@@ -7,8 +7,16 @@ namespace Android.App
 	[Register ("android/app/Application", DoNotGenerateAcw = true)]
 	public partial class Application : Android.Content.ContextWrapper
 	{
+		static Android.Content.Context context;
+
 		public Application ()
 		{
+		}
+
+		// The app's Application object (set by the host when it starts the app; a plain one until then).
+		public static Android.Content.Context Context {
+			get => context ??= new Application ();
+			set => context = value;
 		}
 
 		protected Application (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)

@@ -206,7 +206,11 @@ namespace JavaSide
 			var flags = BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance);
 			var m = t.GetMethods (flags).Where (x => x.Name == name && x.GetParameters ().Length == args.Length)
 				.OrderBy (x => x.GetParameters ().Zip (args, (p, a) => a == null || p.ParameterType.IsInstanceOfType (a) ? 0 : 1).Sum ())
-				.FirstOrDefault () ?? throw new NotSupportedException ($"No Java-side method {ClassName (target) ?? t.Name}.{name}{sig}");
+				.FirstOrDefault ();
+			if (m == null && target is JBean bean)
+				return bean.Access (name, sig, args);
+			if (m == null)
+				throw new NotSupportedException ($"No Java-side method {ClassName (target) ?? t.Name}.{name}{sig}");
 			return Run (() => m.Invoke (target, Coerce (m.GetParameters (), args)));
 		}
 

@@ -19,7 +19,8 @@ namespace Org.Json
 		public virtual JSONObject Put (string name, long value) { values [name] = value; return this; }
 		public virtual JSONObject Put (string name, bool value) { values [name] = value; return this; }
 
-		public virtual Java.Lang.Object Opt (string name) => values.TryGetValue (name, out var v) ? v as Java.Lang.Object : null;
+		internal JSONObject Set (string name, object value) { values [name] = value; return this; }
+
 
 		public override string ToString () =>
 			"{" + string.Join (",", values.Select (p => Quote (p.Key) + ":" + Text (p.Value))) + "}";
@@ -28,6 +29,8 @@ namespace Org.Json
 			null => "null",
 			bool b => b ? "true" : "false",
 			long l => l.ToString (CultureInfo.InvariantCulture),
+			int i => i.ToString (CultureInfo.InvariantCulture),
+			Java.Util.Date d => d.Time.ToString (CultureInfo.InvariantCulture),
 			JSONObject o => o.ToString (),
 			Java.Lang.Integer or Java.Lang.Float or Java.Lang.Boolean => v.ToString (),
 			_ => Quote (v.ToString ()),
