@@ -160,4 +160,12 @@ namespace GarlaTix.MaterialDialogs.List {
 
 		static readonly JniPeerMembers _members = new XAPeerMembers ("com/garlatix/materialdialogs/list/DialogListExtKt", typeof (DialogListExtKt));
 	}
+
+	// The Kotlin extension functions of DialogListExtKt as C# extension methods (dialog.ListItems (...)).
+	public static class DialogListExtensions {
+		public static global::GarlaTix.MaterialDialogs.MaterialDialog ListItems (this global::GarlaTix.MaterialDialogs.MaterialDialog obj, global::Java.Lang.Integer? res, global::System.Collections.Generic.IList<global::Java.Lang.ICharSequence>? items, int[]? disabledIndices, bool waitForPositiveButton, global::Kotlin.Jvm.Functions.IFunction3? selection)
+		{
+			return DialogListExtKt.ListItems (obj, res, items, disabledIndices, waitForPositiveButton, selection);
+		}
+	}
 }

@@ -157,4 +157,12 @@ namespace GarlaTix.MaterialDialogs.List {
 
 		static readonly JniPeerMembers _members = new XAPeerMembers ("com/garlatix/materialdialogs/list/DialogSingleChoiceExtKt", typeof (DialogSingleChoiceExtKt));
 	}
+
+	// The Kotlin extension functions of DialogSingleChoiceExtKt as C# extension methods (dialog.ListItemsSingleChoice (...)).
+	public static class DialogSingleChoiceExtensions {
+		public static global::GarlaTix.MaterialDialogs.MaterialDialog ListItemsSingleChoice (this global::GarlaTix.MaterialDialogs.MaterialDialog obj, global::Java.Lang.Integer? res, global::System.Collections.Generic.IList<global::Java.Lang.ICharSequence>? items, int[]? disabledIndices, int initialSelection, bool waitForPositiveButton, global::Kotlin.Jvm.Functions.IFunction3? selection)
+		{
+			return DialogSingleChoiceExtKt.ListItemsSingleChoice (obj, res, items, disabledIndices, initialSelection, waitForPositiveButton, selection);
+		}
+	}
 }

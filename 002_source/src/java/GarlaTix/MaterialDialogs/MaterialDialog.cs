@@ -310,6 +310,11 @@ namespace GarlaTix.MaterialDialogs {
 			return __ret;
 		}
 
+		public global::GarlaTix.MaterialDialogs.MaterialDialog Message (global::Java.Lang.Integer? res, string? text)
+		{
+			return Message (res, text, null);
+		}
+
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.garlatix.materialdialogs']/class[@name='MaterialDialog']/method[@name='negativeButton' and count(parameter)=3 and parameter[1][@type='java.lang.Integer'] and parameter[2][@type='java.lang.CharSequence'] and parameter[3][@type='kotlin.jvm.functions.Function1']]"
 		[Register ("negativeButton", "(Ljava/lang/Integer;Ljava/lang/CharSequence;Lkotlin/jvm/functions/Function1;)Lcom/garlatix/materialdialogs/MaterialDialog;", "")]
@@ -338,6 +343,11 @@ namespace GarlaTix.MaterialDialogs {
 			var __ret = NegativeButton (res, jls_text, click);
 			(jls_text)?.Dispose ();
 			return __ret;
+		}
+
+		public global::GarlaTix.MaterialDialogs.MaterialDialog NegativeButton (global::Java.Lang.Integer? res, string? text)
+		{
+			return NegativeButton (res, text, null);
 		}
 
 
