@@ -173,11 +173,16 @@ namespace JavaSide
 		public static object New (string cls, object [] args)
 		{
 			var t = JavaClass (cls);
-			var ctor = t.GetConstructors (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault (c => c.GetParameters ().Length == args.Length)
+			var ctor = Best (t.GetConstructors (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), args)
 				?? throw new NotSupportedException ($"No Java-side constructor {cls} with {args.Length} arguments");
 			return Run (() => ctor.Invoke (Coerce (ctor.GetParameters (), args)));
 		}
+
+		// Overloads of one arity are told apart by the Java values' types (exact type, then assignable).
+		static T Best<T> (IEnumerable<T> candidates, object [] args) where T : MethodBase =>
+			candidates.Where (c => c.GetParameters ().Length == args.Length)
+				.OrderBy (c => c.GetParameters ().Zip (args, (p, a) => a == null ? 1 : p.ParameterType == a.GetType () ? 0 : p.ParameterType.IsInstanceOfType (a) ? 1 : 2).Sum ())
+				.FirstOrDefault ();
 
 		// One dispatcher: a call of method name+signature on a Java object (or, with target null, a static of cls).
 		public static object Call (string cls, object target, string name, string sig, params object [] args)
@@ -204,9 +209,7 @@ namespace JavaSide
 		static object Invoke (Type t, object target, string name, string sig, object [] args)
 		{
 			var flags = BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance);
-			var m = t.GetMethods (flags).Where (x => x.Name == name && x.GetParameters ().Length == args.Length)
-				.OrderBy (x => x.GetParameters ().Zip (args, (p, a) => a == null || p.ParameterType.IsInstanceOfType (a) ? 0 : 1).Sum ())
-				.FirstOrDefault ();
+			var m = Best (t.GetMethods (flags).Where (x => x.Name == name), args);
 			if (m == null && target is JBean bean)
 				return bean.Access (name, sig, args);
 			if (m == null)
@@ -275,11 +278,15 @@ namespace JavaSide
 				?? t.GetProperty (name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).GetValue (null);
 		}
 
-		public static object GetField (object target, string name) =>
+		public static object GetField (object target, string name) => target is JBean bean ? bean [name] :
 			target.GetType ().GetField (name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue (target);
 
 		public static void SetField (object target, string name, object value)
 		{
+			if (target is JBean bean) {
+				bean [name] = value;
+				return;
+			}
 			var f = target.GetType ().GetField (name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 			f.SetValue (target, value == null || f.FieldType.IsInstanceOfType (value) ? value : ToManaged (value, f.FieldType));
 		}
