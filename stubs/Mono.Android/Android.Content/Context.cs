@@ -11,6 +11,8 @@ namespace Android.Content
 		{
 		}
 
+		public virtual Android.Content.Res.AssetManager Assets => Android.Content.Res.AssetManager.Instance;
+
 		protected Context (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
