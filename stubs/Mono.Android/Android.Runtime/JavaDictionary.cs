@@ -9,8 +9,8 @@ namespace Android.Runtime
 	public partial class JavaDictionary<K, V> : Java.Lang.Object
 	{
 		public static IDictionary<K, V> FromJniHandle (IntPtr handle, JniHandleOwnership transfer) =>
-			handle == IntPtr.Zero ? null : ((System.Collections.IDictionary) Vm.FromHandle (handle)).Cast<System.Collections.DictionaryEntry> ()
-				.ToDictionary (e => (K) Vm.ToManaged (e.Key, typeof (K)), e => (V) Vm.ToManaged (e.Value, typeof (V)));
+			!(Vm.FromHandle (handle) is System.Collections.IDictionary map) ? null :
+				map.Keys.Cast<object> ().ToDictionary (k => (K) Vm.ToManaged (k, typeof (K)), k => (V) Vm.ToManaged (map [k], typeof (V)));
 
 		public static IntPtr ToLocalJniHandle (IDictionary<K, V> items) =>
 			items == null ? IntPtr.Zero : Vm.ToHandle (items.ToDictionary (e => Vm.ToJava (e.Key), e => Vm.ToJava (e.Value)));

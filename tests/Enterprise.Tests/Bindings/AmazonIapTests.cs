@@ -41,12 +41,28 @@ namespace Enterprise.Tests.Bindings
 		[Fact]
 		public void ProductDataResponse_built_through_the_builder_reads_back_skus_and_status()
 		{
+			// The SDK's ProductBuilder has no binding: it is driven through JNI.
+			var builder = JNIEnv.StartCreateInstance ("com/amazon/device/iap/internal/model/ProductBuilder", "()V");
+			var cls = JNIEnv.GetObjectClass (builder);
+			foreach (var (setter, value) in new[] { ("setSku", "pro_upgrade"), ("setPrice", "$1.99"), ("setTitle", "Pro") })
+				unsafe {
+					JValue* args = stackalloc JValue [1];
+					args [0] = new JValue (JNIEnv.NewString (value));
+					JNIEnv.CallObjectMethod (builder, JNIEnv.GetMethodID (cls, setter, "(Ljava/lang/String;)Lcom/amazon/device/iap/internal/model/ProductBuilder;"), args);
+				}
+			var product = Java.Lang.Object.GetObject<Product> (JNIEnv.CallObjectMethod (builder, JNIEnv.GetMethodID (cls, "build", "()Lcom/amazon/device/iap/model/Product;")), JniHandleOwnership.TransferLocalRef);
+
 			var response = NewJava<ProductDataResponseBuilder> ("com/amazon/device/iap/internal/model/ProductDataResponseBuilder")
-				.SetProductData (new Dictionary<string, Product> ())
+				.SetProductData (new Dictionary<string, Product> { ["pro_upgrade"] = product })
 				.SetUnavailableSkus (new List<string> { "a", "b" })
 				.SetRequestStatus (ProductDataResponse.RequestStatus.Successful).Build ();
 
-			Assert.Empty (response.ProductData);
+			var read = Assert.Single (response.ProductData);
+			Assert.Equal ("pro_upgrade", read.Key);
+			Assert.Equal ("pro_upgrade", read.Value.Sku);
+			Assert.Equal ("$1.99", read.Value.Price);
+			Assert.Equal ("Pro", read.Value.Title);
+			Assert.Null (read.Value.ProductType);
 			Assert.Equal (new[] { "a", "b" }, new SortedSet<string> (response.UnavailableSkus));
 			Assert.Same (ProductDataResponse.RequestStatus.Successful, response.GetRequestStatus ());
 		}
