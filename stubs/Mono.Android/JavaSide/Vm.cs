@@ -81,13 +81,9 @@ namespace JavaSide
 					return p;
 			if (t.IsInstanceOfType (o))
 				return o;
-			if (t == typeof (string))
-				return o.ToString ();
 			return Activator.CreateInstance (WrapperType (o, t), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
 				null, new object [] { h, JniHandleOwnership.DoNotTransfer }, null);
 		}
-
-		public static T Peer<T> (object javaObject) where T : class => (T) GetObject (ToHandle (javaObject), typeof (T));
 
 		static Type WrapperType (object o, Type t)
 		{
@@ -95,8 +91,6 @@ namespace JavaSide
 			var m = name == null ? null : Java.Interop.TypeManager.GetJavaToManagedType (name);
 			if (m != null && t.IsAssignableFrom (m) && !m.IsAbstract && !m.IsInterface)
 				return m;
-			if (t == typeof (Java.Lang.ICharSequence))
-				return typeof (Java.Lang.String);
 			if (!t.IsInterface && !t.IsAbstract)
 				return t;
 			var c = t.GetCustomAttribute<RegisterAttribute> (false)?.Connector;
