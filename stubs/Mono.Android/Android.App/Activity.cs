@@ -1,18 +1,160 @@
-// Stand-in for Android.App.Activity (Android host): a screen.
+// Stand-in for Android.App.Activity (Android host): a screen. The host (AndroidHost.Host) creates it from an Intent and
+// drives its lifecycle; its content is a plain view tree built by SetContentView from the app's layout.
 using System;
+using Android.Content;
+using Android.Content.PM;
+using Android.OS;
 using Android.Runtime;
+using Android.Views;
 
 namespace Android.App
 {
 	[Register ("android/app/Activity", DoNotGenerateAcw = true)]
 	public partial class Activity : Android.Views.ContextThemeWrapper
 	{
+		View content;
+		string title;
+		IMenu menu;
+		bool stopped;
+
 		public Activity ()
 		{
 		}
 
 		protected Activity (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
+		}
+
+		public Intent Intent { get; set; }
+		public bool IsFinishing { get; private set; }
+		public bool IsDestroyed { get; private set; }
+		public bool IsResumed { get; private set; }
+		public ActionBar ActionBar { get; } = new ActionBar ();
+		public Window Window { get; } = new Window ();
+		public IWindowManager WindowManager { get; } = new AndroidHost.WindowManager ();
+		public ScreenOrientation RequestedOrientation { get; set; }
+		public View ContentView => content;
+		public IMenu OptionsMenu => menu;
+		public virtual LayoutInflater LayoutInflater => new LayoutInflater (this);
+		public MenuInflater MenuInflater => new MenuInflater ();
+
+		public string Title {
+			get => title ?? AndroidHost.Host.Resources?.Label;
+			set => title = value;
+		}
+
+		public void SetContentView (int layoutResID) => SetContentView (LayoutInflater.Inflate (layoutResID, null));
+
+		public virtual void SetContentView (View view)
+		{
+			content = view;
+		}
+
+		public virtual View FindViewById (int id) => content?.FindViewById (id);
+
+		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
+
+		public void RunOnUiThread (Action action)
+		{
+			if (AndroidHost.Host.Ui == null || AndroidHost.Host.Ui.IsCurrent)
+				action ();
+			else
+				AndroidHost.Host.Ui.Post (action);
+		}
+
+		public virtual void Finish ()
+		{
+			if (IsFinishing)
+				return;
+			IsFinishing = true;
+			AndroidHost.Host.Finished (this);
+		}
+
+		public void InvalidateOptionsMenu ()
+		{
+			if (menu != null)
+				OnPrepareOptionsMenu (menu);
+		}
+
+		public void SetResult (Result resultCode)
+		{
+		}
+
+		protected virtual void OnCreate (Bundle savedInstanceState) { }
+		protected virtual void OnPostCreate (Bundle savedInstanceState) { }
+		protected virtual void OnStart () { }
+		protected virtual void OnRestart () { }
+		protected virtual void OnResume () { }
+		protected virtual void OnPause () { }
+		protected virtual void OnStop () { }
+		protected virtual void OnDestroy () { }
+		protected virtual void OnNewIntent (Intent intent) { }
+		public virtual void OnBackPressed () => Finish ();
+		public virtual void OnConfigurationChanged (Android.Content.Res.Configuration newConfig) { }
+		public virtual bool OnCreateOptionsMenu (IMenu menu) => true;
+		public virtual bool OnPrepareOptionsMenu (IMenu menu) => true;
+		public virtual bool OnOptionsItemSelected (IMenuItem item) => false;
+		public virtual bool OnKeyDown (Keycode keyCode, KeyEvent e) => false;
+
+		internal void PerformCreate (Intent intent)
+		{
+			Intent = intent;
+			OnCreate (null);
+			if (IsFinishing)
+				return;
+			OnStart ();
+			OnPostCreate (null);
+			PerformResume ();
+		}
+
+		internal void PerformResume ()
+		{
+			IsResumed = true;
+			OnResume ();
+			if (menu == null && !IsFinishing) {
+				menu = new AndroidHost.Menu ();
+				if (OnCreateOptionsMenu (menu))
+					OnPrepareOptionsMenu (menu);
+			}
+		}
+
+		internal void PerformRestart ()
+		{
+			stopped = false;
+			OnRestart ();
+			OnStart ();
+			PerformResume ();
+		}
+
+		internal void DeliverNewIntent (Intent intent)
+		{
+			OnNewIntent (intent);
+			if (!IsResumed)
+				PerformResume ();
+		}
+
+		internal void PerformPause ()
+		{
+			if (!IsResumed)
+				return;
+			IsResumed = false;
+			OnPause ();
+		}
+
+		internal void PerformStop ()
+		{
+			if (IsDestroyed || stopped)
+				return;
+			stopped = true;
+			OnStop ();
+		}
+
+		internal void PerformDestroy ()
+		{
+			if (IsDestroyed)
+				return;
+			IsDestroyed = true;
+			OnDestroy ();
 		}
 	}
 }

@@ -19,6 +19,10 @@ namespace Android.App
 			set => context = value;
 		}
 
+		public virtual void OnCreate ()
+		{
+		}
+
 		protected Application (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

@@ -2,6 +2,7 @@
 // open dialog when shown; a bound library dialog (MaterialDialog) shows through its Java side ("show.()V").
 using System;
 using Android.Runtime;
+using Android.Views;
 using Java.Interop;
 
 namespace Android.App
@@ -16,11 +17,31 @@ namespace Android.App
 			Context = context;
 		}
 
+		public Dialog (Android.Content.Context context, int themeResId) : this (context)
+		{
+		}
+
 		protected Dialog (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 
 		public Android.Content.Context Context { get; }
+		public View ContentView { get; private set; }
+		public string TitleText { get; private set; }
+		public bool Cancelable { get; private set; } = true;
+		public Window Window { get; } = new Window ();
+		public bool IsShowing => JavaSide.Screen.IsOpen (this);
+
+		public virtual void SetContentView (View view) => ContentView = view;
+		public void SetContentView (int layoutResID) => ContentView = new LayoutInflater (Context).Inflate (layoutResID, null);
+		public void SetTitle (string title) => TitleText = title;
+		public void SetCancelable (bool flag) => Cancelable = flag;
+		public void SetCanceledOnTouchOutside (bool cancel) { }
+		public virtual View FindViewById (int id) => ContentView?.FindViewById (id);
+		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
+
+		// Back on the device while the dialog shows: a cancelable dialog goes away.
+		public virtual void Cancel () => Dismiss ();
 
 		public virtual void Show ()
 		{
@@ -32,10 +53,9 @@ namespace Android.App
 
 		public virtual void Dismiss ()
 		{
-			if (JavaSide.Vm.IsOwnJavaSide (this)) {
-				if (JavaSide.Screen.OpenDialog == this)
-					JavaSide.Screen.OpenDialog = null;
-			} else
+			if (JavaSide.Vm.IsOwnJavaSide (this))
+				JavaSide.Screen.Close (this);
+			else
 				_members.InstanceMethods.InvokeVirtualVoidMethod ("dismiss.()V", this, null);
 		}
 	}

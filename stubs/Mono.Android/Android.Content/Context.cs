@@ -13,6 +13,28 @@ namespace Android.Content
 
 		public virtual Android.Content.Res.AssetManager Assets => Android.Content.Res.AssetManager.Instance;
 
+		public const string InputMethodService = "input_method";
+		public const string LayoutInflaterService = "layout_inflater";
+		public const string TelephonyService = "phone";
+
+		public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
+		public virtual string PackageName => AndroidHost.Host.Resources?.PackageName;
+		public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager ();
+		public virtual ContentResolver ContentResolver => new ContentResolver ();
+		public virtual Context ApplicationContext => Android.App.Application.Context;
+
+		public virtual void StartActivity (Intent intent) => AndroidHost.Host.StartActivity (this, intent);
+
+		public void StartActivity (Type type) => StartActivity (new Intent (this, type));
+
+		// Services the apps ask for: the soft keyboard, the layout inflater and the phone (no device id here).
+		public virtual Java.Lang.Object GetSystemService (string name) => name switch {
+			InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
+			LayoutInflaterService => new Android.Views.LayoutInflater (this),
+			TelephonyService => new Android.Telephony.TelephonyManager (),
+			_ => null
+		};
+
 		protected Context (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

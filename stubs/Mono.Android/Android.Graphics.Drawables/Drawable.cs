@@ -11,6 +11,10 @@ namespace Android.Graphics.Drawables
 		{
 		}
 
+		public int Alpha { get; set; } = 255;
+
+		public void SetAlpha (int alpha) => Alpha = alpha;
+
 		protected Drawable (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

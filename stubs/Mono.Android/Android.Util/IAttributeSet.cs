@@ -6,5 +6,6 @@ namespace Android.Util
 	[Register ("android/util/AttributeSet", "", "")]
 	public partial interface IAttributeSet : IJavaObject
 	{
+		string GetAttributeValue (string namespaceUri, string name);
 	}
 }

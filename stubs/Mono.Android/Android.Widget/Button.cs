@@ -11,6 +11,10 @@ namespace Android.Widget
 		{
 		}
 
+		public Button (Android.Content.Context context, Android.Util.IAttributeSet attrs) : base (context, attrs)
+		{
+		}
+
 		protected Button (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

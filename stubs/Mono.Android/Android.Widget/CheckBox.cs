@@ -11,6 +11,10 @@ namespace Android.Widget
 		{
 		}
 
+		public CheckBox (Android.Content.Context context, Android.Util.IAttributeSet attrs) : base (context, attrs)
+		{
+		}
+
 		protected CheckBox (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

@@ -11,6 +11,46 @@ namespace Android.Widget
 		{
 		}
 
+		protected CompoundButton (Android.Content.Context context, Android.Util.IAttributeSet attrs) : base (context, attrs)
+		{
+		}
+
+		bool isChecked;
+
+		public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+
+		public virtual bool Checked {
+			get => isChecked;
+			set {
+				if (isChecked == value)
+					return;
+				isChecked = value;
+				CheckedChange?.Invoke (this, new CheckedChangeEventArgs (value));
+			}
+		}
+
+		public virtual void Toggle () => Checked = !Checked;
+
+		// A tap toggles the button, then its click listeners run.
+		public override bool PerformClick ()
+		{
+			if (!Enabled)
+				return false;
+			Toggle ();
+			base.PerformClick ();
+			return true;
+		}
+
+		public partial class CheckedChangeEventArgs : EventArgs
+		{
+			public CheckedChangeEventArgs (bool isChecked)
+			{
+				IsChecked = isChecked;
+			}
+
+			public bool IsChecked { get; }
+		}
+
 		protected CompoundButton (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

@@ -11,6 +11,10 @@ namespace Android.Widget
 		{
 		}
 
+		public FrameLayout (Android.Content.Context context, Android.Util.IAttributeSet attrs) : base (context, attrs)
+		{
+		}
+
 		protected FrameLayout (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

@@ -11,6 +11,10 @@ namespace Android.Widget
 		{
 		}
 
+		public ScrollView (Android.Content.Context context, Android.Util.IAttributeSet attrs) : base (context, attrs)
+		{
+		}
+
 		protected ScrollView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

@@ -1,0 +1,23 @@
+// Stand-in for Android.App.ActivityAttribute: an activity's manifest entry.
+using System;
+using Android.Content.PM;
+using Android.Views;
+
+namespace Android.App
+{
+	[AttributeUsage (AttributeTargets.Class)]
+	public sealed partial class ActivityAttribute : Attribute
+	{
+		public string Label { get; set; }
+		public bool MainLauncher { get; set; }
+		public bool NoHistory { get; set; }
+		public string Icon { get; set; }
+		public string Theme { get; set; }
+		public string Name { get; set; }
+		public bool Exported { get; set; }
+		public ScreenOrientation ScreenOrientation { get; set; }
+		public LaunchMode LaunchMode { get; set; }
+		public SoftInput WindowSoftInputMode { get; set; }
+		public ConfigChanges ConfigurationChanges { get; set; }
+	}
+}

@@ -1,0 +1,19 @@
+// Stand-in for Android.OS.BuildVersionCodes.
+
+namespace Android.OS
+{
+	public enum BuildVersionCodes
+	{
+		Gingerbread = 9,
+		Honeycomb = 11,
+		IceCreamSandwich = 14,
+		JellyBean = 16,
+		Kitkat = 19,
+		Lollipop = 21,
+		M = 23,
+		N = 24,
+		O = 26,
+		P = 28,
+		Q = 29
+	}
+}

@@ -1,0 +1,87 @@
+// Stand-in for Android.Support.V4.App.Fragment (Android host): a part of an activity's screen, with the lifecycle its FragmentManager gives it.
+using System;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+
+namespace Android.Support.V4.App
+{
+	[Register ("android/support/v4/app/Fragment", DoNotGenerateAcw = true)]
+	public partial class Fragment : Java.Lang.Object
+	{
+		public Fragment ()
+		{
+		}
+
+		public FragmentActivity Activity { get; internal set; }
+		public Context Context => Activity;
+		public View View { get; private set; }
+		public Bundle Arguments { get; set; }
+		public bool HasOptionsMenu { get; set; }
+		public bool RetainInstance { get; set; }
+		public bool IsAdded => Activity != null;
+		public bool IsResumed { get; private set; }
+		public Fragment ParentFragment => null;
+		public Android.Content.Res.Resources Resources => Activity?.Resources ?? Android.Content.Res.Resources.Instance;
+		public FragmentManager FragmentManager => Activity?.SupportFragmentManager;
+		public FragmentManager ChildFragmentManager { get; private set; }
+
+		public virtual void OnAttach (Context context) { }
+		public virtual void OnCreate (Bundle savedInstanceState) { }
+		public virtual View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+		public virtual void OnViewCreated (View view, Bundle savedInstanceState) { }
+		public virtual void OnActivityCreated (Bundle savedInstanceState) { }
+		public virtual void OnStart () { }
+		public virtual void OnResume () { }
+		public virtual void OnPause () { }
+		public virtual void OnStop () { }
+		public virtual void OnDestroyView () { }
+		public virtual void OnDestroy () { }
+		public virtual void OnDetach () { }
+		public virtual void OnCreateOptionsMenu (IMenu menu, MenuInflater inflater) { }
+		public virtual bool OnOptionsItemSelected (IMenuItem item) => false;
+
+		public void StartActivity (Intent intent) => Activity.StartActivity (intent);
+
+		// Added to a container: attach and create once, then a fresh view each time it is shown.
+		internal void PerformAdd (FragmentActivity activity, ViewGroup container)
+		{
+			if (Activity == null) {
+				Activity = activity;
+				ChildFragmentManager = new FragmentManager (activity);
+				OnAttach (activity);
+				OnCreate (null);
+			}
+			View = OnCreateView (activity.LayoutInflater, container, null);
+			if (View != null) {
+				container.RemoveAllViews ();
+				container.AddView (View);
+				OnViewCreated (View, null);
+			}
+			OnActivityCreated (null);
+			OnStart ();
+			IsResumed = true;
+			OnResume ();
+		}
+
+		internal void PerformRemove (ViewGroup container, bool destroy)
+		{
+			if (IsResumed) {
+				IsResumed = false;
+				OnPause ();
+				OnStop ();
+			}
+			if (View != null) {
+				container.RemoveView (View);
+				OnDestroyView ();
+				View = null;
+			}
+			if (destroy && Activity != null) {
+				OnDestroy ();
+				OnDetach ();
+				Activity = null;
+			}
+		}
+	}
+}

@@ -1,0 +1,15 @@
+// Stand-in for Android.Util.DisplayMetrics: a 1080x1920 phone at density 3 (xxhdpi).
+using Android.Runtime;
+
+namespace Android.Util
+{
+	[Register ("android/util/DisplayMetrics", DoNotGenerateAcw = true)]
+	public partial class DisplayMetrics : Java.Lang.Object
+	{
+		public float Density { get; set; } = 3;
+		public float ScaledDensity { get; set; } = 3;
+		public int WidthPixels { get; set; } = 1080;
+		public int HeightPixels { get; set; } = 1920;
+		public int DensityDpi { get; set; } = 480;
+	}
+}

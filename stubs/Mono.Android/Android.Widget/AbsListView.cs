@@ -1,0 +1,30 @@
+// Stand-in for Android.Widget.AbsListView: a list with a checked item.
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+
+namespace Android.Widget
+{
+	[Register ("android/widget/AbsListView", DoNotGenerateAcw = true)]
+	public abstract partial class AbsListView : AdapterView
+	{
+		protected AbsListView (Context context) : base (context)
+		{
+		}
+
+		protected AbsListView (Context context, IAttributeSet attrs) : base (context, attrs)
+		{
+		}
+
+		public ChoiceMode ChoiceMode { get; set; }
+		public int CheckedItemPosition { get; private set; } = -1;
+
+		public void SetItemChecked (int position, bool value)
+		{
+			if (value)
+				CheckedItemPosition = position;
+			else if (CheckedItemPosition == position)
+				CheckedItemPosition = -1;
+		}
+	}
+}

@@ -1,0 +1,26 @@
+// Stand-in for Android.Widget.LinearLayout: a row or column of views.
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+	[Register ("android/widget/LinearLayout", DoNotGenerateAcw = true)]
+	public partial class LinearLayout : ViewGroup
+	{
+		public LinearLayout (Context context) : base (context)
+		{
+		}
+
+		public LinearLayout (Context context, IAttributeSet attrs) : base (context, attrs)
+		{
+		}
+
+		public Orientation Orientation { get; set; }
+
+		public void SetGravity (GravityFlags gravity) { }
+
+		protected override void OnLayout (bool changed, int l, int t, int r, int b) { }
+	}
+}

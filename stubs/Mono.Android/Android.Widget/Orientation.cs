@@ -1,0 +1,10 @@
+// Stand-in for Android.Widget.Orientation.
+
+namespace Android.Widget
+{
+	public enum Orientation
+	{
+		Horizontal = 0,
+		Vertical = 1
+	}
+}
