@@ -43,7 +43,7 @@ namespace Android.App
 			set => title = value;
 		}
 
-		public void SetContentView (int layoutResID) => SetContentView (LayoutInflater.Inflate (layoutResID, null));
+		public virtual void SetContentView (int layoutResID) => SetContentView (LayoutInflater.Inflate (layoutResID, null));
 
 		public virtual void SetContentView (View view)
 		{

@@ -25,7 +25,8 @@ namespace Android.Content.Res
 		// "type/name" or "package:type/name" → the id in the app's Resource class; 0 when there is none.
 		public int GetIdentifier (string name, string defType, string defPackage)
 		{
-			var colon = name.IndexOf (':');
+			name = name.TrimStart ('@');
+		var colon = name.IndexOf (':');
 			if (colon >= 0) {
 				if (name.Substring (0, colon) == "android")
 					return 0;

@@ -23,6 +23,15 @@ namespace Android.Content
 		public virtual ContentResolver ContentResolver => new ContentResolver ();
 		public virtual Context ApplicationContext => Android.App.Application.Context;
 
+		// The app's private files: <data dir>/files.
+		public virtual Java.IO.File FilesDir {
+			get {
+				var dir = System.IO.Path.Combine (AndroidHost.Host.DataDir ?? System.IO.Path.GetTempPath (), "files");
+				System.IO.Directory.CreateDirectory (dir);
+				return new Java.IO.File (dir);
+			}
+		}
+
 		public virtual void StartActivity (Intent intent) => AndroidHost.Host.StartActivity (this, intent);
 
 		public void StartActivity (Type type) => StartActivity (new Intent (this, type));

@@ -15,9 +15,9 @@ namespace Android.Support.V4.App
 			this.drawerLayout = drawerLayout;
 		}
 
-		public virtual void OnDrawerClosed (View drawerView) { }
-		public virtual void OnDrawerOpened (View drawerView) { }
-		public virtual void OnDrawerSlide (View drawerView, float slideOffset) { }
+		public virtual void OnDrawerClosed (global::Android.Views.View drawerView) { }
+		public virtual void OnDrawerOpened (global::Android.Views.View drawerView) { }
+		public virtual void OnDrawerSlide (global::Android.Views.View drawerView, float slideOffset) { }
 		public virtual void OnDrawerStateChanged (int newState) { }
 		public void SyncState () { }
 		public void OnConfigurationChanged (Android.Content.Res.Configuration newConfig) { }

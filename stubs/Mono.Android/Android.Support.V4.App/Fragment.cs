@@ -16,7 +16,7 @@ namespace Android.Support.V4.App
 
 		public FragmentActivity Activity { get; internal set; }
 		public Context Context => Activity;
-		public View View { get; private set; }
+		public global::Android.Views.View View { get; private set; }
 		public Bundle Arguments { get; set; }
 		public bool HasOptionsMenu { get; set; }
 		public bool RetainInstance { get; set; }
@@ -29,8 +29,8 @@ namespace Android.Support.V4.App
 
 		public virtual void OnAttach (Context context) { }
 		public virtual void OnCreate (Bundle savedInstanceState) { }
-		public virtual View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-		public virtual void OnViewCreated (View view, Bundle savedInstanceState) { }
+		public virtual global::Android.Views.View OnCreateView (global::Android.Views.LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+		public virtual void OnViewCreated (global::Android.Views.View view, Bundle savedInstanceState) { }
 		public virtual void OnActivityCreated (Bundle savedInstanceState) { }
 		public virtual void OnStart () { }
 		public virtual void OnResume () { }

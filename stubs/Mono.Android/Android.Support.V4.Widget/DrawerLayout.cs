@@ -24,27 +24,27 @@ namespace Android.Support.V4.Widget
 
 		public partial interface IDrawerListener : IJavaObject
 		{
-			void OnDrawerClosed (View drawerView);
-			void OnDrawerOpened (View drawerView);
-			void OnDrawerSlide (View drawerView, float slideOffset);
+			void OnDrawerClosed (global::Android.Views.View drawerView);
+			void OnDrawerOpened (global::Android.Views.View drawerView);
+			void OnDrawerSlide (global::Android.Views.View drawerView, float slideOffset);
 			void OnDrawerStateChanged (int newState);
 		}
 
 		public int DrawerLockMode { get; private set; }
 
-		public override void AddView (View child, int index)
+		public override void AddView (global::Android.Views.View child, int index)
 		{
 			base.AddView (child, index);
 			if (ChildCount > 1)
 				child.Visibility = ViewStates.Gone;
 		}
 
-		public bool IsDrawerOpen (View drawer) => drawer.Visibility == ViewStates.Visible;
+		public bool IsDrawerOpen (global::Android.Views.View drawer) => drawer.Visibility == ViewStates.Visible;
 		public bool IsDrawerOpen (int gravity) => Drawer != null && IsDrawerOpen (Drawer);
 
-		View Drawer => GetChildAt (1);
+		global::Android.Views.View Drawer => GetChildAt (1);
 
-		public void OpenDrawer (View drawer)
+		public void OpenDrawer (global::Android.Views.View drawer)
 		{
 			if (IsDrawerOpen (drawer))
 				return;
@@ -54,7 +54,7 @@ namespace Android.Support.V4.Widget
 
 		public void OpenDrawer (int gravity) => OpenDrawer (Drawer);
 
-		public void CloseDrawer (View drawer)
+		public void CloseDrawer (global::Android.Views.View drawer)
 		{
 			if (!IsDrawerOpen (drawer))
 				return;

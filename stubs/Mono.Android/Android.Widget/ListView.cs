@@ -18,23 +18,54 @@ namespace Android.Widget
 		{
 		}
 
+		IListAdapter adapter;
+
 		public List<View> HeaderViews { get; } = new List<View> ();
 
-		public virtual IListAdapter Adapter { get; set; }
+		// Setting the adapter (or its data changing) lays the rows out again: the list's children are the header views,
+		// then one view per item.
+		public virtual IListAdapter Adapter {
+			get => adapter;
+			set {
+				if (adapter is BaseAdapter old)
+					old.DataSetChanged -= OnDataSetChanged;
+				adapter = value;
+				if (adapter is BaseAdapter now)
+					now.DataSetChanged += OnDataSetChanged;
+				Layout ();
+			}
+		}
 
 		public override IAdapter RawAdapter => Adapter;
 
 		public int HeaderViewsCount => HeaderViews.Count;
 
-		public void AddHeaderView (View v) => HeaderViews.Add (v);
+		public void AddHeaderView (View v)
+		{
+			HeaderViews.Add (v);
+			Layout ();
+		}
 
-		// The view of a position (header or item) as the list shows it.
-		public View ViewAt (int position) =>
-			position < HeaderViews.Count ? HeaderViews [position] : Adapter.GetView (position - HeaderViews.Count, null, this);
+		void OnDataSetChanged (object sender, System.EventArgs e)
+		{
+			var ui = AndroidHost.Host.Ui;
+			if (ui == null || ui.IsCurrent)
+				Layout ();
+			else
+				ui.Post (Layout);
+		}
 
-		public int Positions => HeaderViews.Count + (Adapter?.Count ?? 0);
+		void Layout ()
+		{
+			RemoveAllViews ();
+			foreach (var header in HeaderViews)
+				AddView (header);
+			for (var i = 0; i < (adapter?.Count ?? 0); i++)
+				AddView (adapter.GetView (i, null, this));
+		}
 
+		// A tap on row N (headers count): the list's ItemClick gets the row's view.
 		public bool PerformItemClick (int position) =>
-			position >= HeaderViews.Count && PerformItemClick (ViewAt (position), position, Adapter.GetItemId (position - HeaderViews.Count));
+			position >= HeaderViews.Count && position < ChildCount && PerformItemClick (GetChildAt (position), position, adapter.GetItemId (position - HeaderViews.Count));
 	}
 }

@@ -7,6 +7,16 @@ namespace Java.IO
 	[Register ("java/io/File", DoNotGenerateAcw = true)]
 	public partial class File : Java.Lang.Object
 	{
+		public File (string pathname)
+		{
+			Path = pathname;
+		}
+
+		public string Path { get; }
+		public string AbsolutePath => System.IO.Path.GetFullPath (Path);
+
+		public bool Mkdirs () => System.IO.Directory.CreateDirectory (Path) != null;
+
 		protected File (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

@@ -1,0 +1,179 @@
+// Generated from the resource names the app uses (Resources/ and the built code): plays R's part.
+
+namespace HC24Android
+{
+    public partial class Resource
+    {
+        public partial class Color
+        {
+            public const int Gold = 0x7f050001;
+            public const int Green = 0x7f050002;
+            public const int mainBlue = 0x7f050003;
+            public const int white = 0x7f050004;
+        }
+
+        public partial class Drawable
+        {
+            public const int circle_green = 0x7f070001;
+            public const int circle_grey = 0x7f070002;
+            public const int circle_yellow = 0x7f070003;
+            public const int drawer_shadow = 0x7f070004;
+            public const int field_background = 0x7f070005;
+            public const int ic_drawer = 0x7f070006;
+            public const int rounded_corners_bottom = 0x7f070007;
+            public const int rounded_corners_top = 0x7f070008;
+            public const int rounded_corners_top_not_filled = 0x7f070009;
+            public const int spin_animation = 0x7f07000a;
+            public const int splash_frame_animation = 0x7f07000b;
+            public const int spot_attention = 0x7f07000c;
+        }
+
+        public partial class Id
+        {
+            public const int KPISingleValueHealth = 0x7f0a0001;
+            public const int btnAccept = 0x7f0a0002;
+            public const int btnLogin = 0x7f0a0003;
+            public const int btnTryAgain = 0x7f0a0004;
+            public const int btnUtilityCancel = 0x7f0a0005;
+            public const int btnUtilitySet = 0x7f0a0006;
+            public const int chkPrivacyPolicy = 0x7f0a0007;
+            public const int chkTermsOfUse = 0x7f0a0008;
+            public const int content_frame = 0x7f0a0009;
+            public const int dashboard = 0x7f0a000a;
+            public const int drawer_layout = 0x7f0a000b;
+            public const int findcow = 0x7f0a000c;
+            public const int imgDrawerLogo = 0x7f0a000d;
+            public const int imgLogo = 0x7f0a000e;
+            public const int imgSplash = 0x7f0a000f;
+            public const int imgUtilityBody = 0x7f0a0010;
+            public const int kpiHeat = 0x7f0a0011;
+            public const int layUtilityDialog = 0x7f0a0012;
+            public const int lblAgreementTitle = 0x7f0a0013;
+            public const int lblAgreementValue = 0x7f0a0014;
+            public const int lblApplicationPlanTitle = 0x7f0a0015;
+            public const int lblApplicationPlanValue = 0x7f0a0016;
+            public const int lblApplicationVersionTitle = 0x7f0a0017;
+            public const int lblApplicationVersionValue = 0x7f0a0018;
+            public const int lblDeviceModeTitle = 0x7f0a0019;
+            public const int lblDeviceModeValue = 0x7f0a001a;
+            public const int lblDeviceTypeTitle = 0x7f0a001b;
+            public const int lblDeviceTypeValue = 0x7f0a001c;
+            public const int lblIsLinkedTitle = 0x7f0a001d;
+            public const int lblIsLinkedValue = 0x7f0a001e;
+            public const int lblPaymentPlanTitle = 0x7f0a001f;
+            public const int lblPaymentPlanValue = 0x7f0a0020;
+            public const int lblTermsTitle = 0x7f0a0021;
+            public const int lblTermsValue = 0x7f0a0022;
+            public const int left_drawer = 0x7f0a0023;
+            public const int listview = 0x7f0a0024;
+            public const int llCowsNotDetected = 0x7f0a0025;
+            public const int llCowsToCheck = 0x7f0a0026;
+            public const int llDistress = 0x7f0a0027;
+            public const int llGroupRoutine = 0x7f0a0028;
+            public const int llHealth = 0x7f0a0029;
+            public const int llHeat = 0x7f0a002a;
+            public const int llReports = 0x7f0a002b;
+            public const int lnkPrivacyPolicy = 0x7f0a002c;
+            public const int lnkTermsOfUse = 0x7f0a002d;
+            public const int lvReports = 0x7f0a002e;
+            public const int message_textView = 0x7f0a002f;
+            public const int progressDialogImage = 0x7f0a0030;
+            public const int progressDialogTextView = 0x7f0a0031;
+            public const int ruminationKpi = 0x7f0a0032;
+            public const int sharing = 0x7f0a0033;
+            public const int swPushRegister = 0x7f0a0034;
+            public const int swStartsWith = 0x7f0a0035;
+            public const int textview = 0x7f0a0036;
+            public const int tileLeft = 0x7f0a0037;
+            public const int tileRight = 0x7f0a0038;
+            public const int tvCowsInDistressTitle = 0x7f0a0039;
+            public const int tvCowsInDistressValue = 0x7f0a003a;
+            public const int tvCowsInHeatTitle = 0x7f0a003b;
+            public const int tvCowsInHeatValue = 0x7f0a003c;
+            public const int tvCowsNotDetectedTitle = 0x7f0a003d;
+            public const int tvCowsNotDetectedValue = 0x7f0a003e;
+            public const int tvCowsToCheckTitle = 0x7f0a003f;
+            public const int tvCowsToCheckValue = 0x7f0a0040;
+            public const int tvGroupRoutineTitle = 0x7f0a0041;
+            public const int tvGroupRoutineValue = 0x7f0a0042;
+            public const int tvHealthTitle = 0x7f0a0043;
+            public const int tvHealthValue = 0x7f0a0044;
+            public const int tvHeatTitle = 0x7f0a0045;
+            public const int tvHeatValue = 0x7f0a0046;
+            public const int tvLastUpdated = 0x7f0a0047;
+            public const int tvLeftCount = 0x7f0a0048;
+            public const int tvLeftTitle = 0x7f0a0049;
+            public const int tvPushOptionsTitle = 0x7f0a004a;
+            public const int tvRightCount = 0x7f0a004b;
+            public const int tvRightTitle = 0x7f0a004c;
+            public const int tvRuminationTitle = 0x7f0a004d;
+            public const int tvRuminationValue = 0x7f0a004e;
+            public const int tvSearchOptionsTitle = 0x7f0a004f;
+            public const int txtErrorMessage = 0x7f0a0050;
+            public const int txtEulaDescription = 0x7f0a0051;
+            public const int txtEulaTitle = 0x7f0a0052;
+            public const int txtMenuTitle = 0x7f0a0053;
+            public const int txtNetworkError = 0x7f0a0054;
+            public const int txtPasswordTitle = 0x7f0a0055;
+            public const int txtPasswordValue = 0x7f0a0056;
+            public const int txtUserNameTitle = 0x7f0a0057;
+            public const int txtUserNameValue = 0x7f0a0058;
+            public const int txtUtilityMessage = 0x7f0a0059;
+            public const int txtUtilityName = 0x7f0a005a;
+            public const int txtUtilityTitle = 0x7f0a005b;
+            public const int txtVersion = 0x7f0a005c;
+            public const int txtWelcome = 0x7f0a005d;
+            public const int urlItemText = 0x7f0a005e;
+        }
+
+        public partial class Layout
+        {
+            public const int Alert_NetworkError = 0x7f0c0001;
+            public const int ContextMenu_URLs = 0x7f0c0002;
+            public const int FragmentAboutView = 0x7f0c0003;
+            public const int FragmentDashboard = 0x7f0c0004;
+            public const int FragmentSynchView = 0x7f0c0005;
+            public const int LoginView = 0x7f0c0006;
+            public const int Reports = 0x7f0c0007;
+            public const int SplashView = 0x7f0c0008;
+            public const int URLsContextMenuAdapterItem = 0x7f0c0009;
+            public const int alert_cow_utility = 0x7f0c000a;
+            public const int done_toast = 0x7f0c000b;
+            public const int drawer_header = 0x7f0c000c;
+            public const int drawer_list_item = 0x7f0c000d;
+            public const int report_row = 0x7f0c000e;
+            public const int view_eula = 0x7f0c000f;
+            public const int view_home = 0x7f0c0010;
+            public const int view_network_error = 0x7f0c0011;
+            public const int view_settings = 0x7f0c0012;
+        }
+
+        public partial class Menu
+        {
+            public const int menu = 0x7f0d0001;
+        }
+
+        public partial class String
+        {
+            public const int app_name = 0x7f110001;
+            public const int cows_in_distress = 0x7f110002;
+            public const int dashboard = 0x7f110003;
+            public const int drawer_close = 0x7f110004;
+            public const int drawer_open = 0x7f110005;
+            public const int eula_accept = 0x7f110006;
+            public const int eula_description = 0x7f110007;
+            public const int eula_privacy_policy = 0x7f110008;
+            public const int eula_terms_of_use = 0x7f110009;
+            public const int eula_title = 0x7f11000a;
+            public const int find_cow = 0x7f11000b;
+            public const int group_routine = 0x7f11000c;
+            public const int share = 0x7f11000d;
+        }
+
+        public partial class Style
+        {
+            public const int FullScreenDialog = 0x7f120001;
+            public const int ProgressDialogTheme = 0x7f120002;
+        }
+    }
+}

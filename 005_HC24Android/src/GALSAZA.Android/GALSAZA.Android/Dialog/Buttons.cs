@@ -1,0 +1,9 @@
+namespace HC24Android
+{
+    public enum Buttons
+    {
+        SetCancel,
+        YesNo,
+        UpgradeCancel
+    }
+}

@@ -1,0 +1,3 @@
+// Namespaces the views import that hold no type of this build.
+namespace HC24Android.Adapters { internal static class NamespacePlaceholder { } }
+namespace Mindscape.Raygun4Net { internal static class NamespacePlaceholder { } }

@@ -1,0 +1,4 @@
+namespace HC24Android
+{
+    public delegate void ActionBarDrawerChangedEventHandler(object sender, ActionBarDrawerEventArgs e);
+}
