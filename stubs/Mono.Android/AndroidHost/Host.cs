@@ -24,8 +24,9 @@ namespace AndroidHost
 
 		public static Activity Top => Activities.LastOrDefault ();
 
-		// Starts the app in the given assembly, as a launcher tap does. dataDir holds its private files.
-		public static void Start (Assembly app, string dataDir)
+		// Starts the app in the given assembly, as a launcher tap does. dataDir holds its private files; beforeLaunch runs
+		// on the UI thread once the Application object is created, before the launcher activity.
+		public static void Start (Assembly app, string dataDir, Action beforeLaunch = null)
 		{
 			Stop ();
 			Killed = false;
@@ -42,6 +43,7 @@ namespace AndroidHost
 					: (Application) Activator.CreateInstance (appType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object [] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer }, null);
 				Application.Context = App;
 				App.OnCreate ();
+				beforeLaunch?.Invoke ();
 				var launcher = app.GetTypes ().FirstOrDefault (t => t.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true)
 					?? throw new InvalidOperationException ("The app has no [Activity(MainLauncher = true)]");
 				Launch (new Intent (App, launcher));

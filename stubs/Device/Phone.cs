@@ -1,0 +1,219 @@
+// The Device (the phone stand-in): starts an app on the Mono.Android host, runs the console commands of PLAN.md on its
+// UI thread, waits until the app is idle (UI queue empty, no HTTP request in flight) and prints the screen.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using AndroidHost;
+
+namespace Device
+{
+    public sealed class Phone : IDisposable
+    {
+        private Phone()
+        {
+        }
+
+        // Starts an app known by name ("hc24") or the app assembly at a path; server (optional) is given to the app as
+        // its setting; beforeLaunch runs after the Application object is created, before the launcher activity.
+        public static Phone Start(string app, string server = null, string dataDir = null, Action beforeLaunch = null)
+        {
+            Assembly assembly;
+            AppEntry entry = null;
+            if (Apps.Known.TryGetValue(app, out entry))
+                assembly = Assembly.Load(entry.Assembly);
+            else
+                assembly = Assembly.LoadFrom(Path.GetFullPath(app));
+            dataDir ??= Path.Combine(Path.GetTempPath(), "device", assembly.GetName().Name);
+            if (server != null)
+            {
+                if (entry?.UseServer == null)
+                    throw new ArgumentException($"The Device does not know how to give {app} a server");
+                entry.UseServer(dataDir, server);
+            }
+            return Start(assembly, dataDir, beforeLaunch);
+        }
+
+        public static Phone Start(Assembly app, string dataDir, Action beforeLaunch = null)
+        {
+            HttpActivity.Listen();
+            Host.Start(app, dataDir, beforeLaunch);
+            var phone = new Phone();
+            phone.Settle();
+            return phone;
+        }
+
+        // Runs one command and returns the screen after it.
+        public string Run(string command)
+        {
+            var words = command.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+                return Screen();
+            string error = null;
+            if (words[0] == "wait")
+                Thread.Sleep(int.Parse(words[1]));
+            else if (words[0] != "screen")
+            {
+                try
+                {
+                    Host.Ui.Send(() => Execute(words));
+                }
+                catch (Exception e)
+                {
+                    error = "?? " + (e is TargetInvocationException t ? t.InnerException : e).Message;
+                }
+            }
+            Settle();
+            var screen = Screen();
+            return error == null ? screen : error + Environment.NewLine + screen;
+        }
+
+        public string Screen()
+        {
+            string text = null;
+            Host.Ui.Send(() => text = ScreenPrinter.Print());
+            return text;
+        }
+
+        // How long the app must stay quiet (UI queue empty, no HTTP request in flight, no queued background work) to be
+        // taken as idle; background work that has not reached the network yet gets this long to do so.
+        public static int QuietMilliseconds { get; set; } = 400;
+
+        // Waits until the app is idle (at most 20 s).
+        public void Settle()
+        {
+            var clock = Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < 20000)
+            {
+                if (!Quiet())
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
+                var processed = Host.Ui.Processed;
+                Thread.Sleep(QuietMilliseconds);
+                if (Quiet() && Host.Ui.Processed == processed)
+                    return;
+            }
+        }
+
+        private static bool Quiet() => Host.Ui.IsIdle && HttpActivity.InFlight == 0 && ThreadPool.PendingWorkItemCount == 0;
+
+        private static void Execute(string[] words)
+        {
+            var activity = Host.Top ?? throw new InvalidOperationException("No app is running");
+            switch (words[0])
+            {
+                case "tap":
+                {
+                    var args = words.Length > 2 ? words[2].Split(' ') : new string[0];
+                    var view = Find(words[1]);
+                    if (args.Length > 0 && view is ListView list)
+                    {
+                        var row = int.Parse(args[0]);
+                        if (args.Length > 1)
+                            Click(FindIn(list.GetChildAt(row), args[1]));
+                        else if (!list.PerformItemClick(row))
+                            throw new InvalidOperationException($"Row {row} of {words[1]} does not react");
+                    }
+                    else
+                        Click(view);
+                    break;
+                }
+                case "longtap":
+                {
+                    var view = Find(words[1]);
+                    if (words.Length > 2 && view is ListView list)
+                    {
+                        var row = int.Parse(words[2]);
+                        list.PerformItemLongClick(list.GetChildAt(row), row, row);
+                    }
+                    else if (!view.PerformLongClick())
+                        throw new InvalidOperationException($"{words[1]} does not react to a long press");
+                    break;
+                }
+                case "type":
+                    ((TextView)Find(words[1])).Text = words.Length > 2 ? words[2] : string.Empty;
+                    break;
+                case "check":
+                    Click(Find(words[1]));
+                    break;
+                case "menu":
+                {
+                    var menu = (AndroidHost.Menu)activity.OptionsMenu;
+                    var id = words[1] == "home" ? Android.Resource.Id.Home : Host.Resources.Id("id", words[1]);
+                    var item = menu?.FindItem(id) ?? (id == Android.Resource.Id.Home ? new AndroidHost.MenuItem(id, "home") : null);
+                    if (item == null || !item.IsVisible || !item.IsEnabled)
+                        throw new InvalidOperationException($"No menu item {words[1]} on the screen");
+                    activity.OnOptionsItemSelected(item);
+                    break;
+                }
+                case "dialog":
+                {
+                    var dialog = JavaSide.Screen.OpenDialog ?? throw new InvalidOperationException("No dialog is open");
+                    if (dialog is AlertDialog alert && words[1] is "positive" or "negative" or "neutral")
+                        alert.Press(words[1] == "positive" ? -1 : words[1] == "negative" ? -2 : -3);
+                    else if (dialog is Dialog d && int.TryParse(words[1], out var n) && Descendants(d.ContentView).OfType<ListView>().FirstOrDefault() is ListView list)
+                        list.PerformItemClick(n);
+                    else
+                        throw new InvalidOperationException($"The dialog has no {words[1]}");
+                    break;
+                }
+                case "back":
+                    if (JavaSide.Screen.OpenDialog is Dialog open)
+                    {
+                        if (open.Cancelable)
+                            open.Cancel();
+                    }
+                    else
+                        Host.Back();
+                    break;
+                case "swipe":
+                    throw new InvalidOperationException("swipe is not supported by this screen");
+                default:
+                    throw new InvalidOperationException($"Unknown command {words[0]}");
+            }
+        }
+
+        private static void Click(View view)
+        {
+            if (!view.Enabled)
+                throw new InvalidOperationException("That view is disabled");
+            if (!view.PerformClick())
+                throw new InvalidOperationException("That view does not react to a tap");
+        }
+
+        // A view by id name among what is shown: the open dialog first (it is modal), else the activity's views.
+        private static View Find(string idName)
+        {
+            var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView : Host.Top.ContentView;
+            return FindIn(root, idName);
+        }
+
+        private static View FindIn(View root, string idName)
+        {
+            var id = Host.Resources.Id("id", idName);
+            var view = Descendants(root).FirstOrDefault(v => v.Id == id && ScreenPrinter.IsShown(v))
+                ?? throw new InvalidOperationException($"{idName} is not on the screen");
+            return view;
+        }
+
+        internal static System.Collections.Generic.IEnumerable<View> Descendants(View view)
+        {
+            if (view == null)
+                yield break;
+            yield return view;
+            if (view is ViewGroup group)
+                for (var i = 0; i < group.ChildCount; i++)
+                    foreach (var d in Descendants(group.GetChildAt(i)))
+                        yield return d;
+        }
+
+        public void Dispose() => Host.Stop();
+    }
+}

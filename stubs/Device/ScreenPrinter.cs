@@ -1,0 +1,117 @@
+// The Device's screen print (PLAN.md): the activity's title (and its action bar menu), then each visible view indented
+// as `Type id "text"` (value, [x] checked state, list rows), then the open dialog, then toasts and intents sent
+// outside the app since the last print. Layout containers without an id are not printed; their children are.
+using System.Linq;
+using System.Text;
+using Android.App;
+using Android.Text;
+using Android.Views;
+using Android.Widget;
+using AndroidHost;
+
+namespace Device
+{
+    public static class ScreenPrinter
+    {
+        public static string Print()
+        {
+            var text = new StringBuilder();
+            var activity = Host.Top;
+            if (activity == null)
+                text.AppendLine("(no activity: the app has ended)");
+            else
+            {
+                var bar = activity.ActionBar;
+                text.AppendLine("== " + (bar.IsShowing && bar.Title != null ? bar.Title : activity.Title) + " ==");
+                if (bar.IsShowing && activity.OptionsMenu is AndroidHost.Menu menu)
+                {
+                    var items = menu.Items.Where(i => i.IsVisible).Select(i => $"{Host.Resources.Name(i.ItemId)} \"{i.TitleFormatted}\"");
+                    if (bar.DisplayHomeAsUpEnabled)
+                        items = new[] { "home" }.Concat(items);
+                    text.AppendLine("menu: " + string.Join(", ", items));
+                }
+                PrintView(text, activity.ContentView, 0);
+            }
+            var dialog = JavaSide.Screen.OpenDialog;
+            if (dialog != null)
+            {
+                text.AppendLine("-- dialog --");
+                if (dialog is Dialog d)
+                {
+                    if (d.TitleText != null)
+                        text.AppendLine($"title \"{d.TitleText}\"");
+                    if (d is AlertDialog a && a.Message != null)
+                        text.AppendLine($"message \"{a.Message}\"");
+                    PrintView(text, d.ContentView, 0);
+                    if (d is AlertDialog b)
+                    {
+                        var buttons = new[] { ("positive", b.PositiveButton), ("negative", b.NegativeButton), ("neutral", b.NeutralButton) }
+                            .Where(p => p.Item2 != null).Select(p => $"[{p.Item1} \"{p.Item2.Value.text}\"]");
+                        if (buttons.Any())
+                            text.AppendLine(string.Join(" ", buttons));
+                    }
+                }
+                else
+                    text.AppendLine(dialog.ToString());
+            }
+            foreach (var toast in Host.Toasts)
+                text.AppendLine($"toast \"{toast}\"");
+            Host.Toasts.Clear();
+            foreach (var intent in Host.ExternalIntents)
+                text.AppendLine($"intent {intent.Action} \"{intent.Data}\"");
+            Host.ExternalIntents.Clear();
+            var crash = Host.Ui.Crash;
+            if (crash != null)
+            {
+                text.AppendLine($"!! crash: {crash.GetType().Name}: {crash.Message}");
+                Host.Ui.Crash = null;
+            }
+            return text.ToString();
+        }
+
+        public static bool IsShown(View view)
+        {
+            for (var v = view; v != null; v = v.Parent as View)
+                if (v.Visibility != ViewStates.Visible)
+                    return false;
+            return true;
+        }
+
+        private static void PrintView(StringBuilder text, View view, int depth)
+        {
+            if (view == null || view.Visibility != ViewStates.Visible)
+                return;
+            var name = view.Id != 0 ? Host.Resources.Name(view.Id) : null;
+            var line = view.GetType().Name + (name != null ? " " + name : string.Empty);
+            var hasContent = name != null;
+            if (view is TextView textView)
+            {
+                var value = (textView.InputType & InputTypes.TextVariationPassword) != 0 ? new string('*', textView.Text.Length) : textView.Text;
+                line += $" \"{value.Replace("\n", "\\n")}\"";
+                hasContent |= value.Length > 0;
+            }
+            if (view is CompoundButton button)
+                line += button.Checked ? " [x]" : " [ ]";
+            if (!view.Enabled)
+                line += " (disabled)";
+            if (hasContent || view is not ViewGroup)
+            {
+                text.Append(' ', depth * 2).AppendLine(line);
+                depth++;
+            }
+            if (view is ListView list)
+            {
+                for (var i = 0; i < list.ChildCount; i++)
+                {
+                    var checkedMark = list.CheckedItemPosition == i ? " (checked)" : string.Empty;
+                    text.Append(' ', depth * 2).AppendLine($"[{i}]{checkedMark}");
+                    PrintView(text, list.GetChildAt(i), depth + 1);
+                }
+                return;
+            }
+            if (view is ViewGroup group)
+                for (var i = 0; i < group.ChildCount; i++)
+                    PrintView(text, group.GetChildAt(i), depth);
+        }
+    }
+}
