@@ -108,6 +108,7 @@ namespace AndroidHost
 			if (wasTop)
 				activity.PerformPause ();
 			Activities.Remove (activity);
+			JavaSide.Screen.CloseOwnedBy (activity);
 			if (wasTop && Top != null)
 				Top.PerformRestart ();
 			activity.PerformStop ();

@@ -35,6 +35,12 @@ namespace JavaSide
 			lock (dialogs) dialogs.Remove (dialog);
 		}
 
+		// An activity that finishes takes its dialogs with it.
+		public static void CloseOwnedBy (Android.Content.Context context)
+		{
+			lock (dialogs) dialogs.RemoveAll (d => d is Android.App.Dialog dialog && dialog.Context == context);
+		}
+
 		public static void Clear ()
 		{
 			lock (dialogs) dialogs.Clear ();
