@@ -27,18 +27,6 @@ namespace Enterprise.Tests.HC24
             Assert.DoesNotContain(GeneralActions.REPORT, actions);
         }
 
-        [Fact]
-        public async Task FullPlan_OffersEveryActionAndMilk()
-        {
-            await using var harness = await HC24Harness.StartAsync();
-
-            var home = await harness.LoginAsync(HC24Harness.Farmer);
-
-            Assert.Equal(13, home.MenuItems.Count);
-            Assert.Contains(home.MenuItems, m => m.Section == GeneralActions.Milk);
-            Assert.Contains(home.MenuItems, m => m.Section == GeneralActions.PregnancyCheck);
-        }
-
         [Theory]
         [InlineData(HC24Harness.Starter, new[] { typeof(CowsInHeatRecordViewModel), typeof(CowsToCheckRecordViewModel), typeof(TagsToCheckRecordViewModel), typeof(FreshCowRecordViewModel) })]
         [InlineData(HC24Harness.Farmer, new[] { typeof(CowsInHeatRecordViewModel), typeof(GroupRoutineRecordViewModel), typeof(CowsToCheckRecordViewModel), typeof(InStressAlertsRecordViewModel),

@@ -1,0 +1,9 @@
+namespace GALSAZA.Core.Services
+{
+    public enum RequestMethods
+    {
+        Get,
+        Post,
+        Delete
+    }
+}
