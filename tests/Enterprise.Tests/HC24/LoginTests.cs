@@ -55,6 +55,18 @@ namespace Enterprise.Tests.HC24
         }
 
         [Fact]
+        public async Task Login_PortalUnreachable_ShowsNoDataConnection()
+        {
+            await using var harness = await HC24Harness.StartAsync();
+            LocalSettings.APIURLOverride = "http://127.0.0.1:9/api/";
+
+            var home = await harness.LoginAsync(HC24Harness.Farmer);
+
+            Assert.Null(home);
+            Assert.Equal("No data connection", harness.Last<LoginViewModel>().ErrorMessage);
+        }
+
+        [Fact]
         public async Task Login_OldAppVersion_IsRefusedWithUpgradeRequest()
         {
             await using var harness = await HC24Harness.StartAsync(appVersion: "2.9.0.1");
