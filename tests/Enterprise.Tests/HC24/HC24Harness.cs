@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using GALSAZA.Core;
 using GALSAZA.Core.Settings;
@@ -24,7 +22,7 @@ namespace Enterprise.Tests.HC24
     }
 
     /// <summary>
-    /// The HC24 core as the app joins it (MvvmCross setup + App), pointed at a local herd portal started on a free port.
+    /// The HC24 core as the app joins it (MvvmCross setup + App), pointed at a local herd portal started on a free port of 127.0.0.1.
     /// </summary>
     public sealed class HC24Harness : IAsyncDisposable
     {
@@ -43,15 +41,15 @@ namespace Enterprise.Tests.HC24
         public static async Task<HC24Harness> StartAsync(string appVersion = "3.2.0.1")
         {
             var harness = new HC24Harness();
-            var port = FreePort();
-            harness._server = PortalHost.Create(port, harness.Portal);
+            harness._server = PortalHost.Create(0, harness.Portal);
             await harness._server.StartAsync();
+            var portalUrl = harness._server.Urls.Single();
 
             PersistentSettings.FilePath = SettingsFile;
             new MvxSetup<App>().Initialize();
             Mvx.IoCProvider.Resolve<IMvxNavigationService>().AfterNavigate += (sender, e) => { lock (harness.Shown) harness.Shown.Add(e.ViewModel); };
 
-            LocalSettings.APIURLOverride = $"http://127.0.0.1:{port}/api/";
+            LocalSettings.APIURLOverride = portalUrl + "/api/";
             LocalSettings.LogOut();
             LocalSettings.InitCultureAndVersion(appVersion);
             return harness;
@@ -86,15 +84,6 @@ namespace Enterprise.Tests.HC24
             for (var i = 0; i < 100 && !condition(); i++)
                 await Task.Delay(50);
             Assert.True(condition());
-        }
-
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         public async ValueTask DisposeAsync()
