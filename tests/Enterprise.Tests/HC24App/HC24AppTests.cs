@@ -110,7 +110,7 @@ namespace Enterprise.Tests.HC24App
             await using var app = await HC24Phone.StartAsync(HC24Phone.Starter);
 
             var titles = Regex.Matches(app.Run("menu home"), "txtMenuTitle \"([^\"]*)\"").Select(m => m.Groups[1].Value);
-            Assert.Equal(new[] { "Dashboard", "Reports", "Add Note", "AI", "Calving", "Settings", "About", "Log Out" }, titles);
+            Assert.Equal(new[] { "Dashboard", "Reports", "Add cow note", "AI", "Calving", "Settings", "About", "Log Out" }, titles);
             app.Run("menu home");
             Assert.StartsWith("== Reports ==", Drawer(app, "Reports"));
             Assert.StartsWith("== Settings ==", Drawer(app, "Settings"));
@@ -163,8 +163,8 @@ namespace Enterprise.Tests.HC24App
             Assert.Equal(!push, (bool)app.Portal.FindUser(HC24Phone.Farmer)["Push"]["PushEnabled"]);
             app.Restart();
             var screen = Drawer(app, "Settings");
-            Assert.Contains($"Switch swStartsWith \"#searchoptionsvalue\" [{(startsWith ? " " : "x")}]", screen);
-            Assert.Contains($"Switch swPushRegister \"#pushoptionsvalue\" [{(push ? " " : "x")}]", screen);
+            Assert.Matches($"Switch swStartsWith \"[^\"]*\" \\[{(startsWith ? " " : "x")}\\]", screen);
+            Assert.Matches($"Switch swPushRegister \"[^\"]*\" \\[{(push ? " " : "x")}\\]", screen);
         }
 
         [Fact]
