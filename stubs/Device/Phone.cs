@@ -20,8 +20,9 @@ namespace Device
         }
 
         // Starts an app known by name ("hc24") or the app assembly at a path; server (optional) is given to the app as
-        // its setting; beforeLaunch runs after the Application object is created, before the launcher activity.
-        public static Phone Start(string app, string server = null, string dataDir = null, Action beforeLaunch = null)
+        // its setting; reset wipes the app's data first (a fresh install); beforeLaunch runs after the Application
+        // object is created, before the launcher activity.
+        public static Phone Start(string app, string server = null, string dataDir = null, bool reset = false, Action beforeLaunch = null)
         {
             Assembly assembly;
             AppEntry entry = null;
@@ -30,6 +31,8 @@ namespace Device
             else
                 assembly = Assembly.LoadFrom(Path.GetFullPath(app));
             dataDir ??= Path.Combine(Path.GetTempPath(), "device", assembly.GetName().Name);
+            if (reset && Directory.Exists(dataDir))
+                Directory.Delete(dataDir, true);
             if (server != null)
             {
                 if (entry?.UseServer == null)

@@ -22,9 +22,7 @@ namespace Device
                 else if (args[i] == "--data") data = args[++i];
                 else if (args[i] == "--reset") reset = true;
             }
-            if (reset && data != null && Directory.Exists(data))
-                Directory.Delete(data, true);
-            using var phone = Phone.Start(args[0], server, data);
+            using var phone = Phone.Start(args[0], server, data, reset);
             Console.Write(phone.Screen());
             string line;
             while ((line = Console.ReadLine()) != null)

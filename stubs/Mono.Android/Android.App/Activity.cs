@@ -16,6 +16,7 @@ namespace Android.App
 		string title;
 		IMenu menu;
 		bool stopped;
+		FragmentManager fragments;
 
 		public Activity ()
 		{
@@ -33,6 +34,7 @@ namespace Android.App
 		public Window Window { get; } = new Window ();
 		public IWindowManager WindowManager { get; } = new AndroidHost.WindowManager ();
 		public ScreenOrientation RequestedOrientation { get; set; }
+		public FragmentManager FragmentManager => fragments ??= new FragmentManager (this);
 		public View ContentView => content;
 		public IMenu OptionsMenu => menu;
 		public virtual LayoutInflater LayoutInflater => new LayoutInflater (this);
@@ -89,7 +91,13 @@ namespace Android.App
 		protected virtual void OnStop () { }
 		protected virtual void OnDestroy () { }
 		protected virtual void OnNewIntent (Intent intent) { }
-		public virtual void OnBackPressed () => Finish ();
+		public virtual void OnBackPressed ()
+		{
+			if (fragments != null && fragments.BackStackEntryCount > 0)
+				fragments.PopBackStack ();
+			else
+				Finish ();
+		}
 		public virtual void OnConfigurationChanged (Android.Content.Res.Configuration newConfig) { }
 		public virtual bool OnCreateOptionsMenu (IMenu menu) => true;
 		public virtual bool OnPrepareOptionsMenu (IMenu menu) => true;
@@ -155,6 +163,7 @@ namespace Android.App
 				return;
 			IsDestroyed = true;
 			OnDestroy ();
+			fragments?.DestroyAll ();
 		}
 	}
 }

@@ -8,7 +8,7 @@ using Android.Views;
 namespace Android.Support.V4.App
 {
 	[Register ("android/support/v4/app/Fragment", DoNotGenerateAcw = true)]
-	public partial class Fragment : Java.Lang.Object
+	public partial class Fragment : Java.Lang.Object, AndroidHost.IHostedFragment
 	{
 		public Fragment ()
 		{
@@ -45,8 +45,9 @@ namespace Android.Support.V4.App
 		public void StartActivity (Intent intent) => Activity.StartActivity (intent);
 
 		// Added to a container: attach and create once, then a fresh view each time it is shown.
-		internal void PerformAdd (FragmentActivity activity, ViewGroup container)
+		void AndroidHost.IHostedFragment.PerformAdd (Android.App.Activity host, ViewGroup container)
 		{
+			var activity = (FragmentActivity) host;
 			if (Activity == null) {
 				Activity = activity;
 				ChildFragmentManager = new FragmentManager (activity);
@@ -65,7 +66,7 @@ namespace Android.Support.V4.App
 			OnResume ();
 		}
 
-		internal void PerformRemove (ViewGroup container, bool destroy)
+		void AndroidHost.IHostedFragment.PerformRemove (ViewGroup container, bool destroy)
 		{
 			if (IsResumed) {
 				IsResumed = false;
