@@ -84,6 +84,7 @@ namespace Enterprise.Tests.HC24App
             Assert.DoesNotContain("-- dialog --", screen);
             Assert.Equal(URLTypes.Demo, LocalSettings.SelectedUrlType.URLType);
             Assert.Matches(@"\[3\] \(checked\)\s+TextView urlItemText ""Demo""", app.Run("longtap imgLogo"));
+            app.Run("tap listview 0");
         }
 
         [Fact]
@@ -116,6 +117,19 @@ namespace Enterprise.Tests.HC24App
             Assert.StartsWith("== Settings ==", Drawer(app, "Settings"));
             Assert.StartsWith("== About ==", Drawer(app, "About"));
             Assert.StartsWith("== Dashboard ==", Drawer(app, "Dashboard"));
+        }
+
+        [Fact]
+        public async Task BackOnTheDashboard_AsksToExit_YesEndsTheApp()
+        {
+            await using var app = await HC24Phone.StartAsync(HC24Phone.Farmer);
+            Drawer(app, "Reports");
+            Assert.StartsWith("== Dashboard ==", app.Run("back"));
+
+            var screen = app.Run("back");
+            Assert.Contains("Button btnUtilitySet \"Yes\"", screen);
+
+            Assert.StartsWith("(no activity: the app has ended)", app.Run("tap btnUtilitySet"));
         }
 
         [Fact]
@@ -165,6 +179,7 @@ namespace Enterprise.Tests.HC24App
             var screen = Drawer(app, "Settings");
             Assert.Matches($"Switch swStartsWith \"[^\"]*\" \\[{(startsWith ? " " : "x")}\\]", screen);
             Assert.Matches($"Switch swPushRegister \"[^\"]*\" \\[{(push ? " " : "x")}\\]", screen);
+            app.Run("check swStartsWith", "check swPushRegister");
         }
 
         [Fact]
