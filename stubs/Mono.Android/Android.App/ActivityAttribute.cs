@@ -1,7 +1,6 @@
 // Stand-in for Android.App.ActivityAttribute: an activity's manifest entry.
 using System;
 using Android.Content.PM;
-using Android.Views;
 
 namespace Android.App
 {
@@ -14,10 +13,7 @@ namespace Android.App
 		public string Icon { get; set; }
 		public string Theme { get; set; }
 		public string Name { get; set; }
-		public bool Exported { get; set; }
 		public ScreenOrientation ScreenOrientation { get; set; }
 		public LaunchMode LaunchMode { get; set; }
-		public SoftInput WindowSoftInputMode { get; set; }
-		public ConfigChanges ConfigurationChanges { get; set; }
 	}
 }

@@ -10,7 +10,5 @@ namespace Android.App
 		public string Icon { get; set; }
 		public string Theme { get; set; }
 		public string Name { get; set; }
-		public bool AllowBackup { get; set; }
-		public bool Debuggable { get; set; }
 	}
 }

@@ -21,7 +21,6 @@ namespace Android.Content
 		public virtual string PackageName => AndroidHost.Host.Resources?.PackageName;
 		public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager ();
 		public virtual ContentResolver ContentResolver => new ContentResolver ();
-		public virtual Context ApplicationContext => Android.App.Application.Context;
 
 		// The app's private files: <data dir>/files.
 		public virtual Java.IO.File FilesDir {

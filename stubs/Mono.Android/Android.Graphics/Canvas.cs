@@ -11,7 +11,5 @@ namespace Android.Graphics
 		public void DrawArc (RectF oval, float startAngle, float sweepAngle, bool useCenter, Paint paint) { }
 		public void DrawLine (float startX, float startY, float stopX, float stopY, Paint paint) { }
 		public void DrawText (string text, float x, float y, Paint paint) { }
-		public void DrawCircle (float cx, float cy, float radius, Paint paint) { }
-		public void DrawRect (RectF rect, Paint paint) { }
 	}
 }

@@ -32,15 +32,8 @@ namespace Android.Graphics
 
 		public static Color Transparent => new Color (0, 0, 0, 0);
 		public static Color White => new Color (255, 255, 255);
-		public static Color Black => new Color (0, 0, 0);
-		public static Color Gray => new Color (136, 136, 136);
-		public static Color Red => new Color (255, 0, 0);
-		public static Color Green => new Color (0, 255, 0);
-		public static Color Blue => new Color (0, 0, 255);
 
 		public int ToArgb () => A << 24 | R << 16 | G << 8 | B;
-
-		public static Color Argb (int alpha, int red, int green, int blue) => new Color (red, green, blue, alpha);
 
 		public static Color ParseColor (string colorString)
 		{

@@ -35,7 +35,6 @@ namespace Android.Graphics
 		{
 			public static readonly Style Fill = new Style ();
 			public static readonly Style Stroke = new Style ();
-			public static readonly Style FillAndStroke = new Style ();
 		}
 
 		protected Paint (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)

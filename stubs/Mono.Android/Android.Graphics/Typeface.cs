@@ -14,11 +14,7 @@ namespace Android.Graphics
 		public string FamilyName { get; private set; }
 		public TypefaceStyle Style { get; private set; }
 
-		public static Typeface Default { get; } = new Typeface { FamilyName = "sans-serif" };
-
 		public static Typeface Create (string familyName, TypefaceStyle style) => new Typeface { FamilyName = familyName, Style = style };
-
-		public static Typeface CreateFromAsset (Android.Content.Res.AssetManager mgr, string path) => new Typeface { FamilyName = path };
 
 		protected Typeface (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{

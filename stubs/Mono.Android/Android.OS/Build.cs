@@ -7,13 +7,10 @@ namespace Android.OS
 	public partial class Build : Java.Lang.Object
 	{
 		public static string Fingerprint => "generic/stand-in/device:9/PQ/1:user/release-keys";
-		public static string Manufacturer => "generic";
-		public static string Model => "Device";
 
 		public partial class VERSION : Java.Lang.Object
 		{
 			public static BuildVersionCodes SdkInt => BuildVersionCodes.P;
-			public static string Release => "9";
 		}
 	}
 }

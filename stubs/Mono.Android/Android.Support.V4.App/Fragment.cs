@@ -22,7 +22,6 @@ namespace Android.Support.V4.App
 		public bool RetainInstance { get; set; }
 		public bool IsAdded => Activity != null;
 		public bool IsResumed { get; private set; }
-		public Fragment ParentFragment => null;
 		public Android.Content.Res.Resources Resources => Activity?.Resources ?? Android.Content.Res.Resources.Instance;
 		public FragmentManager FragmentManager => Activity?.SupportFragmentManager;
 		public FragmentManager ChildFragmentManager { get; private set; }

@@ -46,14 +46,6 @@ namespace Android.Support.V4.App
 
 		public void PopBackStack (string name, int flags) => AndroidHost.Host.Ui.Post (() => stack.PopTo (name, (flags & PopBackStackInclusive) != 0));
 
-		public bool PopBackStackImmediate ()
-		{
-			if (stack.Count == 0)
-				return false;
-			stack.Pop (1);
-			return true;
-		}
-
 		internal void DestroyAll () => stack.DestroyAll ();
 	}
 }

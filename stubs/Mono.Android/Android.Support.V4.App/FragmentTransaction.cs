@@ -33,6 +33,5 @@ namespace Android.Support.V4.App
 
 		public int Commit () => manager.Enqueue (this);
 		public int CommitAllowingStateLoss () => manager.Enqueue (this);
-		public void CommitNow () => manager.Execute (this);
 	}
 }

@@ -9,7 +9,6 @@ namespace Android.Support.V4.Widget
 	[Register ("android/support/v4/widget/DrawerLayout", DoNotGenerateAcw = true)]
 	public partial class DrawerLayout : ViewGroup
 	{
-		public const int LockModeUnlocked = 0;
 		public const int LockModeLockedClosed = 1;
 
 		IDrawerListener listener;
@@ -65,7 +64,6 @@ namespace Android.Support.V4.Widget
 		public void CloseDrawer (int gravity) => CloseDrawer (Drawer);
 
 		public void SetDrawerListener (IDrawerListener listener) => this.listener = listener;
-		public void AddDrawerListener (IDrawerListener listener) => this.listener = listener;
 		public void SetDrawerShadow (int shadowDrawable, int gravity) { }
 		public void SetDrawerLockMode (int lockMode) => DrawerLockMode = lockMode;
 

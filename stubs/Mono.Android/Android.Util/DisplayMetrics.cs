@@ -8,8 +8,6 @@ namespace Android.Util
 	{
 		public float Density { get; set; } = 3;
 		public float ScaledDensity { get; set; } = 3;
-		public int WidthPixels { get; set; } = 1080;
-		public int HeightPixels { get; set; } = 1920;
 		public int DensityDpi { get; set; } = 480;
 	}
 }

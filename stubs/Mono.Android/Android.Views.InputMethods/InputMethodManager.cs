@@ -9,6 +9,5 @@ namespace Android.Views.InputMethods
 	{
 		public bool HideSoftInputFromWindow (IBinder windowToken, HideSoftInputFlags flags) => true;
 		public bool ShowSoftInput (Android.Views.View view, ShowFlags flags) => true;
-		public void ToggleSoftInput (ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
 	}
 }

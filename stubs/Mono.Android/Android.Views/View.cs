@@ -34,8 +34,6 @@ namespace Android.Views
 		public virtual ViewStates Visibility { get; set; }
 		public virtual bool Enabled { get; set; } = true;
 		public bool Clickable { get; set; }
-		public bool LongClickable { get; set; }
-		public bool Focusable { get; set; }
 		public Java.Lang.Object Tag { get; set; }
 		public IViewParent Parent { get; internal set; }
 		public ViewGroup.LayoutParams LayoutParameters { get; set; } = new ViewGroup.MarginLayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
@@ -48,15 +46,6 @@ namespace Android.Views
 		public int MeasuredWidth { get; private set; }
 		public int MeasuredHeight { get; private set; }
 		public bool HasFocus { get; private set; }
-
-		public View RootView {
-			get {
-				View v = this;
-				while (v.Parent is View p)
-					v = p;
-				return v;
-			}
-		}
 
 		public event EventHandler Click;
 		public event EventHandler<LongClickEventArgs> LongClick;
@@ -87,8 +76,6 @@ namespace Android.Views
 		public static class MeasureSpec
 		{
 			public static int GetSize (int measureSpec) => measureSpec & 0x3fffffff;
-			public static MeasureSpecMode GetMode (int measureSpec) => (MeasureSpecMode) (measureSpec & unchecked((int) 0xc0000000));
-			public static int MakeMeasureSpec (int size, MeasureSpecMode mode) => (size & 0x3fffffff) | (int) mode;
 		}
 
 		// A tap: the click listeners run (a disabled view ignores it).
@@ -119,14 +106,11 @@ namespace Android.Views
 			return true;
 		}
 
-		public void ClearFocus () => HasFocus = false;
-
 		public void SetBackgroundResource (int resid) => Background = AndroidHost.Drawables.Get (resid);
 		public void SetBackgroundColor (Color color) => Background = new ColorDrawable (color);
 		public void SetBackgroundDrawable (Drawable d) => Background = d;
 		public void SetPadding (int left, int top, int right, int bottom) { }
 		public void Invalidate () { }
-		public void RequestLayout () { }
 		public bool Post (Action action) { AndroidHost.Host.Ui.Post (action); return true; }
 
 		protected virtual void OnDraw (Canvas canvas) { }

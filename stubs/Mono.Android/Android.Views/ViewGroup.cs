@@ -30,8 +30,6 @@ namespace Android.Views
 
 		public View GetChildAt (int index) => index >= 0 && index < children.Count ? children [index] : null;
 
-		public int IndexOfChild (View child) => children.IndexOf (child);
-
 		public virtual void AddView (View child) => AddView (child, -1);
 
 		public virtual void AddView (View child, int index)
@@ -56,8 +54,6 @@ namespace Android.Views
 			if (children.Remove (view))
 				view.Parent = null;
 		}
-
-		public void RemoveViewAt (int index) => RemoveView (children [index]);
 
 		public virtual void RemoveAllViews ()
 		{
@@ -97,9 +93,6 @@ namespace Android.Views
 			{
 			}
 
-			public int LeftMargin { get; set; }
-			public int TopMargin { get; set; }
-			public int RightMargin { get; set; }
 			public int BottomMargin { get; set; }
 		}
 	}

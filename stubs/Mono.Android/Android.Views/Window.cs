@@ -20,6 +20,5 @@ namespace Android.Views
 		public void SetFlags (WindowManagerFlags flags, WindowManagerFlags mask) => Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
 		public void AddFlags (WindowManagerFlags flags) => Attributes.Flags |= flags;
 		public void ClearFlags (WindowManagerFlags flags) => Attributes.Flags &= ~flags;
-		public void SetSoftInputMode (SoftInput mode) { }
 	}
 }

@@ -15,7 +15,5 @@ namespace Android.Widget
 		public EditText (Context context, IAttributeSet attrs) : base (context, attrs)
 		{
 		}
-
-		public void SetSelection (int index) { }
 	}
 }

@@ -49,7 +49,6 @@ namespace Android.Widget
 		public void SetTextColor (Color color) => CurrentTextColor = color;
 		public virtual void SetTextSize (ComplexUnitType unit, float size) { }
 		public void SetShadowLayer (float radius, float dx, float dy, Color color) { }
-		public void SetSingleLine (bool singleLine) { }
 		public void SetText (string value, BufferType type) => Text = value;
 
 		public enum BufferType

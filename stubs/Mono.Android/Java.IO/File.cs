@@ -15,8 +15,6 @@ namespace Java.IO
 		public string Path { get; }
 		public string AbsolutePath => System.IO.Path.GetFullPath (Path);
 
-		public bool Mkdirs () => System.IO.Directory.CreateDirectory (Path) != null;
-
 		protected File (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
