@@ -47,7 +47,7 @@ namespace Device
             HttpActivity.Listen();
             Host.Start(app, dataDir, beforeLaunch);
             var phone = new Phone();
-            phone.Settle();
+            phone.Settle(StartQuietMilliseconds);
             return phone;
         }
 
@@ -87,8 +87,13 @@ namespace Device
         // taken as idle; background work that has not reached the network yet gets this long to do so.
         public static int QuietMilliseconds { get; set; } = 400;
 
+        // The same at start, when the app's first background work also loads and compiles its code.
+        public static int StartQuietMilliseconds { get; set; } = 1500;
+
         // Waits until the app is idle (at most 20 s).
-        public void Settle()
+        public void Settle() => Settle(QuietMilliseconds);
+
+        private void Settle(int quietMilliseconds)
         {
             var clock = Stopwatch.StartNew();
             while (clock.ElapsedMilliseconds < 20000)
@@ -99,7 +104,7 @@ namespace Device
                     continue;
                 }
                 var processed = Host.Ui.Processed;
-                Thread.Sleep(QuietMilliseconds);
+                Thread.Sleep(quietMilliseconds);
                 if (Quiet() && Host.Ui.Processed == processed)
                     return;
             }
