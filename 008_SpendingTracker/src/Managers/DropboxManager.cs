@@ -23,6 +23,7 @@ using GalaSoft.MvvmLight.Ioc;
 using Dropbox.Api;
 using Android.App;
 using Microsoft.AppCenter.Crashes;
+using Nito.AsyncEx;
 
 namespace SpendingTracker.Managers
 {
@@ -1535,7 +1536,7 @@ namespace SpendingTracker.Managers
                             transaction.RecurringTransaction = recurring_;
                             transaction.RecurringTransactionId = recurring_.Id;
                         }
-                        TransactionManager.EditMode editMode = transaction.Recurring ? TransactionManager.EditMode.kThisEvent : TransactionManager.EditMode.kNotRecurring;
+                        TransactionManager.EditMode editMode = transaction.Recurring ? TransactionManager.EditMode.UpdateSingle : TransactionManager.EditMode.None;
                         TransactionManager.Instance.updateTransaction(null, transaction, editMode, false, false);
                     }
                     catch (Exception e)
@@ -1550,7 +1551,7 @@ namespace SpendingTracker.Managers
                 {
 
                     Utils.logDebug("Delete transaction");
-                    var editMode = action == LogType.kLogDeleteAll ? TransactionManager.EditMode.kFuture : TransactionManager.EditMode.kRecurring;
+                    var editMode = action == LogType.kLogDeleteAll ? TransactionManager.EditMode.DeleteAll : TransactionManager.EditMode.DeleteSingle;
                     TransactionManager.Instance.removeTransaction(null, transaction, editMode, false);
                 }
             }

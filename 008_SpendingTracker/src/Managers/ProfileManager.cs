@@ -376,7 +376,7 @@ namespace SpendingTracker.Managers
             }
             if (syncOut)
             {
-                DropboxManager.logProfile(profile, getOriginalKeys(profile), profile.IsNew ? DropboxManager.LogType.kLogNew : DropboxManager.LogType.kLogEdit);
+                DropboxManager.logProfile(profile, getOriginalKeys(profile), profile.IsNew ? DropboxManager.LogType.kLogInsert : DropboxManager.LogType.kLogUpdate);
             }
             STDatabase.SaveItem(profile);
             if (profile.IsNew)

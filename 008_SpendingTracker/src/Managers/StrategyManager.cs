@@ -351,7 +351,7 @@ namespace SpendingTracker.Managers
 			Strategy strategy = strategyRaw;
 			if (sync)
 			{
-				DropboxManager.LogType logType = strategy.IsNew ? DropboxManager.LogType.kLogAdd : DropboxManager.LogType.kLogEdit;
+				DropboxManager.LogType logType = strategy.IsNew ? DropboxManager.LogType.kLogInsert : DropboxManager.LogType.kLogUpdate;
 				DropboxManager.logStrategy(strategy, null, logType);
 			}
 			STDatabase.SaveItem(strategy);

@@ -3,14 +3,9 @@ using System.Linq;
 using Android.App;
 using GalaSoft.MvvmLight.Ioc;
 using SpendingTracker.Database;
-using SpendingTracker.Helpers;
 using SpendingTracker.Models;
-using SpendingTracker.Models.Backup.Restore;
 using SpendingTracker.Services;
 using SQLite;
-using static CalendarManager;
-using static ExportManager;
-using static ImportsManager;
 
 namespace SpendingTracker.Managers
 {

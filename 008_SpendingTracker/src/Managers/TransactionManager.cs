@@ -130,7 +130,7 @@ namespace SpendingTracker.Managers
 
 			if (sync && editMode != EditMode.UpdateFuture)
 			{
-				DropboxManager.logTransaction(transaction, getOriginalKeys(transaction), transaction.IsNew ? DropboxManager.LogType.Add : DropboxManager.LogType.Update);
+				DropboxManager.logTransaction(transaction, getOriginalKeys(transaction), transaction.IsNew ? DropboxManager.LogType.kLogInsert : DropboxManager.LogType.kLogUpdate);
 			}
 
 			updateRecurringTransaction(transaction, editMode, sync);
@@ -231,13 +231,13 @@ namespace SpendingTracker.Managers
 				{
 					transaction.Category = CategoryManager.Instance.getCategory(transaction.CategoryId);
 
-					DropboxManager.logTransaction(transaction, null, editMode == EditMode.DeleteAll && transaction.Recurring ? DropboxManager.LogType.DeleteAll : DropboxManager.LogType.Delete);
+					DropboxManager.logTransaction(transaction, null, editMode == EditMode.DeleteAll && transaction.Recurring ? DropboxManager.LogType.kLogDeleteAll : DropboxManager.LogType.kLogDelete);
 				}
 
 				TransactionsDictionary.Remove(transaction.Id);
 
 				transaction.RecurringTransaction = transaction.getRecurringTransaction();
-				updateRecurringTransaction(transaction, editMode == EditMode.DeleteAll && transaction.Recurring ? EditMode.RemoveAll : EditMode.RemoveOne, false);
+				updateRecurringTransaction(transaction, editMode == EditMode.DeleteAll && transaction.Recurring ? EditMode.DeleteAll : EditMode.DeleteSingle, false);
 
 			});
 
@@ -297,7 +297,7 @@ namespace SpendingTracker.Managers
 			// remove duplicate entries, using Transaction keys as detector, from local and dropbox transactions 
 			HashSet<string> keysSet = new HashSet<string>();
 			HashSet<int> duplicateIdsSet = new HashSet<int>();
-			List<Transaction> transactions = STDatabase.QueryStatic<Transaction>($"select * from transactions order by date");
+			List<Transaction> transactions = STDatabase.QueryStatic<Transaction>($"select * from [Transaction] order by date");
 
 			int duplicateCount = updateDuplicate(transactions, keysSet, duplicateIdsSet);
 			if (duplicateCount == 0)
@@ -403,7 +403,7 @@ namespace SpendingTracker.Managers
 					{
 						try
 						{
-							int profileId1 = ProfileManager.Instance.getProfileForRead(profile1);
+							int? profileId1 = ProfileManager.Instance.getProfileForRead(profile1);
 
 							List<Transaction> result = STDatabase
 								   .TableWhere<Transaction>(t => t.ProfileId == profileId1 && t.Date >= startDate && t.Date <= endDate && t.Type == "Carry")

@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Newtonsoft.Json;
-using SpendingTracker.Helpers;
 using SpendingTracker.Services;
 
 namespace SpendingTracker.ViewModels

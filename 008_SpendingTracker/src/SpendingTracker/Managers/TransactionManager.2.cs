@@ -18,6 +18,7 @@ namespace SpendingTracker.Managers
             DeleteSingle,
             DeleteFuture,
             DeleteAll,
+            UpdateAll,
             None
         }
 

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Android.Content;
 using Java.Util;
 using SpendingTracker.Database;
-using SpendingTracker.Interfaces;
 using SpendingTracker.Managers;
 using SpendingTracker.ViewModels;
 using SpendingTracker.Utilities;

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using SpendingTracker.Models;
-using SpendingTracker.Repository;
 using SpendingTracker.Services;
 using System.Drawing;
 using System.Runtime.InteropServices.ComTypes;

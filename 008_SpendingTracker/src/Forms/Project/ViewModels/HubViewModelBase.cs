@@ -500,7 +500,7 @@ namespace SpendingTracker.ViewModels
 			// Range
 			int offset = (int)appService.getOptionValueForKey("range_offset", typeof(int));
 			DateUtils.Frequency freq = (DateUtils.Frequency)appService.getOptionValueForKey("range_frequency", typeof(int));
-			string range = DateUtils.getDateRange(offset, freq, StrategyManager.Instance.MonthStartDay, StrategyManager.Instance.WeekStartDay, true);
+			List<DateTime> range = DateUtils.getDateRange(offset, freq, StrategyManager.Instance.MonthStartDay, StrategyManager.Instance.WeekStartDay, true);
 			Title = DateUtils.getDateRangeForDisplay(range, freq);
 
 			if (appService.isAndroid())
@@ -561,7 +561,7 @@ namespace SpendingTracker.ViewModels
 			// Range
 			int offset = (int)appService.getOptionValueForKey("range_offset", typeof(int));
 			DateUtils.Frequency freq = (DateUtils.Frequency)appService.getOptionValueForKey("range_frequency", typeof(int));
-			string range = DateUtils.getDateRange(offset, freq, StrategyManager.Instance.MonthStartDay, StrategyManager.Instance.WeekStartDay, true);
+			List<DateTime> range = DateUtils.getDateRange(offset, freq, StrategyManager.Instance.MonthStartDay, StrategyManager.Instance.WeekStartDay, true);
 			Title = DateUtils.getDateRangeForDisplay(range, freq);
 
 			if (appService.isAndroid())

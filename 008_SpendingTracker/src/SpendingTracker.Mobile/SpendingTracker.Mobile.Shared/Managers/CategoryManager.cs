@@ -305,7 +305,7 @@ namespace SpendingTracker.Managers
 
                 if (syncOut)
                 {
-                    DropboxManager.logCategory(category, getOriginalKeys(category), category.IsNew ? DropboxManager.LogType.kLogCreate : DropboxManager.LogType.kLogUpdate);
+                    DropboxManager.logCategory(category, getOriginalKeys(category), category.IsNew ? DropboxManager.LogType.kLogInsert : DropboxManager.LogType.kLogUpdate);
                 }
                 STDatabase.SaveItem<Category>(category);
                 category.IsNew = false;
