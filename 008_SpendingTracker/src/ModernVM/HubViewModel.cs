@@ -7,7 +7,6 @@ using Android.Widget;
 using Android.Content;
 
 using Java.Lang;
-using Java.Text;
 
 using SpendingTracker.Services;
 using SpendingTracker.Utilities;

@@ -9,10 +9,15 @@ namespace Android.App
 	{
 		public Application ()
 		{
+			Context = this;
 		}
 
 		protected Application (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
+			Context = this;
 		}
+
+		/// <summary>The running app's context.</summary>
+		public static Android.Content.Context Context { get; private set; }
 	}
 }

@@ -14,5 +14,10 @@ namespace Android.Content
 		protected Context (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
+
+		public virtual ISharedPreferences GetSharedPreferences (string name, FileCreationMode mode)
+		{
+			return JavaSide.SharedPreferencesFile.Open (name);
+		}
 	}
 }

@@ -115,10 +115,12 @@ namespace Enterprise.Tests.SpendingTracker
             current = (await listed()).Single();
             current.Amount = 600;
             TransactionManager.Instance.updateTransaction(current, null, TransactionManager.EditMode.UpdateFuture, true, true);
-            TransactionManager.Instance.refreshTransactions();
-            Assert.Equal(new double[] { 500, 500, 600, 600 }, occurrences().Select(t => t.Amount));
-            Assert.Equal(new[] { start, start.AddMonths(1), start.AddMonths(2), start.AddMonths(3) }, occurrences().Select(t => t.Date));
+            Assert.Equal(new double[] { 500, 500, 600 }, occurrences().Select(t => t.Amount));
             Assert.Equal(2, STDatabase.GetItems<RecurringTransaction>().Count);
+            SimpleIoc.Default.GetInstance<TimePeriodsViewModel>().NextPeriodCommand.Execute(null);
+            Assert.Equal(600, TransactionManager.Instance.Transactions.Single().Amount);
+            SimpleIoc.Default.GetInstance<TimePeriodsViewModel>().PreviousPeriodCommand.Execute(null);
+            Assert.Equal(new[] { start, start.AddMonths(1), start.AddMonths(2), start.AddMonths(3) }, occurrences().Select(t => t.Date));
 
             // all of them: every 2 months from now on
             current = (await listed()).Single();

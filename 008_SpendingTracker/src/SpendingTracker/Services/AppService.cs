@@ -8,7 +8,6 @@ using SpendingTracker.Database;
 using SpendingTracker.Managers;
 using SpendingTracker.ViewModels;
 using SpendingTracker.Utilities;
-using Java.Util.Regex;
 using static SpendingTracker.Database.STDatabase;
 using Android.Graphics;
 

@@ -1,0 +1,47 @@
+// Stand-in for Android.OS.Looper (Android host): a thread running a message queue. The main looper is the app's
+// UI thread, started on first use.
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using Android.Runtime;
+
+namespace Android.OS
+{
+	[Register ("android/os/Looper", DoNotGenerateAcw = true)]
+	public sealed partial class Looper : Java.Lang.Object
+	{
+		[ThreadStatic]
+		static Looper current;
+
+		static readonly Lazy<Looper> main = new Lazy<Looper> (() => new Looper ("main"));
+
+		readonly BlockingCollection<Action> queue = new BlockingCollection<Action> ();
+		readonly Thread thread;
+
+		Looper (string name)
+		{
+			thread = new Thread (loop) { IsBackground = true, Name = name };
+			thread.Start ();
+		}
+
+		void loop ()
+		{
+			current = this;
+			foreach (var action in queue.GetConsumingEnumerable ()) {
+				try {
+					action ();
+				} catch (Exception e) {
+					Console.Error.WriteLine ("Uncaught exception on " + thread.Name + ": " + e);
+				}
+			}
+		}
+
+		public static Looper MainLooper => main.Value;
+
+		public static Looper MyLooper () => current;
+
+		internal void Enqueue (Action action) => queue.Add (action);
+
+		internal bool IsCurrentThread => current == this;
+	}
+}

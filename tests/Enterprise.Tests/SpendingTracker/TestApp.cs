@@ -1,0 +1,67 @@
+using System;
+using System.Globalization;
+using System.IO;
+using Android.Runtime;
+using SpendingTracker;
+using SpendingTracker.Database;
+using SpendingTracker.Managers;
+using SpendingTracker.Utilities;
+using SpendingTracker.ViewModels;
+using Xunit;
+
+namespace Enterprise.Tests.SpendingTracker
+{
+    /// <summary>
+    /// Starts Spending Tracker's model on a new database file and preferences folder, the way the app initialises it.
+    /// </summary>
+    public sealed class TestApp : IDisposable
+    {
+        public const string Collection = "SpendingTracker";
+
+        static SpendingTrackerApp app;
+
+        readonly string folder;
+
+        TestApp(string folder)
+        {
+            this.folder = folder;
+        }
+
+        public static TestApp Start()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "spendingtracker-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            JavaSide.AppData.Directory = folder;
+            SpendingTrackerApp.DBPath = Path.Combine(folder, "SpendingTracker.sqlite");
+            app ??= new SpendingTrackerApp(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            SpendingTrackerApp.Instance = app;
+            SpendingTrackerApp.currencyInfo = CultureInfo.InvariantCulture.NumberFormat;
+
+            _ = ViewModelLocator.Instance;
+            STDatabase.loadDatabase();
+            ProfileManager.Instance.initialiseProfiles();
+            Utils.setOptionValueForKey("active_profile", "Personal");
+            Utils.setOptionValueForKey("range_offset", 0);
+            Utils.setOptionValueForKey("range_frequency", (int)StrategyManager.Instance.getDateRangeFrequency());
+            app.refreshModel(true, null);
+            return new TestApp(folder);
+        }
+
+        public void Dispose()
+        {
+            STDatabase.unloadDatabase();
+            try
+            {
+                Directory.Delete(folder, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+
+    [CollectionDefinition(TestApp.Collection, DisableParallelization = true)]
+    public class SpendingTrackerCollection
+    {
+    }
+}
