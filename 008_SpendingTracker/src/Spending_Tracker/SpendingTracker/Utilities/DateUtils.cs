@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using GalaSoft.MvvmLight.Ioc;
 using SpendingTracker.Models;
-using SpendingTracker.Services;
 
 namespace SpendingTracker.Utilities
 {
@@ -187,7 +185,7 @@ namespace SpendingTracker.Utilities
 
         static Frequency getCurrentFrequency()
         {
-            return (Frequency)SimpleIoc.Default.GetInstance<IAppService>().getOptionValueForKey("range_frequency", typeof(int));
+            return (Frequency)Utils.getOptionValueForKey("range_frequency", typeof(int));
         }
 
         public static string getPeriodText()

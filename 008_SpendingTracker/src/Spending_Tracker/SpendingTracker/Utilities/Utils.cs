@@ -234,12 +234,11 @@ namespace SpendingTracker.Utilities
         }
 
         /// <summary>
-        /// Parses an amount typed with the currency's decimal separator; double.MinValue when it is not a number.
+        /// Parses an amount typed with the locale's decimal separator; double.MinValue when it is not a number.
         /// </summary>
         public static double parseDouble(string text)
         {
-            NumberFormatInfo format = SpendingTrackerApp.currencyInfo ?? CultureInfo.CurrentCulture.NumberFormat;
-            if (text != null && double.TryParse(text, NumberStyles.Currency, format, out double value))
+            if (text != null && double.TryParse(text, NumberStyles.Currency, CultureInfo.CurrentCulture.NumberFormat, out double value))
             {
                 return value;
             }
