@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Dropbox.Api.Files;
 using AndroidX.RecyclerView.Widget;
 using SpendingTracker.ViewModels;
-using SpendingTracker.Database.STDatabase;
+using static SpendingTracker.Database.STDatabase;
 using Android.Views;
 
 namespace SpendingTracker.Views

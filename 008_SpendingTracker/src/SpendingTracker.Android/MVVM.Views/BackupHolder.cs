@@ -7,7 +7,7 @@ using Android.Widget;
 using SpendingTracker.ViewModels;
 using SpendingTracker.Utilities;
 using Android.Graphics;
-using SpendingTracker.Database.STDatabase;
+using static SpendingTracker.Database.STDatabase;
 
 namespace SpendingTracker.Views
 {

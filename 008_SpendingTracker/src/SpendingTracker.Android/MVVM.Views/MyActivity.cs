@@ -106,7 +106,7 @@ namespace SpendingTracker.Views
 				if ((DateTime.Now - PasscodeActivity.LAST_USED) > PasscodeActivity.TRIGGER_TIME)
 				{
 					var intent = new Intent(this, typeof(PasscodeActivity));
-					intent.PutExtra("mode", (int)PassMode.ENTRY);
+					intent.PutExtra("mode", (int)PasscodeActivity.Mode.EnterPasscode);
 					StartActivity(intent);
 				}
 			}
@@ -206,7 +206,7 @@ namespace SpendingTracker.Views
 				if ((DateTime.Now - PasscodeActivity.LAST_USED) > PasscodeActivity.TRIGGER_TIME)
 				{
 					var intent = new Intent(this, typeof(PasscodeActivity));
-					intent.PutExtra("mode", (int)PassMode.ENTRY);
+					intent.PutExtra("mode", (int)PasscodeActivity.Mode.EnterPasscode);
 					StartActivity(intent);
 				}
 			}

@@ -473,11 +473,11 @@ namespace SpendingTracker.Views
             Intent intent = new Intent(Activity, typeof(PasscodeActivity));
             if (e.IsChecked)
             {
-                intent.PutExtra("mode", (int)Constants.PasscodeActivityMode.SetPasscode);
+                intent.PutExtra("mode", (int)PasscodeActivity.Mode.CreatePasscode);
             }
             else
             {
-                intent.PutExtra("mode", (int)Constants.PasscodeActivityMode.RemovePasscode);
+                intent.PutExtra("mode", (int)PasscodeActivity.Mode.DisablePasscode);
             }
             StartActivity(intent);
         }

@@ -1594,14 +1594,14 @@ namespace SpendingTracker.Views
 
 		private void handleIAP( IAPMessage msg )
 		{
-			if ( msg.Type != IAPMessage.MessageType.UpgradeProduct && msg.Type != IAPMessage.MessageType.ShowAds )
+			if ( msg.Type != IAPMessage.MessageType.RemoveAds && msg.Type != IAPMessage.MessageType.ShowAds )
 			{
 				return;
 			}
 
 			this.RunOnUiThread( () =>
 			{
-				if ( msg.Type == IAPMessage.MessageType.UpgradeProduct )
+				if ( msg.Type == IAPMessage.MessageType.RemoveAds )
 				{
 					Utils.logDebug( "Remove ads" );
 
