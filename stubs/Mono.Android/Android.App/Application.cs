@@ -7,9 +7,17 @@ namespace Android.App
 	[Register ("android/app/Application", DoNotGenerateAcw = true)]
 	public partial class Application : Android.Content.ContextWrapper
 	{
+		static Android.Content.Context context;
+
 		public Application ()
 		{
 			Context = this;
+		}
+
+		// The app's Application object (set by the host when it starts the app; a plain one until then).
+		public static Android.Content.Context Context {
+			get => context ??= new Application ();
+			set => context = value;
 		}
 
 		protected Application (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
