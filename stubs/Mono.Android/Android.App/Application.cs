@@ -11,7 +11,6 @@ namespace Android.App
 
 		public Application ()
 		{
-			Context = this;
 		}
 
 		// The app's Application object (set by the host when it starts the app; a plain one until then).
@@ -22,10 +21,6 @@ namespace Android.App
 
 		protected Application (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
-			Context = this;
 		}
-
-		/// <summary>The running app's context.</summary>
-		public static Android.Content.Context Context { get; private set; }
 	}
 }

@@ -35,6 +35,7 @@ namespace Enterprise.Tests.SpendingTracker
             SpendingTrackerApp.DBPath = Path.Combine(folder, "SpendingTracker.sqlite");
             app ??= new SpendingTrackerApp(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
             SpendingTrackerApp.Instance = app;
+            Android.App.Application.Context = app;
             SpendingTrackerApp.currencyInfo = CultureInfo.InvariantCulture.NumberFormat;
 
             _ = ViewModelLocator.Instance;
