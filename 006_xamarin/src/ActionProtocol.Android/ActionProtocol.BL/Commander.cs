@@ -223,7 +223,7 @@ namespace QuavaRel.ActionProtocol.BL
                 return;
             }
 
-            if(_actionProtocolImpl.CurrentState == ActionProtocolImpl.State.Disconnected)
+            if(_actionProtocolImpl.CurrentState == ActionProtocolConnectionState.NotConnected)
             {
                 return;
             }

@@ -3,6 +3,8 @@ namespace QuavaRel.MenuProtocol.BL.Protocol
 	public enum ActiveLevel : int
 	{
 		Active = 0x00,
-		NonActive = 0x01
+		NonActive = 0x01,
+		Inactive = NonActive,
+		ReadOnly = NonActive
 	}
 }

@@ -21,5 +21,12 @@ namespace QuavaRel.MenuProtocol.BL.Protocol
 		Sangle = 0x10,
 		Geocoord = 0x11,
 		None = 0x12,
+		Coordinate = 0x13,
+		ModRepVersion = 0x14,
+		Bandwidth = 0x15,
+		Loadlevel = 0x16,
+		Sequence = 0x17,
+		RxLevel = 0x18,
+		Percent100 = 0x19,
 	}
 }

@@ -125,7 +125,7 @@ namespace QuavaRel.MenuProtocol.BL
         {
             if (Model.State == DataModel.PanelState.LoggedIn)
             {
-                MenuLine_Base menuLine = Model.MenuLines[num];
+                MenuLineData menuLine = Model.MenuLines[num];
                 menuLine.MenuLineClick();
             }
         }
@@ -134,7 +134,7 @@ namespace QuavaRel.MenuProtocol.BL
         {
             if (Model.State == DataModel.PanelState.LoggedIn)
             {
-                MenuLine_Base menuLine = Model.MenuLines[num];
+                MenuLineData menuLine = Model.MenuLines[num];
                 menuLine.MenuLineUpdateClick(args);
             }
         }

@@ -4,7 +4,7 @@ namespace QuavaRel.ActionProtocol.BL.RequestItems
 {
     internal class LoginRequestData : ISpecificRequestData
     {
-        public LoginRequestData(String login, String password, Int32 port, String ip, UInt16 manufacturer, UInt32 haspSerialNumber, Protocol.ActionProtocolImpl additionalMessageWriter)
+        public LoginRequestData(String login, String password, Int32 port, String ip, UInt16 manufacturer, UInt32 haspSerialNumber, ActionProtocolImpl additionalMessageWriter)
         {
 
             if (login == null || password == null || ip == null)
@@ -35,6 +35,6 @@ namespace QuavaRel.ActionProtocol.BL.RequestItems
         public UInt16 Manufacturer { get; set; }
         public UInt32 HaspSerialNumber { get; set; }
         public Int32 Port { get; set; }
-        public Protocol.ActionProtocolImpl  AdditionalMessageWriter { get; private set; }
+        public ActionProtocolImpl  AdditionalMessageWriter { get; private set; }
     }
 }

@@ -146,7 +146,7 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Action
                     }
                     foreach (var dataItem in dataItems)
                     {
-                        if (requestItem.TypeOfRequest == RequestItem.RequestType.GetVarDBs)
+                        if (requestItem.TypeOfRequest == RequestType.GetVardb)
                         {
                             var index = requestItem.IdInRequestToMessageId.IndexOf(dataItem.MessageId);
                             if (index >= 0)
@@ -183,7 +183,7 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Action
                     }
                     foreach (var dataItem in dataItems)
                     {
-                        if (requestItem.TypeOfRequest == RequestItem.RequestType.GetVarDBs)
+                        if (requestItem.TypeOfRequest == RequestType.GetVardb)
                         {
                             var index = requestItem.IdInRequestToMessageId.IndexOf(dataItem.MessageId);
                             if (index >= 0)

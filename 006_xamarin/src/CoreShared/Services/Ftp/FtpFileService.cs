@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Java.Util.Concurrent;
 using QuavaRel.DiagnosticApp.Android.Common.Services.Ftp.Exceptions;
 using QuavaRel.DiagnosticApp.Core.Database;
 using QuavaRel.DiagnosticApp.Core.FTPConnection;

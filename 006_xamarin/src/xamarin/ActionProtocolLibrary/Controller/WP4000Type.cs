@@ -11,6 +11,7 @@ namespace QuavaRel.ActionProtocol.Controller
         TypeS32 = 7,
         TypeS64 = 8,
         TypeSTR = 9,
+        TypeString = TypeSTR,
         TypeARR = 10,
         TypeTIME = 11,
         TypeF32 = 13,

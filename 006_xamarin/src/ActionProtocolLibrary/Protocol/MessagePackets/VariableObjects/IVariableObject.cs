@@ -12,7 +12,7 @@ namespace QuavaRel.ActionProtocol.Protocol.MessagePackets.VariableObjects
         VariableObjectTypeStruct = 15,
     }
 
-    internal interface IVariableObject : IByteSupplier
+    internal interface IVariableObject : IByteSupplier, BL.ResultItems.IResult
     {
         void UnmarshalMessage(ByteBuffer buffer, int objectId, string objectName);
         int ObjectType { get; }

@@ -11,6 +11,12 @@ namespace QuavaRel.ActionProtocol.Protocol.MessagePackets
     {
         private int _baseLength = 3;
 
+        public static class RequestState
+        {
+            public const int Performed = 1;
+            public const int Nack = 2;
+        }
+
         public ClientRequestResponsePacket(int id) : base(id, MessagePacketType.RequestResponse)
         {
             Status = -1;

@@ -1,0 +1,7 @@
+namespace QuavaRel.DiagnosticApp.Core.Services.Action
+{
+    public enum ActionServiceType
+    {
+        BLE = 1,
+    }
+}

@@ -1,0 +1,8 @@
+namespace QuavaRel.ActionProtocol.Communication
+{
+    internal interface ICommunicationStreamListener
+    {
+        void Start();
+        void Stop();
+    }
+}
