@@ -1,0 +1,107 @@
+// Stand-in for the controller: starts the MenuProtocol, ActionProtocol and FTP listeners on 127.0.0.1
+// over one shared variable table.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Controller
+{
+    public sealed class ControllerServer : IDisposable
+    {
+        public const string User = "service";
+        public const string Password = "wind123";
+
+        private readonly List<TcpListener> _listeners = new List<TcpListener>();
+        private readonly List<IDisposable> _connections = new List<IDisposable>();
+
+        public int MenuPort { get; private set; }
+        public int ActionPort { get; private set; }
+        public int FtpPort { get; private set; }
+
+        /// <summary>The controller's variables, shared by the menu and the action protocol.</summary>
+        public VariableTable Variables { get; } = new VariableTable();
+
+        internal MenuTree Menu { get; private set; }
+
+        /// <summary>Ports 0 pick free ones; the bound ports are in MenuPort, ActionPort, FtpPort.</summary>
+        public static ControllerServer Start(int menuPort, int actionPort, int ftpPort)
+        {
+            var server = new ControllerServer();
+            server.Menu = new MenuTree(server.Variables);
+            server.MenuPort = server.Listen(menuPort, client => new MenuSession(server, client));
+            server.ActionPort = server.Listen(actionPort, client => new ActionSession(server, client));
+            server.FtpPort = server.Listen(ftpPort, client => new FtpSession(server, client));
+            server.Variables.Changed += v =>
+            {
+                foreach (var session in server.MenuSessions())
+                {
+                    if (session.LoggedIn)
+                    {
+                        session.SendUpdate(v);
+                    }
+                }
+            };
+            return server;
+        }
+
+        private int Listen(int port, Func<TcpClient, IDisposable> accept)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            _listeners.Add(listener);
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        TcpClient client = listener.AcceptTcpClient();
+                        lock (_connections)
+                        {
+                            _connections.Add(accept(client));
+                        }
+                    }
+                }
+                catch (SocketException)
+                {
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            return ((IPEndPoint)listener.LocalEndpoint).Port;
+        }
+
+        internal IEnumerable<MenuSession> MenuSessions()
+        {
+            lock (_connections)
+            {
+                return _connections.FindAll(c => c is MenuSession).ConvertAll(c => (MenuSession)c);
+            }
+        }
+
+        internal void Closed(IDisposable connection)
+        {
+            lock (_connections)
+            {
+                _connections.Remove(connection);
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (var listener in _listeners)
+            {
+                listener.Stop();
+            }
+            List<IDisposable> open;
+            lock (_connections)
+            {
+                open = new List<IDisposable>(_connections);
+            }
+            open.ForEach(c => c.Dispose());
+        }
+    }
+}
