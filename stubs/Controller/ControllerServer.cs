@@ -1,9 +1,12 @@
 // Stand-in for the controller: starts the MenuProtocol, ActionProtocol and FTP listeners on 127.0.0.1
 // over one shared variable table.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 
 namespace Controller
@@ -25,11 +28,26 @@ namespace Controller
 
         internal MenuTree Menu { get; private set; }
 
+        /// <summary>The controller's files served over FTP, by path (\Log\OS.PRP); seeded from Files/.</summary>
+        public ConcurrentDictionary<string, byte[]> Files { get; } = new ConcurrentDictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+
+        public static string FilePath(string path) => "\\" + path.Replace('/', '\\').TrimStart('\\');
+
         /// <summary>Ports 0 pick free ones; the bound ports are in MenuPort, ActionPort, FtpPort.</summary>
         public static ControllerServer Start(int menuPort, int actionPort, int ftpPort)
         {
             var server = new ControllerServer();
             server.Menu = new MenuTree(server.Variables);
+            Assembly assembly = typeof(ControllerServer).Assembly;
+            foreach (string name in assembly.GetManifestResourceNames())
+            {
+                using (Stream s = assembly.GetManifestResourceStream(name))
+                {
+                    var m = new MemoryStream();
+                    s.CopyTo(m);
+                    server.Files[FilePath(name)] = m.ToArray();
+                }
+            }
             server.MenuPort = server.Listen(menuPort, client => new MenuSession(server, client));
             server.ActionPort = server.Listen(actionPort, client => new ActionSession(server, client));
             server.FtpPort = server.Listen(ftpPort, client => new FtpSession(server, client));

@@ -5,7 +5,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 
@@ -29,20 +28,10 @@ namespace Controller
             new Thread(Run) { IsBackground = true }.Start();
         }
 
-        /// <summary>The file served for an FTP path, or null.</summary>
-        public static byte[] GetFile(string path)
+        private byte[] GetFile(string path)
         {
-            string name = path.Replace('/', '\\').TrimStart('\\').Replace('\\', '/');
-            using (Stream s = Assembly.GetExecutingAssembly().GetManifestResourceStream(name))
-            {
-                if (s == null)
-                {
-                    return null;
-                }
-                var m = new MemoryStream();
-                s.CopyTo(m);
-                return m.ToArray();
-            }
+            byte[] file;
+            return _server.Files.TryGetValue(ControllerServer.FilePath(path), out file) ? file : null;
         }
 
         private void Run()
