@@ -25,7 +25,7 @@ namespace Enterprise.Tests.QuavaRel
         public byte[] DeviceId => Device;
         public bool IsIos => false;
         public string Translate(string id) => id;
-        public string GetFile(string name, string extension) => System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "OperationPanel", name + "." + extension));
+        public string GetFile(string name, string extension) => System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../006_xamarin/Assets/OperationPanel", name + "." + extension));
         public int GetDevicePowerIndex => 2;
         public void InvokeOnMainThread(Action action) => action();
         public int MaxChartsOnPage => 5;

@@ -1,0 +1,122 @@
+using System.Globalization;
+using System.Linq;
+using QuavaRel.DiagnosticApp.Android.Common.Services.Ftp.Exceptions;
+using QuavaRel.DiagnosticApp.Core.Database;
+using QuavaRel.DiagnosticApp.Core.OperationItems;
+using QuavaRel.DiagnosticApp.Core.ProfileManagers;
+using QuavaRel.DiagnosticApp.Core.Services.Ftp;
+using QuavaRel.DiagnosticApp.Core.Singletons;
+using QuavaRel.DiagnosticApp.CoreShared.Singletons;
+using QuavaRel.DiagnosticApp.OperationItems;
+using Xunit;
+
+namespace Enterprise.Tests.QuavaRel
+{
+    /// <summary>Chart list (OS.PRP) and operation panel layout (Layout.xml) over the controller's FTP, as the session loads them.</summary>
+    [Collection("QuavaRel")]
+    public class FtpTests
+    {
+        private static readonly CultureInfo English = new CultureInfo("en-US");
+        private static readonly CultureInfo Chinese = new CultureInfo("zh-CN");
+        private readonly QuavaRelFixture _fixture;
+
+        public FtpTests(QuavaRelFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        private static T Load<T, TResult>(T session, Profile profile, CultureInfo culture) where T : FtpSessionInfo<TResult>
+        {
+            session.GetData(profile, culture);
+            QuavaRelFixture.WaitFor(() => !session.IsLoading, "FTP loading", 30000);
+            return session;
+        }
+
+        private static ChartSessionInfo LoadChartList(Profile profile, CultureInfo culture)
+        {
+            SessionHodler.NewSession();
+            return Load<ChartSessionInfo, FtpChartData>(SessionHodler.SessionInstance.ChartInfo, profile, culture);
+        }
+
+        [Fact]
+        public void ChartList_IsDownloadedParsedAndCached_InEnglishAndChinese()
+        {
+            Profile profile = _fixture.Activate();
+
+            ChartSessionInfo chart = LoadChartList(profile, English);
+
+            Assert.Null(chart.Exception);
+            Assert.Equal(new[] { "WindSpeed", "GenSpeed", "Power", "PitchAngle", "NacelleTemp", "GridVoltage", "GridFrequency" },
+                chart.Result.Items.Select(i => i.VarDb));
+            Assert.Equal("Generator speed", chart.Result.Items[1].Title);
+            Assert.Equal(new[] { "Turbine@0", "Grid@5" }, chart.Result.HeaderDataList.Select(h => h.Text + "@" + h.RowBefore));
+            Assert.Equal(FtpSessionInfoTestsText.OsPrp(_fixture), DatabaseManager.GetCachedFtpData("127.0.0.1").OsPrp);
+
+            Assert.True(LoadChartList(profile, English).Result.TheSame);
+
+            chart = LoadChartList(profile, Chinese);  // \Log\OS_zh.PRP
+            Assert.Null(chart.Exception);
+            Assert.Equal("发电机转速", chart.Result.Items[1].Title);
+            Assert.Equal("电网", chart.Result.HeaderDataList[1].Text);
+        }
+
+        [Fact]
+        public void OperationPanelLayout_IsDownloadedWithModeZ_MergedWithTheFixedControls_AndTranslated()
+        {
+            Profile profile = _fixture.Activate();
+
+            SessionHodler.NewSession();
+            OperationSessionInfo panel = Load<OperationSessionInfo, OperationPanelXmlResult>(SessionHodler.SessionInstance.OperationInfo, profile, English);
+
+            Assert.Null(panel.Exception);
+            OperationPanelXmlResult layout = panel.CurrentResult;
+            Assert.Equal(FixedPanelType.WindTurbine, layout.Header.TypeOfFixedPanel);
+            Assert.Equal(new[] { "Generator", "Grid" }, layout.Layout.UserItems.SectionItems.Select(s => s.Name));
+            ControlItem gauge = layout.Layout.UserItems.SectionItems[0].ControlItems[0];
+            Assert.Equal(ControlItem.ControlType.CircularGauge, gauge.TypeOfControl);
+            Assert.Equal("GenSpeed", gauge.Vardb);
+            Assert.Equal(2000, gauge.MaxValue);
+            Assert.True(gauge.Primary);
+            // fixed panel: the app's standard controls, with the attributes the controller's layout gives
+            ControlItem[] fixedControls = layout.Layout.FixedPanel.ControlItems;
+            Assert.Equal(new[] { "Wind", "Power", "Generator speed" }, fixedControls.Select(c => c.Label));
+            Assert.Equal(2500, fixedControls[1].MaxValue);
+            Assert.Equal(ControlItem.ControlType.CircularGauge, fixedControls[0].TypeOfControl);
+
+            SessionHodler.NewSession();
+            panel = Load<OperationSessionInfo, OperationPanelXmlResult>(SessionHodler.SessionInstance.OperationInfo, profile, Chinese);
+            Assert.Null(panel.Exception);
+            Assert.Equal(new[] { "发电机", "电网" }, panel.CurrentResult.Layout.UserItems.SectionItems.Select(s => s.Name));
+            Assert.Equal("发电机转速", panel.CurrentResult.Layout.UserItems.SectionItems[0].ControlItems[0].Label);
+        }
+
+        [Fact]
+        public void AMissingFile_AndWrongCredentials_FailTheLoadingWithTheirErrors()
+        {
+            Profile profile = _fixture.Activate();
+            Assert.True(_fixture.Controller.Files.TryRemove(@"\Log\OS.PRP", out byte[] osPrp));
+            try
+            {
+                ChartSessionInfo chart = LoadChartList(profile, English);
+                Assert.True(chart.IsLoadingFailed);
+                Assert.IsType<FTPFileNotFoundException>(chart.Exception);
+                Assert.False(chart.IsLoginException);
+                Assert.Equal(chart.Exception.Message, chart.ErrorMessage);
+            }
+            finally
+            {
+                _fixture.Controller.Files[@"\Log\OS.PRP"] = osPrp;
+            }
+
+            Profile wrong = profile.CopyNotNonProfile();
+            wrong.FtpPassword = "nope";
+            ChartSessionInfo refused = LoadChartList(wrong, English);
+            Assert.True(refused.IsLoginException);
+        }
+    }
+
+    internal static class FtpSessionInfoTestsText
+    {
+        public static string OsPrp(QuavaRelFixture fixture) => System.Text.Encoding.UTF8.GetString(fixture.Controller.Files[@"\Log\OS.PRP"]);
+    }
+}
