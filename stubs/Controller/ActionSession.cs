@@ -146,9 +146,8 @@ namespace Controller
                         string after = null;
                         if (r.U8() == 1)
                         {
-                            r.U8();
+                            r.U8();  // the last item received: u8 type, u16 length, data
                             after = Encoding.UTF8.GetString(r.Bytes(r.U16())).TrimEnd('\0');
-                            r.Int(8);
                         }
                         if (!_loggedIn)
                         {
@@ -162,7 +161,8 @@ namespace Controller
                         {
                             return Ack(id);
                         }
-                        var body = new FrameWriter().CString(ns).CString(filter).U8(page.Count);
+                        // The client can not read an empty string: an empty filter is answered under the namespace's name.
+                        var body = new FrameWriter().CString(ns).CString(filter.Length > 0 ? filter : ns).U8(page.Count);
                         foreach (string n in page)
                         {
                             byte[] data = VariableTable.Str(n);

@@ -45,6 +45,15 @@ namespace Enterprise.Tests.QuavaRel
             }
         }
 
+        private class NoLog : global::QuavaRel.ActionProtocol.Loger.ILoger
+        {
+            public void Debug(object message) { }
+            public void Info(object message) { }
+            public void Fatal(object message) { }
+            public void Error(object message) { }
+            public void Warn(object message) { }
+        }
+
         private class ResultCallback : IResultCallback
         {
             public readonly TaskCompletionSource<List<ResultItem>> Done = new TaskCompletionSource<List<ResultItem>>();
@@ -103,6 +112,7 @@ namespace Enterprise.Tests.QuavaRel
                 ProfileManager.Instance.DeleteProfile(ProfileManager.Instance.ActiveProfile.ID);
             }
 
+            System.Threading.Thread.Sleep(300);  // the refused socket's listener unwinding, as above
             _fixture.Activate();
             Assert.Equal("OK", Login());
             Assert.Equal(ActionProtocolConnectionState.LoggedIn, ActionService.Instance.ActionProtocol.CurrentState);
@@ -169,6 +179,50 @@ namespace Enterprise.Tests.QuavaRel
             Assert.False(ack.OperationSuccess);
             Assert.Equal("Read/Write access is not granted", ack.ErrorMessage);
             Assert.Equal("1450", ReadChartVariable("Power", item => ActionProtocolDataParser.GetNumericStringFromResultItem(item)));
+        }
+    
+        [Fact]
+        public void ChallengeLogin_AndTheVariableNamespaceList_OfTheLibrary()
+        {
+            // Library API without a screen: its own protocol object, as a client of the library would use it.
+            var protocol = new ActionProtocolImpl(new NoLog(), false);
+            int port = _fixture.Controller.ActionPort;
+            var refused = new LoginCallback();
+            protocol.Login(global::Controller.ControllerServer.User, "nope", "127.0.0.1", port, 0x0123, 4711u, refused);
+            Assert.True(refused.Result.Task.Wait(15000));
+            Assert.Equal("Failed: WRONG PASSWORD", refused.Result.Task.Result);  // NACK 13 to the MD5 challenge response
+            System.Threading.Thread.Sleep(300);
+
+            var accepted = new LoginCallback();
+            protocol.Login(global::Controller.ControllerServer.User, global::Controller.ControllerServer.Password, "127.0.0.1", port, 0x0123, 4711u, accepted);
+            Assert.True(accepted.Result.Task.Wait(15000));
+            Assert.Equal("OK", accepted.Result.Task.Result);
+
+            var grid = new ResultCallback();
+            protocol.GetListRequest("VARDB", "Grid", grid);
+            Assert.True(grid.Done.Task.Wait(10000));
+            Assert.Equal(new[] { "GridFrequency", "GridVoltage" }, Names(grid.Done.Task.Result));
+
+            var all = new ResultCallback();  // 12 names come in two answers, the second asked for after the last item
+            protocol.GetListRequest("VARDB", "", all);
+            Assert.True(all.Done.Task.Wait(10000));
+            Assert.Equal(2, all.Done.Task.Result.Count);
+            Assert.Equal(12, Names(all.Done.Task.Result).Length);
+            Assert.Contains("TurbineName", Names(all.Done.Task.Result));
+            protocol.LogOut();
+        }
+
+        private static string[] Names(List<ResultItem> results)
+        {
+            var names = new List<string>();
+            foreach (ResultItem result in results)
+            {
+                foreach (ClientListOptResponseItem item in ((ClientListOptResponsePacket)result.Result).ResponseItems)
+                {
+                    names.Add(item.StringData);
+                }
+            }
+            return names.ToArray();
         }
     }
 }

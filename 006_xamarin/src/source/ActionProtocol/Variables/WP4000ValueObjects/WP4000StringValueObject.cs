@@ -29,7 +29,7 @@ namespace QuavaRel.ActionProtocol.Controller.WP4000ValueObjects
         public void Unmarshal(byte[] bytes)
         {
             string result = Encoding.UTF8.GetString(bytes);
-            var index = result.IndexOf("\0");
+            var index = result.IndexOf('\0');
             if (index != -1)
                 result = result.Substring(0, index);
 
