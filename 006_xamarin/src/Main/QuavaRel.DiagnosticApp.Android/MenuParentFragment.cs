@@ -5,7 +5,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using QuavaRel.DiagnosticApp.Core.Services.Menu;
-using QuavaRel.MenuProtocol.BL.Model.DataModel;
+using static QuavaRel.MenuProtocol.BL.Model.DataModel;
 
 namespace QuavaRel.DiagnosticApp.Android
 {

@@ -77,7 +77,7 @@ namespace QuavaRel.DiagnosticApp.Android
 
         void MyApp_UnhandledExceptionHandler(object sender, RaiseThrowableEventArgs e)
         {
-            if (e != null && e.Exception != null && Checker.Instance.Error == null)
+            if (e != null && e.Exception != null && LKCChecker.Instance.Error == null)
             {
                 Loger.WriteFatalError(e.Exception.Message + "\n" + e.Exception + "\n" + e.Exception.StackTrace);
             }

@@ -282,7 +282,7 @@ namespace QuavaRel.DiagnosticApp.Android
 
 
 
-        public class ShowListener : Java.Lang.Object, IDialogInterfaceOnShowListener, Interface.IObjectiveDisposable
+        public class ShowListener : Java.Lang.Object, IDialogInterfaceOnShowListener, Core.Interface.IObjectiveDisposable
         {
             private EventHandler _positiveListener;
             private EventHandler _negativeListener;
@@ -342,7 +342,7 @@ namespace QuavaRel.DiagnosticApp.Android
         }
 
 
-        class ProfileAdapter : BaseAdapter, Interface.IObjectiveDisposable
+        class ProfileAdapter : BaseAdapter, Core.Interface.IObjectiveDisposable
         {
             private IProfileDialogListBlock[] _blocks;
             private Activity _context;
@@ -484,7 +484,7 @@ namespace QuavaRel.DiagnosticApp.Android
             }
         }
 
-        public class CustomEditorActionListener : Java.Lang.Object, IOnEditorActionListener, Interface.IObjectiveDisposable
+        public class CustomEditorActionListener : Java.Lang.Object, IOnEditorActionListener, Core.Interface.IObjectiveDisposable
         {
             private IProfileDialogListBlock[] _blocks;
             private ListView _list;

@@ -170,7 +170,7 @@ namespace QuavaRel.DiagnosticApp.Android
 				return;
 			_currentData = result;
 
-			bool haveNoPrimaryPanel = result.Header.TypeOfFixedPanel == OperationPanelXmlResult.FixedPanelType.FixedPanelInvisible || result.Layout.FixedPanel == null || result.Layout.FixedPanel.ControlItems == null;
+			bool haveNoPrimaryPanel = result.Header.TypeOfFixedPanel == OperationItems.FixedPanelType.None || result.Layout.FixedPanel == null || result.Layout.FixedPanel.ControlItems == null;
 			if (haveNoPrimaryPanel)
 				HidePrimaryPanel();
 			else

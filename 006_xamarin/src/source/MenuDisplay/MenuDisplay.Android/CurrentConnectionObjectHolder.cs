@@ -59,7 +59,7 @@ namespace QuavaRel.DiagnosticApp.Android {
 
         public ILoginObject LoginObject { get; private set; }
 
-        public void SetConnectionListener(int connectionsNumber, DiagnosticTabType tabType, IConnectionListener listener, bool dismissable)
+        public void SetConnectionListener(int connectionsNumber, DiagnosticTabType tabType, IConnectionListener listener, bool dismissable = false)
         {
             if (listener == null)
                 throw new NullReferenceException();
@@ -83,8 +83,8 @@ namespace QuavaRel.DiagnosticApp.Android {
                 case DiagnosticTabType.MenuPanel:
                     LoginObject = _menuLoginObject;
                     break;
-                case DiagnosticTabType.ActionPanel:
-                case DiagnosticTabType.ChartPanel:
+                case DiagnosticTabType.OperationPanel:
+                case DiagnosticTabType.TrendView:
                     LoginObject = _actionLoginObejct;
                     break;
             }

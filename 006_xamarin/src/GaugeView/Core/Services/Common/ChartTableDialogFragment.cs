@@ -8,7 +8,7 @@ using Android.Views;
 using Android.Widget;
 using QuavaRel.DiagnosticApp.Core.Services.Action;
 using QuavaRel.DiagnosticApp.Core.Services.Ftp;
-using Singleton = QuavaRel.DiagnosticApp.Core.Singletons.Singleton;
+using Singleton = QuavaRel.DiagnosticApp.Android.Singleton;
 using QuavaRel.DiagnosticApp.CoreShared.Singletons;
 using QuavaRel.DiagnosticApp.Core.Singletons;
 namespace QuavaRel.DiagnosticApp.Android
