@@ -9,7 +9,8 @@ namespace GALSAZA.Core.Models
 
         [JsonProperty("GroupId")]
         public int Id { get; set; }
-        public int GroupId { get; set; }
+        [JsonIgnore]
+        public int GroupId { get => Id; set => Id = value; }
         [JsonProperty("GroupNumber")]
         public int GroupNumber { get; set; }
         [JsonProperty("GroupName")]
@@ -118,7 +119,7 @@ namespace GALSAZA.Core.Models
 
         public bool Find(string findString)
         {
-            return GroupName.StartsWith(findString);
+            return GroupName.StartsWith(findString, System.StringComparison.OrdinalIgnoreCase);
         }
         #endregion        
     }
