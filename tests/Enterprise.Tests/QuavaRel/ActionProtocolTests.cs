@@ -116,6 +116,10 @@ namespace Enterprise.Tests.QuavaRel
             _fixture.Activate();
             Assert.Equal("OK", Login());
             Assert.Equal(ActionProtocolConnectionState.LoggedIn, ActionService.Instance.ActionProtocol.CurrentState);
+
+            // Idle (no request pending, e.g. the chart paused) past the 5 s receive timeout: the session stays.
+            System.Threading.Thread.Sleep(6500);
+            Assert.Equal(ActionProtocolConnectionState.LoggedIn, ActionService.Instance.ActionProtocol.CurrentState);
         }
 
         [Fact]

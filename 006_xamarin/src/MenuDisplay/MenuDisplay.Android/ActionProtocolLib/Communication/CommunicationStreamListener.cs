@@ -125,11 +125,11 @@ namespace QuavaRel.ActionProtocol.Communication
                 catch (System.IO.IOException e)
                 {
                     var socketException = e.InnerException as SocketException;
-                    if (!_expectingResponse && socketException != null && socketException.ErrorCode == TIMEOUT_EX)
+                    if (!_expectingResponse && socketException != null && (int)socketException.SocketErrorCode == TIMEOUT_EX)
                     {
                         continue;
                     }
-                    if (socketException != null && socketException.ErrorCode == BLOCKING_EX)
+                    if (socketException != null && (int)socketException.SocketErrorCode == BLOCKING_EX)
                     {
                         continue;
                     }
