@@ -74,6 +74,10 @@ namespace Enterprise.Tests.QuavaRel
 
         public void Dispose()
         {
+            // The clients spin on a socket the other side closes: log them out before the controller stops.
+            global::QuavaRel.DiagnosticApp.Core.Services.Action.ActionService.Instance.LogoutAction();
+            global::QuavaRel.DiagnosticApp.Core.Services.Menu.MenuService.Instance.LogOutAll();
+            Thread.Sleep(200);
             Controller.Dispose();
         }
     }
