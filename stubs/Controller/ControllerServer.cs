@@ -28,6 +28,9 @@ namespace Controller
 
         internal MenuTree Menu { get; private set; }
 
+        /// <summary>The turbine's state shown as the menu's status line: Running, Stopped...</summary>
+        internal string Status { get; set; } = "Running";
+
         /// <summary>The controller's files served over FTP, by path (\Log\OS.PRP); seeded from Files/.</summary>
         public ConcurrentDictionary<string, byte[]> Files { get; } = new ConcurrentDictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
 

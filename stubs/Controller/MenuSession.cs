@@ -27,8 +27,6 @@ namespace Controller
             { 11, "°C" }, { 12, "Hz" }, { 14, "m/s" }, { 15, "rpm" }, { 16, "°" }, { 19, "V" }, { 21, "kW" },
         };
 
-        private static string _status = "Running";
-
         private readonly ControllerServer _server;
         private readonly TcpClient _client;
         private readonly Stream _stream;
@@ -80,7 +78,7 @@ namespace Controller
                             _page = _server.Menu.Home;
                             _top = 0;
                             SendButtons();
-                            SendStatus(_status);
+                            SendStatus(_server.Status);
                             SendMenu();
                             break;
                         case 6:  // link or button
@@ -130,9 +128,9 @@ namespace Controller
                 case LineDown: _top = Math.Min(max, _top + 1); break;
                 case Home: _page = _server.Menu.Home; _top = 0; break;
                 case Escape: _page = _page.Parent ?? _page; _top = 0; break;
-                case MenuTree.StartButton: _status = "Running"; Broadcast(s => s.SendStatus(_status)); return;
-                case MenuTree.StopButton: _status = "Stopped"; Broadcast(s => s.SendStatus(_status)); return;
-                case MenuTree.ResetButton: _status = "Reset done"; Broadcast(s => s.SendStatus(_status)); return;
+                case MenuTree.StartButton: SetStatus("Running"); return;
+                case MenuTree.StopButton: SetStatus("Stopped"); return;
+                case MenuTree.ResetButton: SetStatus("Reset done"); return;
                 default:
                     MenuLine line = _page.Lines.Skip(_top).Take(PageLines).FirstOrDefault(l => l.Id == id && l.Target != null);
                     if (line == null)
@@ -220,11 +218,12 @@ namespace Controller
 
         private void SendStatus(string status) => Send(new FrameWriter().U8(10).U16(0).LString(status));
 
-        private void Broadcast(Action<MenuSession> send)
+        private void SetStatus(string status)
         {
+            _server.Status = status;
             foreach (var session in _server.MenuSessions().Where(s => s.LoggedIn))
             {
-                send(session);
+                session.SendStatus(status);
             }
         }
 
