@@ -30,11 +30,11 @@ namespace Enterprise.Tests.QuavaRel
             public void Result(ResultEnum x, string msg) => Answer.TrySetResult(x + " " + msg);
         }
 
-        private static string Login(int panel)
+        private static string Login(int panel, CultureInfo culture = null)
         {
             MenuService.Instance.LogOut(panel);
             var callback = new LoginCallback();
-            MenuService.Instance.Login(panel, callback, English);
+            MenuService.Instance.Login(panel, callback, culture ?? English);
             Assert.True(callback.Answer.Task.Wait(15000), "no menu login answer");
             return callback.Answer.Task.Result.Trim();
         }
@@ -139,6 +139,34 @@ namespace Enterprise.Tests.QuavaRel
             Assert.Equal("WTG-07", Model(0).MenuLines[4].Value);
 
             MenuService.Instance.LogOutAll();
+        }
+
+        [Fact]
+        public void Login_InChinese_FirstAsksTheControllerForTheLanguage()
+        {
+            _fixture.Activate();
+            var language = new TaskCompletionSource<SetLanguageResultEventArgs>();
+            System.EventHandler<AppDataEventArgs> handler = (s, e) =>
+            {
+                if (e.EventType == ModelEventType.SetLanguageResult)
+                {
+                    language.TrySetResult((SetLanguageResultEventArgs)e.InnerEventArgs);
+                }
+            };
+            Model(0).RefreshModel += handler;
+            try
+            {
+                Assert.Equal("Succeed", Login(0, global::QuavaRel.DiagnosticApp.CoreShared.Defines.CultureInfoChinese));
+                Assert.True(language.Task.Wait(10000));
+                Assert.Equal("zho", language.Task.Result.DefaultLanguage);
+                Assert.Equal(new[] { "eng", "zho" }, language.Task.Result.OptionalLanguages);
+                WaitForLine(0, 1, "Operation data");
+            }
+            finally
+            {
+                Model(0).RefreshModel -= handler;
+                MenuService.Instance.LogOut(0);
+            }
         }
     }
 }
