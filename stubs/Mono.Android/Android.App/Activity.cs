@@ -56,12 +56,14 @@ namespace Android.App
 
 		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
 
+		/// <summary>Runs the action on the UI thread (the main looper): now when already on it, else queued.</summary>
 		public void RunOnUiThread (Action action)
 		{
-			if (AndroidHost.Host.Ui == null || AndroidHost.Host.Ui.IsCurrent)
+			var main = Android.OS.Looper.MainLooper;
+			if (main.IsCurrentThread)
 				action ();
 			else
-				AndroidHost.Host.Ui.Post (action);
+				main.Enqueue (action);
 		}
 
 		public virtual void Finish ()

@@ -25,7 +25,7 @@ namespace Android.Content
 		// The app's private files: <data dir>/files.
 		public virtual Java.IO.File FilesDir {
 			get {
-				var dir = System.IO.Path.Combine (AndroidHost.Host.DataDir ?? System.IO.Path.GetTempPath (), "files");
+				var dir = System.IO.Path.Combine (AndroidHost.Host.DataDir, "files");
 				System.IO.Directory.CreateDirectory (dir);
 				return new Java.IO.File (dir);
 			}
@@ -45,6 +45,11 @@ namespace Android.Content
 
 		protected Context (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
+		}
+
+		public virtual ISharedPreferences GetSharedPreferences (string name, FileCreationMode mode)
+		{
+			return JavaSide.SharedPreferencesFile.Open (name);
 		}
 	}
 }

@@ -16,6 +16,10 @@ namespace Android.Content
 		{
 		}
 
+		protected Intent (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+
 		public Intent (Context packageContext, Type type)
 		{
 			ComponentType = type;

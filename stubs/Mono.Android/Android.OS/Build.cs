@@ -1,16 +1,18 @@
-// Stand-in for Android.OS.Build (Android host): the device, a generic Android 9 phone.
-using Android.Runtime;
-
+// Stand-in for Android.OS.Build (Android host): the device the app runs on.
 namespace Android.OS
 {
-	[Register ("android/os/Build", DoNotGenerateAcw = true)]
-	public partial class Build : Java.Lang.Object
+	public partial class Build
 	{
-		public static string Fingerprint => "generic/stand-in/device:9/PQ/1:user/release-keys";
+		// "generic": the device is an emulator to apps that look (HC24 registers no push there).
+		public static string Fingerprint => "generic/stand-in/device:14/UP1A/1:user/release-keys";
 
-		public partial class VERSION : Java.Lang.Object
+		public static string Manufacturer => "Stand-in";
+
+		public static string Model => "Android stand-in";
+
+		public partial class VERSION
 		{
-			public static BuildVersionCodes SdkInt => BuildVersionCodes.P;
+			public static BuildVersionCodes SdkInt => BuildVersionCodes.UpsideDownCake;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Android.OS.IBinder: a window token.
+// Stand-in for Android.OS.IBinder (Android host): a remote object reference.
 using Android.Runtime;
 
 namespace Android.OS
