@@ -8,15 +8,6 @@ using Android.Views;
 
 namespace AndroidHost
 {
-	public interface IHostedFragment
-	{
-		// Shown in the container: attached and created once, then a fresh view each time.
-		void PerformAdd (Activity activity, ViewGroup container);
-
-		// Taken out of the container: paused, stopped, view destroyed; destroy ends the fragment too.
-		void PerformRemove (ViewGroup container, bool destroy);
-	}
-
 	public sealed class FragmentStack
 	{
 		readonly Activity activity;
