@@ -59,6 +59,20 @@ namespace Enterprise.Tests.HC24App
         }
 
         [Fact]
+        public async Task VersionTooOld_AtStart_OnlyOffersTheUpgrade()
+        {
+            await using var app = await HC24Phone.StartAsync(HC24Phone.Farmer, minMobileVersion: "9.0");
+            var screen = app.Run("screen");
+            Assert.Contains("Button btnUtilitySet \"", screen);
+            Assert.DoesNotContain("drawer_layout", screen);
+
+            screen = app.Run("tap btnUtilitySet");
+
+            Assert.Contains("intent android.intent.action.VIEW \"https://play.google.com/store/apps/details?id=com.mobile.galsaza\"", screen);
+            Assert.StartsWith("(no activity: the app has ended)", screen);
+        }
+
+        [Fact]
         public async Task Login_EmptyField_WrongPassword_ThenHome()
         {
             await using var app = await HC24Phone.StartAsync();

@@ -31,9 +31,11 @@ namespace Enterprise.Tests.HC24App
         public string SettingsFile => Path.Combine(_dataDir, "files", "settings.json");
 
         /// <summary>Starts the portal (unless serverDown) and the app; storedUser is a user name the app remembers.</summary>
-        public static async Task<HC24Phone> StartAsync(string storedUser = null, bool serverDown = false)
+        public static async Task<HC24Phone> StartAsync(string storedUser = null, bool serverDown = false, string minMobileVersion = null)
         {
             var phone = new HC24Phone();
+            if (minMobileVersion != null)
+                phone.Portal.Seed["MinMobileVersion"] = minMobileVersion;
             if (!serverDown)
                 await phone.StartServerAsync();
             phone.Launch(() =>
