@@ -5,11 +5,9 @@ using System.Threading.Tasks;
 using Android.Content;
 using Java.Util;
 using SpendingTracker.Database;
-using SpendingTracker.Interfaces;
 using SpendingTracker.Managers;
 using SpendingTracker.ViewModels;
 using SpendingTracker.Utilities;
-using Java.Util.Regex;
 using static SpendingTracker.Database.STDatabase;
 using Android.Graphics;
 
