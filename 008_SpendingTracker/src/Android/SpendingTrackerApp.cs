@@ -14,7 +14,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
 using System.Threading.Tasks;
-using Microsoft.Maui.ApplicationModel;
 
 using SpendingTracker.Database;
 using SpendingTracker.Managers;
@@ -35,8 +34,6 @@ using SpendingTracker.Widget;
 using TaskStackBuilder = AndroidX.Core.App.TaskStackBuilder;
 using AndroidX.AppCompat.App;
 using System.Security.Cryptography;
-using Android.Service.Media;
-using Android.InputMethodServices;
 
 namespace SpendingTracker {
     [Application(Theme = "@style/Theme.Telririx", Icon = "@mipmap/launcher_icon", Label = "Spending Tracker")]

@@ -2376,6 +2376,11 @@ namespace SpendingTracker.Managers
             DropboxManager.Instance._logStrategy(strategy, originalKeys, action);
         }
 
+        public void stop()
+        {
+            this.stop(false);
+        }
+
         public void stop(bool disable)
         {
 
@@ -2416,6 +2421,11 @@ namespace SpendingTracker.Managers
             Utils.logDebug("deltaCancelled: " + this.deltaCancelled + ", uploadCancelled: " + this.uploadCancelled);
 
             return this.deltaCancelled && this.uploadCancelled;
+        }
+
+        public void start()
+        {
+            this.start(false);
         }
 
         public void start(bool initialise)

@@ -20,13 +20,10 @@ using AndroidX.Fragment.App;
 using GalaSoft.MvvmLight.Messaging;
 using Android.Animation;
 using Steema.TeeChart;
-using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
 using Steema.TeeChart.Themes;
-using Steema.TeeChart.Tools;
 using GarlaTix.MaterialDialogs;
 using GarlaTix.MaterialDialogs.List;
-using Android.Media;
 using Kotlin.Jvm.Functions;
 
 namespace SpendingTracker.Views
@@ -301,7 +298,7 @@ namespace SpendingTracker.Views
 
         private void setMargins()
         {
-            if (reportLayout == null)
+            if (this.reportLayout == null)
                 return;
 
             RelativeLayout.LayoutParams reportLayout = (RelativeLayout.LayoutParams)this.reportLayout.LayoutParameters;

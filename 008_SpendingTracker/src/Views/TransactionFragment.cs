@@ -35,12 +35,9 @@ using Kotlin.Jvm.Functions;
 
 using Android.Text;
 using Android.Graphics.Drawables;
-using Android.OS.Storage;
 using System.Threading.Tasks;
 using Android.Text.Method;
-using Android.Graphics.Drawables.Shapes;
 using SpendingTracker.Models;
-using SpendingTracker.Extras;
 using SpendingTracker.Services;
 using SpendingTracker.Utilities;
 using SpendingTracker.Managers;

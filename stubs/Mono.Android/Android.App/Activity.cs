@@ -30,7 +30,8 @@ namespace Android.App
 		public bool IsDestroyed { get; private set; }
 		public bool IsResumed { get; private set; }
 		public ActionBar ActionBar { get; } = new ActionBar ();
-		public Window Window { get; } = new Window ();
+		Window window;
+		public Window Window => window ??= new Window { Activity = this };
 		public IWindowManager WindowManager { get; } = new AndroidHost.WindowManager ();
 		public ScreenOrientation RequestedOrientation { get; set; }
 		public View ContentView => content;
@@ -68,6 +69,7 @@ namespace Android.App
 				return;
 			IsFinishing = true;
 			AndroidHost.Host.Finished (this);
+			DeliverResult ();
 		}
 
 		public void InvalidateOptionsMenu ()
@@ -76,9 +78,7 @@ namespace Android.App
 				OnPrepareOptionsMenu (menu);
 		}
 
-		public void SetResult (Result resultCode)
-		{
-		}
+		public void SetResult (Result resultCode) => SetResult (resultCode, null);
 
 		protected virtual void OnCreate (Bundle savedInstanceState) { }
 		protected virtual void OnPostCreate (Bundle savedInstanceState) { }
@@ -103,6 +103,7 @@ namespace Android.App
 			if (IsFinishing)
 				return;
 			OnStart ();
+			AndroidHost.ProcessLifecycle.Started (this);
 			OnPostCreate (null);
 			PerformResume ();
 		}
@@ -123,6 +124,7 @@ namespace Android.App
 			stopped = false;
 			OnRestart ();
 			OnStart ();
+			AndroidHost.ProcessLifecycle.Started (this);
 			PerformResume ();
 		}
 
@@ -147,6 +149,7 @@ namespace Android.App
 				return;
 			stopped = true;
 			OnStop ();
+			AndroidHost.ProcessLifecycle.Stopped (this);
 		}
 
 		internal void PerformDestroy ()

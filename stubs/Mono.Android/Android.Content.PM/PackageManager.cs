@@ -6,9 +6,9 @@ namespace Android.Content.PM
 	[Register ("android/content/pm/PackageManager", DoNotGenerateAcw = true)]
 	public partial class PackageManager : Java.Lang.Object
 	{
-		public PackageInfo GetPackageInfo (string packageName, int flags) => GetPackageInfo (packageName, (PackageInfoFlags) flags);
+		public PackageInfo GetPackageInfo (string packageName, int flags) => GetPackageInfo (packageName, (Android.Content.PM.PackageInfoFlags) flags);
 
-		public PackageInfo GetPackageInfo (string packageName, PackageInfoFlags flags)
+		public PackageInfo GetPackageInfo (string packageName, Android.Content.PM.PackageInfoFlags flags)
 		{
 			var app = AndroidHost.Host.Resources;
 			if (app == null || packageName != app.PackageName)

@@ -17,6 +17,7 @@ namespace Android.Content.Res
 		public Configuration Configuration { get; } = new Configuration ();
 
 		public string GetString (int id) => AndroidHost.Host.Resources.GetString (id);
+		public string [] GetStringArray (int id) => AndroidHost.Host.Resources.GetStringArray (id);
 		public string GetString (int id, params Java.Lang.Object [] formatArgs) => string.Format (GetString (id), formatArgs);
 		public Color GetColor (int id) => AndroidHost.Host.Resources.GetColor (id);
 		public Color GetColor (int id, Theme theme) => GetColor (id);

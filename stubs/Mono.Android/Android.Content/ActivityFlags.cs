@@ -10,6 +10,7 @@ namespace Android.Content
 		NoHistory = 0x40000000,
 		ClearTop = 0x4000000,
 		NewTask = 0x10000000,
-		SingleTop = 0x20000000
+		SingleTop = 0x20000000,
+		GrantReadUriPermission = 0x1
 	}
 }

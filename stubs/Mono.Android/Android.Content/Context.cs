@@ -41,6 +41,8 @@ namespace Android.Content
 			InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
 			LayoutInflaterService => new Android.Views.LayoutInflater (this),
 			TelephonyService => new Android.Telephony.TelephonyManager (),
+			AlarmService => new Android.App.AlarmManager (),
+			NotificationService => new Android.App.NotificationManager (),
 			_ => null
 		};
 

@@ -14,6 +14,10 @@ namespace Android.OS
 		N = 24,
 		O = 26,
 		P = 28,
-		Q = 29
+		Q = 29,
+		R = 30,
+		S = 31,
+		Tiramisu = 33,
+		UpsideDownCake = 34
 	}
 }

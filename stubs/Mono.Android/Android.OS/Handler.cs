@@ -10,6 +10,10 @@ namespace Android.OS
 	{
 		readonly Looper looper;
 
+		public Handler () : this (Looper.MainLooper)
+		{
+		}
+
 		public Handler (Looper looper)
 		{
 			this.looper = looper;

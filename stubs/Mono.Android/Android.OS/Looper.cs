@@ -38,10 +38,17 @@ namespace Android.OS
 
 		public static Looper MainLooper => main.Value;
 
-		public static Looper MyLooper () => current;
+		public static Looper MyLooper () => AndroidHost.Host.Ui?.IsCurrent == true ? MainLooper : current;
 
-		internal void Enqueue (Action action) => queue.Add (action);
+		// While the host runs an app, the main looper is the host's UI thread (one UI thread).
+		internal void Enqueue (Action action)
+		{
+			if (this == main.Value && AndroidHost.Host.Ui != null)
+				AndroidHost.Host.Ui.Post (action);
+			else
+				queue.Add (action);
+		}
 
-		internal bool IsCurrentThread => current == this;
+		internal bool IsCurrentThread => this == main.Value && AndroidHost.Host.Ui != null ? AndroidHost.Host.Ui.IsCurrent : current == this;
 	}
 }

@@ -13,7 +13,9 @@ namespace Android.Support.V4.App
 		{
 		}
 
-		public FragmentManager SupportFragmentManager => fragments ??= new FragmentManager (this);
+		public FragmentManager SupportFragmentManager => fragments ??= NewFragmentManager ();
+
+		internal virtual FragmentManager NewFragmentManager () => new FragmentManager (this);
 
 		public override void OnBackPressed ()
 		{

@@ -12,6 +12,7 @@ namespace Android.Support.V4.App
 		public const int PopBackStackInclusive = 1;
 
 		readonly FragmentActivity activity;
+		internal FragmentActivity Activity => activity;
 		readonly List<BackStackRecord> backStack = new List<BackStackRecord> ();
 		readonly Dictionary<int, Fragment> shown = new Dictionary<int, Fragment> ();
 

@@ -14,6 +14,7 @@ namespace Android.Util
 
 		public static int Debug (string tag, string msg) => Write ("D", tag, msg);
 		public static int Info (string tag, string msg) => Write ("I", tag, msg);
+		public static int Info (string tag, string format, params object [] args) => Write ("I", tag, string.Format (format, args));
 		public static int Warn (string tag, string msg) => Write ("W", tag, msg);
 		public static int Error (string tag, string msg) => Write ("E", tag, msg);
 	}

@@ -9,6 +9,7 @@ namespace Android
 			public const string Internet = "android.permission.INTERNET";
 			public const string ReadPhoneState = "android.permission.READ_PHONE_STATE";
 			public const string AccessNetworkState = "android.permission.ACCESS_NETWORK_STATE";
+			public const string PostNotifications = "android.permission.POST_NOTIFICATIONS";
 		}
 	}
 }

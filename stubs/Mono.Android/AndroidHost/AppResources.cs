@@ -19,6 +19,8 @@ namespace AndroidHost
 		readonly Dictionary<string, string> files;
 		readonly Dictionary<string, string> strings = new Dictionary<string, string> ();
 		readonly Dictionary<string, string> colors = new Dictionary<string, string> ();
+		readonly Dictionary<string, string []> arrays = new Dictionary<string, string []> ();
+		readonly Dictionary<string, float> dimens = new Dictionary<string, float> ();
 
 		public AppResources (Assembly app)
 		{
@@ -38,6 +40,10 @@ namespace AndroidHost
 						strings [(string) e.Attribute ("name")] = e.Value.Replace ("\\'", "'").Replace ("\\n", "\n");
 					else if (e.Name.LocalName == "color")
 						colors [(string) e.Attribute ("name")] = e.Value.Trim ();
+					else if (e.Name.LocalName == "dimen")
+						dimens [(string) e.Attribute ("name")] = float.Parse (new string (e.Value.Trim ().TakeWhile (c => char.IsDigit (c) || c == '.' || c == '-').ToArray ()), System.Globalization.CultureInfo.InvariantCulture);
+					else if (e.Name.LocalName.EndsWith ("array"))
+						arrays [(string) e.Attribute ("name")] = e.Elements ().Select (i => Text (i.Value)).ToArray ();
 				}
 			var manifest = files.ContainsKey ("androidmanifest.xml") ? Xml ("androidmanifest.xml").Root : new XElement ("manifest");
 			PackageName = (string) manifest.Attribute ("package") ?? app.GetName ().Name.ToLowerInvariant ();
@@ -82,6 +88,28 @@ namespace AndroidHost
 			strings.TryGetValue (name, out var s) ? s : throw new InvalidOperationException ($"@string/{name} is not in the app's Resources/values");
 
 		public string GetString (int id) => GetString (Entry (id).name);
+
+		// A dimension in dp (or sp).
+		public float GetDimension (int id)
+		{
+			var name = Entry (id).name;
+			return dimens.TryGetValue (name, out var d) ? d : throw new InvalidOperationException ($"@dimen/{name} is not in the app's Resources/values");
+		}
+
+		// Resources/raw/<name>.* of a raw resource.
+		public Stream OpenRaw (int id)
+		{
+			var name = Entry (id).name.ToLowerInvariant ();
+			var key = files.Keys.FirstOrDefault (k => k.StartsWith ("resources/raw/") && Path.GetFileNameWithoutExtension (k) == name)
+				?? throw new FileNotFoundException ("The app has no raw resource " + name);
+			return Assembly.GetManifestResourceStream (files [key]);
+		}
+
+		public string [] GetStringArray (int id)
+		{
+			var name = Entry (id).name;
+			return arrays.TryGetValue (name, out var a) ? a : throw new InvalidOperationException ($"@array/{name} is not in the app's Resources/values");
+		}
 
 		public Android.Graphics.Color GetColor (int id)
 		{

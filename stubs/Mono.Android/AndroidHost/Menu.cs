@@ -5,7 +5,7 @@ using Android.Views;
 
 namespace AndroidHost
 {
-	public sealed class Menu : Java.Lang.Object, IMenu
+	public sealed partial class Menu : Java.Lang.Object, IMenu
 	{
 		public List<MenuItem> Items { get; } = new List<MenuItem> ();
 
@@ -16,7 +16,7 @@ namespace AndroidHost
 			return item;
 		}
 
-		public IMenuItem FindItem (int id) => Items.FirstOrDefault (i => i.ItemId == id);
+		public IMenuItem FindItem (int id) => Items.FirstOrDefault (i => i.ItemId == id) ?? Items.Select (i => i.SubMenu?.FindItem (id)).FirstOrDefault (i => i != null);
 		public IMenuItem GetItem (int index) => Items [index];
 		public int Size () => Items.Count;
 	}

@@ -4,7 +4,7 @@ using Android.Views;
 
 namespace AndroidHost
 {
-	public sealed class MenuItem : Java.Lang.Object, IMenuItem
+	public sealed partial class MenuItem : Java.Lang.Object, IMenuItem
 	{
 		public MenuItem (int itemId, string title)
 		{
@@ -14,7 +14,7 @@ namespace AndroidHost
 
 		public int ItemId { get; }
 		public string TitleFormatted { get; private set; }
-		public Drawable Icon { get; private set; }
+		public Drawable Icon { get; internal set; }
 		public bool IsVisible { get; private set; } = true;
 		public bool IsEnabled { get; private set; } = true;
 
@@ -22,6 +22,7 @@ namespace AndroidHost
 		public IMenuItem SetVisible (bool visible) { IsVisible = visible; return this; }
 		public IMenuItem SetEnabled (bool enabled) { IsEnabled = enabled; return this; }
 		public IMenuItem SetIcon (int iconRes) { Icon = Drawables.Get (iconRes); return this; }
+		public void SetShowAsAction (ShowAsAction actionEnum) { }
 
 		public override string ToString () => TitleFormatted;
 	}

@@ -4,7 +4,7 @@ using Android.Runtime;
 namespace Java.Lang
 {
 	[Register ("java/lang/Integer", DoNotGenerateAcw = true)]
-	public sealed partial class Integer : Object
+	public sealed partial class Integer : Number
 	{
 		readonly int value;
 
@@ -13,7 +13,7 @@ namespace Java.Lang
 			this.value = value;
 		}
 
-		public int IntValue () => value;
+		public override int IntValue () => value;
 
 		public static Integer ValueOf (int i) => new Integer (i);
 

@@ -38,6 +38,11 @@ namespace GalaSoft.MvvmLight.Messaging
             }
         }
 
+        public virtual void Register<TMessage>(object recipient, bool receiveDerivedMessagesToo, Action<TMessage> action)
+        {
+            Register(recipient, action);
+        }
+
         public virtual void Send<TMessage>(TMessage message)
         {
             List<Registration> targets;

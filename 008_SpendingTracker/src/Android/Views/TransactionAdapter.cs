@@ -8,7 +8,6 @@ using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
 using AndroidX.Core.Content;
-using Android.Views.Accessibility;
 using System.Linq;
 
 using GalaSoft.MvvmLight.Ioc;
@@ -223,7 +222,7 @@ namespace SpendingTracker.Views
             }
 
             amount.Text = transaction.CAmount;
-            amount.SetTextColor(transaction.AmountColour);
+            amount.SetTextColor((Android.Graphics.Color)transaction.AmountColour);
 
             repeat.Visibility = transaction.Recurring ? ViewStates.Visible : ViewStates.Gone;
             note.Visibility = transaction.HasNote && !Utils.optionEnabled("show_note_pref") ? ViewStates.Visible : ViewStates.Gone;

@@ -10,7 +10,6 @@ using AndroidX.AppCompat.App;
 using SpendingTracker.Utilities;
 using Android.Runtime;
 using AndroidHUD;
-using SpendingTracker.Interfaces;
 using System.Drawing;
 using SpendingTracker.Database;
 

@@ -4,7 +4,6 @@ using Android.Widget;
 using Google.Android.Material.AppBar;
 using AndroidX.AppCompat.Widget;
 using AndroidX.Fragment.App;
-using Google.Android.Material.Internal;
 using Android.Views.Animations;
 
 namespace SpendingTracker.Views

@@ -5,14 +5,10 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using GalaSoft.MvvmLight.Helpers;
-using SpendingTracker.Data;
 using SpendingTracker.Models;
-using SpendingTracker.Utilties;
 using SpendingTracker.ViewModels;
 using System;
 using System.Collections.ObjectModel;
-using static Android.Icu.Text.Transliterator;
-using static Android.Renderscripts.ScriptGroup;
 
 namespace SpendingTracker.Views
 {

@@ -4,10 +4,7 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using SpendingTracker.Data;
 using SpendingTracker.Models;
-using SpendingTracker.Utilties;
-using static Android.Icu.Text.Transliterator;
 using SpendingTracker.ViewModels;
 
 namespace SpendingTracker.Views

@@ -8,16 +8,13 @@ using Android.Content;
 using Android.Widget;
 using Android.Text;
 using Android.Graphics;
-using Android.Media;
 using Android.Util;
 
 using SpendingTracker.Utilities;
 using SpendingTracker.ViewModels;
-using MaterialDialogsCore;
 using Android.Webkit;
 using GarlaTix.MaterialDialogs;
 using GarlaTix.MaterialDialogs.Callbacks;
-using MaterialDialogsCore.Callbacks;
 using AndroidX.Biometric;
 using AndroidX.AppCompat.Widget;
 using AndroidX.Core.Content;

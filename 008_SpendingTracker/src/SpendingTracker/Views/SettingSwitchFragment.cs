@@ -5,7 +5,6 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Microsoft.Maui.Networking;
 using ViewModels;
 using GalaSoft.MvvmLight.Messaging;
 using AndroidX.AppCompat.App;

@@ -12,7 +12,6 @@ using SpendingTracker.ViewModels;
 using System;
 using System.Collections.Generic;
 using Fragment = AndroidX.Fragment.App.Fragment;
-using Google.Android.Material.Snackbar;
 using Java.Lang;
 using Kotlin.Jvm.Functions;
 using SpendingTracker.Models;

@@ -11,7 +11,6 @@ using AndroidX.AppCompat.App;
 using AndroidX.Core.App;
 using AndroidX.Fragment.App;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Maui.Networking;
 using com.dropbox.core.android;
 using Utilities;
 using ViewModels;

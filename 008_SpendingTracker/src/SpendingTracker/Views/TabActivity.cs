@@ -37,7 +37,6 @@ using Android.Gms.Ads.Interstitial;
 using Microsoft.AppCenter.Crashes;
 using SpendingTracker.Managers;
 using SpendingTracker.Messages;
-using SpendingTracker.Resources;
 using SpendingTracker.Services;
 using SpendingTracker.Utilities;
 using SpendingTracker.ViewModels;
@@ -172,7 +171,7 @@ namespace SpendingTracker.Views
 					Utils.logDebug( "Create new reportsFragment for charts, bundle is " + ( bundle != null ? "not null" : "null" ) );
 					var adLoaded = bundle != null ? bundle.GetBoolean( "ad_loaded" ) : false;
 					Utils.logDebug( "Ad previously loaded: " + ( adLoaded ? "True" : "False" ) );
-					this.reportsFragment = new ReportsFragment( false, adLoaded );
+					this.reportsFragment = new ReportsFragment( false, adLoaded, false );
 					this.SupportFragmentManager.BeginTransaction().Add( Resource.Id.content, this.reportsFragment ).Commit();
 				}
 				else
@@ -1542,8 +1541,8 @@ namespace SpendingTracker.Views
 				this.bannerAd.Id = Resource.Id.bannerAd;
 				this.bannerAd.AdUnitId = "YOUR_BANNER_AD_UNIT_ID";
 
-				float density = Resources.System.DisplayMetrics.Density;
-				int dpWidth = (int)( Resources.System.DisplayMetrics.WidthPixels / density );
+				float density = Android.Content.Res.Resources.System.DisplayMetrics.Density;
+				int dpWidth = (int)( Android.Content.Res.Resources.System.DisplayMetrics.WidthPixels / density );
 
 				this.bannerAd.AdSize = AdSize.GetCurrentOrientationAnchoredAdaptiveBannerAdSize(
 					this,
@@ -1579,7 +1578,7 @@ namespace SpendingTracker.Views
 		private bool showBannerAds()
 		{
 			var height = Utils.getDeviceHeight( this );
-			var density = Resources.System.DisplayMetrics.Density;
+			var density = Android.Content.Res.Resources.System.DisplayMetrics.Density;
 			return Utils.showAds() 
 				&& NagManager.Instance.IsBannerAdOn 
 				&& HintHandler.arePrimaryHintsShown() 

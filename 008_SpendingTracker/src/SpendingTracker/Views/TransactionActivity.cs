@@ -3,12 +3,7 @@ using AndroidX.Fragment.App;
 using Android.Content;
 using Android.OS;
 using Android.Views;
-using TeeChart.Model;
-using SpendingTracker.Controller;
-using SpendingTracker.ViewModel;
 using static Android.OS.Build;
-using SpendingTracker.Interface;
-using SpendingTracker.Repository;
 
 namespace SpendingTracker.Views
 {

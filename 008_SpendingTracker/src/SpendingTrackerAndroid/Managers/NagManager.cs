@@ -14,7 +14,6 @@ using Android.Views.Animations;
 using Android.Net;
 using Android.Views;
 using Android.Widget;
-using Java.Net;
 using Java.Util;
 using SpendingTracker.Services;
 using SpendingTracker.Messages;

@@ -80,4 +80,12 @@ namespace GarlaTix.MaterialDialogs.CustomView {
 		}
 
 	}
+
+	// The Kotlin extension function customView as a C# extension method (dialog.CustomView (...)).
+	public static class DialogCustomViewExtensions {
+		public static global::GarlaTix.MaterialDialogs.MaterialDialog CustomView (this global::GarlaTix.MaterialDialogs.MaterialDialog obj, global::Java.Lang.Integer viewRes, global::Android.Views.View view, bool scrollable, bool noVerticalPadding, bool horizontalPadding, bool dialogWrapContent)
+		{
+			return DialogCustomViewExtKt.CustomView (obj, viewRes, view, scrollable, noVerticalPadding, horizontalPadding, dialogWrapContent);
+		}
+	}
 }

@@ -6,7 +6,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Activity.Result;
 using AndroidX.Activity.Result.Contract;
-using AndroidX.Activity.Result.Contract.ActivityResultContracts;
+using static AndroidX.Activity.Result.Contract.ActivityResultContracts;
 using AndroidX.AppCompat.App;
 using AndroidX.Core.App;
 using AndroidX.Fragment.App;

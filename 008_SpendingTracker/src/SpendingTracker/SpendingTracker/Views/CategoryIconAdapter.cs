@@ -6,10 +6,8 @@ using Android.Views;
 using Android.Widget;
 using Android.OS;
 using SpendingTracker.Views;
-using Android.Database;
 using SpendingTracker.Utilities;
 using SpendingTracker.ViewModels;
-using Xamarin.InAppBilling;
 using GalaSoft.MvvmLight.Ioc;
 using Android.Support.V4.App;
 

@@ -10,7 +10,6 @@ using MonoDroid.ColorPickers;
 using GarlaTix.MaterialDialogs;
 using GarlaTix.MaterialDialogs.Color;
 using Java.Lang;
-using Java.Lang.Reflect;
 using Newtonsoft.Json;
 using SpendingTracker.Managers;
 using SpendingTracker.Messages;

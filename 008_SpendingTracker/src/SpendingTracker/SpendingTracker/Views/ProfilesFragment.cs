@@ -12,7 +12,6 @@ using Android.Views.Animations;
 using Android.Widget;
 using Java.Lang;
 using Newtonsoft.Json;
-using SpendingTracker.Adapters;
 using SpendingTracker.Managers;
 using SpendingTracker.Messages;
 using SpendingTracker.Services;

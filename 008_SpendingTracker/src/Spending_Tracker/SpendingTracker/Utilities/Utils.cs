@@ -14,7 +14,7 @@ namespace SpendingTracker.Utilities
     /// <summary>
     /// App-wide helpers: the option store (the app's shared preferences), logging, device and formatting helpers.
     /// </summary>
-    public static class Utils
+    public static partial class Utils
     {
         const string PREFERENCES_NAME = "SpendingTracker";
         const string TAG = "SpendingTracker";

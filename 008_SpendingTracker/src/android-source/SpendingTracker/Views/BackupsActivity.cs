@@ -9,7 +9,6 @@ using SpendingTracker.Utilities;
 using SpendingTracker.ViewModels;
 using SpendingTracker.Managers;
 using GalaSoft.MvvmLight.Ioc;
-using Google.Android.Material.FloatingActionButton;
 using Android.Text;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;

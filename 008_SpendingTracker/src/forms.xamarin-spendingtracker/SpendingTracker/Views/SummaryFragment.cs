@@ -11,7 +11,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Views;
 using Android.Widget;
-using AndroidX.AppCompat.Graphics.Drawable;
 using AndroidX.Core.Graphics;
 using AndroidX.AppCompat.View;
 using AndroidX.AppCompat.Widget;
@@ -29,7 +28,6 @@ using GarlaTix.MaterialDialogs.List;
 
 using MSG = GalaSoft.MvvmLight.Messaging.Messenger;
 using Object = Java.Lang.Object;
-using Garlatix.MaterialDialogsBindings;
 using Android.Content.Res;
 using AndroidX.Core.Content;
 using AndroidX.Core.Content.Resources;
@@ -377,10 +375,10 @@ namespace SpendingTracker.Views
 						.Title (null, "Switch Account")
 						.ListItemsSingleChoice (res: null,
 						                        items: Utils.toJavaStrings (accounts),
-						                        initialSelection: new int[0],
-						                        indexInitialSelection: selected,
+						                        disabledIndices: new int[0],
+						                        initialSelection: selected,
 						                        waitForPositiveButton: false,
-						                        func: new AccountsCallback (profilesViewModel))
+						                        selection: new AccountsCallback (profilesViewModel))
 						.NegativeButton (null, "Cancel", null)
 						.Show ();
 				};
@@ -1025,10 +1023,10 @@ namespace SpendingTracker.Views
 						.Title (null, "Switch Account")
 						.ListItemsSingleChoice (res: null,
 						                        items: Utils.toJavaStrings (accounts),
-						                        initialSelection: new int[0],
-						                        indexInitialSelection: selected,
+						                        disabledIndices: new int[0],
+						                        initialSelection: selected,
 						                        waitForPositiveButton: false,
-						                        func: new AccountsCallback (profilesViewModel, Activity))
+						                        selection: new AccountsCallback (profilesViewModel, Activity))
 						.NegativeButton (null, "Cancel", null)
 						.Show ();
 				return true;

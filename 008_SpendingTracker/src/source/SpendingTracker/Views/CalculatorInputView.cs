@@ -6,7 +6,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 
-using AndroidX.ConstraintLayout.Widget;
 
 using SpendingTracker.Utilities;
 using AndroidX.Fragment.App;

@@ -1,0 +1,26 @@
+// Stand-in for Android.App.IntentFilterAttribute (manifest intent-filter).
+using System;
+
+namespace Android.App
+{
+	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
+	public sealed partial class IntentFilterAttribute : Attribute
+	{
+		public IntentFilterAttribute (string [] actions)
+		{
+			Actions = actions;
+		}
+
+		public string [] Actions { get; }
+		public string [] Categories { get; set; }
+		public string DataScheme { get; set; }
+		public string DataHost { get; set; }
+		public string DataPath { get; set; }
+		public string DataPathPrefix { get; set; }
+		public string DataMimeType { get; set; }
+		public string Label { get; set; }
+		public string Icon { get; set; }
+		public int Priority { get; set; }
+		public bool AutoVerify { get; set; }
+	}
+}

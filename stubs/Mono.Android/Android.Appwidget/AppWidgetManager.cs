@@ -1,0 +1,22 @@
+// Stand-in for Android.Appwidget.AppWidgetManager: the Device has no home screen, so no widgets are placed; updates are kept.
+using System.Collections.Generic;
+using Android.Content;
+
+namespace Android.Appwidget
+{
+	public partial class AppWidgetManager : Java.Lang.Object
+	{
+		public const string ActionAppwidgetUpdate = "android.appwidget.action.APPWIDGET_UPDATE";
+		public const string ExtraAppwidgetId = "appWidgetId";
+		public const string ExtraAppwidgetIds = "appWidgetIds";
+		public const int InvalidAppwidgetId = 0;
+
+		static readonly AppWidgetManager instance = new AppWidgetManager ();
+
+		public Dictionary<int, Android.Widget.RemoteViews> Views { get; } = new Dictionary<int, Android.Widget.RemoteViews> ();
+
+		public static AppWidgetManager GetInstance (Context context) => instance;
+		public int [] GetAppWidgetIds (ComponentName provider) => new int [0];
+		public void UpdateAppWidget (int appWidgetId, Android.Widget.RemoteViews views) => Views [appWidgetId] = views;
+	}
+}

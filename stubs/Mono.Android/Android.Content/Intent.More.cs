@@ -1,0 +1,19 @@
+// Part of the stand-in for Android.Content.Intent: sharing extras and the chooser.
+namespace Android.Content
+{
+	public partial class Intent
+	{
+		public const string ActionSendto = "android.intent.action.SENDTO";
+		public const string ExtraEmail = "android.intent.extra.EMAIL";
+		public const string ExtraSubject = "android.intent.extra.SUBJECT";
+		public const string ExtraStream = "android.intent.extra.STREAM";
+		public const string ActionChooser = "android.intent.action.CHOOSER";
+
+		public Intent PutExtra (string name, string [] value) { extras [name] = value; return this; }
+		public Intent PutExtra (string name, Android.OS.IParcelable value) { extras [name] = value; return this; }
+		public Intent PutExtra (string name, Java.Lang.Object value) { extras [name] = value; return this; }
+
+		// The chooser of apps for the intent: on the Device it is the intent itself, sent outside the app.
+		public static Intent CreateChooser (Intent target, string title) => target;
+	}
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for Android.Support.V4.App.FragmentTransaction: animations (nothing moves).
+namespace Android.Support.V4.App
+{
+	public partial class FragmentTransaction
+	{
+		public FragmentTransaction SetCustomAnimations (int enter, int exit) => this;
+		public FragmentTransaction SetCustomAnimations (int enter, int exit, int popEnter, int popExit) => this;
+		public FragmentTransaction SetTransition (int transit) => this;
+	}
+}

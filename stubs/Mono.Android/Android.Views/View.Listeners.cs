@@ -1,0 +1,99 @@
+// Part of the stand-in for Android.Views.View: listener interfaces, touch, tree observer and the members the screens
+// set on views.
+using System;
+using Android.Runtime;
+
+namespace Android.Views
+{
+	public partial class View
+	{
+		IOnClickListener clickListener;
+		IOnLongClickListener longClickListener;
+
+		public event EventHandler<TouchEventArgs> Touch;
+
+		public ViewTreeObserver ViewTreeObserver { get; } = new ViewTreeObserver ();
+		public TouchDelegate TouchDelegate { get; set; }
+		public bool Selected { get; set; }
+		public bool Activated { get; set; }
+		public float TranslationX { get; set; }
+		public float TranslationY { get; set; }
+		public float Elevation { get; set; }
+		public int Left => 0;
+		public int Top => 0;
+		public int Right => 0;
+		public int Bottom => 0;
+		public int PaddingLeft => 0;
+		public int PaddingTop => 0;
+		public int PaddingRight => 0;
+		public int PaddingBottom => 0;
+		public Animations.Animation Animation { get; private set; }
+
+		public void SetOnClickListener (IOnClickListener l)
+		{
+			if (clickListener != null)
+				Click -= OnListenerClick;
+			clickListener = l;
+			if (l != null)
+				Click += OnListenerClick;
+		}
+
+		void OnListenerClick (object sender, EventArgs e) => clickListener?.OnClick (this);
+
+		public void SetOnLongClickListener (IOnLongClickListener l)
+		{
+			if (longClickListener != null)
+				LongClick -= OnListenerLongClick;
+			longClickListener = l;
+			if (l != null)
+				LongClick += OnListenerLongClick;
+		}
+
+		void OnListenerLongClick (object sender, LongClickEventArgs e) => e.Handled = longClickListener?.OnLongClick (this) ?? false;
+
+
+		public void StartAnimation (Animations.Animation animation)
+		{
+			Animation = animation;
+			animation?.Run ();
+		}
+
+		public void ClearAnimation () => Animation = null;
+		public void BringToFront () { }
+		public void SetLayerType (LayerType layerType, Android.Graphics.Paint paint) { }
+		public void GetHitRect (Android.Graphics.Rect outRect) { }
+		public void SetMinimumHeight (int minHeight) { }
+		public void SetMinimumWidth (int minWidth) { }
+		public void Measure (int widthMeasureSpec, int heightMeasureSpec) => OnMeasure (widthMeasureSpec, heightMeasureSpec);
+		public void Layout (int l, int t, int r, int b) { }
+		public void Draw (Android.Graphics.Canvas canvas) => OnDraw (canvas);
+		public void ScrollTo (int x, int y) { }
+		public void PerformHapticFeedback (FeedbackConstants feedbackConstant) { }
+
+		protected virtual bool OnTouchEvent (MotionEvent e) => false;
+
+		public partial class TouchEventArgs : EventArgs
+		{
+			public TouchEventArgs (bool handled, MotionEvent e)
+			{
+				Handled = handled;
+				Event = e;
+			}
+
+			public bool Handled { get; set; }
+			public MotionEvent Event { get; }
+		}
+
+		[Register ("android/view/View$OnClickListener", DoNotGenerateAcw = true)]
+		public partial interface IOnClickListener : IJavaObject
+		{
+			void OnClick (View v);
+		}
+
+		[Register ("android/view/View$OnLongClickListener", DoNotGenerateAcw = true)]
+		public partial interface IOnLongClickListener : IJavaObject
+		{
+			bool OnLongClick (View v);
+		}
+	}
+}

@@ -1,0 +1,22 @@
+// Part of the stand-in for Android.Widget.FrameLayout: its layout parameters.
+using Android.Views;
+
+namespace Android.Widget
+{
+	public partial class FrameLayout
+	{
+		public new partial class LayoutParams : ViewGroup.MarginLayoutParams
+		{
+			public LayoutParams (int width, int height) : base (width, height)
+			{
+			}
+
+			public LayoutParams (int width, int height, GravityFlags gravity) : base (width, height)
+			{
+				Gravity = gravity;
+			}
+
+			public GravityFlags Gravity { get; set; }
+		}
+	}
+}

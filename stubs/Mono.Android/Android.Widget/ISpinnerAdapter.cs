@@ -1,0 +1,7 @@
+// Stand-in for Android.Widget.ISpinnerAdapter.
+namespace Android.Widget
+{
+	public partial interface ISpinnerAdapter : IAdapter
+	{
+	}
+}

@@ -1,0 +1,22 @@
+// Part of the stand-in for Android.Widget.RelativeLayout: its layout parameters (rules kept, nothing is laid out).
+using System.Collections.Generic;
+
+namespace Android.Widget
+{
+	public partial class RelativeLayout
+	{
+		public new partial class LayoutParams : Android.Views.ViewGroup.MarginLayoutParams
+		{
+			readonly Dictionary<LayoutRules, int> rules = new Dictionary<LayoutRules, int> ();
+
+			public LayoutParams (int width, int height) : base (width, height)
+			{
+			}
+
+			public void AddRule (LayoutRules verb) => rules [verb] = -1;
+			public void AddRule (LayoutRules verb, int subject) => rules [verb] = subject;
+			public void RemoveRule (LayoutRules verb) => rules.Remove (verb);
+			public int [] GetRules () => new int [0];
+		}
+	}
+}
