@@ -21,6 +21,8 @@ namespace Device
         {
             // HC24 keeps its settings as JSON in files/settings.json; "APIURLOverride" replaces the hard-coded portal URLs.
             ["hc24"] = new AppEntry { Assembly = "HC24Android", UseServer = (data, url) => SetJson(Path.Combine(data, "files", "settings.json"), "APIURLOverride", url) },
+            // Spending Tracker works offline (its database and preferences are in the data dir).
+            ["spendingtracker"] = new AppEntry { Assembly = "SpendingTracker" },
         };
 
         public static void SetJson(string file, string key, string value)

@@ -121,6 +121,14 @@ namespace Device
                         else if (!list.PerformItemClick(row))
                             throw new InvalidOperationException($"Row {row} of {words[1]} does not react");
                     }
+                    else if (args.Length > 0 && view is AdapterView spinner)
+                        spinner.PerformItemClick(null, int.Parse(args[0]), int.Parse(args[0]));
+                    else if (args.Length > 0 && view is ViewGroup group)
+                    {
+                        // item N of another item view (a recycler view's row, a tab of a tab row)
+                        var item = group.GetChildAt(int.Parse(args[0]));
+                        Click(args.Length > 1 ? FindIn(item, args[1]) : item);
+                    }
                     else
                         Click(view);
                     break;

@@ -9,6 +9,10 @@ namespace Android.Views
 			AddView (child, index);
 		}
 
+		// The layout parameters a child of this kind of group has (Android's generateLayoutParams/checkLayoutParams).
+		protected virtual bool CheckLayoutParams (LayoutParams p) => p != null;
+		protected virtual LayoutParams GenerateLayoutParams (LayoutParams p) => p ?? new MarginLayoutParams (LayoutParams.MatchParent, LayoutParams.WrapContent);
+
 		public void AddView (View child, int width, int height) => AddView (child, new LayoutParams (width, height));
 	}
 }

@@ -39,6 +39,8 @@ namespace Android.Views
 			if (child.Parent != null)
 				throw new InvalidOperationException ("The specified child already has a parent.");
 			child.Parent = this;
+			if (!CheckLayoutParams (child.LayoutParameters))
+				child.LayoutParameters = GenerateLayoutParams (child.LayoutParameters);
 			if (index < 0)
 				children.Add (child);
 			else

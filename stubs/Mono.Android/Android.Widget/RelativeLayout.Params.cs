@@ -5,6 +5,9 @@ namespace Android.Widget
 {
 	public partial class RelativeLayout
 	{
+		protected override bool CheckLayoutParams (Android.Views.ViewGroup.LayoutParams p) => p is LayoutParams;
+		protected override Android.Views.ViewGroup.LayoutParams GenerateLayoutParams (Android.Views.ViewGroup.LayoutParams p) => LinearLayout.Copy (p, new LayoutParams (p?.Width ?? -1, p?.Height ?? -2));
+
 		public new partial class LayoutParams : Android.Views.ViewGroup.MarginLayoutParams
 		{
 			readonly Dictionary<LayoutRules, int> rules = new Dictionary<LayoutRules, int> ();

@@ -126,7 +126,7 @@ namespace AndroidHost
 			var slash = value.IndexOf ('/');
 			var kind = value.Substring (1, slash - 1).TrimStart ('+');
 			if (kind == "android:id")
-				return value.EndsWith ("/home") ? Android.Resource.Id.Home : 0;
+				return value.EndsWith ("/home") ? Android.Resource.Id.Home : value.EndsWith ("/list") ? Android.Resource.Id.List : 0;
 			return Id (kind, value.Substring (slash + 1));
 		}
 	}
