@@ -200,6 +200,9 @@ namespace Device
         private static View Find(string idName)
         {
             var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView : Host.Top.ContentView;
+            if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
+                && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
+                root = custom;
             return FindIn(root, idName);
         }
 

@@ -30,6 +30,8 @@ namespace Device
                         items = new[] { "home" }.Concat(items);
                     text.AppendLine("menu: " + string.Join(", ", items));
                 }
+                if (activity is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom)
+                    PrintView(text, custom, 0);
                 PrintView(text, activity.ContentView, 0);
             }
             var dialog = JavaSide.Screen.OpenDialog;

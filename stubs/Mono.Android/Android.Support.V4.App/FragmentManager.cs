@@ -69,6 +69,7 @@ namespace Android.Support.V4.App
 			}
 			if (transaction.AddedToBackStack)
 				backStack.Add (record);
+			activity.FragmentsChanged ();
 		}
 
 		public void PopBackStack () => AndroidHost.Host.Ui.Post (() => Pop (1));
@@ -111,6 +112,7 @@ namespace Android.Support.V4.App
 					}
 				}
 			}
+			activity.FragmentsChanged ();
 		}
 
 		internal void DestroyAll ()

@@ -135,7 +135,13 @@ namespace Android.Views
 			return true;
 		}
 
-		public void ClearFocus () => HasFocus = false;
+		public void ClearFocus ()
+		{
+			if (!HasFocus)
+				return;
+			HasFocus = false;
+			FocusChange?.Invoke (this, new FocusChangeEventArgs (false, false));
+		}
 
 		public void SetBackgroundResource (int resid) => Background = AndroidHost.Drawables.Get (resid);
 		public void SetBackgroundColor (Color color) => Background = new ColorDrawable (color);

@@ -19,7 +19,7 @@ namespace Android.Widget
 
 		public Drawable Drawable { get; private set; }
 
-		public void SetImageResource (int resId) => Drawable = AndroidHost.Drawables.Get (resId);
+		public void SetImageResource (int resId) => Drawable = resId == 0 ? null : AndroidHost.Drawables.Get (resId);
 		public void SetImageDrawable (Drawable drawable) => Drawable = drawable;
 	}
 }

@@ -60,11 +60,13 @@ namespace AndroidHost
 
 		// The id of R.kind.name; fails loudly when the Resource class lacks it.
 		public int Id (string kind, string name) =>
-			ids.TryGetValue ((kind.ToLowerInvariant (), name), out var id) ? id : throw new InvalidOperationException ($"Resource.{kind}.{name} is not in the app's Resource class");
+			ids.TryGetValue ((kind.ToLowerInvariant (), name), out var id) ? id
+			: kind == "id" && name == "list" ? Android.Resource.Id.List
+			: throw new InvalidOperationException ($"Resource.{kind}.{name} is not in the app's Resource class");
 
 		public bool TryId (string kind, string name, out int id) => ids.TryGetValue ((kind.ToLowerInvariant (), name), out id);
 
-		public string Name (int id) => names.TryGetValue (id, out var n) ? n.name : null;
+		public string Name (int id) => names.TryGetValue (id, out var n) ? n.name : id == Android.Resource.Id.List ? "list" : null;
 
 		public (string kind, string name) Entry (int id) =>
 			names.TryGetValue (id, out var n) ? n : throw new InvalidOperationException ($"Resource id 0x{id:x} is not in the app's Resource class");

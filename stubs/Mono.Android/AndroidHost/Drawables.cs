@@ -25,6 +25,8 @@ namespace AndroidHost
 				if (Host.Resources.Xml (id).Root.Name.LocalName == "animation-list")
 					return new AnimationDrawable ();
 			} catch (System.IO.FileNotFoundException) {
+			} catch (System.InvalidOperationException) {
+				// a platform drawable (android.R.drawable): a placeholder too
 			}
 			return new Placeholder (id);
 		}

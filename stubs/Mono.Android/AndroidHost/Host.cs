@@ -32,6 +32,14 @@ namespace AndroidHost
 			Killed = false;
 			DataDir = dataDir;
 			Directory.CreateDirectory (dataDir);
+			// The app's preferences and its Personal folder (Android: /data/data/<package>/files) are in the data dir.
+			JavaSide.AppData.Directory = dataDir;
+			// (.NET's Personal folder is $HOME/Documents: here a link to the files dir)
+			var files = Directory.CreateDirectory (Path.Combine (dataDir, "files")).FullName;
+			var home = Directory.CreateDirectory (Path.Combine (dataDir, "home")).FullName;
+			if (!Directory.Exists (Path.Combine (home, "Documents")))
+				Directory.CreateSymbolicLink (Path.Combine (home, "Documents"), files);
+			Environment.SetEnvironmentVariable ("HOME", home);
 			Resources = new AppResources (app);
 			var appDir = Path.GetDirectoryName (app.Location);
 			Android.Content.Res.AssetManager.Folder = Path.Combine (appDir, "Assets");

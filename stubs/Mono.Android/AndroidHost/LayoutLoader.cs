@@ -35,6 +35,8 @@ namespace AndroidHost
 			var id = attributes ["id"];
 			if (id != null)
 				view.Id = app.Ref (id);
+			if (attributes ["tag"] is string tag)
+				view.Tag = new Java.Lang.String (tag);
 			var text = attributes ["text"];
 			if (text != null && view is TextView tv)
 				tv.Text = app.Text (text);
