@@ -129,6 +129,14 @@ namespace Device
                         else if (!list.PerformItemClick(row))
                             throw new InvalidOperationException($"Row {row} of {words[1]} does not react");
                     }
+                    else if (args.Length > 0 && view is AdapterView spinner)
+                        spinner.PerformItemClick(null, int.Parse(args[0]), int.Parse(args[0]));
+                    else if (args.Length > 0 && view is ViewGroup group)
+                    {
+                        // item N of another item view (a recycler view's row, a tab of a tab row)
+                        var item = group.GetChildAt(int.Parse(args[0]));
+                        Click(args.Length > 1 ? FindIn(item, args[1]) : item);
+                    }
                     else
                         Click(view);
                     break;
@@ -200,6 +208,9 @@ namespace Device
         private static View Find(string idName)
         {
             var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView : Host.Top.ContentView;
+            if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
+                && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
+                root = custom;
             return FindIn(root, idName);
         }
 

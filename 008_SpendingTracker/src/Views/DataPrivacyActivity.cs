@@ -3,6 +3,7 @@ using Android.OS;
 using Android.Content;
 
 using AndroidX.Fragment.App;
+using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace SpendingTracker.Views
 {

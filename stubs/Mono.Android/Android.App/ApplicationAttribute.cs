@@ -10,5 +10,7 @@ namespace Android.App
 		public string Icon { get; set; }
 		public string Theme { get; set; }
 		public string Name { get; set; }
+		public bool AllowBackup { get; set; }
+		public bool Debuggable { get; set; }
 	}
 }

@@ -21,6 +21,7 @@ namespace Android.Content
 		public virtual string PackageName => AndroidHost.Host.Resources?.PackageName;
 		public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager ();
 		public virtual ContentResolver ContentResolver => new ContentResolver ();
+		public virtual Context ApplicationContext => Android.App.Application.Context;
 
 		// The app's private files: <data dir>/files.
 		public virtual Java.IO.File FilesDir {
@@ -40,6 +41,8 @@ namespace Android.Content
 			InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
 			LayoutInflaterService => new Android.Views.LayoutInflater (this),
 			TelephonyService => new Android.Telephony.TelephonyManager (),
+			AlarmService => new Android.App.AlarmManager (),
+			NotificationService => new Android.App.NotificationManager (),
 			_ => null
 		};
 

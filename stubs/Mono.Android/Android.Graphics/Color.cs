@@ -23,6 +23,11 @@ namespace Android.Graphics
 		}
 
 		public static Color Transparent => new Color (0);
+		public static Color Black => new Color (0, 0, 0);
+		public static Color Gray => new Color (136, 136, 136);
+		public static Color Red => new Color (255, 0, 0);
+		public static Color Green => new Color (0, 255, 0);
+		public static Color Blue => new Color (0, 0, 255);
 		public static Color White => new Color (unchecked ((int) 0xffffffff));
 
 		public byte A => (byte) (color >> 24);

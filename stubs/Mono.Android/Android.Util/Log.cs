@@ -16,5 +16,9 @@ namespace Android.Util
 		public static int Info (string tag, string msg) => write ("I", tag, msg);
 
 		public static int Info (string tag, string format, params object [] args) => write ("I", tag, string.Format (format, args));
+
+		public static int Warn (string tag, string msg) => write ("W", tag, msg);
+
+		public static int Error (string tag, string msg) => write ("E", tag, msg);
 	}
 }

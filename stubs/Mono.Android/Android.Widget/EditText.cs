@@ -15,5 +15,7 @@ namespace Android.Widget
 		public EditText (Context context, IAttributeSet attrs) : base (context, attrs)
 		{
 		}
+
+		public void SetSelection (int index) { }
 	}
 }

@@ -1,6 +1,7 @@
 using Android.App;
 using Android.OS;
 using AndroidX.Fragment.App;
+using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace SpendingTracker.Views
 {
