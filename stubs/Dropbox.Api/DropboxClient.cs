@@ -1,6 +1,8 @@
-// Stand-in for Dropbox.Api (Dropbox .NET SDK v2): DropboxClient and its Files/Users routes as DropboxManager calls them.
-// Compile-level for now: no store is behind it yet, so every call reports that Dropbox can't be reached.
+// Stand-in for Dropbox.Api (Dropbox .NET SDK v2): DropboxClient and its Files/Users routes as Spending Tracker calls them,
+// served by LocalStore (the account's files in a local folder). The token is the one the sign-in (Auth) handed back;
+// a client without one is refused with AuthException, as Dropbox refuses a missing token.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using Dropbox.Api.Files;
@@ -12,8 +14,8 @@ namespace Dropbox.Api
     {
         public DropboxClient(string oauth2AccessToken)
         {
-            Files = new FilesUserRoutes();
-            Users = new UsersUserRoutes();
+            Files = new FilesUserRoutes(oauth2AccessToken);
+            Users = new UsersUserRoutes(oauth2AccessToken);
         }
 
         public DropboxClient(string oauth2RefreshToken, string appKey) : this(oauth2RefreshToken)
@@ -27,6 +29,16 @@ namespace Dropbox.Api
         public void Dispose()
         {
         }
+
+        /// <summary>Runs a route on the store, as a request: refused without a token.</summary>
+        internal static Task<T> Request<T>(string token, Func<T> route)
+        {
+            if (string.IsNullOrEmpty(token))
+            {
+                return Task.FromException<T>(new AuthException("invalid_access_token/..."));
+            }
+            return Task.Run(route);
+        }
     }
 
     public class DropboxException : Exception
@@ -39,6 +51,11 @@ namespace Dropbox.Api
         public AuthException(string message) : base(message) { }
     }
 
+    public class BadInputException : DropboxException
+    {
+        public BadInputException(string message) : base(message) { }
+    }
+
     public class ApiException<TError> : DropboxException
     {
         public ApiException(TError errorResponse, string message) : base(message)
@@ -48,34 +65,67 @@ namespace Dropbox.Api
 
         public TError ErrorResponse { get; }
     }
-
-    static class NotLinked
-    {
-        public static Task<T> Fail<T>() => Task.FromException<T>(new AuthException("Dropbox is not available"));
-    }
 }
 
 namespace Dropbox.Api.Files
 {
     public class FilesUserRoutes
     {
+        readonly string token;
+
+        internal FilesUserRoutes(string token)
+        {
+            this.token = token;
+        }
+
         public Task<ListFolderResult> ListFolderAsync(string path, bool recursive = false, bool includeMediaInfo = false, bool includeDeleted = false,
             bool includeHasExplicitSharedMembers = false, bool includeMountedFolders = true, uint? limit = null, object sharedLink = null,
-            object includePropertyGroups = null, bool includeNonDownloadableFiles = true) => NotLinked.Fail<ListFolderResult>();
+            object includePropertyGroups = null, bool includeNonDownloadableFiles = true)
+            => DropboxClient.Request(token, () => LocalStore.ListFolder(path, recursive));
 
-        public Task<ListFolderResult> ListFolderContinueAsync(string cursor) => NotLinked.Fail<ListFolderResult>();
+        public Task<ListFolderResult> ListFolderContinueAsync(string cursor)
+            => DropboxClient.Request(token, () => LocalStore.ListFolderContinue(cursor));
 
-        public Task<ListFolderLongpollResult> ListFolderLongpollAsync(string cursor, ulong timeout = 30) => NotLinked.Fail<ListFolderLongpollResult>();
+        // long-poll takes no token on Dropbox either
+        public Task<ListFolderLongpollResult> ListFolderLongpollAsync(string cursor, ulong timeout = 30)
+            => LocalStore.ListFolderLongpoll(cursor, timeout);
 
-        public Task<IDownloadResponse<FileMetadata>> DownloadAsync(string path, string rev = null) => NotLinked.Fail<IDownloadResponse<FileMetadata>>();
+        public Task<IDownloadResponse<FileMetadata>> DownloadAsync(string path, string rev = null)
+            => DropboxClient.Request<IDownloadResponse<FileMetadata>>(token, () => new DownloadResponse(LocalStore.Download(path)));
 
         public Task<FileMetadata> UploadAsync(string path, WriteMode mode = null, bool autorename = false, DateTime? clientModified = null, bool mute = false,
-            object propertyGroups = null, bool strictConflict = false, string contentHash = null, Stream body = null) => NotLinked.Fail<FileMetadata>();
+            object propertyGroups = null, bool strictConflict = false, string contentHash = null, Stream body = null)
+            => DropboxClient.Request(token, () =>
+            {
+                var content = new MemoryStream();
+                body?.CopyTo(content);
+                return LocalStore.Upload(path, content.ToArray());
+            });
 
         public Task<Metadata> GetMetadataAsync(string path, bool includeMediaInfo = false, bool includeDeleted = false, bool includeHasExplicitSharedMembers = false)
-            => NotLinked.Fail<Metadata>();
+            => DropboxClient.Request(token, () => LocalStore.GetMetadata(path, includeDeleted));
 
-        public Task<DeleteResult> DeleteV2Async(string path, string parentRev = null) => NotLinked.Fail<DeleteResult>();
+        public Task<DeleteResult> DeleteV2Async(string path, string parentRev = null)
+            => DropboxClient.Request(token, () => new DeleteResult(LocalStore.Delete(path)));
+
+        class DownloadResponse : IDownloadResponse<FileMetadata>
+        {
+            readonly byte[] content;
+
+            public DownloadResponse((FileMetadata metadata, byte[] content) download)
+            {
+                Response = download.metadata;
+                content = download.content;
+            }
+
+            public FileMetadata Response { get; }
+
+            public Task<byte[]> GetContentAsByteArrayAsync() => Task.FromResult(content);
+
+            public void Dispose()
+            {
+            }
+        }
     }
 
     public interface IDownloadResponse<out TResponse> : IDisposable
@@ -86,9 +136,16 @@ namespace Dropbox.Api.Files
 
     public class Metadata
     {
-        public string Name { get; protected set; }
-        public string PathDisplay { get; protected set; }
-        public string PathLower { get; protected set; }
+        internal Metadata(string name, string pathDisplay)
+        {
+            Name = name;
+            PathDisplay = pathDisplay;
+            PathLower = pathDisplay.ToLowerInvariant();
+        }
+
+        public string Name { get; }
+        public string PathDisplay { get; }
+        public string PathLower { get; }
         public bool IsFile => this is FileMetadata;
         public bool IsFolder => this is FolderMetadata;
         public bool IsDeleted => this is DeletedMetadata;
@@ -97,44 +154,85 @@ namespace Dropbox.Api.Files
 
     public class FileMetadata : Metadata
     {
-        public ulong Size { get; protected set; }
+        internal FileMetadata(string name, string pathDisplay, ulong size, DateTime serverModified) : base(name, pathDisplay)
+        {
+            Size = size;
+            ServerModified = serverModified;
+        }
+
+        public ulong Size { get; }
+        public DateTime ServerModified { get; }
     }
 
     public class FolderMetadata : Metadata
     {
+        internal FolderMetadata(string name, string pathDisplay) : base(name, pathDisplay) { }
     }
 
     public class DeletedMetadata : Metadata
     {
+        internal DeletedMetadata(string name, string pathDisplay) : base(name, pathDisplay) { }
     }
 
     public class DeleteResult
     {
-        public Metadata Metadata { get; protected set; }
+        internal DeleteResult(Metadata metadata)
+        {
+            Metadata = metadata;
+        }
+
+        public Metadata Metadata { get; }
     }
 
     public class ListFolderResult
     {
-        public System.Collections.Generic.IList<Metadata> Entries { get; protected set; }
-        public string Cursor { get; protected set; }
-        public bool HasMore { get; protected set; }
+        internal ListFolderResult(IList<Metadata> entries, string cursor, bool hasMore)
+        {
+            Entries = entries;
+            Cursor = cursor;
+            HasMore = hasMore;
+        }
+
+        public IList<Metadata> Entries { get; }
+        public string Cursor { get; }
+        public bool HasMore { get; }
     }
 
     public class ListFolderLongpollResult
     {
-        public bool Changes { get; protected set; }
-        public ulong? Backoff { get; protected set; }
+        internal ListFolderLongpollResult(bool changes)
+        {
+            Changes = changes;
+        }
+
+        public bool Changes { get; }
+        public ulong? Backoff { get; }
     }
+
+    // route errors (the tags the callers test)
+    public class ListFolderError { }
 
     public class ListFolderContinueError
     {
-        public bool IsReset { get; protected set; }
+        public ListFolderContinueError() { }
+        internal ListFolderContinueError(bool reset) { IsReset = reset; }
+        public bool IsReset { get; }
     }
 
     public class ListFolderLongpollError
     {
-        public bool IsReset { get; protected set; }
+        public ListFolderLongpollError() { }
+        internal ListFolderLongpollError(bool reset) { IsReset = reset; }
+        public bool IsReset { get; }
     }
+
+    public class DownloadError { }
+
+    public class UploadError { }
+
+    public class GetMetadataError { }
+
+    public class DeleteError { }
 
     public class WriteMode
     {
@@ -149,20 +247,42 @@ namespace Dropbox.Api.Users
 {
     public class UsersUserRoutes
     {
-        public Task<FullAccount> GetCurrentAccountAsync() => NotLinked.Fail<FullAccount>();
+        readonly string token;
 
-        public Task<SpaceUsage> GetSpaceUsageAsync() => NotLinked.Fail<SpaceUsage>();
+        internal UsersUserRoutes(string token)
+        {
+            this.token = token;
+        }
+
+        /// <summary>The account is the local user who owns the store folder.</summary>
+        public Task<FullAccount> GetCurrentAccountAsync()
+            => DropboxClient.Request(token, () => new FullAccount(Environment.UserName + "@" + Environment.MachineName.ToLowerInvariant()));
+
+        /// <summary>Used: the store's files; allocated: that plus the free space of the disk the store is on.</summary>
+        public Task<SpaceUsage> GetSpaceUsageAsync()
+            => DropboxClient.Request(token, () => new SpaceUsage(LocalStore.SpaceUsage()));
     }
 
     public class FullAccount
     {
-        public string Email { get; protected set; }
+        internal FullAccount(string email)
+        {
+            Email = email;
+        }
+
+        public string Email { get; }
     }
 
     public class SpaceUsage
     {
-        public ulong Used { get; protected set; }
-        public SpaceAllocation Allocation { get; protected set; }
+        internal SpaceUsage((ulong used, ulong allocated) usage)
+        {
+            Used = usage.used;
+            Allocation = new SpaceAllocation.Individual(usage.allocated);
+        }
+
+        public ulong Used { get; }
+        public SpaceAllocation Allocation { get; }
     }
 
     public class SpaceAllocation
@@ -174,22 +294,32 @@ namespace Dropbox.Api.Users
 
         public class Individual : SpaceAllocation
         {
-            public IndividualSpaceAllocation Value { get; protected set; }
+            internal Individual(ulong allocated)
+            {
+                Value = new IndividualSpaceAllocation(allocated);
+            }
+
+            public IndividualSpaceAllocation Value { get; }
         }
 
         public class Team : SpaceAllocation
         {
-            public TeamSpaceAllocation Value { get; protected set; }
+            public TeamSpaceAllocation Value { get; }
         }
     }
 
     public class IndividualSpaceAllocation
     {
-        public ulong Allocated { get; protected set; }
+        internal IndividualSpaceAllocation(ulong allocated)
+        {
+            Allocated = allocated;
+        }
+
+        public ulong Allocated { get; }
     }
 
     public class TeamSpaceAllocation
     {
-        public ulong Allocated { get; protected set; }
+        public ulong Allocated { get; }
     }
 }
