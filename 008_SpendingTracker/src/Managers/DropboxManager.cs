@@ -2376,6 +2376,12 @@ namespace SpendingTracker.Managers
             DropboxManager.Instance._logStrategy(strategy, originalKeys, action);
         }
 
+        public void stop()
+        {
+
+            stop(false);
+        }
+
         public void stop(bool disable)
         {
 
@@ -2416,6 +2422,12 @@ namespace SpendingTracker.Managers
             Utils.logDebug("deltaCancelled: " + this.deltaCancelled + ", uploadCancelled: " + this.uploadCancelled);
 
             return this.deltaCancelled && this.uploadCancelled;
+        }
+
+        public void start()
+        {
+
+            start(false);
         }
 
         public void start(bool initialise)
@@ -2764,9 +2776,9 @@ namespace SpendingTracker.Managers
                         cursor = (string)Utils.getOptionValueForKey("dropbox_delta", typeof(string)) ?? "";
                         var task = this.dropboxClient.Files.ListFolderLongpollAsync(cursor, 30);
                         deltaTaskCancellation = new CancellationTokenSource();
-                        task.Wait(deltaTaskCancellation.Token);
+                        Task.WaitAny(new Task[] { task }, deltaTaskCancellation.Token);
                         deltaTaskCancellation = null;
-                        var result = task.Result;
+                        var result = task.GetAwaiter().GetResult();
                         if (result.Changes)
                         {
 

@@ -8,6 +8,7 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using AndroidX.Lifecycle;
+using Dropbox.Api;
 
 namespace SpendingTracker.Utilities
 {
@@ -265,6 +266,19 @@ namespace SpendingTracker.Utilities
                 return (false, accessToken);
             }
             return null;
+        }
+
+        /// <summary>
+        /// A client on the stored Dropbox link; null when not linked.
+        /// </summary>
+        public static DropboxClient getDropboxClient()
+        {
+            (bool useDropboxAppKey, string token)? dropboxToken = getDropboxToken();
+            if (dropboxToken == null)
+            {
+                return null;
+            }
+            return dropboxToken.Value.useDropboxAppKey ? new DropboxClient(dropboxToken.Value.token, "YOUR_DROPBOX_APP_KEY") : new DropboxClient(dropboxToken.Value.token);
         }
 
         public static Task removeDropboxToken()
