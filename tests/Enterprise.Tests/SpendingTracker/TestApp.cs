@@ -33,6 +33,7 @@ namespace Enterprise.Tests.SpendingTracker
             Directory.CreateDirectory(folder);
             JavaSide.AppData.Directory = folder;
             SpendingTrackerApp.DBPath = Path.Combine(folder, "SpendingTracker.sqlite");
+            SpendingTrackerApp.DBBackupPath = Path.Combine(folder, "SpendingTrackerBackup.sqlite");
             app ??= new SpendingTrackerApp(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
             SpendingTrackerApp.Instance = app;
             Android.App.Application.Context = app;

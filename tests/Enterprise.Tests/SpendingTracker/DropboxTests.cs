@@ -1,0 +1,376 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Threading.Tasks;
+using com.dropbox.core.android;
+using Dropbox.Api;
+using Dropbox.Api.Files;
+using GalaSoft.MvvmLight.Ioc;
+using GalaSoft.MvvmLight.Messaging;
+using Plugin.InAppBilling;
+using SpendingTracker;
+using SpendingTracker.Database;
+using SpendingTracker.Managers;
+using SpendingTracker.Messages;
+using SpendingTracker.Models;
+using SpendingTracker.Services;
+using SpendingTracker.Utilities;
+using SpendingTracker.ViewModels;
+using Xunit;
+
+namespace Enterprise.Tests.SpendingTracker
+{
+    /// <summary>
+    /// Dropbox link, backups, auto backup and sync through BackupsViewModel, BackupService and DropboxManager as the
+    /// screens and the app call them, on a Dropbox store in a folder of the test's own (DROPBOX_STORE).
+    /// </summary>
+    [Collection(TestApp.Collection)]
+    public class DropboxTests : IDisposable
+    {
+        readonly string store = Path.Combine(Path.GetTempPath(), "spendingtracker-tests", "dropbox-" + Guid.NewGuid().ToString("N"));
+        readonly TestApp app;
+        readonly AnsweringAlerts alerts = new AnsweringAlerts();
+
+        public DropboxTests()
+        {
+            Environment.SetEnvironmentVariable("DROPBOX_STORE", store);
+            app = TestApp.Start();
+        }
+
+        public void Dispose()
+        {
+            app.Dispose();
+            if (Directory.Exists(store))
+            {
+                Directory.Delete(store, true);
+            }
+        }
+
+        /// <summary>Polls until the condition holds (the app's Dropbox work runs in the background).</summary>
+        internal static async Task until(Func<bool> condition, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                await Task.Delay(50);
+            }
+        }
+
+        /// <summary>The Backups screen's view model, linked as the Link button and the screen's resume do it.</summary>
+        async Task<BackupsViewModel> linked()
+        {
+            BackupsViewModel vm = new BackupsViewModel(ViewModelLocator.NavService, alerts, ViewModelLocator.AppService);
+            Auth.startOAuth2Authentication(null, "YOUR_DROPBOX_APP_KEY");
+            Assert.True(await vm.initialise());
+            return vm;
+        }
+
+        static string storeFile(string store, string path)
+        {
+            return Path.Combine(store, path.TrimStart('/'));
+        }
+
+        [Fact]
+        public async Task LinkAndUnlink()
+        {
+            BackupsViewModel vm = new BackupsViewModel(ViewModelLocator.NavService, alerts, ViewModelLocator.AppService);
+            Assert.True(await vm.initialise());
+            Assert.False(vm.isLinked());
+            Assert.True(vm.CanLogin);
+
+            bool signalled = false;
+            Messenger.Default.Register<DropboxLinkedSignal>(this, s => signalled = true);
+            Auth.startOAuth2Authentication(null, "YOUR_DROPBOX_APP_KEY");
+            Assert.True(await vm.initialise());
+            Messenger.Default.Unregister<DropboxLinkedSignal>(this);
+            Assert.True(signalled);
+            Assert.True(vm.isLinked());
+            Assert.False(vm.CanLogin);
+            Assert.True(vm.ShowBackups);
+            Assert.Contains("@", vm.getAccountEmail());
+
+            // the link is kept: a screen opened later is linked too
+            BackupsViewModel later = new BackupsViewModel(ViewModelLocator.NavService, alerts, ViewModelLocator.AppService);
+            Assert.True(await later.initialise());
+            Assert.True(later.isLinked());
+
+            Utils.setOptionValueForKey("auto_backup_pref", true);
+            vm.UnlinkCommand.Execute(null);
+            await until(() => vm.CanLogin);
+            Assert.Null(Utils.getDropboxToken());
+            Assert.False(Utils.optionEnabled("auto_backup_pref"));
+            Assert.True(await later.initialise());
+            Assert.False(later.isLinked());
+        }
+
+        [Fact]
+        public async Task BackupIsCreatedListedRestoredAndDeleted()
+        {
+            BackupsViewModel vm = await linked();
+            await vm.refreshBackups();
+            Assert.Empty(vm.Backups);
+
+            DeviceApp.addExpense("Shoes", 12.5);
+            vm.CreateCommand.Execute(null);
+            await until(() => vm.Backups.Count == 1 && !vm.Busy);
+            Metadata backup = vm.Backups.Single();
+            Assert.StartsWith("/Backups/Android/", backup.PathDisplay);
+            Assert.True(vm.AllAndroid);
+            Assert.Equal(File.ReadAllBytes(SpendingTrackerApp.DBPath), File.ReadAllBytes(storeFile(store, backup.PathDisplay)));
+
+            // changes after the backup are undone by restoring it
+            DeviceApp.addExpense("Hat", 3);
+            Assert.Equal(new[] { "Hat=3", "Shoes=12.5" }, DeviceApp.stored());
+            vm.SelectionCommand.Execute(new List<object> { backup });
+            alerts.Answer = "Restore";
+            vm.RestoreCommand.Execute(null);
+            await until(() => alerts.Shown.Contains("Restored successfully!") && !vm.Busy);
+            Assert.Equal(new[] { "Shoes=12.5" }, DeviceApp.stored());
+            Assert.Equal(12.5, TransactionManager.Instance.PeriodSummary.Expense);
+
+            vm.SelectionCommand.Execute(new List<object> { backup });
+            alerts.Answer = "Delete";
+            vm.DeleteCommand.Execute(null);
+            await until(() => vm.Backups.Count == 0 && !vm.Busy);
+            Assert.False(File.Exists(storeFile(store, backup.PathDisplay)));
+        }
+
+        [Fact]
+        public async Task RestoreOfAMissingBackupIsRefused()
+        {
+            BackupsViewModel vm = await linked();
+            Assert.True(await vm.createBackup("old"));
+            await vm.refreshBackups();
+            Metadata backup = vm.Backups.Single();
+            File.Delete(storeFile(store, backup.PathDisplay));
+
+            vm.SelectionCommand.Execute(new List<object> { backup });
+            alerts.Answer = "Restore";
+            vm.RestoreCommand.Execute(null);
+            await until(() => alerts.Shown.Any(m => m.StartsWith("Backup file cannot be found")));
+            Assert.False(File.Exists(SpendingTrackerApp.DBBackupPath));
+        }
+
+        static void runBackupWorker()
+        {
+            new BackupService(Android.App.Application.Context, null).DoWork();
+        }
+
+        [Fact]
+        public async Task AutoBackupWorkerUploadsAndPrunesToTheHistoryLength()
+        {
+            BackupsViewModel vm = await linked();
+            Utils.setOptionValueForKey("auto_backup_pref", true);
+            Utils.setOptionValueForKey("auto_backup_freq", 2); // every change
+            Utils.setOptionValueForKey("auto_backup_history", 2);
+            string folder = "/Backups/Android/Auto-" + Utils.getDeviceName();
+
+            for (int i = 0; i < 3; i++)
+            {
+                DeviceApp.addExpense("Item " + i, i + 1);
+                runBackupWorker();
+                await Task.Delay(1100); // backups are named by the second
+            }
+            string[] kept = Directory.GetFiles(storeFile(store, folder)).OrderBy(f => File.GetLastWriteTimeUtc(f)).ToArray();
+            Assert.Equal(2, kept.Length);
+            Assert.Equal(File.ReadAllBytes(SpendingTrackerApp.DBPath), File.ReadAllBytes(kept[1]));
+
+            // auto backups are listed with the others
+            await vm.refreshBackups();
+            Assert.Equal(2, vm.Backups.Count);
+            Assert.All(vm.Backups, b => Assert.StartsWith(folder + "/", b.PathDisplay));
+        }
+
+        [Fact]
+        public async Task AutoBackupKeepsItsFrequencyAndReportsAMissingLink()
+        {
+            await linked();
+            Utils.setOptionValueForKey("auto_backup_pref", true);
+            Utils.setOptionValueForKey("auto_backup_freq", 0); // every day
+            Utils.setOptionValueForKey("auto_backup_history", 5);
+            string folder = storeFile(store, "/Backups/Android/Auto-" + Utils.getDeviceName());
+
+            runBackupWorker();
+            await Task.Delay(1100);
+            runBackupWorker();
+            Assert.Single(Directory.GetFiles(folder));
+
+            await Utils.removeDropboxToken();
+            Utils.removeOptionValueForKey("last_auto_backup");
+            runBackupWorker();
+            Assert.Equal("missing_token", Utils.getOptionValueForKey("auto_backup_fail_warning"));
+        }
+
+        [Fact]
+        public async Task TwoDevicesSeeEachOthersAddedEditedAndDeletedTransactions()
+        {
+            using Device a = new Device();
+            using Device b = new Device();
+            await a.TurnOnSync();
+            a.App.add("Lunch", 12.5);
+            await until(() => Directory.Exists(storeFile(store, "/Sync")));
+            await b.TurnOnSync();
+
+            await until(() => b.Transactions.SequenceEqual(new[] { "Lunch=12.5" }));
+            b.App.add("Taxi", 30);
+            await until(() => a.Transactions.SequenceEqual(new[] { "Lunch=12.5", "Taxi=30" }));
+            a.App.edit("Lunch", 15);
+            await until(() => b.Transactions.SequenceEqual(new[] { "Lunch=15", "Taxi=30" }));
+            b.App.delete("Lunch");
+            await until(() => a.Transactions.SequenceEqual(new[] { "Taxi=30" }));
+        }
+
+        [Fact]
+        public async Task AResetCursorListsTheStoreAgainWithoutApplyingLogsTwice()
+        {
+            using Device a = new Device();
+            using Device b = new Device();
+            await a.TurnOnSync();
+            a.App.add("Lunch", 12.5);
+            await until(() => Directory.Exists(storeFile(store, "/Sync")));
+            await b.TurnOnSync();
+            await until(() => b.Transactions.SequenceEqual(new[] { "Lunch=12.5" }));
+
+            LocalStore.ResetCursors();
+            a.App.add("Taxi", 30);
+            await until(() => b.Transactions.SequenceEqual(new[] { "Lunch=12.5", "Taxi=30" }));
+            b.App.add("Bus", 2);
+            await until(() => a.Transactions.SequenceEqual(new[] { "Bus=2", "Lunch=12.5", "Taxi=30" }));
+            await Task.Delay(1000);
+            Assert.Equal(new[] { "Bus=2", "Lunch=12.5", "Taxi=30" }, b.Transactions);
+        }
+    }
+
+    /// <summary>The user at the dialogs: keeps each message shown and answers a query with the action named Answer.</summary>
+    class AnsweringAlerts : IAlertService
+    {
+        public string Answer;
+        public List<string> Shown = new List<string>();
+
+        public void showAsync(string desc, AlertType type) => showAsync(desc, type, 0, new AlertAction[0]);
+        public void showAsync(string desc, AlertType type, uint defaultCommandIndex, bool goBack, params AlertAction[] commands) => showAsync(desc, type, defaultCommandIndex, commands);
+        public void showAsync(string desc, AlertType type, uint defaultCommandIndex, Action cancelAction, params AlertAction[] commands) => showAsync(desc, type, defaultCommandIndex, commands);
+        public void showAsync(string desc, AlertType type, uint defaultCommandIndex, bool cancelable, bool goBack, params AlertAction[] commands) => showAsync(desc, type, defaultCommandIndex, commands);
+
+        public void showAsync(string desc, AlertType type, uint defaultCommandIndex, params AlertAction[] commands)
+        {
+            lock (Shown)
+            {
+                Shown.Add(desc);
+            }
+            commands.FirstOrDefault(c => c.name == Answer)?.action();
+        }
+    }
+
+    /// <summary>
+    /// A phone of the sync tests: Spending Tracker started in a load context of its own, so that its statics (database,
+    /// preferences, managers, DropboxManager, main looper) are its own as on a device; the Dropbox store is the shared one.
+    /// </summary>
+    sealed class Device : IDisposable
+    {
+        static readonly string[] shared = { "System.", "SQLitePCLRaw", "Newtonsoft", "xunit", "Microsoft.VisualStudio", "Microsoft.TestPlatform", "testhost" };
+
+        class Context : AssemblyLoadContext
+        {
+            protected override Assembly Load(AssemblyName name)
+            {
+                string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+                return File.Exists(path) && !shared.Any(s => name.Name.StartsWith(s)) ? LoadFromAssemblyPath(path) : null;
+            }
+        }
+
+        public readonly dynamic App;
+
+        public Device()
+        {
+            Assembly tests = new Context().LoadFromAssemblyPath(typeof(Device).Assembly.Location);
+            App = Activator.CreateInstance(tests.GetType(typeof(DeviceApp).FullName));
+        }
+
+        public string[] Transactions => App.transactions();
+
+        public Task TurnOnSync() => App.turnOnSync();
+
+        public void Dispose() => App.stop().Wait();
+    }
+
+    /// <summary>The app on one device (made in the device's load context): bought, linked and synced as the screens do it.</summary>
+    public sealed class DeviceApp
+    {
+        readonly TestApp app = TestApp.Start();
+
+        /// <summary>Pro (the purchase through the billing stand-in), link, then Settings → Dropbox Sync → Start Syncing.</summary>
+        public async Task turnOnSync()
+        {
+            Assert.False(Utils.optionEnabled(ManagerFactory.PRO_UPGRADE));
+            UnpaidStore.NextPurchase = id => new InAppBillingPurchase { ProductId = id, State = PurchaseState.Purchased, IsAcknowledged = false, TransactionIdentifier = "GPA." + id };
+            ManagerFactory.IAPManager.initiatePurchase();
+            await DropboxTests.until(() => Utils.optionEnabled(ManagerFactory.PRO_UPGRADE));
+
+            Auth.startOAuth2Authentication(null, "YOUR_DROPBOX_APP_KEY");
+            Assert.True(await new BackupsViewModel(ViewModelLocator.NavService, ViewModelLocator.AlertService, ViewModelLocator.AppService).initialise());
+
+            // the device's files folder is its home (the sync cache goes there)
+            string home = Path.Combine(JavaSide.AppData.Directory, "files");
+            Directory.CreateDirectory(home);
+            string userHome = Environment.GetEnvironmentVariable("HOME");
+            Environment.SetEnvironmentVariable("HOME", home);
+            try
+            {
+                Utils.setOptionValueForKey("icloud_sync_pref", true);
+                await DropboxManager.enableCloud(false);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HOME", userHome);
+            }
+        }
+
+        public async Task stop()
+        {
+            await DropboxManager.disableCloud(false, true);
+            app.Dispose();
+        }
+
+        public string[] transactions() => stored();
+
+        public void add(string note, double amount) => addExpense(note, amount);
+
+        public static string[] stored()
+        {
+            return STDatabase.GetItems<Transaction>().Select(t => t.Note + "=" + t.Amount).OrderBy(t => t).ToArray();
+        }
+
+        static async Task<TransactionViewModel> find(string note)
+        {
+            return (await SimpleIoc.Default.GetInstance<TransactionsViewModel>().getTransactions()).Single(t => t.Note == note);
+        }
+
+        public static void addExpense(string note, double amount)
+        {
+            TransactionViewModel vm = TransactionManager.Instance.newExpenseTransaction(ViewModelLocator.NavService, ViewModelLocator.AlertService, ViewModelLocator.AppService);
+            vm.Amount = amount;
+            vm.Date = StrategyManager.Instance.StartDate;
+            vm.Note = note;
+            vm.Category = CategoryManager.Instance.CategoriesViewModelDictionary.Values.Single(c => c.Name == "Clothes");
+            vm.SaveCommand.Execute(false);
+        }
+
+        public void edit(string note, double amount)
+        {
+            TransactionViewModel vm = find(note).Result;
+            vm.Amount = amount;
+            vm.SaveCommand.Execute(false);
+        }
+
+        public void delete(string note)
+        {
+            TransactionViewModel vm = find(note).Result;
+            vm.deleteTransaction(vm, TransactionManager.EditMode.DeleteSingle);
+        }
+    }
+}
