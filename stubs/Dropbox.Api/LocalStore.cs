@@ -40,9 +40,9 @@ namespace Dropbox.Api
             locked(root => { File.Delete(Path.Combine(root, JournalName)); return 0; });
         }
 
-        static T locked<T>(Func<string, T> body)
+        static T locked<T>(Func<string, T> body, string root = null)
         {
-            string root = Folder;
+            root ??= Folder;
             FileStream lockFile = null;
             while (lockFile == null)
             {
@@ -50,7 +50,7 @@ namespace Dropbox.Api
                 {
                     lockFile = new FileStream(Path.Combine(root, LockName), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
                 }
-                catch (IOException)
+                catch (IOException e) when (!(e is DirectoryNotFoundException))
                 {
                     Thread.Sleep(5);
                 }
@@ -221,8 +221,10 @@ namespace Dropbox.Api
         {
             var (generation, seq, recursive, folder) = parseCursor(cursor);
             DateTime end = DateTime.UtcNow.AddSeconds(Math.Clamp(timeout, 30, 480));
+            string store = Folder;
             while (true)
             {
+                // the store of the request: a poll left running after its store went ends then
                 bool changes = locked(root =>
                 {
                     Journal journal = Journal.Read(root);
@@ -231,7 +233,7 @@ namespace Dropbox.Api
                         throw new ApiException<ListFolderLongpollError>(new ListFolderLongpollError(true), "reset/...");
                     }
                     return journal.ChangedSince(seq, folder, recursive).Count > 0;
-                });
+                }, store);
                 if (changes || DateTime.UtcNow >= end)
                 {
                     return new ListFolderLongpollResult(changes);

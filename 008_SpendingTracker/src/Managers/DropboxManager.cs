@@ -2378,8 +2378,7 @@ namespace SpendingTracker.Managers
 
         public void stop()
         {
-
-            stop(false);
+            this.stop(false);
         }
 
         public void stop(bool disable)
@@ -2426,8 +2425,7 @@ namespace SpendingTracker.Managers
 
         public void start()
         {
-
-            start(false);
+            this.start(false);
         }
 
         public void start(bool initialise)

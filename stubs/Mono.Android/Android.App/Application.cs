@@ -19,6 +19,14 @@ namespace Android.App
 			set => context = value;
 		}
 
+		public virtual void OnCreate ()
+		{
+		}
+
+		public virtual void OnConfigurationChanged (Android.Content.Res.Configuration newConfig)
+		{
+		}
+
 		protected Application (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

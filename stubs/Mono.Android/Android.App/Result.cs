@@ -1,4 +1,5 @@
-// Stand-in for Android.App.Result (Android host): an activity's result code.
+// Stand-in for Android.App.Result: an activity result code.
+
 namespace Android.App
 {
 	public enum Result

@@ -13,6 +13,39 @@ namespace Android.Content
 
 		public virtual Android.Content.Res.AssetManager Assets => Android.Content.Res.AssetManager.Instance;
 
+		public const string InputMethodService = "input_method";
+		public const string LayoutInflaterService = "layout_inflater";
+		public const string TelephonyService = "phone";
+
+		public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
+		public virtual string PackageName => AndroidHost.Host.Resources?.PackageName;
+		public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager ();
+		public virtual ContentResolver ContentResolver => new ContentResolver ();
+		public virtual Context ApplicationContext => Android.App.Application.Context;
+
+		// The app's private files: <data dir>/files.
+		public virtual Java.IO.File FilesDir {
+			get {
+				var dir = System.IO.Path.Combine (AndroidHost.Host.DataDir ?? System.IO.Path.GetTempPath (), "files");
+				System.IO.Directory.CreateDirectory (dir);
+				return new Java.IO.File (dir);
+			}
+		}
+
+		public virtual void StartActivity (Intent intent) => AndroidHost.Host.StartActivity (this, intent);
+
+		public void StartActivity (Type type) => StartActivity (new Intent (this, type));
+
+		// Services the apps ask for: the soft keyboard, the layout inflater and the phone (no device id here).
+		public virtual Java.Lang.Object GetSystemService (string name) => name switch {
+			InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
+			LayoutInflaterService => new Android.Views.LayoutInflater (this),
+			TelephonyService => new Android.Telephony.TelephonyManager (),
+			AlarmService => new Android.App.AlarmManager (),
+			NotificationService => new Android.App.NotificationManager (),
+			_ => null
+		};
+
 		protected Context (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

@@ -1,8 +1,13 @@
-// Stand-in for Android.OS.BuildVersionCodes (Android host): Android API levels.
+// Stand-in for Android.OS.BuildVersionCodes.
+
 namespace Android.OS
 {
 	public enum BuildVersionCodes
 	{
+		Gingerbread = 9,
+		Honeycomb = 11,
+		IceCreamSandwich = 14,
+		JellyBean = 16,
 		Kitkat = 19,
 		Lollipop = 21,
 		M = 23,

@@ -1,4 +1,4 @@
-// Stand-in for Android.OS.IBinder (Android host): a remote object reference.
+// Stand-in for Android.OS.IBinder: a window token.
 using Android.Runtime;
 
 namespace Android.OS

@@ -43,9 +43,17 @@ namespace Enterprise.Tests.SpendingTracker
         public void Dispose()
         {
             app.Dispose();
-            if (Directory.Exists(store))
+            // a long-poll of a stopped device may still be reading the store (until it sees the store is gone)
+            for (int attempt = 0; Directory.Exists(store); attempt++)
             {
-                Directory.Delete(store, true);
+                try
+                {
+                    Directory.Delete(store, true);
+                }
+                catch (IOException) when (attempt < 10)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
             }
         }
 
