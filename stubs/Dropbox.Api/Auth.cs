@@ -1,9 +1,10 @@
-// Stand-in for the Dropbox Android SDK's sign-in (com.dropbox.core.android.Auth): a plain sign-in service.
-// startOAuth2Authentication records the request and signs in at once; the token is handed back once, by the first
-// getOAuth2Token() after it, as the app reads the finished sign-in's result on resume.
+// Stand-in for the Dropbox Android SDK's sign-in (com.dropbox.core.android.Auth and its AuthActivity): a plain sign-in
+// service. startOAuth2Authentication records the request and signs in at once; its sign-in screen closes straight away,
+// so the screen that started it resumes and reads the token, which getOAuth2Token() hands back once.
 using System;
 using System.Security.Cryptography;
 using Android.Content;
+using Android.OS;
 
 namespace com.dropbox.core.android
 {
@@ -18,6 +19,7 @@ namespace com.dropbox.core.android
         {
             RequestedAppKey = appKey;
             result = "sl." + Convert.ToHexString(RandomNumberGenerator.GetBytes(24)).ToLowerInvariant();
+            context?.StartActivity(typeof(AuthActivity));
         }
 
         public static string getOAuth2Token()
@@ -25,6 +27,15 @@ namespace com.dropbox.core.android
             string token = result;
             result = null;
             return token;
+        }
+    }
+
+    public class AuthActivity : Android.App.Activity
+    {
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            AndroidHost.Host.Ui.Post(Finish);
         }
     }
 }

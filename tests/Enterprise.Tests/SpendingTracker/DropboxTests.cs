@@ -163,6 +163,11 @@ namespace Enterprise.Tests.SpendingTracker
             Assert.False(File.Exists(SpendingTrackerApp.DBBackupPath));
         }
 
+        static string[] backups(string folder)
+        {
+            return Directory.Exists(folder) ? Directory.GetFiles(folder).OrderBy(f => File.GetLastWriteTimeUtc(f)).ToArray() : new string[0];
+        }
+
         static void runBackupWorker()
         {
             new BackupService(Android.App.Application.Context, null).DoWork();
@@ -177,15 +182,16 @@ namespace Enterprise.Tests.SpendingTracker
             Utils.setOptionValueForKey("auto_backup_history", 2);
             string folder = "/Backups/Android/Auto-" + Utils.getDeviceName();
 
+            // the app schedules the worker when it goes to the background with changed data
+            string[] kept = null;
             for (int i = 0; i < 3; i++)
             {
                 DeviceApp.addExpense("Item " + i, i + 1);
-                runBackupWorker();
+                byte[] database = File.ReadAllBytes(SpendingTrackerApp.DBPath);
+                BackgroundWorkManager.Instance.scheduleBackupService(Android.App.Application.Context);
+                await until(() => (kept = backups(storeFile(store, folder))).Length == Math.Min(i + 1, 2) && File.ReadAllBytes(kept.Last()).SequenceEqual(database));
                 await Task.Delay(1100); // backups are named by the second
             }
-            string[] kept = Directory.GetFiles(storeFile(store, folder)).OrderBy(f => File.GetLastWriteTimeUtc(f)).ToArray();
-            Assert.Equal(2, kept.Length);
-            Assert.Equal(File.ReadAllBytes(SpendingTrackerApp.DBPath), File.ReadAllBytes(kept[1]));
 
             // auto backups are listed with the others
             await vm.refreshBackups();
