@@ -60,11 +60,13 @@ namespace AndroidHost
 
 		// The id of R.kind.name; fails loudly when the Resource class lacks it.
 		public int Id (string kind, string name) =>
-			ids.TryGetValue ((kind.ToLowerInvariant (), name), out var id) ? id : throw new InvalidOperationException ($"Resource.{kind}.{name} is not in the app's Resource class");
+			ids.TryGetValue ((kind.ToLowerInvariant (), name), out var id) ? id
+			: kind == "id" && name == "list" ? Android.Resource.Id.List
+			: throw new InvalidOperationException ($"Resource.{kind}.{name} is not in the app's Resource class");
 
 		public bool TryId (string kind, string name, out int id) => ids.TryGetValue ((kind.ToLowerInvariant (), name), out id);
 
-		public string Name (int id) => names.TryGetValue (id, out var n) ? n.name : null;
+		public string Name (int id) => names.TryGetValue (id, out var n) ? n.name : id == Android.Resource.Id.List ? "list" : null;
 
 		public (string kind, string name) Entry (int id) =>
 			names.TryGetValue (id, out var n) ? n : throw new InvalidOperationException ($"Resource id 0x{id:x} is not in the app's Resource class");
@@ -126,7 +128,7 @@ namespace AndroidHost
 			var slash = value.IndexOf ('/');
 			var kind = value.Substring (1, slash - 1).TrimStart ('+');
 			if (kind == "android:id")
-				return value.EndsWith ("/home") ? Android.Resource.Id.Home : 0;
+				return value.EndsWith ("/home") ? Android.Resource.Id.Home : value.EndsWith ("/list") ? Android.Resource.Id.List : 0;
 			return Id (kind, value.Substring (slash + 1));
 		}
 	}
