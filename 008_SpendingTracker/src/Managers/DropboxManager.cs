@@ -2774,9 +2774,9 @@ namespace SpendingTracker.Managers
                         cursor = (string)Utils.getOptionValueForKey("dropbox_delta", typeof(string)) ?? "";
                         var task = this.dropboxClient.Files.ListFolderLongpollAsync(cursor, 30);
                         deltaTaskCancellation = new CancellationTokenSource();
-                        task.Wait(deltaTaskCancellation.Token);
+                        Task.WaitAny(new Task[] { task }, deltaTaskCancellation.Token);
                         deltaTaskCancellation = null;
-                        var result = task.Result;
+                        var result = task.GetAwaiter().GetResult();
                         if (result.Changes)
                         {
 
