@@ -9,3 +9,11 @@ namespace Steema.TeeChart
 		public static string Version => "4.2021.4.15";
 	}
 }
+
+namespace Steema.TeeChart
+{
+	public static partial class Utils
+	{
+		public static int Round (double value) => (int) System.Math.Round (value);
+	}
+}

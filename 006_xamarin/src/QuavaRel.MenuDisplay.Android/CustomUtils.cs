@@ -2,7 +2,6 @@ using System;
 
 using Android.App;
 using Android.Content;
-using Android.Media;
 using Android.OS;
 using Android.Provider;
 using Android.Runtime;

@@ -1,6 +1,7 @@
 // Stand-in for Android.App.Activity (Android host): a screen. The host (AndroidHost.Host) creates it from an Intent and
 // drives its lifecycle; its content is a plain view tree built by SetContentView from the app's layout.
 using System;
+using System.Linq;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
@@ -29,7 +30,11 @@ namespace Android.App
 		public bool IsFinishing { get; private set; }
 		public bool IsDestroyed { get; private set; }
 		public bool IsResumed { get; private set; }
-		public ActionBar ActionBar { get; } = new ActionBar ();
+		ActionBar actionBar;
+		FragmentManager fragmentManager;
+		public ActionBar ActionBar => actionBar ??= new ActionBar { Owner = this };
+		public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager (this);
+		public bool IsChangingConfigurations => false;
 		public Window Window { get; } = new Window ();
 		public IWindowManager WindowManager { get; } = new AndroidHost.WindowManager ();
 		public ScreenOrientation RequestedOrientation { get; set; }
@@ -50,7 +55,14 @@ namespace Android.App
 			content = view;
 		}
 
-		public virtual View FindViewById (int id) => content?.FindViewById (id);
+		public virtual View FindViewById (int id) => content?.FindViewById (id) ?? extraViews?.Select (v => v.FindViewById (id)).FirstOrDefault (v => v != null);
+
+		System.Collections.Generic.List<View> extraViews;
+
+		// Adds a view beside the content (kept in a list; the screen print shows the content).
+		public void AddContentView (View view, ViewGroup.LayoutParams @params) => (extraViews ??= new System.Collections.Generic.List<View> ()).Add (view);
+
+		public void OpenOptionsMenu () { }
 
 		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
 
@@ -89,6 +101,7 @@ namespace Android.App
 		protected virtual void OnStop () { }
 		protected virtual void OnDestroy () { }
 		protected virtual void OnNewIntent (Intent intent) { }
+		protected virtual void OnSaveInstanceState (Bundle outState) { }
 		public virtual void OnBackPressed () => Finish ();
 		public virtual void OnConfigurationChanged (Android.Content.Res.Configuration newConfig) { }
 		public virtual bool OnCreateOptionsMenu (IMenu menu) => true;
@@ -154,6 +167,7 @@ namespace Android.App
 			if (IsDestroyed)
 				return;
 			IsDestroyed = true;
+			fragmentManager?.DestroyAll ();
 			OnDestroy ();
 		}
 	}

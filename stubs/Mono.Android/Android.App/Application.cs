@@ -23,6 +23,10 @@ namespace Android.App
 		{
 		}
 
+		public virtual void OnConfigurationChanged (Android.Content.Res.Configuration newConfig)
+		{
+		}
+
 		protected Application (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}

@@ -8,7 +8,7 @@ using Java.Interop;
 namespace Android.App
 {
 	[Register ("android/app/Dialog", DoNotGenerateAcw = true)]
-	public partial class Dialog : Java.Lang.Object
+	public partial class Dialog : Java.Lang.Object, Android.Content.IDialogInterface
 	{
 		static readonly JniPeerMembers _members = new XAPeerMembers ("android/app/Dialog", typeof (Dialog));
 
@@ -32,6 +32,11 @@ namespace Android.App
 		public Window Window { get; } = new Window ();
 		public bool IsShowing => JavaSide.Screen.IsOpen (this);
 
+		internal DialogFragment Owner { get; set; }
+		Android.Content.IDialogInterfaceOnShowListener showListener;
+
+		public void SetOnShowListener (Android.Content.IDialogInterfaceOnShowListener listener) => showListener = listener;
+
 		public virtual void SetContentView (View view) => ContentView = view;
 		public void SetContentView (int layoutResID) => ContentView = new LayoutInflater (Context).Inflate (layoutResID, null);
 		public void SetTitle (string title) => TitleText = title;
@@ -41,21 +46,31 @@ namespace Android.App
 		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
 
 		// Back on the device while the dialog shows: a cancelable dialog goes away.
-		public virtual void Cancel () => Dismiss ();
+		public virtual void Cancel ()
+		{
+			var owner = Owner;
+			Owner = null;
+			Dismiss ();
+			owner?.DialogClosed (this, true);
+		}
 
 		public virtual void Show ()
 		{
-			if (JavaSide.Vm.IsOwnJavaSide (this))
+			if (JavaSide.Vm.IsOwnJavaSide (this)) {
 				JavaSide.Screen.OpenDialog = this;
-			else
+				showListener?.OnShow (this);
+			} else
 				_members.InstanceMethods.InvokeVirtualVoidMethod ("show.()V", this, null);
 		}
 
 		public virtual void Dismiss ()
 		{
-			if (JavaSide.Vm.IsOwnJavaSide (this))
+			if (JavaSide.Vm.IsOwnJavaSide (this)) {
 				JavaSide.Screen.Close (this);
-			else
+				var owner = Owner;
+				Owner = null;
+				owner?.DialogClosed (this, false);
+			} else
 				_members.InstanceMethods.InvokeVirtualVoidMethod ("dismiss.()V", this, null);
 		}
 	}

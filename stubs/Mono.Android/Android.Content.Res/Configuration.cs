@@ -7,5 +7,6 @@ namespace Android.Content.Res
 	public partial class Configuration : Java.Lang.Object
 	{
 		public Orientation Orientation { get; set; } = Orientation.Portrait;
+		public Java.Util.Locale Locale => Java.Util.Locale.Default;
 	}
 }

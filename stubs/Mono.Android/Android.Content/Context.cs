@@ -16,6 +16,19 @@ namespace Android.Content
 		public const string InputMethodService = "input_method";
 		public const string LayoutInflaterService = "layout_inflater";
 		public const string TelephonyService = "phone";
+		public const string WifiService = "wifi";
+
+		// Context.openFileOutput / openFileInput: a file in the app's private files.
+		public virtual System.IO.Stream OpenFileOutput (string name, FileCreationMode mode) =>
+			new System.IO.FileStream (System.IO.Path.Combine (FilesDir.Path, name), mode == FileCreationMode.Append ? System.IO.FileMode.Append : System.IO.FileMode.Create);
+
+		public virtual System.IO.Stream OpenFileInput (string name)
+		{
+			var path = System.IO.Path.Combine (FilesDir.Path, name);
+			if (!System.IO.File.Exists (path))
+				throw new Java.IO.FileNotFoundException (path);
+			return System.IO.File.OpenRead (path);
+		}
 
 		public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
 		public virtual string PackageName => AndroidHost.Host.Resources?.PackageName;
@@ -41,6 +54,7 @@ namespace Android.Content
 			InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
 			LayoutInflaterService => new Android.Views.LayoutInflater (this),
 			TelephonyService => new Android.Telephony.TelephonyManager (),
+			WifiService => new Android.Net.Wifi.WifiManager (),
 			_ => null
 		};
 

@@ -11,5 +11,7 @@ namespace Android.Util
 		public int WidthPixels { get; set; } = 1080;
 		public int HeightPixels { get; set; } = 1920;
 		public int DensityDpi { get; set; } = 480;
+		public float Xdpi { get; set; } = 480;
+		public float Ydpi { get; set; } = 480;
 	}
 }

@@ -15,5 +15,6 @@ namespace Android.Views
 		IMenuItem SetVisible (bool visible);
 		IMenuItem SetEnabled (bool enabled);
 		IMenuItem SetIcon (int iconRes);
+		void SetShowAsAction (ShowAsAction actionEnum);
 	}
 }

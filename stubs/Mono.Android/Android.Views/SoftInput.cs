@@ -7,6 +7,9 @@ namespace Android.Views
 	public enum SoftInput
 	{
 		StateHidden = 2,
+		StateAlwaysHidden = 3,
+		StateVisible = 4,
+		StateAlwaysVisible = 5,
 		AdjustResize = 16,
 		AdjustPan = 32
 	}

@@ -59,6 +59,18 @@ namespace Android.Views
 		}
 
 		public event EventHandler Click;
+
+		IOnTouchListener touchListener;
+
+		public void SetOnTouchListener (IOnTouchListener listener) => touchListener = listener;
+
+		// A touch on the view (the Device's swipe): its touch listener first, then the view itself.
+		public virtual bool DispatchTouchEvent (MotionEvent e) => touchListener?.OnTouch (this, e) ?? false;
+
+		public partial interface IOnTouchListener : IJavaObject
+		{
+			bool OnTouch (View v, MotionEvent e);
+		}
 		public event EventHandler<LongClickEventArgs> LongClick;
 		public event EventHandler<FocusChangeEventArgs> FocusChange;
 
@@ -109,6 +121,10 @@ namespace Android.Views
 		}
 
 		public virtual View FindViewById (int id) => id != 0 && Id == id ? this : null;
+
+		public virtual View FindViewWithTag (Java.Lang.Object tag) => Equals (Tag, tag) || Tag != null && tag != null && Tag.ToString () == tag.ToString () ? this : null;
+
+		public bool PostDelayed (Action action, long delayMillis) => new Android.OS.Handler ().PostDelayed (action, delayMillis);
 
 		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
 

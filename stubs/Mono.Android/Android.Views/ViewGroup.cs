@@ -43,6 +43,7 @@ namespace Android.Views
 				children.Add (child);
 			else
 				children.Insert (index, child);
+			ChildViewAdded?.Invoke (this, new ChildViewAddedEventArgs (this, child));
 		}
 
 		public void AddView (View child, LayoutParams @params)
@@ -53,8 +54,10 @@ namespace Android.Views
 
 		public virtual void RemoveView (View view)
 		{
-			if (children.Remove (view))
+			if (children.Remove (view)) {
 				view.Parent = null;
+				ChildViewRemoved?.Invoke (this, new ChildViewRemovedEventArgs (this, view));
+			}
 		}
 
 		public void RemoveViewAt (int index) => RemoveView (children [index]);
@@ -66,6 +69,16 @@ namespace Android.Views
 			children.Clear ();
 		}
 
+		public override View FindViewWithTag (Java.Lang.Object tag)
+		{
+			if (base.FindViewWithTag (tag) is View self)
+				return self;
+			foreach (var child in children)
+				if (child.FindViewWithTag (tag) is View found)
+					return found;
+			return null;
+		}
+
 		public override View FindViewById (int id)
 		{
 			if (base.FindViewById (id) is View self)
@@ -74,6 +87,30 @@ namespace Android.Views
 				if (child.FindViewById (id) is View found)
 					return found;
 			return null;
+		}
+
+		public event EventHandler<ChildViewAddedEventArgs> ChildViewAdded;
+		public event EventHandler<ChildViewRemovedEventArgs> ChildViewRemoved;
+
+		public virtual bool OnInterceptTouchEvent (MotionEvent ev) => false;
+
+		public Android.Animation.LayoutTransition LayoutTransition { get; set; }
+
+		// A touch reaches the children only when this group does not take it.
+		public override bool DispatchTouchEvent (MotionEvent e) => OnInterceptTouchEvent (e) ? false : base.DispatchTouchEvent (e);
+
+		public partial class ChildViewAddedEventArgs : EventArgs
+		{
+			public ChildViewAddedEventArgs (View parent, View child) { Parent = parent; Child = child; }
+			public View Parent { get; }
+			public View Child { get; }
+		}
+
+		public partial class ChildViewRemovedEventArgs : EventArgs
+		{
+			public ChildViewRemovedEventArgs (View parent, View child) { Parent = parent; Child = child; }
+			public View Parent { get; }
+			public View Child { get; }
 		}
 
 		public partial class LayoutParams : Java.Lang.Object
@@ -95,6 +132,14 @@ namespace Android.Views
 		{
 			public MarginLayoutParams (int width, int height) : base (width, height)
 			{
+			}
+
+			public void SetMargins (int left, int top, int right, int bottom)
+			{
+				LeftMargin = left;
+				TopMargin = top;
+				RightMargin = right;
+				BottomMargin = bottom;
 			}
 
 			public int LeftMargin { get; set; }

@@ -19,6 +19,8 @@ namespace Android.Widget
 		public abstract long GetItemId (int position);
 		public abstract View GetView (int position, View convertView, ViewGroup parent);
 		public virtual bool IsEnabled (int position) => true;
+		public virtual int ViewTypeCount => 1;
+		public virtual int GetItemViewType (int position) => 0;
 		public virtual void NotifyDataSetChanged () => DataSetChanged?.Invoke (this, EventArgs.Empty);
 	}
 }

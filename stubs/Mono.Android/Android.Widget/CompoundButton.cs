@@ -26,10 +26,20 @@ namespace Android.Widget
 					return;
 				isChecked = value;
 				CheckedChange?.Invoke (this, new CheckedChangeEventArgs (value));
+				checkedListener?.OnCheckedChanged (this, value);
 			}
 		}
 
 		public virtual void Toggle () => Checked = !Checked;
+
+		IOnCheckedChangeListener checkedListener;
+
+		public void SetOnCheckedChangeListener (IOnCheckedChangeListener listener) => checkedListener = listener;
+
+		public partial interface IOnCheckedChangeListener : IJavaObject
+		{
+			void OnCheckedChanged (CompoundButton buttonView, bool isChecked);
+		}
 
 		// A tap toggles the button, then its click listeners run.
 		public override bool PerformClick ()

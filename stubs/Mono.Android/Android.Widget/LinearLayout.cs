@@ -17,7 +17,29 @@ namespace Android.Widget
 		{
 		}
 
+		public LinearLayout (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs)
+		{
+		}
+
+		protected LinearLayout (System.IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+
 		public Orientation Orientation { get; set; }
+
+		public new partial class LayoutParams : ViewGroup.MarginLayoutParams
+		{
+			public LayoutParams (int width, int height) : base (width, height)
+			{
+			}
+
+			public LayoutParams (int width, int height, float weight) : base (width, height)
+			{
+				Weight = weight;
+			}
+
+			public float Weight { get; set; }
+		}
 
 		public void SetGravity (GravityFlags gravity) { }
 

@@ -64,6 +64,13 @@ namespace Android.Widget
 				AddView (adapter.GetView (i, null, this));
 		}
 
+		// All rows are laid out; scrolling moves nothing.
+		public int Count => HeaderViews.Count + (adapter?.Count ?? 0);
+		public int FirstVisiblePosition => 0;
+		public void SetSelection (int position) { }
+		public void SmoothScrollToPosition (int position) { }
+		public void SmoothScrollBy (int distance, int duration) { }
+
 		// A tap on row N (headers count): the list's ItemClick gets the row's view.
 		public bool PerformItemClick (int position) =>
 			position >= HeaderViews.Count && position < ChildCount && PerformItemClick (GetChildAt (position), position, adapter.GetItemId (position - HeaderViews.Count));

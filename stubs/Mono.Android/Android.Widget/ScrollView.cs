@@ -7,6 +7,8 @@ namespace Android.Widget
 	[Register ("android/widget/ScrollView", DoNotGenerateAcw = true)]
 	public partial class ScrollView : FrameLayout
 	{
+		public bool FillViewport { get; set; }
+
 		public ScrollView (Android.Content.Context context) : base (context)
 		{
 		}

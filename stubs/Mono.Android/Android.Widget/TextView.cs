@@ -50,6 +50,21 @@ namespace Android.Widget
 		public virtual void SetTextSize (ComplexUnitType unit, float size) { }
 		public void SetShadowLayer (float radius, float dx, float dy, Color color) { }
 		public void SetSingleLine (bool singleLine) { }
+		public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
+		public Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
+		public Android.Views.GravityFlags Gravity { get; set; }
+
+		IOnEditorActionListener editorListener;
+
+		public void SetOnEditorActionListener (IOnEditorActionListener listener) => editorListener = listener;
+
+		// The keyboard's action key (Done, Next...) pressed in this field.
+		public bool OnEditorAction (Android.Views.InputMethods.ImeAction action) => editorListener?.OnEditorAction (this, action, null) ?? false;
+
+		public partial interface IOnEditorActionListener : IJavaObject
+		{
+			bool OnEditorAction (TextView v, Android.Views.InputMethods.ImeAction actionId, Android.Views.KeyEvent e);
+		}
 		public void SetText (string value, BufferType type) => Text = value;
 
 		public enum BufferType

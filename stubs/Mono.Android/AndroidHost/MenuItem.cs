@@ -22,6 +22,7 @@ namespace AndroidHost
 		public IMenuItem SetVisible (bool visible) { IsVisible = visible; return this; }
 		public IMenuItem SetEnabled (bool enabled) { IsEnabled = enabled; return this; }
 		public IMenuItem SetIcon (int iconRes) { Icon = Drawables.Get (iconRes); return this; }
+		public void SetShowAsAction (ShowAsAction actionEnum) { }
 
 		public override string ToString () => TitleFormatted;
 	}

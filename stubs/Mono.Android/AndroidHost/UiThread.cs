@@ -38,6 +38,7 @@ namespace AndroidHost
 				try {
 					action ();
 				} catch (Exception e) {
+					Android.Runtime.AndroidEnvironment.RaiseUnhandled (e);
 					Crash ??= e;
 					Console.Error.WriteLine ("UI thread: " + e);
 				} finally {

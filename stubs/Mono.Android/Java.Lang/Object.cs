@@ -27,6 +27,10 @@ namespace Java.Lang
 
 		public IntPtr Handle => handle;
 
+		public static implicit operator Object (int value) => new Integer (value);
+		public static explicit operator int (Object value) => ((Integer) value).IntValue ();
+		public static implicit operator Object (string value) => value == null ? null : new String (value);
+
 		public virtual JniPeerMembers JniPeerMembers => _members;
 
 		protected virtual IntPtr ThresholdClass => _members.JniPeerType.PeerReference.Handle;

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.Text;
 using Android.App;
-using Android.Database;
 using Android.OS;
 using Android.Views;
 using Android.Widget;

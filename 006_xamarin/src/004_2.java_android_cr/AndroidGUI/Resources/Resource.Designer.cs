@@ -186,6 +186,45 @@ namespace QuavaRel.DiagnosticApp.Android {
 			
 			private Color() {
 			}
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Color_black = 2130968592;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Color_white = 2130968593;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Red = 2130968594;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ScadaGray0 = 2130968595;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ScadaGray1 = 2130968596;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ScadaGray15 = 2130968597;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ScadaGray2 = 2130968598;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ScadaGray25 = 2130968599;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ScadaGray3 = 2130968600;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ScadaGray6 = 2130968601;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ScadaGray8 = 2130968602;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ScadaYellow = 2130968603;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Transperent = 2130968604;
 		}
 		
 		public class Dimension {
@@ -1428,6 +1467,213 @@ namespace QuavaRel.DiagnosticApp.Android {
 			
 			private Id() {
 			}
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartFragment = 2131296381;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTablNameEdit = 2131296382;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTablVardbEdit = 2131296383;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableAllList = 2131296384;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableEditDialogTitle = 2131296385;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableErrText = 2131296386;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableErrorText = 2131296387;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableItemCheckBox = 2131296388;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableItemName = 2131296389;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableList = 2131296390;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableNameInfo = 2131296391;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int DialogFragment_Body = 2131296392;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int DialogFragment_Title = 2131296393;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int OperationFragmentContainer = 2131296394;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int OperationFragmentScrollView = 2131296395;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int TableUserInfo = 2131296396;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int btnAdd = 2131296397;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int btnClose = 2131296398;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int btnCopy = 2131296399;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int btnDelete = 2131296400;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int btnEdit = 2131296401;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int btnExpand = 2131296402;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int chartPrefrences = 2131296403;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int chkProfileInput = 2131296404;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int containerVert = 2131296405;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int editableArea = 2131296406;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int horPrimaryValue = 2131296407;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int lblProfileErrorTxt = 2131296408;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int lblProfileListHeader = 2131296409;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int listView1 = 2131296410;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int nameValueBlockContainer = 2131296411;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int parentOfOperationFragments = 2131296412;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int primaryScrollView = 2131296413;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int primaryScrollViewRoot = 2131296414;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profileName = 2131296415;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profileRadiobutton = 2131296416;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int sectionCloseButton = 2131296417;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int sectionContents = 2131296418;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int sectionDown = 2131296419;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int sectionExpand = 2131296420;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int sectionName = 2131296421;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int sectionUp = 2131296422;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int text = 2131296423;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int textForTextControl = 2131296424;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtEdit = 2131296425;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtErrorMain = 2131296426;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtErrorName = 2131296427;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtFtpLogin = 2131296428;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtFtpPassword = 2131296429;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtHeaderTitle = 2131296430;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtLayout = 2131296431;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtLogin = 2131296432;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtMessage = 2131296433;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtName = 2131296434;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtPassword = 2131296435;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtPointsNumber = 2131296436;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtPointsNumberError = 2131296437;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtProfileInput = 2131296438;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtText = 2131296439;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtTimeout = 2131296440;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtTimeoutError = 2131296441;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtTitle = 2131296442;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtUnit = 2131296443;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtUpdUnit = 2131296444;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtUpdValue = 2131296445;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtValue = 2131296446;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int unit = 2131296447;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int value = 2131296448;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int valueForTextControl = 2131296449;
 		}
 		
 		public class Layout {
@@ -1564,6 +1810,75 @@ namespace QuavaRel.DiagnosticApp.Android {
 			
 			private Layout() {
 			}
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ActionLoginLayout = 2130903082;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableEditDialog = 2130903083;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableEditInfoDialog = 2130903084;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableListAll = 2130903085;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableListItemLine = 2130903086;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableUserInfo = 2130903087;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int DialogFragment = 2130903088;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int EditingDialog = 2130903089;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int MenuItemWithoutBorder = 2130903090;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int MenuLoginLayout = 2130903091;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int MenuNavigationHeader = 2130903092;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int chart_preferences_view = 2130903093;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int expandedProfileList = 2130903094;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int fragment_operation_section = 2130903095;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int fragment_primary_scroll = 2130903096;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int menu = 2130903097;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int operationFragmentLayout = 2130903098;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_control = 2130903099;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_list_checkbox_item = 2130903100;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_list_et_item = 2130903101;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_list_section_header = 2130903102;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_manager = 2130903103;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int textControlLayout = 2130903104;
 		}
 		
 		public class Menu {
@@ -1962,6 +2277,219 @@ namespace QuavaRel.DiagnosticApp.Android {
 			
 			private String() {
 			}
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Back = 2131165309;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChartTableMaximumReached = 2131165310;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ChooseVariables = 2131165311;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ClearAll = 2131165312;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Common_AppTitle = 2131165313;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Delete = 2131165314;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Done = 2131165315;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int ErrorLoading = 2131165316;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Loaded = 2131165317;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int LoadedTheSameAsLast = 2131165318;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int Loading = 2131165319;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int NonProfilePanelName = 2131165320;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int UpdatingToLastVersion = 2131165321;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int UserCreated = 2131165322;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int activity_ftperror_button = 2131165323;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int activity_ftperror_title = 2131165324;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int alertOk = 2131165325;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int app_ok = 2131165326;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int btnAddChannels = 2131165327;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int button_hide = 2131165328;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int button_show = 2131165329;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int cancel = 2131165330;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int chartClearsNumberAttribute = 2131165331;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int chartClearsNumberAttributeTo = 2131165332;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int chartPause = 2131165333;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int chartStart = 2131165334;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int chart_main_tab = 2131165335;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int connection_fail_alert_msg_for_caldaza_ip = 2131165336;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int copy = 2131165337;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int dbCancelButton = 2131165338;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int dbChooseItems = 2131165339;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int dialog_no = 2131165340;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int dialog_yes = 2131165341;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int fragment_operationpanel_error_getting_new_data = 2131165342;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int fragment_operationpanel_message_loading_please_wait = 2131165343;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int fragment_operationpanel_message_loading_please_wait_title = 2131165344;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int fragment_operationpanel_new_data = 2131165345;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int fragment_operationpanel_starting_fetching_data = 2131165346;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int fragment_operationpanel_unchanged_new_data = 2131165347;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int fragment_operationpanel_waiting_for_fresh_data = 2131165348;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int inactivityMessage = 2131165349;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int login = 2131165350;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int login_menu = 2131165351;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int logout = 2131165352;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int menu_about = 2131165353;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int menu_editing_cancel = 2131165354;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int menu_editing_send = 2131165355;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int menu_help = 2131165356;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int menu_logout = 2131165357;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int menu_main_tab = 2131165358;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int okay = 2131165359;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int operation_main_tab = 2131165360;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int pinVoltageError = 2131165361;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int pinVoltageError4 = 2131165362;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int pinVoltageError5 = 2131165363;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_list_default = 2131165364;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_list_ip = 2131165365;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_list_login = 2131165366;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_list_password = 2131165367;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_list_port = 2131165368;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_section_action = 2131165369;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_section_ftp = 2131165370;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_section_identifier = 2131165371;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int profile_section_ip = 2131165372;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int to_cancel = 2131165373;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int to_save = 2131165374;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int to_save_and_connect = 2131165375;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int tsChartPreferences = 2131165376;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int txtNameError = 2131165377;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int update = 2131165378;
+			
+			// added: used by the code, missing from this (older) build's Designer
+			public const int update_and_connect = 2131165379;
 		}
 		
 		public class Style {

@@ -1,0 +1,6 @@
+namespace QuavaRel.DiagnosticApp.Android
+{
+    public interface IOpeationParentFragment
+    {
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for Android.Views.InputMethods.ImeAction (Android host): the keyboard's action key.
+namespace Android.Views.InputMethods
+{
+	public enum ImeAction
+	{
+		Unspecified = 0,
+		None = 1,
+		Go = 2,
+		Search = 3,
+		Send = 4,
+		Next = 5,
+		Done = 6,
+		Previous = 7
+	}
+}
