@@ -20,6 +20,8 @@ namespace Device
         public static readonly Dictionary<string, AppEntry> Known = new Dictionary<string, AppEntry>
         {
             // HC24 keeps its settings as JSON in files/settings.json; "APIURLOverride" replaces the hard-coded portal URLs.
+            // MiConnect (QuavaRel, 006) reaches its controller through the profiles made in the app (IP 127.0.0.1 and the ports).
+            ["miconnect"] = new AppEntry { Assembly = "QuavaRel.DiagnosticApp" },
             ["hc24"] = new AppEntry { Assembly = "HC24Android", UseServer = (data, url) => SetJson(Path.Combine(data, "files", "settings.json"), "APIURLOverride", url) },
         };
 

@@ -42,7 +42,15 @@ namespace AndroidHost
 					: appType.GetConstructor (Type.EmptyTypes) != null ? (Application) Activator.CreateInstance (appType)
 					: (Application) Activator.CreateInstance (appType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object [] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer }, null);
 				Application.Context = App;
-				App.OnCreate ();
+				// The app's Personal folder (Environment.SpecialFolder.Personal) is its data dir while it starts.
+				var home = Environment.GetEnvironmentVariable ("HOME");
+				Directory.CreateDirectory (Path.Combine (dataDir, "Documents"));
+				Environment.SetEnvironmentVariable ("HOME", dataDir);
+				try {
+					App.OnCreate ();
+				} finally {
+					Environment.SetEnvironmentVariable ("HOME", home);
+				}
 				beforeLaunch?.Invoke ();
 				var launcher = app.GetTypes ().FirstOrDefault (t => t.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true)
 					?? throw new InvalidOperationException ("The app has no [Activity(MainLauncher = true)]");

@@ -1601,7 +1601,7 @@ namespace QuavaRel.DiagnosticApp.Android {
 			public const int textForTextControl = 2131296424;
 			
 			// added: used by the code, missing from this (older) build's Designer
-			public const int txtEdit = 2131296425;
+			public const int txtEdit = 2131296438; // the same view as txtProfileInput: the profile dialog tags the field the blocks fill
 			
 			// added: used by the code, missing from this (older) build's Designer
 			public const int txtErrorMain = 2131296426;
