@@ -65,7 +65,7 @@ namespace Device
                 }
                 catch (Exception e)
                 {
-                    error = "?? " + (e is TargetInvocationException t ? t.InnerException : e).Message;
+                    error = "?? " + (e is TargetInvocationException t ? t.InnerException : e).Message; Console.Error.WriteLine(e);
                 }
             }
             Settle();
@@ -138,8 +138,19 @@ namespace Device
                     break;
                 }
                 case "type":
-                    ((TextView)Find(words[1])).Text = words.Length > 2 ? words[2] : string.Empty;
+                {
+                    // `type LISTID N ID TEXT` types into the view ID of row N of a list.
+                    var view = Find(words[1]);
+                    var text = words.Length > 2 ? words[2] : string.Empty;
+                    if (view is ListView list)
+                    {
+                        var args = text.Split(' ', 3);
+                        view = FindIn(list.GetChildAt(int.Parse(args[0])), args[1]);
+                        text = args.Length > 2 ? args[2] : string.Empty;
+                    }
+                    ((TextView)view).Text = text;
                     break;
+                }
                 case "check":
                     Click(Find(words[1]));
                     break;
@@ -174,7 +185,15 @@ namespace Device
                         Host.Back();
                     break;
                 case "swipe":
-                    throw new InvalidOperationException("swipe is not supported by this screen");
+                {
+                    // A finger moved 200 px across the view: down, then up.
+                    var view = Find(words[1]);
+                    var to = words.Length > 2 && words[2] == "left" ? 0f : 400f;
+                    view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 200f, 100f));
+                    if (!view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, to, 100f)))
+                        throw new InvalidOperationException($"{words[1]} does not react to a swipe");
+                    break;
+                }
                 default:
                     throw new InvalidOperationException($"Unknown command {words[0]}");
             }

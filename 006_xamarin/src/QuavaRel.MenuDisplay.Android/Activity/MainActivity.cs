@@ -20,6 +20,10 @@ namespace QuavaRel.DiagnosticApp.Android
 		{
 			base.OnCreate(bundle);
 
+			// Until a profile is chosen the app works in the no-profile mode
+			if (ProfileManager.Instance.ActiveProfile == null)
+				ProfileManager.Instance.SetNonProfileMode();
+
 			SetContentView(Resource.Layout.Activity1);
 
 			_txtIp = FindViewById<TextView>(Resource.Id.activity1_txt_ip);
