@@ -25,8 +25,9 @@ namespace Android.App
 
 		public virtual void Dismiss ()
 		{
-			if (Activity != null && !IsRemoving)
-				Activity.FragmentManager.BeginTransaction ().Remove (this).CommitAllowingStateLoss ();
+			// A dialog dismissed before its add ran goes once the add has run (transactions run in order).
+			if (FragmentManager != null && !IsRemoving)
+				FragmentManager.BeginTransaction ().Remove (this).CommitAllowingStateLoss ();
 		}
 
 		internal override void PerformAdd (Activity activity, ViewGroup container)

@@ -25,7 +25,9 @@ namespace Android.App
 		public Fragment TargetFragment { get; private set; }
 		public int TargetRequestCode { get; private set; }
 		public Android.Content.Res.Resources Resources => Activity?.Resources ?? Android.Content.Res.Resources.Instance;
-		public FragmentManager FragmentManager => Activity?.FragmentManager;
+		// Set when a transaction adds the fragment (before the transaction runs), as Android does.
+		internal FragmentManager Manager { get; set; }
+		public FragmentManager FragmentManager => Activity?.FragmentManager ?? Manager;
 		internal int ContainerId { get; set; }
 
 		public void SetTargetFragment (Fragment fragment, int requestCode)

@@ -17,7 +17,12 @@ namespace Android.App
 
 		internal List<(int container, Fragment fragment, string tag, bool remove)> Ops { get; } = new List<(int, Fragment, string, bool)> ();
 
-		public FragmentTransaction Add (int containerViewId, Fragment fragment, string tag) { Ops.Add ((containerViewId, fragment, tag, false)); return this; }
+		public FragmentTransaction Add (int containerViewId, Fragment fragment, string tag)
+		{
+			fragment.Manager = manager;
+			Ops.Add ((containerViewId, fragment, tag, false));
+			return this;
+		}
 		public FragmentTransaction Add (int containerViewId, Fragment fragment) => Add (containerViewId, fragment, null);
 		public FragmentTransaction Add (Fragment fragment, string tag) => Add (0, fragment, tag);
 		public FragmentTransaction Remove (Fragment fragment) { Ops.Add ((0, fragment, null, true)); return this; }
