@@ -9,7 +9,8 @@ namespace Android.OS
 		public static string Fingerprint => "generic/stand-in/device:9/PQ/1:user/release-keys";
 		public static string Manufacturer => "generic";
 		public static string Model => "Device";
-		public static string Serial => "DEVICE0000000001";
+		// The phone's serial number (a test may move the app's data to another phone by changing it).
+		public static string Serial { get; set; } = "DEVICE0000000001";
 		public static string CpuAbi => "x86_64";
 
 		public partial class VERSION : Java.Lang.Object

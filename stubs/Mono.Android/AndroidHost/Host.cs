@@ -62,7 +62,12 @@ namespace AndroidHost
 		{
 			if (Ui == null)
 				return;
-			Ui.Send (Kill);
+			try {
+				Ui.Send (Kill);
+			} catch (Exception e) {
+				// The process goes anyway (an app callback failing on the way out).
+				Console.Error.WriteLine ("Stopping the app: " + e);
+			}
 			Ui.Stop ();
 			UiThread.Current = null;
 			Toasts.Clear ();

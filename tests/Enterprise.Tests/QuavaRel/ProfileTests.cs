@@ -96,25 +96,25 @@ namespace Enterprise.Tests.QuavaRel
         public void Database_IsBoundToTheDevice_ItsProfilesAreDroppedOnAnotherDevice()
         {
             string directory = Directory.CreateTempSubdirectory("quavarel-device").FullName;
-            byte[] device = TestPlatform.Device;
+            string serial = global::Android.OS.Build.Serial;
             try
             {
-                TestPlatform.Start(directory);
+                _fixture.Launch(directory);
                 DatabaseManager.AddProfile(new Profile { ProfileName = "moved", Ip = "127.0.0.1", MenuPassword = "x" });
                 Assert.Single(DatabaseManager.GetAllProfiles());
 
-                TestPlatform.Device = ObfuscatorUtils.GetHash("device-B");
-                TestPlatform.Start(directory);  // the app starting on another device
+                global::Android.OS.Build.Serial = "OTHERDEVICE00002";
+                _fixture.Launch(directory);  // the app's data moved to another device
                 Assert.Throws<SQLiteException>(() => DatabaseManager.GetAllProfiles());
 
-                TestPlatform.Device = device;
-                TestPlatform.Start(directory);  // back on the first device: an empty table again
+                global::Android.OS.Build.Serial = serial;
+                _fixture.Launch(directory);  // back on the first device: an empty table again
                 Assert.Empty(DatabaseManager.GetAllProfiles());
             }
             finally
             {
-                TestPlatform.Device = device;
-                TestPlatform.Start(_fixture.DataDirectory);
+                global::Android.OS.Build.Serial = serial;
+                _fixture.Launch();
             }
             _fixture.Activate();
         }

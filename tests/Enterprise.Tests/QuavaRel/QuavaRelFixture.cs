@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using Controller;
+using Device;
 using QuavaRel.DiagnosticApp;
 using QuavaRel.DiagnosticApp.Core.Database;
 using QuavaRel.DiagnosticApp.Core.ProfileManagers;
@@ -10,8 +11,8 @@ using Xunit;
 namespace Enterprise.Tests.QuavaRel
 {
     /// <summary>
-    /// The local controller on 127.0.0.1 with free ports, the app's platform side and database as AppContext sets
-    /// them up, and a profile pointing at the controller.
+    /// The local controller on 127.0.0.1 with free ports, MiConnect started on the Device (its AppContext sets up the
+    /// platform side and the database in the app's data directory), and a profile pointing at the controller.
     /// </summary>
     public sealed class QuavaRelFixture : IDisposable
     {
@@ -21,7 +22,7 @@ namespace Enterprise.Tests.QuavaRel
         {
             Controller = ControllerServer.Start(0, 0, 0);
             DataDirectory = Directory.CreateTempSubdirectory("quavarel").FullName;
-            TestPlatform.Start(DataDirectory);
+            Launch();
 
             ProfileManager.Instance.UpdateProfileList();
             var profile = ProfileManager.Instance.GetNewProfile();
@@ -39,6 +40,17 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         public ControllerServer Controller { get; }
+
+        public Phone Phone { get; private set; }
+
+        /// <summary>Starts MiConnect from its launcher, as a new process: AppContext.OnCreate, then MainActivity.
+        /// dataDirectory: another app data directory (default: the fixture's).</summary>
+        public Phone Launch(string dataDirectory = null)
+        {
+            Phone?.Dispose();
+            Phone = Phone.Start("miconnect", dataDir: dataDirectory ?? DataDirectory);
+            return Phone;
+        }
 
         public string DataDirectory { get; }
 
@@ -78,6 +90,7 @@ namespace Enterprise.Tests.QuavaRel
             global::QuavaRel.DiagnosticApp.Core.Services.Action.ActionService.Instance.LogoutAction();
             global::QuavaRel.DiagnosticApp.Core.Services.Menu.MenuService.Instance.LogOutAll();
             Thread.Sleep(200);
+            Phone.Dispose();
             Controller.Dispose();
         }
     }
