@@ -17,6 +17,7 @@ namespace Android.App
 		string title;
 		IMenu menu;
 		bool stopped;
+		FragmentManager fragments;
 
 		public Activity ()
 		{
@@ -31,13 +32,12 @@ namespace Android.App
 		public bool IsDestroyed { get; private set; }
 		public bool IsResumed { get; private set; }
 		ActionBar actionBar;
-		FragmentManager fragmentManager;
 		public ActionBar ActionBar => actionBar ??= new ActionBar { Owner = this };
-		public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager (this);
 		public bool IsChangingConfigurations => false;
 		public Window Window { get; } = new Window ();
 		public IWindowManager WindowManager { get; } = new AndroidHost.WindowManager ();
 		public ScreenOrientation RequestedOrientation { get; set; }
+		public FragmentManager FragmentManager => fragments ??= new FragmentManager (this);
 		public View ContentView => content;
 		public IMenu OptionsMenu => menu;
 		public virtual LayoutInflater LayoutInflater => new LayoutInflater (this);
@@ -66,12 +66,14 @@ namespace Android.App
 
 		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
 
+		/// <summary>Runs the action on the UI thread (the main looper): now when already on it, else queued.</summary>
 		public void RunOnUiThread (Action action)
 		{
-			if (AndroidHost.Host.Ui == null || AndroidHost.Host.Ui.IsCurrent)
+			var main = Android.OS.Looper.MainLooper;
+			if (main.IsCurrentThread)
 				action ();
 			else
-				AndroidHost.Host.Ui.Post (action);
+				main.Enqueue (action);
 		}
 
 		public virtual void Finish ()
@@ -102,7 +104,13 @@ namespace Android.App
 		protected virtual void OnDestroy () { }
 		protected virtual void OnNewIntent (Intent intent) { }
 		protected virtual void OnSaveInstanceState (Bundle outState) { }
-		public virtual void OnBackPressed () => Finish ();
+		public virtual void OnBackPressed ()
+		{
+			if (fragments != null && fragments.BackStackEntryCount > 0)
+				fragments.PopBackStack ();
+			else
+				Finish ();
+		}
 		public virtual void OnConfigurationChanged (Android.Content.Res.Configuration newConfig) { }
 		public virtual bool OnCreateOptionsMenu (IMenu menu) => true;
 		public virtual bool OnPrepareOptionsMenu (IMenu menu) => true;
@@ -167,8 +175,8 @@ namespace Android.App
 			if (IsDestroyed)
 				return;
 			IsDestroyed = true;
-			fragmentManager?.DestroyAll ();
 			OnDestroy ();
+			fragments?.DestroyAll ();
 		}
 	}
 }

@@ -18,7 +18,28 @@ namespace Android.App
 			this.activity = activity;
 		}
 
+		readonly List<FragmentTransaction> backStack = new List<FragmentTransaction> ();
+
+		public partial interface IBackStackEntry : IJavaObject
+		{
+			string Name { get; }
+		}
+
 		public IList<Fragment> Fragments => added.ToList ();
+
+		public int BackStackEntryCount => backStack.Count;
+
+		// Back: the last transaction put on the back stack is undone (what it added goes, what it removed comes back).
+		public void PopBackStack () => AndroidHost.Host.Ui.Post (() => {
+			if (backStack.Count == 0)
+				return;
+			var transaction = backStack [backStack.Count - 1];
+			backStack.RemoveAt (backStack.Count - 1);
+			var undo = new FragmentTransaction (this);
+			foreach (var (containerId, fragment, tag, remove) in Enumerable.Reverse (transaction.Ops))
+				undo.Ops.Add ((containerId, fragment, tag, !remove));
+			Execute (undo);
+		});
 
 		public FragmentTransaction BeginTransaction () => new FragmentTransaction (this);
 
@@ -36,18 +57,23 @@ namespace Android.App
 		{
 			if (activity.IsDestroyed)
 				return;
+			if (transaction.AddedToBackStack)
+				backStack.Add (transaction);
 			foreach (var (containerId, fragment, tag, remove) in transaction.Ops) {
 				if (remove) {
+					if (transaction.AddedToBackStack)
+						fragment.Removed = (fragment.ContainerId, fragment.Tag);
 					if (added.Remove (fragment))
 						fragment.PerformRemove (Container (fragment.ContainerId));
 					continue;
 				}
 				if (added.Contains (fragment))
 					continue;
-				fragment.Tag = tag;
-				fragment.ContainerId = containerId;
+				var (into, named) = fragment.Removed != null && containerId == 0 ? fragment.Removed.Value : (containerId, tag);
+				fragment.Tag = named;
+				fragment.ContainerId = into;
 				added.Add (fragment);
-				fragment.PerformAdd (activity, Container (containerId));
+				fragment.PerformAdd (activity, Container (into));
 			}
 		}
 

@@ -27,6 +27,14 @@ namespace Android.App
 		public FragmentTransaction Add (Fragment fragment, string tag) => Add (0, fragment, tag);
 		public FragmentTransaction Remove (Fragment fragment) { Ops.Add ((0, fragment, null, true)); return this; }
 
+		internal bool AddedToBackStack { get; private set; }
+
+		public FragmentTransaction AddToBackStack (string name)
+		{
+			AddedToBackStack = true;
+			return this;
+		}
+
 		public int Commit () { manager.Enqueue (this); return 0; }
 		public int CommitAllowingStateLoss () => Commit ();
 

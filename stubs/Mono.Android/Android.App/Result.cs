@@ -1,5 +1,4 @@
-// Stand-in for Android.App.Result: an activity result code.
-
+// Stand-in for Android.App.Result (Android host): an activity's result code.
 namespace Android.App
 {
 	public enum Result

@@ -32,14 +32,14 @@ namespace Android.Content
 
 		public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
 		public virtual string PackageName => AndroidHost.Host.Resources?.PackageName;
+		public virtual Context ApplicationContext => Android.App.Application.Context;
 		public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager ();
 		public virtual ContentResolver ContentResolver => new ContentResolver ();
-		public virtual Context ApplicationContext => Android.App.Application.Context;
 
 		// The app's private files: <data dir>/files.
 		public virtual Java.IO.File FilesDir {
 			get {
-				var dir = System.IO.Path.Combine (AndroidHost.Host.DataDir ?? System.IO.Path.GetTempPath (), "files");
+				var dir = System.IO.Path.Combine (AndroidHost.Host.DataDir, "files");
 				System.IO.Directory.CreateDirectory (dir);
 				return new Java.IO.File (dir);
 			}
@@ -60,6 +60,11 @@ namespace Android.Content
 
 		protected Context (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
+		}
+
+		public virtual ISharedPreferences GetSharedPreferences (string name, FileCreationMode mode)
+		{
+			return JavaSide.SharedPreferencesFile.Open (name);
 		}
 	}
 }

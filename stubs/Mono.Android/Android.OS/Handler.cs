@@ -1,4 +1,4 @@
-// Stand-in for Android.OS.Handler (Android host): posts work to its looper's thread (the host's UI thread).
+// Stand-in for Android.OS.Handler (Android host): posts work to a looper's thread.
 using System;
 using System.Threading.Tasks;
 using Android.Runtime;
@@ -8,24 +8,24 @@ namespace Android.OS
 	[Register ("android/os/Handler", DoNotGenerateAcw = true)]
 	public partial class Handler : Java.Lang.Object
 	{
-		public Handler ()
-		{
-		}
+		readonly Looper looper;
 
 		public Handler (Looper looper)
 		{
+			this.looper = looper;
 		}
+
+		public Looper Looper => looper;
 
 		public bool Post (Action action)
 		{
-			AndroidHost.Host.Ui.Post (action);
+			looper.Enqueue (action);
 			return true;
 		}
 
 		public bool PostDelayed (Action action, long delayMillis)
 		{
-			var ui = AndroidHost.Host.Ui;
-			Task.Delay ((int) delayMillis).ContinueWith (_ => ui.Post (action));
+			Task.Delay (TimeSpan.FromMilliseconds (delayMillis)).ContinueWith (_ => looper.Enqueue (action));
 			return true;
 		}
 	}

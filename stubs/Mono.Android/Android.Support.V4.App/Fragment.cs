@@ -8,7 +8,7 @@ using Android.Views;
 namespace Android.Support.V4.App
 {
 	[Register ("android/support/v4/app/Fragment", DoNotGenerateAcw = true)]
-	public partial class Fragment : Java.Lang.Object
+	public partial class Fragment : Java.Lang.Object, AndroidHost.IHostedFragment
 	{
 		public Fragment ()
 		{
@@ -22,7 +22,6 @@ namespace Android.Support.V4.App
 		public bool RetainInstance { get; set; }
 		public bool IsAdded => Activity != null;
 		public bool IsResumed { get; private set; }
-		public Fragment ParentFragment => null;
 		public Android.Content.Res.Resources Resources => Activity?.Resources ?? Android.Content.Res.Resources.Instance;
 		public FragmentManager FragmentManager => Activity?.SupportFragmentManager;
 		public FragmentManager ChildFragmentManager { get; private set; }
@@ -45,8 +44,9 @@ namespace Android.Support.V4.App
 		public void StartActivity (Intent intent) => Activity.StartActivity (intent);
 
 		// Added to a container: attach and create once, then a fresh view each time it is shown.
-		internal void PerformAdd (FragmentActivity activity, ViewGroup container)
+		void AndroidHost.IHostedFragment.PerformAdd (Android.App.Activity host, ViewGroup container)
 		{
+			var activity = (FragmentActivity) host;
 			if (Activity == null) {
 				Activity = activity;
 				ChildFragmentManager = new FragmentManager (activity);
@@ -65,7 +65,7 @@ namespace Android.Support.V4.App
 			OnResume ();
 		}
 
-		internal void PerformRemove (ViewGroup container, bool destroy)
+		void AndroidHost.IHostedFragment.PerformRemove (ViewGroup container, bool destroy)
 		{
 			if (IsResumed) {
 				IsResumed = false;
