@@ -8,13 +8,21 @@ namespace Android.Runtime
 	{
 		public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
 
-		internal static void RaiseUnhandled (Exception e)
+		// The app's process ended: its handlers go with it.
+		internal static void Reset () => UnhandledExceptionRaiser = null;
+
+		// null when the app has no handler; else whether a handler marked the exception handled.
+		internal static bool? RaiseUnhandled (Exception e)
 		{
+			if (UnhandledExceptionRaiser == null)
+				return null;
+			var args = new RaiseThrowableEventArgs (e);
 			try {
-				UnhandledExceptionRaiser?.Invoke (null, new RaiseThrowableEventArgs (e));
+				UnhandledExceptionRaiser.Invoke (null, args);
 			} catch (Exception inner) {
 				Console.Error.WriteLine ("UnhandledExceptionRaiser: " + inner);
 			}
+			return args.Handled;
 		}
 	}
 }

@@ -70,6 +70,7 @@ namespace AndroidHost
 			}
 			Ui.Stop ();
 			UiThread.Current = null;
+			Android.Runtime.AndroidEnvironment.Reset ();
 			Toasts.Clear ();
 			ExternalIntents.Clear ();
 			JavaSide.Screen.Clear ();

@@ -38,9 +38,16 @@ namespace AndroidHost
 				try {
 					action ();
 				} catch (Exception e) {
-					Android.Runtime.AndroidEnvironment.RaiseUnhandled (e);
 					Crash ??= e;
 					Console.Error.WriteLine ("UI thread: " + e);
+					// An app's unhandled-exception handler runs; unless it handles the exception, the process dies.
+					if (Android.Runtime.AndroidEnvironment.RaiseUnhandled (e) == false) {
+						try {
+							Host.Kill ();
+						} catch (Exception inner) {
+							Console.Error.WriteLine ("Killing the app: " + inner);
+						}
+					}
 				} finally {
 					Interlocked.Increment (ref done);
 				}
