@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using QuavaRel.DiagnosticApp.Android;
+using QuavaRel.DiagnosticApp.Core.Database;
+using QuavaRel.DiagnosticApp.Core.ProfileManagers;
+using QuavaRel.DiagnosticApp.Core.Services.Action;
+using QuavaRel.DiagnosticApp.Core.Services.Menu;
+using QuavaRel.MenuProtocol.BL.Model;
+using Xunit;
+
+namespace Enterprise.Tests.QuavaRel
+{
+    /// <summary>MiConnect started from its launcher on the Device, against the local controller of the fixture.</summary>
+    [Collection("QuavaRel")]
+    public class MiConnectAppTests
+    {
+        private readonly QuavaRelFixture _fixture;
+
+        public MiConnectAppTests(QuavaRelFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        private string Run(string command) => _fixture.Phone.Run(command);
+
+        /// <summary>The row of a profile in the profile list (row 0 is the no-profile mode).</summary>
+        private static int Row(string profileName) => ProfileManager.Instance.CurrentProfileList.FindIndex(p => p.ProfileName == profileName) + 1;
+
+        /// <summary>A new app process: what the last one left in the app's static state (the licence answer) is gone.</summary>
+        private void LaunchFresh(string dataDirectory = null)
+        {
+            typeof(LKCChecker).GetProperty(nameof(LKCChecker.Error)).SetValue(LKCChecker.Instance, null);
+            _fixture.Launch(dataDirectory);
+        }
+
+        [Fact]
+        public void Start_ListsTheProfiles_ChoosingOneOrTheNoProfileModeSetsTheAddress()
+        {
+            LaunchFresh();
+            string screen = Run("tap profilefragment_list 0");
+            Assert.Contains("TextView activity1_txt_ip \"10.10.10.165\"", screen);  // the code's fixed address, only shown
+            Assert.DoesNotContain("ImageButton btnDelete", screen);
+            Assert.Contains("TextView profileName \"" + QuavaRelFixture.ProfileName + "\"", screen);
+
+            screen = Run("tap profilefragment_list " + Row(QuavaRelFixture.ProfileName));
+            Assert.Contains("TextView activity1_txt_ip \"127.0.0.1\"", screen);
+            Assert.Contains("ImageButton btnDelete", screen);
+            Assert.Equal(QuavaRelFixture.ProfileName, ProfileManager.Instance.ActiveProfile.ProfileName);
+        }
+
+        [Fact]
+        public void Profiles_AreAddedEditedCopiedAndDeletedOnTheScreen_AnEmptyNameIsRefused()
+        {
+            LaunchFresh();
+            Run("tap btnAdd");
+            Run("type listView1 1 txtProfileInput 127.0.0.1");
+            Run("type listView1 4 txtProfileInput pass-D");
+            string screen = Run("dialog positive");
+            Assert.Contains("-- dialog --", screen);  // refused: the dialog stays with the error
+            Assert.Contains("TextView txtErrorMain \"The profile cannot be saved\"", screen);
+
+            Run("type txtName Site D");
+            screen = Run("dialog positive");
+            Assert.Contains("toast \"Profile \"Site D\" added\"", screen);
+            Assert.DoesNotContain("-- dialog --", screen);
+            Profile saved = DatabaseManager.GetAllProfiles().Single(p => p.ProfileName == "Site D");
+            Assert.Equal("pass-D", saved.MenuPassword);
+            Assert.DoesNotContain("pass-D", saved.MenuPasswordDb);
+
+            Run("tap profilefragment_list " + Row("Site D"));
+            Run("tap btnEdit");
+            Run("type txtName Site E");
+            screen = Run("dialog positive");
+            Assert.Contains("toast \"Profile \"Site E\" updated\"", screen);
+
+            screen = Run("tap btnCopy");
+            Assert.Contains("TextView profileName \"Site E (copy)\"", screen);
+
+            Run("tap profilefragment_list " + Row("Site E (copy)"));
+            screen = Run("tap btnDelete");
+            Assert.Contains("toast \"Profile \"Site E (copy)\" deleted\"", screen);
+            Run("tap profilefragment_list " + Row("Site E"));
+            screen = Run("tap btnDelete");
+            Assert.DoesNotContain("Site E", screen.Replace("toast \"Profile \"Site E\" deleted\"", ""));
+            Assert.True(ProfileManager.Instance.NonProfileMode);
+            Assert.DoesNotContain(DatabaseManager.GetAllProfiles(), p => p.ProfileName.StartsWith("Site"));
+            _fixture.Activate();
+        }
+
+        [Fact]
+        public void LicenceCheck_IsRefused_TheMenuThenShowsNoLines_AndLoggingOutEndsBothSessions()
+        {
+            LaunchFresh();
+            Run("tap profilefragment_list " + Row(QuavaRelFixture.ProfileName));
+            Run("tap activity1_btn_login_menu");
+            QuavaRelFixture.WaitFor(() => MenuService.Instance.GetModel(0).State == DataModel.PanelState.LoggedIn, "the menu login");
+            QuavaRelFixture.WaitFor(() => MenuService.Instance.GetModel(0).MenuLines?[0]?.Text == "MAIN MENU", "the menu lines");
+            string screen = Run("screen");
+
+            Assert.NotNull(LKCChecker.Instance.Error);  // Google Play's licensing service refused
+            Assert.Contains("TextView txtHeaderTitle \"Running\"", screen);  // the session is up: the status line shows
+            Assert.Contains("ListView menupanelfragment_list\n  Button menupanelfragment_up1", screen.Replace("\r", ""));  // no lines
+            Assert.DoesNotContain("MAIN MENU", screen);
+            Assert.DoesNotContain("-- dialog --", screen);
+
+            screen = Run("back");
+            Assert.Contains("message \"Log out?\"", screen);
+            screen = Run("dialog positive");
+            Assert.Contains("Button activity1_btn_login_menu", screen);  // back on the start screen
+            Assert.NotEqual(DataModel.PanelState.LoggedIn, MenuService.Instance.GetModel(0).State);
+            Assert.NotEqual(global::QuavaRel.ActionProtocol.BL.ActionProtocolConnectionState.LoggedIn, ActionService.Instance.ActionProtocol.CurrentState);
+        }
+
+        [Fact]
+        public void ACrash_IsWrittenToTheCrashLog_WhileNoLicenceRefusalIsKnown()
+        {
+            string directory = Directory.CreateTempSubdirectory("miconnect-crash").FullName;
+            string serial = global::Android.OS.Build.Serial;
+            try
+            {
+                LaunchFresh(directory);
+                global::Android.OS.Build.Serial = "OTHERDEVICE00003";
+                LaunchFresh(directory);  // the data of another phone: the profile table is gone, the profile list fails
+                string log = File.ReadAllText(Path.Combine(directory, "files", "CaldazaLog.txt"));
+                Assert.StartsWith("======Exception=======\n", log);
+                Assert.Contains("no such table: Profile", log);
+            }
+            finally
+            {
+                global::Android.OS.Build.Serial = serial;
+                _fixture.Launch();
+            }
+        }
+    }
+}
