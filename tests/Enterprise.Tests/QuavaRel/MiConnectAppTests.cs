@@ -114,6 +114,54 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
+        public void Menu_BehindTheCheck_LogsIn_Browses_EditsAValueInRange_AndShowsTwoPanels()
+        {
+            var metrics = global::Android.Content.Res.Resources.System.DisplayMetrics;
+            int width = metrics.WidthPixels;
+            metrics.WidthPixels = 2560;  // a tablet: room for two menu panels
+            try
+            {
+                LaunchFresh();
+                _fixture.Activate();
+                AndroidHost.Host.Ui.Send(() => AndroidHost.Host.Top.StartActivity(new global::Android.Content.Intent(AndroidHost.Host.Top, typeof(MenuScreen))));
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"Parameters\""), "the main menu on the screen");
+                string screen = Run("screen");
+                Assert.Contains("TextView text \"MAIN MENU\"", screen);
+                Assert.Contains("TextView value \"12.3\"", screen);  // Wind speed
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView txtHeaderTitle \"Running\""), "the status line");
+
+                Run("tap menupanelfragment_list 1");  // the link "Operation data"
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"OPERATION DATA\""), "the submenu");
+                Run("tap menupanelfragment_down2");   // Pg Dn
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"Grid\""), "the next page");
+                Run("tap menupanelfragment_home");
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"MAIN MENU\""), "the main menu again");
+
+                Run("tap menupanelfragment_list 3");  // "Parameters"
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"Power limit\""), "the parameters");
+                screen = Run("tap menupanelfragment_list 1");  // "Power limit", a writable value
+                Assert.Contains("TextView txtLayout \"Power limit\"", screen);
+                Run("type txtUpdValue 70000");
+                screen = Run("dialog positive");
+                QuavaRelFixture.WaitFor(() => (screen += Run("screen")).Contains("70000"), "the range error");  // out of UInt16: refused
+                Run("tap menupanelfragment_list 1");
+                Run("type txtUpdValue 1850");
+                Run("dialog positive");
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView value \"1850\""), "the written value");
+
+                screen = Run("tap btnExpand");
+                QuavaRelFixture.WaitFor(() => MenuService.Instance.GetModel(1).State == DataModel.PanelState.LoggedIn, "the second panel's session");
+                QuavaRelFixture.WaitFor(() => Run("screen").Split("ListView menupanelfragment_list").Length == 3, "two panels");
+                Assert.Contains("ImageView btnClose", Run("screen"));
+            }
+            finally
+            {
+                metrics.WidthPixels = width;
+                MenuService.Instance.LogOutAll();
+            }
+        }
+
+        [Fact]
         public void ACrash_IsWrittenToTheCrashLog_WhileNoLicenceRefusalIsKnown()
         {
             string directory = Directory.CreateTempSubdirectory("miconnect-crash").FullName;

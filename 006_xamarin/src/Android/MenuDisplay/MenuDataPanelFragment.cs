@@ -137,11 +137,15 @@ namespace QuavaRel.DiagnosticApp.Android
             if (line == null || line.IsNull)
                 return;
 
-            if (!line.IsLink)
+            // A writable value is edited; the value of a writable link is edited from the value itself (MenuListAdapter)
+            if (!line.IsLink && !line.IsCategory && !line.ReadOnly)
+            {
+                ShowEditingDialog(e.Position);
                 return;
+            }
 
-            // A category opens a submenu; the value of an editable line is edited from its value (MenuListAdapter)
-            if (line.IsCategory)
+            // A category opens a submenu
+            if (line.IsCategory && line.IsLink)
                 IsRootMenu = false;
             MenuService.Instance.OnMenuLineClick(_panelId, e.Position);
         }
@@ -164,7 +168,7 @@ namespace QuavaRel.DiagnosticApp.Android
         public void ShowEditingDialog(int position)
         {
             var line = _model.MenuLines[position];
-            var dialog = new MenuEditDialogFragment(line.Value, _panelId, position);
+            var dialog = new MenuEditDialogFragment(line.Text, _panelId, position);
             Activity.FragmentManager.BeginTransaction().Add(dialog, _tagEditDialog).CommitAllowingStateLoss();
         }
 

@@ -89,16 +89,19 @@ namespace QuavaRel.DiagnosticApp.Android {
 
         public void SetConnectionsNumber(int number, bool sendCallback)
         {
+            int old = _connectionsNumber;
             _connectionsNumber = number;
 
             // A closed panel ends its session
             for (int i = number; i < MenuService.MaxPanelNumber; i++)
                 MenuService.Instance.LogOut(i);
 
-            if (State == LoginObjectState.LoggedIn || State == LoginObjectState.Connecting)
+            // A panel opened while logged in gets its own session
+            if (number > old && State == LoginObjectState.LoggedIn)
+            {
+                UpdateState(LoginObjectState.Connecting, false);
                 LoginPanels();
-
-            UpdateState(sendCallback);
+            }
         }
 
         public void UpdateState(bool sendCallback)
