@@ -165,7 +165,8 @@ namespace Device
                 case "menu":
                 {
                     var menu = (AndroidHost.Menu)activity.OptionsMenu;
-                    var id = words[1] == "home" ? Android.Resource.Id.Home : Host.Resources.Id("id", words[1]);
+                    // An item by its id name, or by its number (items the app adds in code with its own ids)
+                    var id = words[1] == "home" ? Android.Resource.Id.Home : int.TryParse(words[1], out var number) ? number : Host.Resources.Id("id", words[1]);
                     var item = menu?.FindItem(id) ?? (id == Android.Resource.Id.Home ? new AndroidHost.MenuItem(id, "home") : null);
                     if (item == null || !item.IsVisible || !item.IsEnabled)
                         throw new InvalidOperationException($"No menu item {words[1]} on the screen");

@@ -161,6 +161,73 @@ namespace Enterprise.Tests.QuavaRel
             }
         }
 
+        private static System.Collections.Generic.IEnumerable<global::Android.Views.View> Views(global::Android.Views.View view)
+        {
+            yield return view;
+            if (view is global::Android.Views.ViewGroup group)
+                for (int i = 0; i < group.ChildCount; i++)
+                    foreach (var child in Views(group.GetChildAt(i)))
+                        yield return child;
+        }
+
+        /// <summary>Opens a tab of TabScreen (1 Trend, 2 Operation) from the start screen, on the controller's profile.</summary>
+        private void OpenTabBehindTheCheck(int tab)
+        {
+            LaunchFresh();
+            _fixture.Activate();
+            AndroidHost.Host.Ui.Send(() =>
+            {
+                var intent = new global::Android.Content.Intent(AndroidHost.Host.Top, typeof(TabScreen));
+                intent.PutExtra("extraTab", tab);
+                AndroidHost.Host.Top.StartActivity(intent);
+            });
+        }
+
+        [Fact]
+        public void Trends_BehindTheCheck_ChannelsFromTheFtpList_PolledIntoTheCharts()
+        {
+            OpenTabBehindTheCheck(1);
+            QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView ChartTableItemName \"Generator speed\""), "the chart list from the FTP");
+            Run("tap ChartTableAllList 1");  // Wind speed
+            string screen = Run("tap ChartTableAllList 2");  // Generator speed
+            Run("dialog positive");
+
+            // Both charts get the controller's values, polled through the action protocol
+            var plots = new System.Collections.Generic.List<OxyPlot.Xamarin.Android.PlotView>();
+            AndroidHost.Host.Ui.Send(() => plots.AddRange(Views(AndroidHost.Host.Top.ContentView).OfType<OxyPlot.Xamarin.Android.PlotView>()));
+            Assert.Equal(2, plots.Count);
+            Func<int, double[]> values = i => ((OxyPlot.Series.LineSeries)plots[i].Model.Series[0]).Points.Select(p => p.Y).ToArray();
+            QuavaRelFixture.WaitFor(() => values(0).Length >= 2 && values(1).Length >= 2, "polled values in both charts");
+            Assert.Contains(12.3, values(0));    // Wind speed
+            Assert.Contains(1523.4, values(1));  // Generator speed
+
+            // Chart preferences: points 5..100, interval 500..20000 ms
+            screen = Run("menu 1");
+            Run("type txtPointsNumber 500");
+            screen = Run("dialog positive");
+            Assert.Contains("-- dialog --", screen);  // refused
+            Run("type txtPointsNumber 20");
+            Run("type txtTimeout 1000");
+            screen = Run("dialog positive");
+            Assert.DoesNotContain("-- dialog --", screen);
+            Assert.Equal(20, ChartPreferncesSingleton.Instance.NumberOfPoints);
+            Assert.Equal(1000, ChartPreferncesSingleton.Instance.Timeout);
+
+            // A channel of the user's own, kept with the profile
+            Run("menu 0");
+            Run("dialog negative");  // Add
+            Run("type ChartTablNameEdit Power limit");
+            Run("type ChartTablVardbEdit PowerLimit");
+            screen = Run("dialog positive");
+            Assert.Contains("TextView TableUserInfo \"User channels\"", screen);
+            Assert.Contains("TextView ChartTableItemName \"Power limit\"", screen);
+            Assert.Contains("PowerLimit", DatabaseManager.GetAllProfiles().Single(p => p.ProfileName == QuavaRelFixture.ProfileName).VardbCachedList);
+
+            Run("dialog positive");
+            Run("back");
+            Run("dialog positive");  // log out
+        }
+
         [Fact]
         public void ACrash_IsWrittenToTheCrashLog_WhileNoLicenceRefusalIsKnown()
         {
