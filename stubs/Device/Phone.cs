@@ -225,7 +225,8 @@ namespace Device
 
         private static View FindIn(View root, string idName)
         {
-            var id = Host.Resources.Id("id", idName);
+            // A view by its id name, or by its number (views the app gives ids in code)
+            var id = int.TryParse(idName, out var number) ? number : Host.Resources.Id("id", idName);
             var view = Descendants(root).FirstOrDefault(v => v.Id == id && ScreenPrinter.IsShown(v))
                 ?? throw new InvalidOperationException($"{idName} is not on the screen");
             return view;

@@ -29,6 +29,7 @@ namespace Android.App
 		internal FragmentManager Manager { get; set; }
 		public FragmentManager FragmentManager => Activity?.FragmentManager ?? Manager;
 		internal int ContainerId { get; set; }
+		internal string PendingTag { get; set; }
 		internal (int container, string tag)? Removed { get; set; }
 
 		public void SetTargetFragment (Fragment fragment, int requestCode)

@@ -43,7 +43,10 @@ namespace Android.App
 
 		public FragmentTransaction BeginTransaction () => new FragmentTransaction (this);
 
-		public Fragment FindFragmentByTag (string tag) => added.LastOrDefault (f => f.Tag == tag);
+		// Added with a commit still to run (their tags are already found, so that a fragment is not added twice).
+		internal List<Fragment> Pending { get; } = new List<Fragment> ();
+
+		public Fragment FindFragmentByTag (string tag) => added.Concat (Pending).LastOrDefault (f => (f.Tag ?? f.PendingTag) == tag);
 
 		public T FindFragmentByTag<T> (string tag) where T : Fragment => FindFragmentByTag (tag) as T;
 
@@ -61,12 +64,14 @@ namespace Android.App
 				backStack.Add (transaction);
 			foreach (var (containerId, fragment, tag, remove) in transaction.Ops) {
 				if (remove) {
+					Pending.Remove (fragment);
 					if (transaction.AddedToBackStack)
 						fragment.Removed = (fragment.ContainerId, fragment.Tag);
 					if (added.Remove (fragment))
 						fragment.PerformRemove (Container (fragment.ContainerId));
 					continue;
 				}
+				Pending.Remove (fragment);
 				if (added.Contains (fragment))
 					continue;
 				var (into, named) = fragment.Removed != null && containerId == 0 ? fragment.Removed.Value : (containerId, tag);

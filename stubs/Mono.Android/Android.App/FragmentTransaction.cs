@@ -20,6 +20,8 @@ namespace Android.App
 		public FragmentTransaction Add (int containerViewId, Fragment fragment, string tag)
 		{
 			fragment.Manager = manager;
+			fragment.PendingTag = tag;
+			manager.Pending.Add (fragment);
 			Ops.Add ((containerViewId, fragment, tag, false));
 			return this;
 		}

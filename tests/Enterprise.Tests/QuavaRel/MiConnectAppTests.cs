@@ -229,6 +229,39 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
+        public void OperationPanel_BehindTheCheck_LayoutFromTheFtp_GaugesAndTextFedByPolledValues()
+        {
+            OpenTabBehindTheCheck(2);
+            QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView valueForTextControl \"690 V\""), "the sections fed by polled values", 15000);
+            string screen = Run("screen");
+            Assert.Contains("TextView sectionName \"Generator\"", screen);  // the controller's Layout.xml
+            Assert.Contains("TextView valueForTextControl \"1450 kW\"", screen);
+            Assert.Contains("ScrollView primaryScrollView", screen);
+            var gauges = new System.Collections.Generic.List<GaugeLib.GaugeView>();
+            AndroidHost.Host.Ui.Send(() => gauges.AddRange(Views(AndroidHost.Host.Top.ContentView).OfType<GaugeLib.GaugeView>()));
+            QuavaRelFixture.WaitFor(() => gauges.Single(g => g.Label == "Generator speed").TargetValue == 1523.4, "the section's gauge");
+            QuavaRelFixture.WaitFor(() => gauges.Single(g => g.Label == "Wind").TargetValue == 12.3, "the primary panel's gauge");
+            Assert.Equal(2000, gauges.Single(g => g.Label == "Generator speed").MaxValue);
+
+            // A "Logging in…" left open by a second login attempt of the tab (the session is up already) is put away
+            if (Run("screen").Contains("message \"Logging in…\""))
+                Run("back");
+            screen = Run("tap sectionDown");  // the first section goes down
+            Assert.True(screen.IndexOf("sectionName \"Grid\"") < screen.IndexOf("sectionName \"Generator\""), screen);
+            screen = Run("tap sectionCloseButton");  // the first one (Grid) collapses
+            Assert.DoesNotContain("TextView textForTextControl \"Voltage\"", screen);
+            Assert.Contains("ImageButton sectionExpand", screen);
+
+            screen = Run("swipe 173489 left");  // the primary panel goes
+            Assert.DoesNotContain("ScrollView primaryScrollView", screen);
+            screen = Run("swipe 173489 right");
+            Assert.Contains("ScrollView primaryScrollView", screen);
+
+            Run("back");
+            Run("dialog positive");  // log out
+        }
+
+        [Fact]
         public void ACrash_IsWrittenToTheCrashLog_WhileNoLicenceRefusalIsKnown()
         {
             string directory = Directory.CreateTempSubdirectory("miconnect-crash").FullName;

@@ -17,7 +17,6 @@ namespace QuavaRel.DiagnosticApp.Android {
         {
             _loginObject = loginObject;
             _activity = activity;
-            Cancelable = false;
         }
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
