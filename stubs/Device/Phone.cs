@@ -68,7 +68,7 @@ namespace Device
                 }
                 catch (Exception e)
                 {
-                    error = "?? " + (e is TargetInvocationException t ? t.InnerException : e).Message; Console.Error.WriteLine(e);
+                    error = "?? " + (e is TargetInvocationException t ? t.InnerException : e).Message;
                 }
             }
             Settle();

@@ -262,6 +262,37 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
+        public void AboutAndHelp_AreOffered_AndInChineseTheZhFilesAreLoaded()
+        {
+            LaunchFresh();
+            Run("tap profilefragment_list " + Row(QuavaRelFixture.ProfileName));
+            Run("tap activity1_btn_login_menu");
+            QuavaRelFixture.WaitFor(() => Run("screen").Contains("\"About\""), "the menu login");
+            string screen = Run("menu 128");  // About
+            Assert.Contains("TextView about_txt_version \"MiConnect 1.0.0\"", screen);
+            screen = Run("tap about_btn_help");
+            Assert.Contains("intent android.intent.action.VIEW", screen);  // the help page, in the browser
+            Run("back");
+            Run("back");
+            Run("dialog positive");  // log out
+
+            var culture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture;
+            System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = new System.Globalization.CultureInfo("zh-CN");
+            try
+            {
+                OpenTabBehindTheCheck(1);
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView ChartTableItemName \"发电机转速\""), "the Chinese chart list (OS_zh.PRP)");
+                Run("dialog positive");
+                Run("back");
+                Run("dialog positive");  // log out
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = culture;
+            }
+        }
+
+        [Fact]
         public void ACrash_IsWrittenToTheCrashLog_WhileNoLicenceRefusalIsKnown()
         {
             string directory = Directory.CreateTempSubdirectory("miconnect-crash").FullName;
