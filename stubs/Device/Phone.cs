@@ -154,15 +154,27 @@ namespace Device
                     break;
                 }
                 case "type":
-                    ((TextView)Find(words[1])).Text = words.Length > 2 ? words[2] : string.Empty;
+                {
+                    // `type LISTID N ID TEXT` types into the view ID of row N of a list.
+                    var view = Find(words[1]);
+                    var text = words.Length > 2 ? words[2] : string.Empty;
+                    if (view is ListView list)
+                    {
+                        var args = text.Split(' ', 3);
+                        view = FindIn(list.GetChildAt(int.Parse(args[0])), args[1]);
+                        text = args.Length > 2 ? args[2] : string.Empty;
+                    }
+                    ((TextView)view).Text = text;
                     break;
+                }
                 case "check":
                     Click(Find(words[1]));
                     break;
                 case "menu":
                 {
                     var menu = (AndroidHost.Menu)activity.OptionsMenu;
-                    var id = words[1] == "home" ? Android.Resource.Id.Home : Host.Resources.Id("id", words[1]);
+                    // An item by its id name, or by its number (items the app adds in code with its own ids)
+                    var id = words[1] == "home" ? Android.Resource.Id.Home : int.TryParse(words[1], out var number) ? number : Host.Resources.Id("id", words[1]);
                     var item = menu?.FindItem(id) ?? (id == Android.Resource.Id.Home ? new AndroidHost.MenuItem(id, "home") : null);
                     if (item == null || !item.IsVisible || !item.IsEnabled)
                         throw new InvalidOperationException($"No menu item {words[1]} on the screen");
@@ -190,7 +202,15 @@ namespace Device
                         Host.Back();
                     break;
                 case "swipe":
-                    throw new InvalidOperationException("swipe is not supported by this screen");
+                {
+                    // A finger moved 200 px across the view: down, then up.
+                    var view = Find(words[1]);
+                    var to = words.Length > 2 && words[2] == "left" ? 0f : 400f;
+                    view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 200f, 100f));
+                    if (!view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, to, 100f)))
+                        throw new InvalidOperationException($"{words[1]} does not react to a swipe");
+                    break;
+                }
                 default:
                     throw new InvalidOperationException($"Unknown command {words[0]}");
             }
@@ -216,7 +236,8 @@ namespace Device
 
         private static View FindIn(View root, string idName)
         {
-            var id = Host.Resources.Id("id", idName);
+            // A view by its id name, or by its number (views the app gives ids in code)
+            var id = int.TryParse(idName, out var number) ? number : Host.Resources.Id("id", idName);
             var view = Descendants(root).FirstOrDefault(v => v.Id == id && ScreenPrinter.IsShown(v))
                 ?? throw new InvalidOperationException($"{idName} is not on the screen");
             return view;

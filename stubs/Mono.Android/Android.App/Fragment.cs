@@ -1,5 +1,5 @@
-// Stand-in for Android.App.Fragment (Android host): a part of an activity's screen, with the lifecycle its FragmentManager gives it.
-using Android.Content;
+// Stand-in for Android.App.Fragment (Android host, the framework fragment): a part of an activity's screen, with the
+// lifecycle its FragmentManager gives it.
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -7,25 +7,38 @@ using Android.Views;
 namespace Android.App
 {
 	[Register ("android/app/Fragment", DoNotGenerateAcw = true)]
-	public partial class Fragment : Java.Lang.Object, AndroidHost.IHostedFragment
+	public partial class Fragment : Java.Lang.Object
 	{
 		public Fragment ()
 		{
 		}
 
-		public Activity Activity { get; private set; }
-		public Context Context => Activity;
-		public View View { get; private set; }
+		public Activity Activity { get; internal set; }
+		public View View { get; internal set; }
+		public string Tag { get; internal set; }
 		public Bundle Arguments { get; set; }
-		public bool HasOptionsMenu { get; set; }
 		public bool RetainInstance { get; set; }
 		public bool IsAdded => Activity != null;
+		public bool IsRemoving { get; internal set; }
+		public bool IsVisible => IsAdded && !IsRemoving;
 		public bool IsResumed { get; private set; }
-		public bool IsRemoving { get; private set; }
+		public Fragment TargetFragment { get; private set; }
+		public int TargetRequestCode { get; private set; }
 		public Android.Content.Res.Resources Resources => Activity?.Resources ?? Android.Content.Res.Resources.Instance;
-		public FragmentManager FragmentManager => Activity?.FragmentManager;
+		// Set when a transaction adds the fragment (before the transaction runs), as Android does.
+		internal FragmentManager Manager { get; set; }
+		public FragmentManager FragmentManager => Activity?.FragmentManager ?? Manager;
+		internal int ContainerId { get; set; }
+		internal string PendingTag { get; set; }
+		internal (int container, string tag)? Removed { get; set; }
 
-		public virtual void OnAttach (Context context) { }
+		public void SetTargetFragment (Fragment fragment, int requestCode)
+		{
+			TargetFragment = fragment;
+			TargetRequestCode = requestCode;
+		}
+
+		public virtual void OnAttach (Activity activity) { }
 		public virtual void OnCreate (Bundle savedInstanceState) { }
 		public virtual View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
 		public virtual void OnViewCreated (View view, Bundle savedInstanceState) { }
@@ -34,25 +47,23 @@ namespace Android.App
 		public virtual void OnResume () { }
 		public virtual void OnPause () { }
 		public virtual void OnStop () { }
+		public virtual void OnSaveInstanceState (Bundle outState) { }
 		public virtual void OnDestroyView () { }
 		public virtual void OnDestroy () { }
 		public virtual void OnDetach () { }
-		public virtual void OnSaveInstanceState (Bundle outState) { }
 
-		public void StartActivity (Intent intent) => Activity.StartActivity (intent);
+		public void StartActivity (Android.Content.Intent intent) => Activity.StartActivity (intent);
 
-		void AndroidHost.IHostedFragment.PerformAdd (Activity activity, ViewGroup container)
+		// Added: attach and create, then its view goes into the container (if any), then start and resume.
+		internal virtual void PerformAdd (Activity activity, ViewGroup container)
 		{
+			Activity = activity;
 			IsRemoving = false;
-			if (Activity == null) {
-				Activity = activity;
-				OnAttach (activity);
-				OnCreate (null);
-			}
+			OnAttach (activity);
+			OnCreate (null);
 			View = OnCreateView (activity.LayoutInflater, container, null);
 			if (View != null) {
-				container.RemoveAllViews ();
-				container.AddView (View);
+				container?.AddView (View);
 				OnViewCreated (View, null);
 			}
 			OnActivityCreated (null);
@@ -61,9 +72,9 @@ namespace Android.App
 			OnResume ();
 		}
 
-		void AndroidHost.IHostedFragment.PerformRemove (ViewGroup container, bool destroy)
+		internal virtual void PerformRemove (ViewGroup container)
 		{
-			IsRemoving = destroy;
+			IsRemoving = true;
 			if (IsResumed) {
 				IsResumed = false;
 				OnPause ();
@@ -74,7 +85,7 @@ namespace Android.App
 				OnDestroyView ();
 				View = null;
 			}
-			if (destroy && Activity != null) {
+			if (Activity != null) {
 				OnDestroy ();
 				OnDetach ();
 				Activity = null;

@@ -1,4 +1,5 @@
-// Stand-in for Android.App.FragmentTransaction: adds/replaces/removes fragments, run by Commit on the UI thread.
+// Stand-in for Android.App.FragmentTransaction (Android host): adds and removes framework fragments, run by Commit on
+// the UI thread.
 using System.Collections.Generic;
 using Android.Runtime;
 
@@ -14,24 +15,32 @@ namespace Android.App
 			this.manager = manager;
 		}
 
-		internal List<(int container, AndroidHost.IHostedFragment fragment, bool replace, bool remove)> Ops { get; } = new List<(int, AndroidHost.IHostedFragment, bool, bool)> ();
-		internal string BackStackName { get; private set; }
-		internal bool AddedToBackStack { get; private set; }
+		internal List<(int container, Fragment fragment, string tag, bool remove)> Ops { get; } = new List<(int, Fragment, string, bool)> ();
 
-		public FragmentTransaction Add (int containerViewId, Fragment fragment) { Ops.Add ((containerViewId, fragment, false, false)); return this; }
-		public FragmentTransaction Add (int containerViewId, Fragment fragment, string tag) => Add (containerViewId, fragment);
-		public FragmentTransaction Replace (int containerViewId, Fragment fragment) { Ops.Add ((containerViewId, fragment, true, false)); return this; }
-		public FragmentTransaction Replace (int containerViewId, Fragment fragment, string tag) => Replace (containerViewId, fragment);
-		public FragmentTransaction Remove (Fragment fragment) { Ops.Add ((0, fragment, false, true)); return this; }
+		public FragmentTransaction Add (int containerViewId, Fragment fragment, string tag)
+		{
+			fragment.Manager = manager;
+			fragment.PendingTag = tag;
+			manager.Pending.Add (fragment);
+			Ops.Add ((containerViewId, fragment, tag, false));
+			return this;
+		}
+		public FragmentTransaction Add (int containerViewId, Fragment fragment) => Add (containerViewId, fragment, null);
+		public FragmentTransaction Add (Fragment fragment, string tag) => Add (0, fragment, tag);
+		public FragmentTransaction Remove (Fragment fragment) { Ops.Add ((0, fragment, null, true)); return this; }
+
+		internal bool AddedToBackStack { get; private set; }
 
 		public FragmentTransaction AddToBackStack (string name)
 		{
 			AddedToBackStack = true;
-			BackStackName = name;
 			return this;
 		}
 
-		public int Commit () => manager.Enqueue (this);
-		public int CommitAllowingStateLoss () => manager.Enqueue (this);
+		public int Commit () { manager.Enqueue (this); return 0; }
+		public int CommitAllowingStateLoss () => Commit ();
+
+		// A transaction handed to tab listeners runs at once when the tab change is done.
+		internal void Run () => manager.Execute (this);
 	}
 }

@@ -50,7 +50,15 @@ namespace AndroidHost
 					: appType.GetConstructor (Type.EmptyTypes) != null ? (Application) Activator.CreateInstance (appType)
 					: (Application) Activator.CreateInstance (appType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object [] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer }, null);
 				Application.Context = App;
-				App.OnCreate ();
+				// The app's Personal folder (Environment.SpecialFolder.Personal) is its data dir while it starts.
+				var home = Environment.GetEnvironmentVariable ("HOME");
+				Directory.CreateDirectory (Path.Combine (dataDir, "Documents"));
+				Environment.SetEnvironmentVariable ("HOME", dataDir);
+				try {
+					App.OnCreate ();
+				} finally {
+					Environment.SetEnvironmentVariable ("HOME", home);
+				}
 				beforeLaunch?.Invoke ();
 				var launcher = app.GetTypes ().FirstOrDefault (t => t.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true)
 					?? throw new InvalidOperationException ("The app has no [Activity(MainLauncher = true)]");
@@ -62,9 +70,15 @@ namespace AndroidHost
 		{
 			if (Ui == null)
 				return;
-			Ui.Send (Kill);
+			try {
+				Ui.Send (Kill);
+			} catch (Exception e) {
+				// The process goes anyway (an app callback failing on the way out).
+				Console.Error.WriteLine ("Stopping the app: " + e);
+			}
 			Ui.Stop ();
 			UiThread.Current = null;
+			Android.Runtime.AndroidEnvironment.Reset ();
 			Toasts.Clear ();
 			ExternalIntents.Clear ();
 			JavaSide.Screen.Clear ();

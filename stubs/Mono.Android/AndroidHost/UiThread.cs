@@ -40,6 +40,14 @@ namespace AndroidHost
 				} catch (Exception e) {
 					Crash ??= e;
 					Console.Error.WriteLine ("UI thread: " + e);
+					// An app's unhandled-exception handler runs; unless it handles the exception, the process dies.
+					if (Android.Runtime.AndroidEnvironment.RaiseUnhandled (e) == false) {
+						try {
+							Host.Kill ();
+						} catch (Exception inner) {
+							Console.Error.WriteLine ("Killing the app: " + inner);
+						}
+					}
 				} finally {
 					Interlocked.Increment (ref done);
 				}

@@ -27,6 +27,9 @@ namespace Java.Lang
 
 		public IntPtr Handle => handle;
 
+		public static implicit operator Object (int value) => new Integer (value);
+		public static explicit operator int (Object value) => ((Integer) value).IntValue ();
+
 		public virtual JniPeerMembers JniPeerMembers => _members;
 
 		protected virtual IntPtr ThresholdClass => _members.JniPeerType.PeerReference.Handle;

@@ -4,6 +4,7 @@ using Android.OS;
 using Android.Widget;
 using Android.Content;
 using AndroidX.Fragment.App;
+using DialogFragment = AndroidX.Fragment.App.DialogFragment;
 using Android.App;
 
 namespace SpendingTracker.Views

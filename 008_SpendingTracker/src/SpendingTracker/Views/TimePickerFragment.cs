@@ -2,6 +2,7 @@ using System;
 using Android.OS;
 using Android.Widget;
 using AndroidX.Fragment.App;
+using DialogFragment = AndroidX.Fragment.App.DialogFragment;
 using Android.App;
 
 namespace SpendingTracker.Views
