@@ -8,48 +8,90 @@ namespace HC24Android
         {
             public const int Gold = 0x7f050001;
             public const int Green = 0x7f050002;
+            public const int HC_Orange_ADA = 0x7f050005;
+            public const int HeaderBackground = 0x7f050006;
+            public const int Label_Teal_CC = 0x7f05000a;
+            public const int PureBlack = 0x7f05000b;
+            public const int TopRedHeaderBackground = 0x7f05000c;
+            public const int item_green = 0x7f050007;
+            public const int item_orange = 0x7f050008;
+            public const int item_red = 0x7f050009;
             public const int mainBlue = 0x7f050003;
             public const int white = 0x7f050004;
         }
 
         public partial class Drawable
         {
+            public const int HCL_Dude_Silhouette_Icon_Group_24_Small = 0x7f070010;
+            public const int add_note_icon = 0x7f07000d;
+            public const int arrow_right = 0x7f07000e;
             public const int circle_green = 0x7f070001;
             public const int circle_grey = 0x7f070002;
             public const int circle_yellow = 0x7f070003;
+            public const int delivery_icon = 0x7f07000f;
             public const int drawer_shadow = 0x7f070004;
             public const int field_background = 0x7f070005;
+            public const int ic_ai = 0x7f070011;
             public const int ic_drawer = 0x7f070006;
+            public const int right_arrow = 0x7f070012;
             public const int rounded_corners_bottom = 0x7f070007;
             public const int rounded_corners_top = 0x7f070008;
             public const int rounded_corners_top_not_filled = 0x7f070009;
             public const int spin_animation = 0x7f07000a;
             public const int splash_frame_animation = 0x7f07000b;
             public const int spot_attention = 0x7f07000c;
+            public const int switch_off = 0x7f070013;
+            public const int switch_on = 0x7f070014;
+            public const int tag_icon_white = 0x7f070015;
+            public const int tagicon = 0x7f070016;
+            public const int trend_down_small = 0x7f070017;
+            public const int trend_right_small = 0x7f070018;
+            public const int trend_up_small = 0x7f070019;
         }
 
         public partial class Id
         {
+            public const int GroupListItemText = 0x7f0a006f;
             public const int KPISingleValueHealth = 0x7f0a0001;
+            public const int back = 0x7f0a005f;
             public const int btnAccept = 0x7f0a0002;
             public const int btnLogin = 0x7f0a0003;
             public const int btnTryAgain = 0x7f0a0004;
             public const int btnUtilityCancel = 0x7f0a0005;
             public const int btnUtilitySet = 0x7f0a0006;
+            public const int buttonCancel = 0x7f0a0060;
+            public const int cell1Title = 0x7f0a0061;
+            public const int cell1Value = 0x7f0a0062;
+            public const int cell2Title = 0x7f0a0063;
+            public const int cell2Value = 0x7f0a0064;
+            public const int cell3Title = 0x7f0a0065;
+            public const int cell3Value = 0x7f0a0066;
+            public const int cell4Title = 0x7f0a0067;
+            public const int cell4Value = 0x7f0a0068;
+            public const int cellBar = 0x7f0a0069;
+            public const int cellHeader1 = 0x7f0a006a;
+            public const int cellHeader2 = 0x7f0a006b;
+            public const int cellHeader3 = 0x7f0a006c;
+            public const int cellHeader4 = 0x7f0a006d;
             public const int chkPrivacyPolicy = 0x7f0a0007;
             public const int chkTermsOfUse = 0x7f0a0008;
             public const int content_frame = 0x7f0a0009;
             public const int dashboard = 0x7f0a000a;
             public const int drawer_layout = 0x7f0a000b;
             public const int findcow = 0x7f0a000c;
+            public const int front = 0x7f0a006e;
             public const int imgDrawerLogo = 0x7f0a000d;
             public const int imgLogo = 0x7f0a000e;
             public const int imgSplash = 0x7f0a000f;
+            public const int imgToggle = 0x7f0a0070;
             public const int imgUtilityBody = 0x7f0a0010;
+            public const int itemShare = 0x7f0a0071;
             public const int kpiHeat = 0x7f0a0011;
             public const int layUtilityDialog = 0x7f0a0012;
             public const int lblAgreementTitle = 0x7f0a0013;
             public const int lblAgreementValue = 0x7f0a0014;
+            public const int lblAnimalCount = 0x7f0a0072;
+            public const int lblAnimalsTitle = 0x7f0a0073;
             public const int lblApplicationPlanTitle = 0x7f0a0015;
             public const int lblApplicationPlanValue = 0x7f0a0016;
             public const int lblApplicationVersionTitle = 0x7f0a0017;
@@ -60,11 +102,18 @@ namespace HC24Android
             public const int lblDeviceTypeValue = 0x7f0a001c;
             public const int lblIsLinkedTitle = 0x7f0a001d;
             public const int lblIsLinkedValue = 0x7f0a001e;
+            public const int lblLastUpdated = 0x7f0a0074;
             public const int lblPaymentPlanTitle = 0x7f0a001f;
             public const int lblPaymentPlanValue = 0x7f0a0020;
             public const int lblTermsTitle = 0x7f0a0021;
             public const int lblTermsValue = 0x7f0a0022;
+            public const int lblToggleTitle = 0x7f0a0075;
             public const int left_drawer = 0x7f0a0023;
+            public const int listItemHiddenKey = 0x7f0a0076;
+            public const int listItemHiddenKeyAlert = 0x7f0a0077;
+            public const int listItemKey = 0x7f0a0078;
+            public const int listItemKeyAlert = 0x7f0a0079;
+            public const int listItemUtilityIndicator = 0x7f0a007a;
             public const int listview = 0x7f0a0024;
             public const int llCowsNotDetected = 0x7f0a0025;
             public const int llCowsToCheck = 0x7f0a0026;
@@ -75,11 +124,23 @@ namespace HC24Android
             public const int llReports = 0x7f0a002b;
             public const int lnkPrivacyPolicy = 0x7f0a002c;
             public const int lnkTermsOfUse = 0x7f0a002d;
+            public const int lstSearchResults = 0x7f0a007b;
             public const int lvReports = 0x7f0a002e;
+            public const int lytCowNotFound = 0x7f0a007c;
+            public const int menuFreshRecordItemAddNoteText = 0x7f0a007d;
+            public const int menuInHeatItemAddNoteText = 0x7f0a007e;
+            public const int menuInHeatItemSetAiText = 0x7f0a007f;
+            public const int menuInStressIDItemAddNoteText = 0x7f0a0080;
+            public const int menuItemLayout = 0x7f0a0081;
+            public const int menuNoIDItemAddNoteText = 0x7f0a0082;
+            public const int menuNoIDItemSetTagText = 0x7f0a0083;
             public const int message_textView = 0x7f0a002f;
             public const int progressDialogImage = 0x7f0a0030;
             public const int progressDialogTextView = 0x7f0a0031;
+            public const int relTimestamp = 0x7f0a0084;
+            public const int rltFilter = 0x7f0a0085;
             public const int ruminationKpi = 0x7f0a0032;
+            public const int searchView = 0x7f0a0088;
             public const int sharing = 0x7f0a0033;
             public const int swPushRegister = 0x7f0a0034;
             public const int swStartsWith = 0x7f0a0035;
@@ -112,10 +173,12 @@ namespace HC24Android
             public const int txtErrorMessage = 0x7f0a0050;
             public const int txtEulaDescription = 0x7f0a0051;
             public const int txtEulaTitle = 0x7f0a0052;
+            public const int txtLastUpdated = 0x7f0a0086;
             public const int txtMenuTitle = 0x7f0a0053;
             public const int txtNetworkError = 0x7f0a0054;
             public const int txtPasswordTitle = 0x7f0a0055;
             public const int txtPasswordValue = 0x7f0a0056;
+            public const int txtTagNumber = 0x7f0a0087;
             public const int txtUserNameTitle = 0x7f0a0057;
             public const int txtUserNameValue = 0x7f0a0058;
             public const int txtUtilityMessage = 0x7f0a0059;
@@ -141,6 +204,9 @@ namespace HC24Android
             public const int done_toast = 0x7f0c000b;
             public const int drawer_header = 0x7f0c000c;
             public const int drawer_list_item = 0x7f0c000d;
+            public const int fragment_report_with_filters = 0x7f0c0013;
+            public const int fragment_report_without_filters = 0x7f0c0014;
+            public const int list_item_animal = 0x7f0c0015;
             public const int report_row = 0x7f0c000e;
             public const int view_eula = 0x7f0c000f;
             public const int view_home = 0x7f0c0010;
@@ -150,6 +216,7 @@ namespace HC24Android
 
         public partial class Menu
         {
+            public const int Share_menu = 0x7f0d0002;
             public const int menu = 0x7f0d0001;
         }
 
@@ -167,6 +234,7 @@ namespace HC24Android
             public const int eula_title = 0x7f11000a;
             public const int find_cow = 0x7f11000b;
             public const int group_routine = 0x7f11000c;
+            public const int no_animals = 0x7f11000e;
             public const int share = 0x7f11000d;
         }
 

@@ -146,7 +146,10 @@ namespace Device
                     break;
                 }
                 case "type":
-                    ((TextView)Find(words[1])).Text = words.Length > 2 ? words[2] : string.Empty;
+                    if (Find(words[1]) is SearchView search)
+                        search.SetQuery(words.Length > 2 ? words[2] : string.Empty, false);
+                    else
+                        ((TextView)Find(words[1])).Text = words.Length > 2 ? words[2] : string.Empty;
                     break;
                 case "check":
                     Click(Find(words[1]));
@@ -182,7 +185,20 @@ namespace Device
                         Host.Back();
                     break;
                 case "swipe":
-                    throw new InvalidOperationException("swipe is not supported by this screen");
+                {
+                    // `swipe ID left|right`, or `swipe LISTID N left|right` on row N: a finger down, moved 400 px, up.
+                    var args = words.Length > 2 ? words[2].Split(' ') : new string[0];
+                    var view = Find(words[1]);
+                    var row = args.Length > 1 ? int.Parse(args[0]) : 0;
+                    var left = args[args.Length - 1] == "left";
+                    float x = left ? 450 : 50, y = row * AbsListView.RowHeight + AbsListView.RowHeight / 2;
+                    var handled = view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x, y, MetaKeyStates.None));
+                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, (x + (left ? 50 : 450)) / 2, y, MetaKeyStates.None));
+                    handled |= view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, left ? 50 : 450, y, MetaKeyStates.None));
+                    if (!handled)
+                        throw new InvalidOperationException($"{words[1]} does not react to a swipe");
+                    break;
+                }
                 default:
                     throw new InvalidOperationException($"Unknown command {words[0]}");
             }

@@ -58,7 +58,11 @@ namespace Device
                 text.AppendLine($"toast \"{toast}\"");
             Host.Toasts.Clear();
             foreach (var intent in Host.ExternalIntents)
-                text.AppendLine($"intent {intent.Action} \"{intent.Data}\"");
+            {
+                // A chooser shows the intent it offers; a send intent shows its text.
+                var shown = intent.GetIntentExtra(Android.Content.Intent.ExtraIntent) ?? intent;
+                text.AppendLine($"intent {shown.Action} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText))?.Replace("\n", "\\n")}\"");
+            }
             Host.ExternalIntents.Clear();
             var crash = Host.Ui.Crash;
             if (crash != null)

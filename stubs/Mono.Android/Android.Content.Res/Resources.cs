@@ -20,6 +20,7 @@ namespace Android.Content.Res
 		public string GetString (int id, params Java.Lang.Object [] formatArgs) => string.Format (GetString (id), formatArgs);
 		public Color GetColor (int id) => AndroidHost.Host.Resources.GetColor (id);
 		public Color GetColor (int id, Theme theme) => GetColor (id);
+		public Android.Graphics.Drawables.Drawable GetDrawable (int id) => AndroidHost.Drawables.Get (id);
 
 		// "type/name" or "package:type/name" → the id in the app's Resource class; 0 when there is none.
 		public int GetIdentifier (string name, string defType, string defPackage)

@@ -9,6 +9,11 @@ namespace Android.Content
 	public partial class Intent : Java.Lang.Object
 	{
 		public const string ActionView = "android.intent.action.VIEW";
+		public const string ActionSend = "android.intent.action.SEND";
+		public const string ActionChooser = "android.intent.action.CHOOSER";
+		public const string ExtraText = "android.intent.extra.TEXT";
+		public const string ExtraIntent = "android.intent.extra.INTENT";
+		public const string ExtraTitle = "android.intent.extra.TITLE";
 
 		readonly Dictionary<string, object> extras = new Dictionary<string, object> ();
 
@@ -42,11 +47,27 @@ namespace Android.Content
 		public Android.Net.Uri Data { get; set; }
 		public ActivityFlags Flags { get; set; }
 
+		public string Type { get; set; }
+
+		public Intent SetAction (string action) { Action = action; return this; }
+		public Intent SetType (string type) { Type = type; return this; }
 		public Intent SetFlags (ActivityFlags flags) { Flags = flags; return this; }
 		public Intent SetData (Android.Net.Uri data) { Data = data; return this; }
 
 		public Intent PutExtra (string name, int value) { extras [name] = value; return this; }
 		public Intent PutExtra (string name, bool value) { extras [name] = value; return this; }
+		public Intent PutExtra (string name, string value) { extras [name] = value; return this; }
+
+		// The system's app chooser around a target intent.
+		public static Intent CreateChooser (Intent target, string title)
+		{
+			var chooser = new Intent (ActionChooser);
+			chooser.extras [ExtraIntent] = target;
+			chooser.extras [ExtraTitle] = title;
+			return chooser;
+		}
+
+		public Intent GetIntentExtra (string name) => extras.TryGetValue (name, out var v) ? v as Intent : null;
 
 		public string GetStringExtra (string name) => extras.TryGetValue (name, out var v) ? v as string : null;
 		public int GetIntExtra (string name, int defaultValue) => extras.TryGetValue (name, out var v) && v is int i ? i : defaultValue;

@@ -9,5 +9,6 @@ namespace Android.Support.V4.Content
 		public static int CheckSelfPermission (Context context, string permission) => (int) Permission.Granted;
 
 		public static Android.Graphics.Color GetColor (Context context, int id) => context.Resources.GetColor (id);
+		public static Android.Graphics.Drawables.Drawable GetDrawable (Context context, int id) => context.Resources.GetDrawable (id);
 	}
 }

@@ -16,7 +16,14 @@ namespace Android.Widget
 		{
 		}
 
+		// Rows are laid out RowHeight px tall, one under the other (nothing is measured): a point's row is y / RowHeight.
+		public const int RowHeight = 100;
+
 		public ChoiceMode ChoiceMode { get; set; }
+		public int FirstVisiblePosition => 0;
+		public int LastVisiblePosition => ChildCount - 1;
+
+		public int PointToPosition (int x, int y) => y >= 0 && y / RowHeight < ChildCount ? y / RowHeight : -1;
 		public int CheckedItemPosition { get; private set; } = -1;
 
 		public void SetItemChecked (int position, bool value)

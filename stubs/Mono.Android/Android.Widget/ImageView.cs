@@ -20,5 +20,6 @@ namespace Android.Widget
 		public Drawable Drawable { get; private set; }
 
 		public void SetImageResource (int resId) => Drawable = AndroidHost.Drawables.Get (resId);
+		public void SetImageDrawable (Drawable drawable) => Drawable = drawable;
 	}
 }

@@ -18,9 +18,24 @@ namespace Android.Widget
 		}
 
 		public Orientation Orientation { get; set; }
+		public float WeightSum { get; set; }
 
 		public void SetGravity (GravityFlags gravity) { }
 
 		protected override void OnLayout (bool changed, int l, int t, int r, int b) { }
+
+		public new partial class LayoutParams : ViewGroup.MarginLayoutParams
+		{
+			public LayoutParams (int width, int height) : base (width, height)
+			{
+			}
+
+			public LayoutParams (int width, int height, float weight) : base (width, height)
+			{
+				Weight = weight;
+			}
+
+			public float Weight { get; set; }
+		}
 	}
 }

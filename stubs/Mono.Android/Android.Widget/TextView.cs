@@ -1,5 +1,6 @@
 // Stand-in for Android.Widget.TextView (Android host): a text view; typing into it raises TextChanged.
 using System;
+using System.Linq;
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -50,6 +51,18 @@ namespace Android.Widget
 		public virtual void SetTextSize (ComplexUnitType unit, float size) { }
 		public void SetShadowLayer (float radius, float dx, float dy, Color color) { }
 		public void SetText (string value, BufferType type) => Text = value;
+		public int CompoundDrawablePadding { get; set; }
+		public Android.Graphics.Drawables.Drawable [] CompoundDrawables { get; private set; } = new Android.Graphics.Drawables.Drawable [4];
+		public void SetCompoundDrawablesWithIntrinsicBounds (Android.Graphics.Drawables.Drawable left, Android.Graphics.Drawables.Drawable top, Android.Graphics.Drawables.Drawable right, Android.Graphics.Drawables.Drawable bottom) =>
+			CompoundDrawables = new [] { left, top, right, bottom };
+		public void SetCompoundDrawablesWithIntrinsicBounds (int left, int top, int right, int bottom) =>
+			CompoundDrawables = new [] { left, top, right, bottom }.Select (id => id == 0 ? null : AndroidHost.Drawables.Get (id)).ToArray ();
+
+		// Styled text: the print shows its characters.
+		public Java.Lang.ICharSequence TextFormatted {
+			get => new Java.Lang.String (Text);
+			set => Text = value?.ToString ();
+		}
 
 		public enum BufferType
 		{

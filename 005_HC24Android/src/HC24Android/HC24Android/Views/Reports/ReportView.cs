@@ -19,6 +19,8 @@ using GALSAZA.Core.ViewModels.Fragments.Reports;
 using HC24Android.Adapters.Reports;
 using HC24Android.CustomControls.SwipeView;
 using HC24Android.Views.Frags;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using MvvmCross.Plugin.Messenger;
 using System;
@@ -528,6 +530,9 @@ namespace HC24Android
             {
                 LinearLayout layoutCowNotFound = _rootView.FindViewById<LinearLayout>(Resource.Id.lytCowNotFound);
                 _listView = _rootView.FindViewById<ListView>(Resource.Id.lstSearchResults);
+                SearchView searchView = _rootView.FindViewById<SearchView>(Resource.Id.searchView);
+                searchView.QueryTextChange -= searchView_QueryTextChange;
+                searchView.QueryTextChange += searchView_QueryTextChange;
 
                 bool enableForSwipe = !(CurrentContext is GroupRoutineRecordViewModel) && !(CurrentContext is HeatStressGroupRecordViewModel) && !(CurrentContext is TagsToCheckRecordViewModel);
 
