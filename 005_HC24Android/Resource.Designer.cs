@@ -55,6 +55,7 @@ namespace HC24Android
             public const int KPISingleValueHealth = 0x7f0a0001;
             public const int back = 0x7f0a005f;
             public const int btnAccept = 0x7f0a0002;
+            public const int btnAddNote = 0x7f0a0089;
             public const int btnLogin = 0x7f0a0003;
             public const int btnTryAgain = 0x7f0a0004;
             public const int btnUtilityCancel = 0x7f0a0005;
@@ -87,6 +88,7 @@ namespace HC24Android
             public const int imgUtilityBody = 0x7f0a0010;
             public const int itemShare = 0x7f0a0071;
             public const int kpiHeat = 0x7f0a0011;
+            public const int laySearchCows = 0x7f0a008a;
             public const int layUtilityDialog = 0x7f0a0012;
             public const int lblAgreementTitle = 0x7f0a0013;
             public const int lblAgreementValue = 0x7f0a0014;
@@ -102,9 +104,12 @@ namespace HC24Android
             public const int lblDeviceTypeValue = 0x7f0a001c;
             public const int lblIsLinkedTitle = 0x7f0a001d;
             public const int lblIsLinkedValue = 0x7f0a001e;
+            public const int lblItemNotFound = 0x7f0a008b;
             public const int lblLastUpdated = 0x7f0a0074;
             public const int lblPaymentPlanTitle = 0x7f0a001f;
             public const int lblPaymentPlanValue = 0x7f0a0020;
+            public const int lblSearchError = 0x7f0a008c;
+            public const int lblSelectedCowNumber = 0x7f0a008d;
             public const int lblTermsTitle = 0x7f0a0021;
             public const int lblTermsValue = 0x7f0a0022;
             public const int lblToggleTitle = 0x7f0a0075;
@@ -124,6 +129,7 @@ namespace HC24Android
             public const int llReports = 0x7f0a002b;
             public const int lnkPrivacyPolicy = 0x7f0a002c;
             public const int lnkTermsOfUse = 0x7f0a002d;
+            public const int lstSearchItems = 0x7f0a008e;
             public const int lstSearchResults = 0x7f0a007b;
             public const int lvReports = 0x7f0a002e;
             public const int lytCowNotFound = 0x7f0a007c;
@@ -135,11 +141,13 @@ namespace HC24Android
             public const int menuNoIDItemAddNoteText = 0x7f0a0082;
             public const int menuNoIDItemSetTagText = 0x7f0a0083;
             public const int message_textView = 0x7f0a002f;
+            public const int nodeText = 0x7f0a008f;
             public const int progressDialogImage = 0x7f0a0030;
             public const int progressDialogTextView = 0x7f0a0031;
             public const int relTimestamp = 0x7f0a0084;
             public const int rltFilter = 0x7f0a0085;
             public const int ruminationKpi = 0x7f0a0032;
+            public const int searchLayout = 0x7f0a0090;
             public const int searchView = 0x7f0a0088;
             public const int sharing = 0x7f0a0033;
             public const int swPushRegister = 0x7f0a0034;
@@ -178,6 +186,7 @@ namespace HC24Android
             public const int txtNetworkError = 0x7f0a0054;
             public const int txtPasswordTitle = 0x7f0a0055;
             public const int txtPasswordValue = 0x7f0a0056;
+            public const int txtSearch = 0x7f0a0091;
             public const int txtTagNumber = 0x7f0a0087;
             public const int txtUserNameTitle = 0x7f0a0057;
             public const int txtUserNameValue = 0x7f0a0058;
@@ -193,14 +202,19 @@ namespace HC24Android
         {
             public const int Alert_NetworkError = 0x7f0c0001;
             public const int ContextMenu_URLs = 0x7f0c0002;
+            public const int FindCowCell = 0x7f0c0019;
             public const int FragmentAboutView = 0x7f0c0003;
             public const int FragmentDashboard = 0x7f0c0004;
+            public const int FragmentFindCow = 0x7f0c001a;
             public const int FragmentSynchView = 0x7f0c0005;
             public const int LoginView = 0x7f0c0006;
             public const int Reports = 0x7f0c0007;
             public const int SplashView = 0x7f0c0008;
             public const int URLsContextMenuAdapterItem = 0x7f0c0009;
+            public const int addnote_utility_view = 0x7f0c0016;
             public const int alert_cow_utility = 0x7f0c000a;
+            public const int cow_row = 0x7f0c0017;
+            public const int cow_utility_view = 0x7f0c0018;
             public const int done_toast = 0x7f0c000b;
             public const int drawer_header = 0x7f0c000c;
             public const int drawer_list_item = 0x7f0c000d;
@@ -218,6 +232,17 @@ namespace HC24Android
         {
             public const int Share_menu = 0x7f0d0002;
             public const int menu = 0x7f0d0001;
+        }
+
+        public partial class Mipmap
+        {
+            public const int ic_launcher_ai = 0x7f0e0001;
+            public const int ic_launcher_baby = 0x7f0e0002;
+            public const int ic_launcher_cow_small = 0x7f0e0003;
+            public const int ic_launcher_no_results = 0x7f0e0004;
+            public const int ic_launcher_rings_small = 0x7f0e0005;
+            public const int ic_launcher_tag = 0x7f0e0006;
+            public const int ic_launcher_tag_small = 0x7f0e0007;
         }
 
         public partial class String

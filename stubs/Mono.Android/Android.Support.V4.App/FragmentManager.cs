@@ -21,6 +21,7 @@ namespace Android.Support.V4.App
 		public partial interface IBackStackEntry : IJavaObject
 		{
 			string Name { get; }
+			int Id { get; }
 		}
 
 		public IList<Fragment> Fragments => stack.Shown.Cast<Fragment> ().ToList ();
@@ -44,6 +45,7 @@ namespace Android.Support.V4.App
 
 		public void PopBackStack () => AndroidHost.Host.Ui.Post (() => stack.Pop (1));
 
+		public void PopBackStack (int id, int flags) => AndroidHost.Host.Ui.Post (() => stack.PopTo (id, (flags & PopBackStackInclusive) != 0));
 		public void PopBackStack (string name, int flags) => AndroidHost.Host.Ui.Post (() => stack.PopTo (name, (flags & PopBackStackInclusive) != 0));
 
 		internal void DestroyAll () => stack.DestroyAll ();

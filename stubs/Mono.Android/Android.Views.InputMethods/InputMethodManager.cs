@@ -9,5 +9,6 @@ namespace Android.Views.InputMethods
 	{
 		public bool HideSoftInputFromWindow (IBinder windowToken, HideSoftInputFlags flags) => true;
 		public bool ShowSoftInput (Android.Views.View view, ShowFlags flags) => true;
+		public void ToggleSoftInput (ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
 	}
 }

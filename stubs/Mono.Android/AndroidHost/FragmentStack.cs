@@ -22,8 +22,11 @@ namespace AndroidHost
 		public sealed class Record : Java.Lang.Object, Android.Support.V4.App.FragmentManager.IBackStackEntry, Android.App.FragmentManager.IBackStackEntry
 		{
 			public string Name { get; set; }
+			public int Id { get; set; }
 			internal List<(int container, IHostedFragment removed, IHostedFragment added)> Changes { get; } = new List<(int, IHostedFragment, IHostedFragment)> ();
 		}
+
+		int lastId;
 
 		public int Count => backStack.Count;
 		public Record this [int index] => backStack [index];
@@ -35,7 +38,7 @@ namespace AndroidHost
 		{
 			if (activity.IsDestroyed)
 				return;
-			var record = new Record { Name = name };
+			var record = new Record { Name = name, Id = ++lastId };
 			foreach (var (containerId, fragment, replace, remove) in ops) {
 				var key = remove ? shown.FirstOrDefault (p => p.Value == fragment).Key : containerId;
 				var container = (ViewGroup) activity.FindViewById (key);
@@ -82,6 +85,14 @@ namespace AndroidHost
 			if (name != null && !inclusive)
 				index++;
 			Pop (backStack.Count - index);
+		}
+
+		// Down to the entry with that id (inclusive: that one too).
+		public void PopTo (int id, bool inclusive)
+		{
+			var index = backStack.FindLastIndex (r => r.Id == id);
+			if (index >= 0)
+				Pop (backStack.Count - index - (inclusive ? 0 : 1));
 		}
 
 		public void DestroyAll ()

@@ -63,6 +63,21 @@ namespace HC24Android
 
             _alertDialog.Window.Attributes = lp;
         }
+
+        // The shape the utility views call.
+        public void Initialize(LayoutInflater layoutInflater, string title, string utilityName, int? SetInsHeaderImage = null, string sDateTime = null,
+                               DisplayMetrics metrics = null, Buttons buttons = Buttons.SetCancel, bool showDateSelection = false)
+        {
+            Initialize(layoutInflater, title, utilityName, SetInsHeaderImage, null, sDateTime, metrics, buttons, showDateSelection);
+        }
+
+        // The shape the cow card's details call.
+        public void Initialize(LayoutInflater layoutInflater, string title, string utilityName, int? utility_icon_id = null, int? title_icon_id = null,
+                               string utility_text = null, string eventDateTimeAsString = null, DisplayMetrics metrics = null, bool showDateSpinner = false,
+                               Buttons buttonType = Buttons.SetCancel)
+        {
+            Initialize(layoutInflater, title, utilityName, utility_icon_id, title_icon_id, utility_text ?? eventDateTimeAsString, metrics, buttonType, showDateSpinner);
+        }
         #endregion
     }
 }
