@@ -129,6 +129,8 @@ namespace Device
                         else if (!list.PerformItemClick(row))
                             throw new InvalidOperationException($"Row {row} of {words[1]} does not react");
                     }
+                    else if (args.Length > 0 && view is ViewGroup group)
+                        Click(group.GetChildAt(int.Parse(args[0])) ?? throw new InvalidOperationException($"{words[1]} has no child {args[0]}"));
                     else
                         Click(view);
                     break;
@@ -184,6 +186,16 @@ namespace Device
                     else
                         Host.Back();
                     break;
+                case "touch":
+                {
+                    // `touch ID X`: a finger put down on the view (or the first view inside it that takes touches) at x = X
+                    // (px, y in its middle) and held there.
+                    var view = Descendants(Find(words[1])).FirstOrDefault(v => v.HandlesTouch) ?? Find(words[1]);
+                    var x = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x, 250, MetaKeyStates.None));
+                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, x, 250, MetaKeyStates.None));
+                    break;
+                }
                 case "swipe":
                 {
                     // `swipe ID left|right`, or `swipe LISTID N left|right` on row N: a finger down, moved 400 px, up.
@@ -208,6 +220,13 @@ namespace Device
         {
             if (!view.Enabled)
                 throw new InvalidOperationException("That view is disabled");
+            // A view that handles touches itself (a touch listener or handler) takes the tap as a finger down and up.
+            if (view.HandlesTouch)
+            {
+                view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, MetaKeyStates.None));
+                view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, MetaKeyStates.None));
+                return;
+            }
             if (!view.PerformClick())
                 throw new InvalidOperationException("That view does not react to a tap");
         }

@@ -94,6 +94,8 @@ namespace Device
                 line += $" \"{value.Replace("\n", "\\n")}\"";
                 hasContent |= value.Length > 0;
             }
+            if (view is IPrintable printable)
+                line += $" \"{printable.PrintText}\"";
             if (view is CompoundButton button)
                 line += button.Checked ? " [x]" : " [ ]";
             if (!view.Enabled)

@@ -4,3 +4,6 @@ namespace Mindscape.Raygun4Net { internal static class NamespacePlaceholder { } 
 namespace HC24Android.Adapters.Reports { internal static class NamespacePlaceholder { } }
 namespace HC24Android.Helpers { internal static class NamespacePlaceholder { } }
 namespace Android.Support.V7.Widget { internal static class NamespacePlaceholder { } }
+namespace MvvmCross.Views { internal static class NamespacePlaceholder { } }
+namespace HC24Android.Misc { internal static class NamespacePlaceholder { } }
+namespace MvvmCross.Plugin.Color.Droid { internal static class NamespacePlaceholder { } }

@@ -21,6 +21,7 @@ namespace Android.Content.Res
 		public Color GetColor (int id) => AndroidHost.Host.Resources.GetColor (id);
 		public Color GetColor (int id, Theme theme) => GetColor (id);
 		public Android.Graphics.Drawables.Drawable GetDrawable (int id) => AndroidHost.Drawables.Get (id);
+		public Android.Graphics.Drawables.Drawable GetDrawable (int id, Theme theme) => GetDrawable (id);
 
 		// "type/name" or "package:type/name" → the id in the app's Resource class; 0 when there is none.
 		public int GetIdentifier (string name, string defType, string defPackage)

@@ -11,5 +11,6 @@ namespace Android.Graphics
 		public void DrawArc (RectF oval, float startAngle, float sweepAngle, bool useCenter, Paint paint) { }
 		public void DrawLine (float startX, float startY, float stopX, float stopY, Paint paint) { }
 		public void DrawText (string text, float x, float y, Paint paint) { }
+		public void DrawBitmap (Bitmap bitmap, float left, float top, Paint paint) { }
 	}
 }

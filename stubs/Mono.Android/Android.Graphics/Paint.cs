@@ -7,6 +7,13 @@ namespace Android.Graphics
 	[Register ("android/graphics/Paint", DoNotGenerateAcw = true)]
 	public partial class Paint : Java.Lang.Object
 	{
+		public enum Align
+		{
+			Left,
+			Center,
+			Right
+		}
+
 		public Paint ()
 		{
 		}

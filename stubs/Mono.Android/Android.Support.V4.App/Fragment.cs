@@ -25,8 +25,16 @@ namespace Android.Support.V4.App
 		public Android.Content.Res.Resources Resources => Activity?.Resources ?? Android.Content.Res.Resources.Instance;
 		public FragmentManager FragmentManager => Activity?.SupportFragmentManager;
 		public FragmentManager ChildFragmentManager { get; private set; }
+		public Fragment ParentFragment { get; internal set; }
+		public Java.Lang.Class Class => new Java.Lang.Class (GetType ());
 
-		public virtual void OnAttach (Context context) { }
+		public virtual void OnAttach (Context context)
+		{
+			if (context is Android.App.Activity activity)
+				OnAttach (activity);
+		}
+
+		public virtual void OnAttach (Android.App.Activity activity) { }
 		public virtual void OnCreate (Bundle savedInstanceState) { }
 		public virtual global::Android.Views.View OnCreateView (global::Android.Views.LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
 		public virtual void OnViewCreated (global::Android.Views.View view, Bundle savedInstanceState) { }
@@ -49,7 +57,7 @@ namespace Android.Support.V4.App
 			var activity = (FragmentActivity) host;
 			if (Activity == null) {
 				Activity = activity;
-				ChildFragmentManager = new FragmentManager (activity);
+				ChildFragmentManager = new FragmentManager (activity) { Parent = this };
 				OnAttach (activity);
 				OnCreate (null);
 			}
@@ -73,6 +81,7 @@ namespace Android.Support.V4.App
 				OnStop ();
 			}
 			if (View != null) {
+				ChildFragmentManager.DestroyAll ();
 				container.RemoveView (View);
 				OnDestroyView ();
 				View = null;

@@ -40,8 +40,15 @@ namespace Android.Support.V4.App
 			return stack.Count;
 		}
 
-		internal void Execute (FragmentTransaction transaction) =>
+		// The fragment whose ChildFragmentManager this is.
+		internal Fragment Parent { get; set; }
+
+		internal void Execute (FragmentTransaction transaction)
+		{
+			foreach (var op in transaction.Ops)
+				op.fragment.ParentFragment ??= Parent;
 			stack.Execute (transaction.Ops.Select (o => (o.container, (AndroidHost.IHostedFragment) o.fragment, o.replace, o.remove)), transaction.AddedToBackStack, transaction.BackStackName);
+		}
 
 		public void PopBackStack () => AndroidHost.Host.Ui.Post (() => stack.Pop (1));
 

@@ -33,5 +33,6 @@ namespace Android.Support.V4.App
 
 		public int Commit () => manager.Enqueue (this);
 		public int CommitAllowingStateLoss () => manager.Enqueue (this);
+		public void CommitNowAllowingStateLoss () => manager.Execute (this);
 	}
 }

@@ -9,5 +9,7 @@ namespace Android.Util
 		public float Density { get; set; } = 3;
 		public float ScaledDensity { get; set; } = 3;
 		public int DensityDpi { get; set; } = 480;
+		public int WidthPixels { get; set; } = 1080;
+		public int HeightPixels { get; set; } = 1920;
 	}
 }

@@ -16,5 +16,7 @@ namespace Android.Util
 		public static int Info (string tag, string msg) => write ("I", tag, msg);
 
 		public static int Info (string tag, string format, params object [] args) => write ("I", tag, string.Format (format, args));
+
+		public static void WriteLine (LogPriority priority, string tag, string msg) => write (priority.ToString () [0].ToString (), tag, msg);
 	}
 }

@@ -23,6 +23,9 @@ namespace Android.Views
 		public float RawX => x;
 		public float RawY => y;
 		public float GetX () => x;
+		public float GetX (int pointerIndex) => x;
+		public int GetPointerId (int pointerIndex) => 0;
+		public int FindPointerIndex (int pointerId) => 0;
 		public float GetY () => y;
 	}
 

@@ -29,6 +29,9 @@ namespace Android.Views
 
 		public void SetOnTouchListener (IOnTouchListener l) => touchListener = l;
 
+		// Whether touch handlers or a touch listener are set on the view (the Device taps it with touch events then).
+		public bool HandlesTouch => Touch != null || touchListener != null;
+
 		public virtual bool DispatchTouchEvent (MotionEvent e)
 		{
 			if (Enabled && Touch != null) {

@@ -97,6 +97,8 @@ namespace Android.Views
 
 		public virtual View FindViewById (int id) => id != 0 && Id == id ? this : null;
 
+		public virtual View FindViewWithTag (Java.Lang.Object tag) => tag != null && Tag != null && Tag.ToString () == tag.ToString () ? this : null;
+
 		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
 
 		public bool RequestFocus ()
@@ -111,6 +113,7 @@ namespace Android.Views
 		public void SetBackgroundDrawable (Drawable d) => Background = d;
 		public void SetPadding (int left, int top, int right, int bottom) { }
 		public void Invalidate () { }
+		public void StartAnimation (Android.Views.Animations.Animation animation) { }
 		public bool Post (Action action) { AndroidHost.Host.Ui.Post (action); return true; }
 
 		protected virtual void OnDraw (Canvas canvas) { }

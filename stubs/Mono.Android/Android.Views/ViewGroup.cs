@@ -72,6 +72,16 @@ namespace Android.Views
 			return null;
 		}
 
+		public override View FindViewWithTag (Java.Lang.Object tag)
+		{
+			if (base.FindViewWithTag (tag) is View self)
+				return self;
+			foreach (var child in children)
+				if (child.FindViewWithTag (tag) is View found)
+					return found;
+			return null;
+		}
+
 		public partial class LayoutParams : Java.Lang.Object
 		{
 			public const int MatchParent = -1;

@@ -52,6 +52,7 @@ namespace Android.Widget
 		public void SetShadowLayer (float radius, float dx, float dy, Color color) { }
 		public void SetText (string value, BufferType type) => Text = value;
 		public int CompoundDrawablePadding { get; set; }
+		public float TextSize { get; set; } = 14;
 		public Android.Graphics.Drawables.Drawable [] CompoundDrawables { get; private set; } = new Android.Graphics.Drawables.Drawable [4];
 		public void SetCompoundDrawablesWithIntrinsicBounds (Android.Graphics.Drawables.Drawable left, Android.Graphics.Drawables.Drawable top, Android.Graphics.Drawables.Drawable right, Android.Graphics.Drawables.Drawable bottom) =>
 			CompoundDrawables = new [] { left, top, right, bottom };

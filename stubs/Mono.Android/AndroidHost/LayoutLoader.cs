@@ -44,6 +44,8 @@ namespace AndroidHost
 				iv.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword;
 			if (attributes ["checked"] == "true" && view is CompoundButton cb)
 				cb.Checked = true;
+			if (attributes ["tag"] is string tag)
+				view.Tag = new Java.Lang.String (tag);
 			if (attributes ["enabled"] == "false")
 				view.Enabled = false;
 			if (attributes ["orientation"] == "vertical" && view is LinearLayout ll)

@@ -11,6 +11,14 @@ namespace Java.Lang
 		{
 		}
 
-		public string Name => ((JavaSide.JClass) JavaSide.Vm.FromHandle (Handle)).getName ();
+		// The class of a C# object that is its own Java side (a fragment's Class, for FragmentTabHost).
+		internal Class (Type type)
+		{
+			Type = type;
+		}
+
+		internal Type Type { get; }
+
+		public string Name => Type != null ? Type.FullName : ((JavaSide.JClass) JavaSide.Vm.FromHandle (Handle)).getName ();
 	}
 }

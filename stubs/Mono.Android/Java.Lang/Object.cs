@@ -65,5 +65,6 @@ namespace Java.Lang
 			handle == IntPtr.Zero || JavaSide.Vm.IsOwnJavaSide (this) ? base.ToString () : JavaSide.Vm.FromHandle (handle).ToString ();
 
 		public static explicit operator string (Object value) => value?.ToString ();
+		public static implicit operator Object (string value) => value == null ? null : new String (value);
 	}
 }

@@ -10,6 +10,7 @@ using HC24Android.Custom_Views;
 using HC24Android.Custom_Views.PageIndicator;
 using HC24Android.Views;
 using HC24Android.Views.Frags;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using MvvmCross.Plugin.Messenger;
 using System;

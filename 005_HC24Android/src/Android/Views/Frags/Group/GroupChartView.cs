@@ -21,6 +21,7 @@ using GALSAZA.Core.Models.Graphs.Group;
 using GALSAZA.Core.ViewModels.Fragments;
 using HC24Android.Misc;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.Views;
 using MvvmCross.Plugin.Color.Droid;
 using MvvmCross.Plugin.Messenger;
@@ -29,8 +30,6 @@ using Steema.TeeChart;
 using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
 using Color = Android.Graphics.Color;
-using Font = Android.Graphics.Font;
-using Path = Android.Graphics.Path;
 
 namespace HC24Android.Views.Frags.Group
 {
