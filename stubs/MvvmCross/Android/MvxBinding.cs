@@ -154,7 +154,15 @@ namespace MvvmCross.Platforms.Android.Binding
                         break;
                     default:
                         var property = _target.GetType().GetProperty(TargetProperty) ?? throw new InvalidOperationException($"{_target.GetType().Name} has no bindable property {TargetProperty}");
-                        property.SetValue(_target, value);
+                        try
+                        {
+                            property.SetValue(_target, value);
+                        }
+                        catch (System.Reflection.TargetInvocationException e)
+                        {
+                            // MvvmCross logs a target's failure ("Problem seen during binding execution") and goes on.
+                            System.Diagnostics.Trace.WriteLine($"MvxBind: problem seen during binding execution for {TargetProperty}: {e.InnerException}");
+                        }
                         break;
                 }
             }
