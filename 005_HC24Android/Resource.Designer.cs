@@ -20,6 +20,7 @@ namespace HC24Android
             public const int Label_Teal_CC = 0x7f05000a;
             public const int PureBlack = 0x7f05000b;
             public const int RecordGreen = 0x7f05001d;
+            public const int Toggle_On_Teal = 0x7f060056;
             public const int TopRedHeaderBackground = 0x7f05000c;
             public const int blue = 0x7f05000d;
             public const int darkBlue = 0x7f050012;
@@ -112,6 +113,9 @@ namespace HC24Android
             public const int GroupChartView_TChart = 0x7f0a00b1;
             public const int GroupChartView_TouchDateLabel = 0x7f0a00b2;
             public const int GroupListItemText = 0x7f0a006f;
+            public const int IntroPage_B_Close = 0x7f0a00f5;
+            public const int IntroPage_RL_Main = 0x7f0a00f6;
+            public const int IntroPage_TV_Desc = 0x7f0a00f7;
             public const int KPISingleValueHealth = 0x7f0a0001;
             public const int MilkItem_Donut = 0x7f0a00bc;
             public const int MilkSummary_ImageMonthDrop = 0x7f0a00bd;
@@ -287,6 +291,7 @@ namespace HC24Android
             public const int tileLeft = 0x7f0a0037;
             public const int tileRight = 0x7f0a0038;
             public const int titles = 0x7f0a00d2;
+            public const int tutorial_pager = 0x7f0a00f8;
             public const int tvCowsInDistressTitle = 0x7f0a0039;
             public const int tvCowsInDistressValue = 0x7f0a003a;
             public const int tvCowsInHeatTitle = 0x7f0a003b;
@@ -361,6 +366,7 @@ namespace HC24Android
             public const int FragmentFindCow = 0x7f0c001a;
             public const int FragmentGroupCardView = 0x7f0c001f;
             public const int FragmentSynchView = 0x7f0c0005;
+            public const int IntroPage = 0x7f0c002b;
             public const int LoginView = 0x7f0c0006;
             public const int Milk = 0x7f0c0020;
             public const int MilkItems = 0x7f0c0021;
@@ -389,6 +395,7 @@ namespace HC24Android
             public const int view_eula = 0x7f0c000f;
             public const int view_frag_chart = 0x7f0c0026;
             public const int view_home = 0x7f0c0010;
+            public const int view_intro = 0x7f0c002c;
             public const int view_network_error = 0x7f0c0011;
             public const int view_pregnancy_check_dialog = 0x7f0c0028;
             public const int view_settings = 0x7f0c0012;

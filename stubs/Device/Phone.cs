@@ -51,6 +51,20 @@ namespace Device
             return phone;
         }
 
+        // A tap on a push notification: its intent (to the given activity, else the app's launcher activity, with the
+        // notification's extras) is started; returns the screen after it.
+        public string OpenNotification(Action<Android.Content.Intent> putExtras, Type activity = null)
+        {
+            Host.Ui.Send(() =>
+            {
+                var intent = new Android.Content.Intent(Host.App, activity ?? Host.Launcher);
+                putExtras(intent);
+                Host.StartActivity(Host.App, intent);
+            });
+            Settle();
+            return Screen();
+        }
+
         // Runs one command and returns the screen after it.
         public string Run(string command)
         {

@@ -116,7 +116,8 @@ namespace HC24Server
                         ["RuminationMinutes"] = kpis["RuminationMinutes"].DeepClone(),
                         ["InStress"] = Count("distress"),
                         ["NotDetected"] = Count("noid"),
-                        ["TagsToCheck"] = Count("tagstocheck"),
+                        // A farm without tag checks has only the not-identified count.
+                        ["TagsToCheck"] = state.Reports.ContainsKey("tagstocheck") ? (JsonNode)Count("tagstocheck") : null,
                         ["TechAlerts"] = Count("technical"),
                         ["GroupRoutineGroupsCount"] = Count("grouproutine"),
                         ["GroupRoutineAlert"] = Count("grouproutine"),

@@ -44,11 +44,14 @@ namespace AndroidHost
 				Application.Context = App;
 				App.OnCreate ();
 				beforeLaunch?.Invoke ();
-				var launcher = app.GetTypes ().FirstOrDefault (t => t.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true)
+				Launcher = app.GetTypes ().FirstOrDefault (t => t.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true)
 					?? throw new InvalidOperationException ("The app has no [Activity(MainLauncher = true)]");
-				Launch (new Intent (App, launcher));
+				Launch (new Intent (App, Launcher));
 			});
 		}
+
+		// The app's [Activity(MainLauncher = true)].
+		public static Type Launcher { get; private set; }
 
 		public static void Stop ()
 		{

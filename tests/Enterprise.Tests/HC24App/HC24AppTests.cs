@@ -20,7 +20,7 @@ namespace Enterprise.Tests.HC24App
     [Collection("HC24")]
     public class HC24AppTests
     {
-        static string Drawer(HC24Phone app, string entry)
+        internal static string Drawer(HC24Phone app, string entry)
         {
             var screen = app.Run("menu home");
             var match = Regex.Match(screen, @"\[(\d+)\][^\n]*\n\s*TextView txtMenuTitle """ + Regex.Escape(entry) + @"""");
