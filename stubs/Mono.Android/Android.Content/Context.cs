@@ -19,6 +19,7 @@ namespace Android.Content
 
 		public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
 		public virtual string PackageName => AndroidHost.Host.Resources?.PackageName;
+		public virtual Context ApplicationContext => Android.App.Application.Context;
 		public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager ();
 		public virtual ContentResolver ContentResolver => new ContentResolver ();
 
