@@ -143,8 +143,14 @@ namespace Device
                         else if (!list.PerformItemClick(row))
                             throw new InvalidOperationException($"Row {row} of {words[1]} does not react");
                     }
+                    else if (args.Length > 0 && view is AdapterView spinner)
+                        spinner.PerformItemClick(null, int.Parse(args[0]), int.Parse(args[0]));
                     else if (args.Length > 0 && view is ViewGroup group)
-                        Click(group.GetChildAt(int.Parse(args[0])) ?? throw new InvalidOperationException($"{words[1]} has no child {args[0]}"));
+                    {
+                        // item N of another item view (a recycler view's row, a tab of a tab row)
+                        var item = group.GetChildAt(int.Parse(args[0]));
+                        Click(args.Length > 1 ? FindIn(item, args[1]) : item);
+                    }
                     else
                         Click(view);
                     break;
@@ -206,8 +212,8 @@ namespace Device
                     // (px, y in its middle) and held there.
                     var view = Descendants(Find(words[1])).FirstOrDefault(v => v.HandlesTouch) ?? Find(words[1]);
                     var x = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
-                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x, 250, MetaKeyStates.None));
-                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, x, 250, MetaKeyStates.None));
+                    view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, 250));
+                    view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, x, 250));
                     break;
                 }
                 case "swipe":
@@ -218,9 +224,9 @@ namespace Device
                     var row = args.Length > 1 ? int.Parse(args[0]) : 0;
                     var left = args[args.Length - 1] == "left";
                     float x = left ? 450 : 50, y = row * AbsListView.RowHeight + AbsListView.RowHeight / 2;
-                    var handled = view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x, y, MetaKeyStates.None));
-                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, (x + (left ? 50 : 450)) / 2, y, MetaKeyStates.None));
-                    handled |= view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, left ? 50 : 450, y, MetaKeyStates.None));
+                    var handled = view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
+                    view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, (x + (left ? 50 : 450)) / 2, y));
+                    handled |= view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, left ? 50 : 450, y));
                     if (!handled)
                         throw new InvalidOperationException($"{words[1]} does not react to a swipe");
                     break;
@@ -237,8 +243,8 @@ namespace Device
             // A view that handles touches itself (a touch listener or handler) takes the tap as a finger down and up.
             if (view.HandlesTouch)
             {
-                view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, MetaKeyStates.None));
-                view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, MetaKeyStates.None));
+                view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 0, 0));
+                view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, 0, 0));
                 return;
             }
             if (!view.PerformClick())
@@ -249,6 +255,9 @@ namespace Device
         private static View Find(string idName)
         {
             var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView : Host.Top.ContentView;
+            if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
+                && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
+                root = custom;
             return FindIn(root, idName);
         }
 

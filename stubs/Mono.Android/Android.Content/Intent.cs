@@ -10,8 +10,8 @@ namespace Android.Content
 	{
 		public const string ActionView = "android.intent.action.VIEW";
 		public const string ActionSend = "android.intent.action.SEND";
-		public const string ActionChooser = "android.intent.action.CHOOSER";
 		public const string ExtraText = "android.intent.extra.TEXT";
+		public const string ActionChooser = "android.intent.action.CHOOSER";
 		public const string ExtraIntent = "android.intent.extra.INTENT";
 		public const string ExtraTitle = "android.intent.extra.TITLE";
 
@@ -46,17 +46,21 @@ namespace Android.Content
 		public string Action { get; set; }
 		public Android.Net.Uri Data { get; set; }
 		public ActivityFlags Flags { get; set; }
+		public string Type { get; private set; }
+		public IReadOnlyDictionary<string, object> Extras => extras;
 
-		public string Type { get; set; }
 
 		public Intent SetAction (string action) { Action = action; return this; }
 		public Intent SetType (string type) { Type = type; return this; }
 		public Intent SetFlags (ActivityFlags flags) { Flags = flags; return this; }
+		public Intent AddFlags (ActivityFlags flags) { Flags |= flags; return this; }
 		public Intent SetData (Android.Net.Uri data) { Data = data; return this; }
 
+		public Intent PutExtra (string name, string value) { extras [name] = value; return this; }
 		public Intent PutExtra (string name, int value) { extras [name] = value; return this; }
 		public Intent PutExtra (string name, bool value) { extras [name] = value; return this; }
-		public Intent PutExtra (string name, string value) { extras [name] = value; return this; }
+		public Intent PutExtra (string name, long value) { extras [name] = value; return this; }
+		public Intent PutExtra (string name, double value) { extras [name] = value; return this; }
 
 		// The system's app chooser around a target intent.
 		public static Intent CreateChooser (Intent target, string title)
@@ -72,6 +76,9 @@ namespace Android.Content
 		public string GetStringExtra (string name) => extras.TryGetValue (name, out var v) ? v as string : null;
 		public int GetIntExtra (string name, int defaultValue) => extras.TryGetValue (name, out var v) && v is int i ? i : defaultValue;
 		public bool GetBooleanExtra (string name, bool defaultValue) => extras.TryGetValue (name, out var v) && v is bool b ? b : defaultValue;
+		public long GetLongExtra (string name, long defaultValue) => extras.TryGetValue (name, out var v) && v is long l ? l : defaultValue;
+		public double GetDoubleExtra (string name, double defaultValue) => extras.TryGetValue (name, out var v) && v is double d ? d : defaultValue;
+		public void RemoveExtra (string name) => extras.Remove (name);
 
 		public override string ToString () => ComponentType?.Name ?? (Action + (Data != null ? " " + Data : ""));
 	}

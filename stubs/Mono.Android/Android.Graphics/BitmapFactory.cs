@@ -1,11 +1,8 @@
-// Stand-in for Android.Graphics.BitmapFactory: decodes a drawable resource into a Bitmap.
-using Android.Runtime;
-
+// Stand-in for Android.Graphics.BitmapFactory: a resource decodes to a placeholder bitmap.
 namespace Android.Graphics
 {
-	[Register ("android/graphics/BitmapFactory", DoNotGenerateAcw = true)]
 	public partial class BitmapFactory : Java.Lang.Object
 	{
-		public static Bitmap DecodeResource (Android.Content.Res.Resources res, int id) => id == 0 ? null : new Bitmap (id);
+		public static Bitmap DecodeResource (Android.Content.Res.Resources res, int id) => new Bitmap { Width = 48, Height = 48 };
 	}
 }

@@ -7,12 +7,6 @@ namespace Android.Graphics
 	[Register ("android/graphics/Paint", DoNotGenerateAcw = true)]
 	public partial class Paint : Java.Lang.Object
 	{
-		public enum Align
-		{
-			Left,
-			Center,
-			Right
-		}
 
 		public Paint ()
 		{
@@ -42,6 +36,7 @@ namespace Android.Graphics
 		{
 			public static readonly Style Fill = new Style ();
 			public static readonly Style Stroke = new Style ();
+			public static readonly Style FillAndStroke = new Style ();
 		}
 
 		protected Paint (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)

@@ -3,6 +3,10 @@ namespace Android.OS
 {
 	public enum BuildVersionCodes
 	{
+		Gingerbread = 9,
+		Honeycomb = 11,
+		IceCreamSandwich = 14,
+		JellyBean = 16,
 		Kitkat = 19,
 		Lollipop = 21,
 		M = 23,

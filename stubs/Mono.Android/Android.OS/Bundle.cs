@@ -13,7 +13,12 @@ namespace Android.OS
 		{
 		}
 
-		public int GetInt (string key, int defaultValue) => values.TryGetValue (key, out var v) && v is int i ? i : defaultValue;
+		public void PutInt (string key, int value) => values [key] = value;
+		public void PutBoolean (string key, bool value) => values [key] = value;
+		public void PutString (string key, string value) => values [key] = value;
+		public int GetInt (string key, int defaultValue = 0) => values.TryGetValue (key, out var v) && v is int i ? i : defaultValue;
+		public bool GetBoolean (string key, bool defaultValue = false) => values.TryGetValue (key, out var v) && v is bool b ? b : defaultValue;
+		public string GetString (string key) => values.TryGetValue (key, out var v) ? v as string : null;
 		public string GetString (string key, string defaultValue) => values.TryGetValue (key, out var v) && v is string s ? s : defaultValue;
 	}
 }

@@ -12,9 +12,11 @@ namespace Android.Support.V4.App
 		public const int PopBackStackInclusive = 1;
 
 		readonly AndroidHost.FragmentStack stack;
+		internal FragmentActivity Activity { get; }
 
 		internal FragmentManager (FragmentActivity activity)
 		{
+			Activity = activity;
 			stack = new AndroidHost.FragmentStack (activity);
 		}
 
@@ -54,6 +56,14 @@ namespace Android.Support.V4.App
 
 		public void PopBackStack (int id, int flags) => AndroidHost.Host.Ui.Post (() => stack.PopTo (id, (flags & PopBackStackInclusive) != 0));
 		public void PopBackStack (string name, int flags) => AndroidHost.Host.Ui.Post (() => stack.PopTo (name, (flags & PopBackStackInclusive) != 0));
+
+		public bool PopBackStackImmediate ()
+		{
+			if (stack.Count == 0)
+				return false;
+			stack.Pop (1);
+			return true;
+		}
 
 		internal void DestroyAll () => stack.DestroyAll ();
 	}

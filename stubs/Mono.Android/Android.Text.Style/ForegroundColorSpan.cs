@@ -1,17 +1,18 @@
-// Stand-in for Android.Text.Style.ForegroundColorSpan: a text colour span.
-using Android.Graphics;
-using Android.Runtime;
-
+// Stand-in for Android.Text.Style.ForegroundColorSpan.
 namespace Android.Text.Style
 {
-	[Register ("android/text/style/ForegroundColorSpan", DoNotGenerateAcw = true)]
-	public partial class ForegroundColorSpan : Java.Lang.Object
+	public partial class ForegroundColorSpan : CharacterStyle
 	{
-		public ForegroundColorSpan (Color color)
+		public ForegroundColorSpan (Android.Graphics.Color color)
+		{
+			ForegroundColor = color.ToArgb ();
+		}
+
+		public ForegroundColorSpan (int color)
 		{
 			ForegroundColor = color;
 		}
 
-		public Color ForegroundColor { get; }
+		public int ForegroundColor { get; }
 	}
 }

@@ -4,5 +4,7 @@ namespace Android.Text
 	public enum SpanTypes
 	{
 		ExclusiveExclusive = 33,
+		InclusiveExclusive = 17,
+		InclusiveInclusive = 18,
 	}
 }

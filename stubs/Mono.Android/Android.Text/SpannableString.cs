@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Android.Text
 {
 	[Register ("android/text/SpannableString", DoNotGenerateAcw = true)]
-	public partial class SpannableString : Java.Lang.Object, Java.Lang.ICharSequence
+	public partial class SpannableString : Java.Lang.Object, ISpanned
 	{
 		readonly string text;
 

@@ -1,10 +1,17 @@
-// Stand-in for Android.Text.TextPaint: a Paint for text.
-using Android.Runtime;
-
+// Stand-in for Android.Text.TextPaint.
 namespace Android.Text
 {
-	[Register ("android/text/TextPaint", DoNotGenerateAcw = true)]
 	public partial class TextPaint : Android.Graphics.Paint
 	{
+		public TextPaint ()
+		{
+		}
+
+		public TextPaint (Android.Graphics.PaintFlags flags)
+		{
+		}
+
+		public bool UnderlineText { get; set; }
+		public int LinkColor { get; set; }
 	}
 }

@@ -1,12 +1,8 @@
-// Stand-in for Android.Views.Animations.AnimationUtils: loads an animation resource.
-using Android.Content;
-using Android.Runtime;
-
+// Stand-in for Android.Views.Animations.AnimationUtils: an anim resource gives a plain animation.
 namespace Android.Views.Animations
 {
-	[Register ("android/view/animation/AnimationUtils", DoNotGenerateAcw = true)]
-	public partial class AnimationUtils : Java.Lang.Object
+	public static partial class AnimationUtils
 	{
-		public static Animation LoadAnimation (Context context, int id) => new Animation (id);
+		public static Animation LoadAnimation (Android.Content.Context context, int id) => new Animation ();
 	}
 }

@@ -34,6 +34,8 @@ namespace Android.Views
 		public virtual ViewStates Visibility { get; set; }
 		public virtual bool Enabled { get; set; } = true;
 		public bool Clickable { get; set; }
+		public bool LongClickable { get; set; }
+		public bool Focusable { get; set; }
 		public Java.Lang.Object Tag { get; set; }
 		public IViewParent Parent { get; internal set; }
 		public ViewGroup.LayoutParams LayoutParameters { get; set; } = new ViewGroup.MarginLayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
@@ -47,7 +49,43 @@ namespace Android.Views
 		public int MeasuredHeight { get; private set; }
 		public bool HasFocus { get; private set; }
 
+		public View RootView {
+			get {
+				View v = this;
+				while (v.Parent is View p)
+					v = p;
+				return v;
+			}
+		}
+
 		public event EventHandler Click;
+
+		IOnTouchListener touchListener;
+
+		public void SetOnTouchListener (IOnTouchListener listener) => touchListener = listener;
+
+		// A touch on the view (the Device's swipe, touch or a tap on a view that takes touches): its Touch handlers,
+		// then its touch listener, then the view itself.
+		public virtual bool DispatchTouchEvent (MotionEvent e)
+		{
+			if (Enabled && Touch != null) {
+				var args = new TouchEventArgs (true, e);
+				Touch (this, args);
+				if (args.Handled)
+					return true;
+			}
+			if (Enabled && touchListener != null && touchListener.OnTouch (this, e))
+				return true;
+			return OnTouchEvent (e);
+		}
+
+		// Whether Touch handlers or a touch listener are set (the Device taps such a view with touch events).
+		public bool HandlesTouch => Touch != null || touchListener != null;
+
+		public partial interface IOnTouchListener : IJavaObject
+		{
+			bool OnTouch (View v, MotionEvent e);
+		}
 		public event EventHandler<LongClickEventArgs> LongClick;
 		public event EventHandler<FocusChangeEventArgs> FocusChange;
 
@@ -76,6 +114,8 @@ namespace Android.Views
 		public static class MeasureSpec
 		{
 			public static int GetSize (int measureSpec) => measureSpec & 0x3fffffff;
+			public static MeasureSpecMode GetMode (int measureSpec) => (MeasureSpecMode) (measureSpec & unchecked((int) 0xc0000000));
+			public static int MakeMeasureSpec (int size, MeasureSpecMode mode) => (size & 0x3fffffff) | (int) mode;
 		}
 
 		// A tap: the click listeners run (a disabled view ignores it).
@@ -97,7 +137,9 @@ namespace Android.Views
 
 		public virtual View FindViewById (int id) => id != 0 && Id == id ? this : null;
 
-		public virtual View FindViewWithTag (Java.Lang.Object tag) => tag != null && Tag != null && Tag.ToString () == tag.ToString () ? this : null;
+		public virtual View FindViewWithTag (Java.Lang.Object tag) => Equals (Tag, tag) || Tag != null && tag != null && Tag.ToString () == tag.ToString () ? this : null;
+
+		public bool PostDelayed (Action action, long delayMillis) => new Android.OS.Handler ().PostDelayed (action, delayMillis);
 
 		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
 
@@ -108,12 +150,20 @@ namespace Android.Views
 			return true;
 		}
 
+		public void ClearFocus ()
+		{
+			if (!HasFocus)
+				return;
+			HasFocus = false;
+			FocusChange?.Invoke (this, new FocusChangeEventArgs (false, false));
+		}
+
 		public void SetBackgroundResource (int resid) => Background = AndroidHost.Drawables.Get (resid);
 		public void SetBackgroundColor (Color color) => Background = new ColorDrawable (color);
 		public void SetBackgroundDrawable (Drawable d) => Background = d;
 		public void SetPadding (int left, int top, int right, int bottom) { }
 		public void Invalidate () { }
-		public void StartAnimation (Android.Views.Animations.Animation animation) { }
+		public void RequestLayout () { }
 		public bool Post (Action action) { AndroidHost.Host.Ui.Post (action); return true; }
 
 		protected virtual void OnDraw (Canvas canvas) { }

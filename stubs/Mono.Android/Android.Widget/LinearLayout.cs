@@ -17,8 +17,17 @@ namespace Android.Widget
 		{
 		}
 
+		public LinearLayout (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs)
+		{
+		}
+
+		protected LinearLayout (System.IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+
 		public Orientation Orientation { get; set; }
 		public float WeightSum { get; set; }
+
 
 		public void SetGravity (GravityFlags gravity) { }
 

@@ -1,11 +1,9 @@
-// Stand-in for Android.Widget.TableLayout: rows of views.
+// Stand-in for Android.Widget.TableLayout.
 using Android.Content;
-using Android.Runtime;
 using Android.Util;
 
 namespace Android.Widget
 {
-	[Register ("android/widget/TableLayout", DoNotGenerateAcw = true)]
 	public partial class TableLayout : LinearLayout
 	{
 		public TableLayout (Context context) : base (context)

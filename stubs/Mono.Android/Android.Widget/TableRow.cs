@@ -1,7 +1,6 @@
-// Stand-in for Android.Widget.TableRow: a row of a TableLayout.
+// Stand-in for Android.Widget.TableRow (Android host): a row of a table layout (its layout parameters are used).
 using Android.Content;
 using Android.Runtime;
-using Android.Util;
 
 namespace Android.Widget
 {
@@ -12,8 +11,15 @@ namespace Android.Widget
 		{
 		}
 
-		public TableRow (Context context, IAttributeSet attrs) : base (context, attrs)
+		public new partial class LayoutParams : LinearLayout.LayoutParams
 		{
+			public LayoutParams (int width, int height) : base (width, height)
+			{
+			}
+
+			public LayoutParams (int width, int height, float initWeight) : base (width, height, initWeight)
+			{
+			}
 		}
 	}
 }

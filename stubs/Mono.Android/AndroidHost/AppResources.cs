@@ -19,6 +19,8 @@ namespace AndroidHost
 		readonly Dictionary<string, string> files;
 		readonly Dictionary<string, string> strings = new Dictionary<string, string> ();
 		readonly Dictionary<string, string> colors = new Dictionary<string, string> ();
+		readonly Dictionary<string, string []> arrays = new Dictionary<string, string []> ();
+		readonly Dictionary<string, float> dimens = new Dictionary<string, float> ();
 
 		public AppResources (Assembly app)
 		{
@@ -38,6 +40,10 @@ namespace AndroidHost
 						strings [(string) e.Attribute ("name")] = e.Value.Replace ("\\'", "'").Replace ("\\n", "\n");
 					else if (e.Name.LocalName == "color")
 						colors [(string) e.Attribute ("name")] = e.Value.Trim ();
+					else if (e.Name.LocalName == "dimen")
+						dimens [(string) e.Attribute ("name")] = float.Parse (new string (e.Value.Trim ().TakeWhile (c => char.IsDigit (c) || c == '.' || c == '-').ToArray ()), System.Globalization.CultureInfo.InvariantCulture);
+					else if (e.Name.LocalName.EndsWith ("array"))
+						arrays [(string) e.Attribute ("name")] = e.Elements ().Select (i => Text (i.Value)).ToArray ();
 				}
 			var manifest = files.ContainsKey ("androidmanifest.xml") ? Xml ("androidmanifest.xml").Root : new XElement ("manifest");
 			PackageName = (string) manifest.Attribute ("package") ?? app.GetName ().Name.ToLowerInvariant ();
@@ -54,11 +60,13 @@ namespace AndroidHost
 
 		// The id of R.kind.name; fails loudly when the Resource class lacks it.
 		public int Id (string kind, string name) =>
-			ids.TryGetValue ((kind.ToLowerInvariant (), name), out var id) ? id : throw new InvalidOperationException ($"Resource.{kind}.{name} is not in the app's Resource class");
+			ids.TryGetValue ((kind.ToLowerInvariant (), name), out var id) ? id
+			: kind == "id" && name == "list" ? Android.Resource.Id.List
+			: throw new InvalidOperationException ($"Resource.{kind}.{name} is not in the app's Resource class");
 
 		public bool TryId (string kind, string name, out int id) => ids.TryGetValue ((kind.ToLowerInvariant (), name), out id);
 
-		public string Name (int id) => names.TryGetValue (id, out var n) ? n.name : null;
+		public string Name (int id) => names.TryGetValue (id, out var n) ? n.name : id == Android.Resource.Id.List ? "list" : null;
 
 		public (string kind, string name) Entry (int id) =>
 			names.TryGetValue (id, out var n) ? n : throw new InvalidOperationException ($"Resource id 0x{id:x} is not in the app's Resource class");
@@ -83,6 +91,28 @@ namespace AndroidHost
 
 		public string GetString (int id) => GetString (Entry (id).name);
 
+		// A dimension in dp (or sp).
+		public float GetDimension (int id)
+		{
+			var name = Entry (id).name;
+			return dimens.TryGetValue (name, out var d) ? d : throw new InvalidOperationException ($"@dimen/{name} is not in the app's Resources/values");
+		}
+
+		// Resources/raw/<name>.* of a raw resource.
+		public Stream OpenRaw (int id)
+		{
+			var name = Entry (id).name.ToLowerInvariant ();
+			var key = files.Keys.FirstOrDefault (k => k.StartsWith ("resources/raw/") && Path.GetFileNameWithoutExtension (k) == name)
+				?? throw new FileNotFoundException ("The app has no raw resource " + name);
+			return Assembly.GetManifestResourceStream (files [key]);
+		}
+
+		public string [] GetStringArray (int id)
+		{
+			var name = Entry (id).name;
+			return arrays.TryGetValue (name, out var a) ? a : throw new InvalidOperationException ($"@array/{name} is not in the app's Resources/values");
+		}
+
 		public Android.Graphics.Color GetColor (int id)
 		{
 			var name = Entry (id).name;
@@ -98,7 +128,7 @@ namespace AndroidHost
 			var slash = value.IndexOf ('/');
 			var kind = value.Substring (1, slash - 1).TrimStart ('+');
 			if (kind == "android:id")
-				return value.EndsWith ("/home") ? Android.Resource.Id.Home : 0;
+				return value.EndsWith ("/home") ? Android.Resource.Id.Home : value.EndsWith ("/list") ? Android.Resource.Id.List : 0;
 			return Id (kind, value.Substring (slash + 1));
 		}
 	}

@@ -35,6 +35,8 @@ namespace AndroidHost
 			var id = attributes ["id"];
 			if (id != null)
 				view.Id = app.Ref (id);
+			if (attributes ["tag"] is string tag)
+				view.Tag = new Java.Lang.String (tag);
 			var text = attributes ["text"];
 			if (text != null && view is TextView tv)
 				tv.Text = app.Text (text);
@@ -44,8 +46,6 @@ namespace AndroidHost
 				iv.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword;
 			if (attributes ["checked"] == "true" && view is CompoundButton cb)
 				cb.Checked = true;
-			if (attributes ["tag"] is string tag)
-				view.Tag = new Java.Lang.String (tag);
 			if (attributes ["enabled"] == "false")
 				view.Enabled = false;
 			if (attributes ["orientation"] == "vertical" && view is LinearLayout ll)

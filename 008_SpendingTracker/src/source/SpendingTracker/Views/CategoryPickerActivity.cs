@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Widget;
 
 using AndroidX.Fragment.App;
+using Fragment = AndroidX.Fragment.App.Fragment;
 using AndroidX.AppCompat.App;
 
 using AndroidX.RecyclerView.Widget;
