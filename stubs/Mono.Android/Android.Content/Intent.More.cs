@@ -11,7 +11,5 @@ namespace Android.Content
 		public Intent PutExtra (string name, string [] value) { extras [name] = value; return this; }
 		public Intent PutExtra (string name, Android.OS.IParcelable value) { extras [name] = value; return this; }
 		public Intent PutExtra (string name, Java.Lang.Object value) { extras [name] = value; return this; }
-
-		// The chooser of apps for the intent: on the Device it is the intent itself, sent outside the app.
 	}
 }

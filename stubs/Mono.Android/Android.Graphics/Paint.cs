@@ -7,7 +7,6 @@ namespace Android.Graphics
 	[Register ("android/graphics/Paint", DoNotGenerateAcw = true)]
 	public partial class Paint : Java.Lang.Object
 	{
-
 		public Paint ()
 		{
 		}

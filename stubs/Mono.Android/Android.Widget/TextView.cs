@@ -1,6 +1,5 @@
 // Stand-in for Android.Widget.TextView (Android host): a text view; typing into it raises TextChanged.
 using System;
-using System.Linq;
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
