@@ -47,7 +47,7 @@ namespace HC24Android
 
             Activity.ActionBar.Title = _viewModel.Title;
 
-            var layoutSearch = _rootView.FindViewById<SearchLayout>(Resource.Id.lay_search);
+            var layoutSearch = _rootView.FindViewById<SearchLayout>(Resource.Id.laySearchCows);
             layoutSearch.SearchItemSelectedEvent += OnSearchItemSelectedEvent;
 
             return _rootView;
