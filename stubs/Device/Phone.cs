@@ -51,6 +51,20 @@ namespace Device
             return phone;
         }
 
+        // A tap on a push notification: its intent (to the given activity, else the app's launcher activity, with the
+        // notification's extras) is started; returns the screen after it.
+        public string OpenNotification(Action<Android.Content.Intent> putExtras, Type activity = null)
+        {
+            Host.Ui.Send(() =>
+            {
+                var intent = new Android.Content.Intent(Host.App, activity ?? Host.Launcher);
+                putExtras(intent);
+                Host.StartActivity(Host.App, intent);
+            });
+            Settle();
+            return Screen();
+        }
+
         // Runs one command and returns the screen after it.
         public string Run(string command)
         {
@@ -164,7 +178,10 @@ namespace Device
                         view = FindIn(list.GetChildAt(int.Parse(args[0])), args[1]);
                         text = args.Length > 2 ? args[2] : string.Empty;
                     }
-                    ((TextView)view).Text = text;
+                    if (view is SearchView search)
+                        search.SetQuery(text, false);
+                    else
+                        ((TextView)view).Text = text;
                     break;
                 }
                 case "check":
@@ -201,13 +218,28 @@ namespace Device
                     else
                         Host.Back();
                     break;
+                case "touch":
+                {
+                    // `touch ID X`: a finger put down on the view (or the first view inside it that takes touches) at x = X
+                    // (px, y in its middle) and held there.
+                    var view = Descendants(Find(words[1])).FirstOrDefault(v => v.HandlesTouch) ?? Find(words[1]);
+                    var x = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+                    view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, 250));
+                    view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, x, 250));
+                    break;
+                }
                 case "swipe":
                 {
-                    // A finger moved 200 px across the view: down, then up.
+                    // `swipe ID left|right`, or `swipe LISTID N left|right` on row N: a finger down, moved 400 px, up.
+                    var args = words.Length > 2 ? words[2].Split(' ') : new string[0];
                     var view = Find(words[1]);
-                    var to = words.Length > 2 && words[2] == "left" ? 0f : 400f;
-                    view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 200f, 100f));
-                    if (!view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, to, 100f)))
+                    var row = args.Length > 1 ? int.Parse(args[0]) : 0;
+                    var left = args[args.Length - 1] == "left";
+                    float x = left ? 450 : 50, y = row * AbsListView.RowHeight + AbsListView.RowHeight / 2;
+                    var handled = view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
+                    view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, (x + (left ? 50 : 450)) / 2, y));
+                    handled |= view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, left ? 50 : 450, y));
+                    if (!handled)
                         throw new InvalidOperationException($"{words[1]} does not react to a swipe");
                     break;
                 }
@@ -220,6 +252,13 @@ namespace Device
         {
             if (!view.Enabled)
                 throw new InvalidOperationException("That view is disabled");
+            // A view that handles touches itself (a touch listener or handler) takes the tap as a finger down and up.
+            if (view.HandlesTouch)
+            {
+                view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 0, 0));
+                view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, 0, 0));
+                return;
+            }
             if (!view.PerformClick())
                 throw new InvalidOperationException("That view does not react to a tap");
         }

@@ -60,7 +60,11 @@ namespace Device
                 text.AppendLine($"toast \"{toast}\"");
             Host.Toasts.Clear();
             foreach (var intent in Host.ExternalIntents)
-                text.AppendLine($"intent {intent.Action} \"{intent.Data}\"");
+            {
+                // A chooser shows the intent it offers; a send intent shows its text.
+                var shown = intent.GetIntentExtra(Android.Content.Intent.ExtraIntent) ?? intent;
+                text.AppendLine($"intent {shown.Action} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText))?.Replace("\n", "\\n")}\"");
+            }
             Host.ExternalIntents.Clear();
             var crash = Host.Ui.Crash;
             if (crash != null)
@@ -92,6 +96,8 @@ namespace Device
                 line += $" \"{value.Replace("\n", "\\n")}\"";
                 hasContent |= value.Length > 0;
             }
+            if (view is IPrintable printable)
+                line += $" \"{printable.PrintText}\"";
             if (view is CompoundButton button)
                 line += button.Checked ? " [x]" : " [ ]";
             if (!view.Enabled)

@@ -8,7 +8,7 @@ using Steema.TeeChart.Drawing;
 namespace Steema.TeeChart.Styles
 {
 	public delegate void GetSeriesMarkEventHandler (Series series, GetSeriesMarkEventArgs e);
-	public delegate void PaintChartEventHandler (object sender, EventArgs e);
+	public delegate void PaintChartEventHandler (Series series, BeforeDrawPointEventArgs e);
 
 	public partial class Series
 	{
@@ -59,7 +59,7 @@ namespace Steema.TeeChart.Styles
 
 		public int CalcXPos (int index) => Chart?.Axes.Bottom.CalcXPosValue (XValues [index]) ?? 0;
 
-		public double XScreenToValue (int screenPos) => screenPos;
+		public double XScreenToValue (int screenPos) => Chart?.Axes.Bottom.CalcPosPoint (screenPos) ?? screenPos;
 
 		// The mark text of value index, as the GetSeriesMark handlers make it.
 		public string MarkText (int index)
@@ -137,7 +137,7 @@ namespace Steema.TeeChart.Styles
 	{
 		public Gradient Gradient { get; } = new Gradient ();
 		public object MultiBar { get; set; }
-		public event EventHandler BeforeDrawPoint;
+		public event PaintChartEventHandler BeforeDrawPoint;
 	}
 
 	public partial class Line

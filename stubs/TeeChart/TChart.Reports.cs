@@ -23,7 +23,7 @@ namespace Steema.TeeChart
 
 		public virtual bool OnInterceptTouchEvent (MotionEvent ev) => false;
 
-		protected override bool OnTouchEvent (MotionEvent e) => false;
+		public override bool OnTouchEvent (MotionEvent e) => false;
 
 		// The label text of value index of the series, as the GetAxisLabel handlers make it.
 		public string AxisLabel (Series series, int valueIndex)
@@ -87,14 +87,13 @@ namespace Steema.TeeChart
 		public object Tag { get; set; }
 		public double Minimum { get; set; }
 		public double Maximum { get; set; }
-		public double MinXValue => Minimum;
-		public double MaxXValue => Maximum;
+		public double MinXValue => Min (true);
+		public double MaxXValue => Max (true);
 		public int Position { get; set; }
 		public int IAxisSize { get; set; }
 		public int IEndPos { get; set; }
 		public int MinorTickCount { get; set; }
 		public Grid MinorGrid { get; } = new Grid ();
-		public ChartPen AxisLinePen => AxisPen;
 
 		public void SetMinMax (double min, double max)
 		{
@@ -103,8 +102,8 @@ namespace Steema.TeeChart
 			Maximum = max;
 		}
 
-		public int CalcYPosValue (double value) => Maximum == Minimum ? 0 : (int) (IAxisSize * (Maximum - value) / (Maximum - Minimum));
-		public int CalcXPosValue (double value) => Maximum == Minimum ? 0 : (int) (IAxisSize * (value - Minimum) / (Maximum - Minimum));
+		public int CalcYPosValue (double value) => IEndPos - (int) Math.Round (Fraction (value) * IAxisSize);
+		public int CalcXPosValue (double value) => IStartPos + (int) Math.Round (Fraction (value) * IAxisSize);
 	}
 
 	public partial class GetAxisDrawLabelEventArgs { public int X { get; set; } public int Y { get; set; } }

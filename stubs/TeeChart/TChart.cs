@@ -17,6 +17,7 @@ namespace Steema.TeeChart
 		{
 			Chart = new Chart { Parent = this };
 			Series = new SeriesCollection (Chart);
+			Chart.Axes.Place (Chart);
 		}
 
 		public Chart Chart { get; }
@@ -43,7 +44,7 @@ namespace Steema.TeeChart
 		public Panel Panel { get; } = new Panel ();
 		public Walls Walls { get; } = new Walls ();
 
-		public void Invalidate () => (Parent as View)?.Invalidate ();
+		public void Invalidate () => (Parent as TChart)?.Invalidate ();
 	}
 
 	public partial class SeriesCollection : List<Series>
@@ -93,7 +94,7 @@ namespace Steema.TeeChart
 		public Title Title { get; } = new Title ();
 		public AxisLabels Labels { get; } = new AxisLabels ();
 		public Grid Grid { get; } = new Grid ();
-		public ChartPen AxisPen { get; } = new ChartPen ();
+		public ChartPen AxisPen { get; set; } = new ChartPen ();
 		public TicksPen Ticks { get; } = new TicksPen ();
 		public TicksPen MinorTicks { get; } = new TicksPen ();
 		public event GetAxisDrawLabelEventHandler GetAxisDrawLabel;

@@ -19,5 +19,6 @@ namespace Android.OS
 		public int GetInt (string key, int defaultValue = 0) => values.TryGetValue (key, out var v) && v is int i ? i : defaultValue;
 		public bool GetBoolean (string key, bool defaultValue = false) => values.TryGetValue (key, out var v) && v is bool b ? b : defaultValue;
 		public string GetString (string key) => values.TryGetValue (key, out var v) ? v as string : null;
+		public string GetString (string key, string defaultValue) => values.TryGetValue (key, out var v) && v is string s ? s : defaultValue;
 	}
 }

@@ -23,6 +23,7 @@ namespace Android.Support.V4.App
 		public partial interface IBackStackEntry : IJavaObject
 		{
 			string Name { get; }
+			int Id { get; }
 		}
 
 		public IList<Fragment> Fragments => stack.Shown.Cast<Fragment> ().ToList ();
@@ -41,11 +42,19 @@ namespace Android.Support.V4.App
 			return stack.Count;
 		}
 
-		internal void Execute (FragmentTransaction transaction) =>
+		// The fragment whose ChildFragmentManager this is.
+		internal Fragment Parent { get; set; }
+
+		internal void Execute (FragmentTransaction transaction)
+		{
+			foreach (var op in transaction.Ops)
+				op.fragment.ParentFragment ??= Parent;
 			stack.Execute (transaction.Ops.Select (o => (o.container, (AndroidHost.IHostedFragment) o.fragment, o.replace, o.remove)), transaction.AddedToBackStack, transaction.BackStackName);
+		}
 
 		public void PopBackStack () => AndroidHost.Host.Ui.Post (() => stack.Pop (1));
 
+		public void PopBackStack (int id, int flags) => AndroidHost.Host.Ui.Post (() => stack.PopTo (id, (flags & PopBackStackInclusive) != 0));
 		public void PopBackStack (string name, int flags) => AndroidHost.Host.Ui.Post (() => stack.PopTo (name, (flags & PopBackStackInclusive) != 0));
 
 		public bool PopBackStackImmediate ()

@@ -20,5 +20,6 @@ namespace Android.Util
 		public static int Warn (string tag, string msg) => write ("W", tag, msg);
 
 		public static int Error (string tag, string msg) => write ("E", tag, msg);
+		public static void WriteLine (LogPriority priority, string tag, string msg) => write (priority.ToString () [0].ToString (), tag, msg);
 	}
 }

@@ -70,7 +70,7 @@ namespace Android.Views
 		public void ScrollTo (int x, int y) { }
 		public void PerformHapticFeedback (FeedbackConstants feedbackConstant) { }
 
-		protected virtual bool OnTouchEvent (MotionEvent e) => false;
+		public virtual bool OnTouchEvent (MotionEvent e) => false;
 
 		public partial class TouchEventArgs : EventArgs
 		{

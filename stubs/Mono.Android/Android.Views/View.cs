@@ -64,8 +64,23 @@ namespace Android.Views
 
 		public void SetOnTouchListener (IOnTouchListener listener) => touchListener = listener;
 
-		// A touch on the view (the Device's swipe): its touch listener first, then the view itself.
-		public virtual bool DispatchTouchEvent (MotionEvent e) => touchListener?.OnTouch (this, e) ?? false;
+		// A touch on the view (the Device's swipe, touch or a tap on a view that takes touches): its Touch handlers,
+		// then its touch listener, then the view itself.
+		public virtual bool DispatchTouchEvent (MotionEvent e)
+		{
+			if (Enabled && Touch != null) {
+				var args = new TouchEventArgs (true, e);
+				Touch (this, args);
+				if (args.Handled)
+					return true;
+			}
+			if (Enabled && touchListener != null && touchListener.OnTouch (this, e))
+				return true;
+			return OnTouchEvent (e);
+		}
+
+		// Whether Touch handlers or a touch listener are set (the Device taps such a view with touch events).
+		public bool HandlesTouch => Touch != null || touchListener != null;
 
 		public partial interface IOnTouchListener : IJavaObject
 		{

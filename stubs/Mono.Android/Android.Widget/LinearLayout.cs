@@ -26,6 +26,12 @@ namespace Android.Widget
 		}
 
 		public Orientation Orientation { get; set; }
+		public float WeightSum { get; set; }
+
+
+		public void SetGravity (GravityFlags gravity) { }
+
+		protected override void OnLayout (bool changed, int l, int t, int r, int b) { }
 
 		public new partial class LayoutParams : ViewGroup.MarginLayoutParams
 		{
@@ -40,9 +46,5 @@ namespace Android.Widget
 
 			public float Weight { get; set; }
 		}
-
-		public void SetGravity (GravityFlags gravity) { }
-
-		protected override void OnLayout (bool changed, int l, int t, int r, int b) { }
 	}
 }

@@ -7,7 +7,16 @@ namespace Android.Widget
 	public partial class TextView
 	{
 		public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
-		public Android.Text.ISpanned TextFormatted { get; set; }
+		Android.Text.ISpanned textFormatted;
+
+		// Styled text: its characters are the view's text (the screen print shows them).
+		public Android.Text.ISpanned TextFormatted {
+			get => textFormatted;
+			set {
+				textFormatted = value;
+				Text = value?.ToString ();
+			}
+		}
 		public Android.Text.TextPaint Paint { get; } = new Android.Text.TextPaint ();
 		public Android.Text.Layout Layout => null;
 
