@@ -66,6 +66,7 @@ namespace Device
                 catch (Exception e)
                 {
                     error = "?? " + (e is TargetInvocationException t ? t.InnerException : e).Message;
+                    if (Environment.GetEnvironmentVariable("HOST_LOG") != null) Console.Error.WriteLine(e);
                 }
             }
             Settle();
@@ -164,7 +165,15 @@ namespace Device
                 case "dialog":
                 {
                     var dialog = JavaSide.Screen.OpenDialog ?? throw new InvalidOperationException("No dialog is open");
-                    if (dialog is AlertDialog alert && words[1] is "positive" or "negative" or "neutral")
+                    if (dialog is JavaSide.MaterialDialogs.MaterialDialog material)
+                    {
+                        // a material dialog (the library's Java side): a button, or item N of its list
+                        if (int.TryParse(words[1], out var index))
+                            material.Choose(index);
+                        else
+                            material.Press(words[1]);
+                    }
+                    else if (dialog is AlertDialog alert && words[1] is "positive" or "negative" or "neutral")
                         alert.Press(words[1] == "positive" ? -1 : words[1] == "negative" ? -2 : -3);
                     else if (dialog is Dialog d && int.TryParse(words[1], out var n) && Descendants(d.ContentView).OfType<ListView>().FirstOrDefault() is ListView list)
                         list.PerformItemClick(n);
@@ -173,7 +182,9 @@ namespace Device
                     break;
                 }
                 case "back":
-                    if (JavaSide.Screen.OpenDialog is Dialog open)
+                    if (JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog openMaterial)
+                        openMaterial.Cancel();
+                    else if (JavaSide.Screen.OpenDialog is Dialog open)
                     {
                         if (open.Cancelable)
                             open.Cancel();

@@ -53,6 +53,22 @@ namespace Device
                             text.AppendLine(string.Join(" ", buttons));
                     }
                 }
+                else if (dialog is JavaSide.MaterialDialogs.MaterialDialog material)
+                {
+                    if (material.Title != null)
+                        text.AppendLine($"title \"{material.Title}\"");
+                    if (material.Message != null)
+                        text.AppendLine($"message \"{material.Message}\"");
+                    if (material.Items != null)
+                        for (var i = 0; i < material.Items.Count; i++)
+                            text.AppendLine($"[{i}]{(i == material.CheckedIndex && material.SingleChoice ? " (checked)" : "")} \"{material.Items[i]}\"");
+                    if (material.Colors != null)
+                        text.AppendLine("colours: " + string.Join(" ", material.Colors.Select((c, i) => $"[{i}]{(c == material.CheckedColor ? "*" : "")}#{c:x8}")));
+                    if (material.CustomView is View custom)
+                        PrintView(text, custom, 0);
+                    if (material.Buttons.Count > 0)
+                        text.AppendLine(string.Join(" ", material.Buttons.Select(b => $"[{b.Key} \"{b.Value}\"]")));
+                }
                 else
                     text.AppendLine(dialog.ToString());
             }

@@ -6,11 +6,17 @@ namespace Android.Support.V4.App
 {
 	public partial class FragmentActivity
 	{
+		// The fragments whose items are in the menu (a fragment's menu is created before it is prepared).
+		readonly System.Collections.Generic.HashSet<Fragment> menuFragments = new System.Collections.Generic.HashSet<Fragment> ();
+
 		public override bool OnCreateOptionsMenu (IMenu menu)
 		{
+			menuFragments.Clear ();
 			foreach (var fragment in SupportFragmentManager.Added)
-				if (fragment.HasOptionsMenu)
+				if (fragment.HasOptionsMenu) {
 					fragment.OnCreateOptionsMenu (menu, MenuInflater);
+					menuFragments.Add (fragment);
+				}
 			return true;
 		}
 
@@ -31,7 +37,7 @@ namespace Android.Support.V4.App
 		public override bool OnPrepareOptionsMenu (IMenu menu)
 		{
 			foreach (var fragment in SupportFragmentManager.Added)
-				if (fragment.HasOptionsMenu && fragment is AndroidX.Fragment.App.Fragment compat)
+				if (fragment.HasOptionsMenu && menuFragments.Contains (fragment) && fragment is AndroidX.Fragment.App.Fragment compat)
 					compat.OnPrepareOptionsMenu (menu);
 			return true;
 		}

@@ -10,9 +10,20 @@ namespace AndroidX.AppCompat.Widget
 		IOnQueryTextListener listener;
 		string query = string.Empty;
 
+		// Its own views, with AppCompat's ids (in the app's Resource class): the query field and the close and go buttons.
 		public SearchView (Context context) : base (context)
 		{
+			var text = new Android.Widget.AutoCompleteTextView (context) { Id = AppCompatId ("search_src_text") };
+			text.TextChanged += (s, e) => {
+				if (text.Text != query)
+					SetQuery (text.Text, false);
+			};
+			AddView (text);
+			AddView (new Android.Widget.ImageView (context) { Id = AppCompatId ("search_close_btn") });
+			AddView (new Android.Widget.ImageView (context) { Id = AppCompatId ("search_go_btn") });
 		}
+
+		static int AppCompatId (string name) => AndroidHost.Host.Resources != null && AndroidHost.Host.Resources.TryId ("id", name, out var id) ? id : 0;
 
 		public int ImeOptions { get; set; }
 		public string QueryHint { get; set; }

@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Device;
+using SpendingTracker;
+using SpendingTracker.Database;
+using SpendingTracker.Managers;
+using Xunit;
+
+namespace Enterprise.Tests.SpendingTrackerDevice
+{
+    /// <summary>
+    /// Spending Tracker on the Device, started as a phone starts it (SpendingTrackerApp, then TabActivity), on a new data
+    /// folder: one test per job of the issue.
+    /// </summary>
+    [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
+    public class SpendingTrackerDeviceTests
+    {
+        sealed class App : IDisposable
+        {
+            readonly string data = Path.Combine(Path.GetTempPath(), "spendingtracker-device", Guid.NewGuid().ToString("N"));
+            public Phone Phone { get; }
+
+            public App()
+            {
+                // a new process: the app initialises again, its database in the app's files
+                StartupManager.Instance.Started = false;
+                SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
+                SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
+                Phone = Phone.Start("spendingtracker", dataDir: data);
+                // the model's process-wide caches (managers) still hold an earlier app's data of this test process:
+                // reload them from the new database, as a new process would have them
+                AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
+                Phone.Settle();
+            }
+
+            public string Run(params string[] commands)
+            {
+                string screen = null;
+                foreach (string command in commands)
+                {
+                    screen = Phone.Run(command);
+                    Assert.DoesNotContain("!! crash", screen);
+                    Assert.False(screen.StartsWith("??"), command + ": " + screen);
+                }
+                return screen;
+            }
+
+            // A new expense of the first category, its amount typed on the calculator keypad.
+            public string AddExpense(string keys)
+            {
+                Run("tap expense_button", "tap categoryRow", "tap list 0", "tap amountRow");
+                foreach (char key in keys)
+                    Run("tap " + Key(key));
+                return Run("tap calcDone", "menu menu_save");
+            }
+
+            public static string Key(char key) => key switch
+            {
+                '+' => "calcPlus",
+                '×' => "calcMultiply",
+                '.' => "calcDecimal",
+                _ => "calc" + key
+            };
+
+            public void Dispose()
+            {
+                Phone.Dispose();
+                STDatabase.unloadDatabase();
+                try
+                {
+                    Directory.Delete(data, true);
+                }
+                catch (IOException)
+                {
+                }
+            }
+        }
+
+        // The text of the first view with this id that shows one (list rows repeat ids; the header row's are empty).
+        static string Text(string screen, string id)
+        {
+            foreach (Match match in Regex.Matches(screen, @"\b" + id + @" ""([^""]*)"""))
+                if (match.Groups[1].Value != "")
+                    return match.Groups[1].Value;
+            return "";
+        }
+
+        [Fact]
+        public void Summary_ShowsThePeriodsTotals_PreviousAndNextPeriod()
+        {
+            using var app = new App();
+            string month = DateTime.Today.ToString("MMMM yyyy");
+            Assert.Equal(month, Text(app.Run("screen"), "date"));
+
+            string screen = app.AddExpense("12.5");
+
+            Assert.StartsWith("== Spending Tracker ==", screen);
+            Assert.EndsWith("12.50", Text(screen, "expense"));
+            Assert.Matches(@"^-\D*12\.50$", Text(screen, "balance"));
+            Assert.EndsWith("12.50", Text(screen, "categoryAmount"));
+
+            screen = app.Run("tap next");
+            Assert.Equal(DateTime.Today.AddMonths(1).ToString("MMMM yyyy"), Text(screen, "date"));
+            Assert.EndsWith("0.00", Text(screen, "expense"));
+
+            screen = app.Run("tap previous");
+            Assert.Equal(month, Text(screen, "date"));
+            Assert.EndsWith("12.50", Text(screen, "expense"));
+        }
+
+        [Fact]
+        public void Transaction_AddedEditedWithTheKeypadAndDeleted()
+        {
+            using var app = new App();
+            Assert.Contains("toast \"'Category' must be entered\"", app.Run("tap expense_button", "tap amountRow", "tap calc7", "tap calcDone", "menu menu_save"));
+            app.Run("back");
+
+            app.AddExpense("7");
+            string screen = app.Run("tap tabs 1");
+            Assert.EndsWith("7.00", Text(screen, "transaction_amount"));
+
+            // the keypad works on the amount shown: 7 × 2 + 1
+            screen = app.Run("tap list 1", "tap amountRow", "tap calcMultiply", "tap calc2", "tap calcPlus", "tap calc1", "tap calcDone");
+            Assert.EndsWith("15.00", Text(screen, "AmountTextView"));
+            screen = app.Run("menu menu_save");
+            Assert.EndsWith("15.00", Text(screen, "transaction_amount"));
+            Assert.EndsWith("15.00", Text(screen, "transactions_total_expense"));
+
+            screen = app.Run("tap list 1", "tap deleteButton");
+            Assert.Contains("message \"You are about to delete this transaction. Do you wish to continue?\"", screen);
+            screen = app.Run("dialog positive");
+            Assert.DoesNotContain("transaction_amount", screen);
+            Assert.EndsWith("0.00", Text(app.Run("tap tabs 0"), "expense"));
+        }
+    }
+}
