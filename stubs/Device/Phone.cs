@@ -20,8 +20,9 @@ namespace Device
         }
 
         // Starts an app known by name ("hc24") or the app assembly at a path; server (optional) is given to the app as
-        // its setting; beforeLaunch runs after the Application object is created, before the launcher activity.
-        public static Phone Start(string app, string server = null, string dataDir = null, Action beforeLaunch = null)
+        // its setting; reset wipes the app's data first (a fresh install); beforeLaunch runs after the Application
+        // object is created, before the launcher activity.
+        public static Phone Start(string app, string server = null, string dataDir = null, bool reset = false, Action beforeLaunch = null)
         {
             Assembly assembly;
             AppEntry entry = null;
@@ -30,6 +31,8 @@ namespace Device
             else
                 assembly = Assembly.LoadFrom(Path.GetFullPath(app));
             dataDir ??= Path.Combine(Path.GetTempPath(), "device", assembly.GetName().Name);
+            if (reset && Directory.Exists(dataDir))
+                Directory.Delete(dataDir, true);
             if (server != null)
             {
                 if (entry?.UseServer == null)
@@ -44,7 +47,7 @@ namespace Device
             HttpActivity.Listen();
             Host.Start(app, dataDir, beforeLaunch);
             var phone = new Phone();
-            phone.Settle();
+            phone.Settle(StartQuietMilliseconds);
             return phone;
         }
 
@@ -85,8 +88,13 @@ namespace Device
         // taken as idle; background work that has not reached the network yet gets this long to do so.
         public static int QuietMilliseconds { get; set; } = 400;
 
+        // The same at start, when the app's first background work also loads and compiles its code.
+        public static int StartQuietMilliseconds { get; set; } = 1500;
+
         // Waits until the app is idle (at most 20 s).
-        public void Settle()
+        public void Settle() => Settle(QuietMilliseconds);
+
+        private void Settle(int quietMilliseconds)
         {
             var clock = Stopwatch.StartNew();
             while (clock.ElapsedMilliseconds < 20000)
@@ -97,7 +105,7 @@ namespace Device
                     continue;
                 }
                 var processed = Host.Ui.Processed;
-                Thread.Sleep(QuietMilliseconds);
+                Thread.Sleep(quietMilliseconds);
                 if (Quiet() && Host.Ui.Processed == processed)
                     return;
             }

@@ -16,6 +16,7 @@ namespace Android.App
 		string title;
 		IMenu menu;
 		bool stopped;
+		FragmentManager fragments;
 
 		public Activity ()
 		{
@@ -34,6 +35,7 @@ namespace Android.App
 		public Window Window => window ??= new Window { Activity = this };
 		public IWindowManager WindowManager { get; } = new AndroidHost.WindowManager ();
 		public ScreenOrientation RequestedOrientation { get; set; }
+		public FragmentManager FragmentManager => fragments ??= new FragmentManager (this);
 		public View ContentView => content;
 		public IMenu OptionsMenu => menu;
 		public virtual LayoutInflater LayoutInflater => new LayoutInflater (this);
@@ -55,12 +57,14 @@ namespace Android.App
 
 		public T FindViewById<T> (int id) where T : View => (T) FindViewById (id);
 
+		/// <summary>Runs the action on the UI thread (the main looper): now when already on it, else queued.</summary>
 		public void RunOnUiThread (Action action)
 		{
-			if (AndroidHost.Host.Ui == null || AndroidHost.Host.Ui.IsCurrent)
+			var main = Android.OS.Looper.MainLooper;
+			if (main.IsCurrentThread)
 				action ();
 			else
-				AndroidHost.Host.Ui.Post (action);
+				main.Enqueue (action);
 		}
 
 		public virtual void Finish ()
@@ -89,7 +93,13 @@ namespace Android.App
 		protected virtual void OnStop () { }
 		protected virtual void OnDestroy () { }
 		protected virtual void OnNewIntent (Intent intent) { }
-		public virtual void OnBackPressed () => Finish ();
+		public virtual void OnBackPressed ()
+		{
+			if (fragments != null && fragments.BackStackEntryCount > 0)
+				fragments.PopBackStack ();
+			else
+				Finish ();
+		}
 		public virtual void OnConfigurationChanged (Android.Content.Res.Configuration newConfig) { }
 		public virtual bool OnCreateOptionsMenu (IMenu menu) => true;
 		public virtual bool OnPrepareOptionsMenu (IMenu menu) => true;
@@ -158,6 +168,7 @@ namespace Android.App
 				return;
 			IsDestroyed = true;
 			OnDestroy ();
+			fragments?.DestroyAll ();
 		}
 	}
 }

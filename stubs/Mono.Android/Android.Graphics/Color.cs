@@ -1,16 +1,16 @@
-// Stand-in for Android.Graphics.Color: an ARGB colour.
+// Stand-in for Android.Graphics.Color (Android host): a 32-bit ARGB colour.
 using System;
+using System.Globalization;
 
 namespace Android.Graphics
 {
 	public partial struct Color
 	{
+		readonly int color;
+
 		public Color (int argb)
 		{
-			A = (byte) (argb >> 24);
-			R = (byte) (argb >> 16);
-			G = (byte) (argb >> 8);
-			B = (byte) argb;
+			color = argb;
 		}
 
 		public Color (int r, int g, int b) : this (r, g, b, 255)
@@ -19,38 +19,35 @@ namespace Android.Graphics
 
 		public Color (int r, int g, int b, int a)
 		{
-			R = (byte) r;
-			G = (byte) g;
-			B = (byte) b;
-			A = (byte) a;
+			color = (a & 0xff) << 24 | (r & 0xff) << 16 | (g & 0xff) << 8 | (b & 0xff);
 		}
 
-		public byte A { get; set; }
-		public byte R { get; set; }
-		public byte G { get; set; }
-		public byte B { get; set; }
+		public static Color Transparent => new Color (0);
+		public static Color White => new Color (unchecked ((int) 0xffffffff));
 
-		public static Color Transparent => new Color (0, 0, 0, 0);
-		public static Color White => new Color (255, 255, 255);
-		public static Color Black => new Color (0, 0, 0);
-		public static Color Gray => new Color (136, 136, 136);
-		public static Color Red => new Color (255, 0, 0);
-		public static Color Green => new Color (0, 255, 0);
-		public static Color Blue => new Color (0, 0, 255);
+		public byte A => (byte) (color >> 24);
+		public byte R => (byte) (color >> 16);
+		public byte G => (byte) (color >> 8);
+		public byte B => (byte) color;
 
-		public int ToArgb () => A << 24 | R << 16 | G << 8 | B;
+		public int ToArgb () => color;
 
-		public static Color Argb (int alpha, int red, int green, int blue) => new Color (red, green, blue, alpha);
+		public static Color Argb (int alpha, int red, int green, int blue) =>
+			new Color ((alpha & 0xff) << 24 | (red & 0xff) << 16 | (green & 0xff) << 8 | (blue & 0xff));
 
+		/// <summary>Parses #RRGGBB or #AARRGGBB (Android's android.graphics.Color.parseColor).</summary>
 		public static Color ParseColor (string colorString)
 		{
-			var hex = colorString.TrimStart ('#');
-			var value = Convert.ToUInt32 (hex, 16);
-			return hex.Length == 6 ? new Color ((int) (value | 0xff000000)) : new Color ((int) value);
+			if (colorString == null || colorString.Length < 7 || colorString [0] != '#' || (colorString.Length != 7 && colorString.Length != 9)
+				|| !uint.TryParse (colorString.Substring (1), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uint value))
+				throw new ArgumentException ("Unknown color");
+			if (colorString.Length == 7)
+				value |= 0xff000000;
+			return new Color ((int) value);
 		}
 
-		public static implicit operator int (Color c) => c.ToArgb ();
+		public static implicit operator int (Color color) => color.color;
 
-		public override string ToString () => $"#{ToArgb ():x8}";
+		public override string ToString () => $"#{color:x8}";
 	}
 }

@@ -1,5 +1,4 @@
-// Stand-in for Android.OS.BuildVersionCodes.
-
+// Stand-in for Android.OS.BuildVersionCodes (Android host): Android API levels.
 namespace Android.OS
 {
 	public enum BuildVersionCodes

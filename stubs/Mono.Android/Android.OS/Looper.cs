@@ -1,8 +1,7 @@
 // Stand-in for Android.OS.Looper (Android host): a thread running a message queue. The main looper is the app's
-// UI thread, started on first use.
+// UI thread (AndroidHost.UiThread: the one the host started the app on, or one started on first use).
 using System;
-using System.Collections.Concurrent;
-using System.Threading;
+using System.Runtime.CompilerServices;
 using Android.Runtime;
 
 namespace Android.OS
@@ -10,45 +9,29 @@ namespace Android.OS
 	[Register ("android/os/Looper", DoNotGenerateAcw = true)]
 	public sealed partial class Looper : Java.Lang.Object
 	{
-		[ThreadStatic]
-		static Looper current;
+		static readonly object gate = new object ();
+		static readonly ConditionalWeakTable<AndroidHost.UiThread, Looper> loopers = new ConditionalWeakTable<AndroidHost.UiThread, Looper> ();
 
-		static readonly Lazy<Looper> main = new Lazy<Looper> (() => new Looper ("main"));
+		readonly AndroidHost.UiThread thread;
 
-		readonly BlockingCollection<Action> queue = new BlockingCollection<Action> ();
-		readonly Thread thread;
-
-		Looper (string name)
+		Looper (AndroidHost.UiThread thread)
 		{
-			thread = new Thread (loop) { IsBackground = true, Name = name };
-			thread.Start ();
+			this.thread = thread;
 		}
 
-		void loop ()
-		{
-			current = this;
-			foreach (var action in queue.GetConsumingEnumerable ()) {
-				try {
-					action ();
-				} catch (Exception e) {
-					Console.Error.WriteLine ("Uncaught exception on " + thread.Name + ": " + e);
+		public static Looper MainLooper {
+			get {
+				lock (gate) {
+					var ui = AndroidHost.UiThread.Current ??= new AndroidHost.UiThread ();
+					return loopers.GetValue (ui, t => new Looper (t));
 				}
 			}
 		}
 
-		public static Looper MainLooper => main.Value;
+		public static Looper MyLooper () => AndroidHost.UiThread.Current?.IsCurrent == true ? MainLooper : null;
 
-		public static Looper MyLooper () => AndroidHost.Host.Ui?.IsCurrent == true ? MainLooper : current;
+		internal void Enqueue (Action action) => thread.Post (action);
 
-		// While the host runs an app, the main looper is the host's UI thread (one UI thread).
-		internal void Enqueue (Action action)
-		{
-			if (this == main.Value && AndroidHost.Host.Ui != null)
-				AndroidHost.Host.Ui.Post (action);
-			else
-				queue.Add (action);
-		}
-
-		internal bool IsCurrentThread => this == main.Value && AndroidHost.Host.Ui != null ? AndroidHost.Host.Ui.IsCurrent : current == this;
+		internal bool IsCurrentThread => thread.IsCurrent;
 	}
 }

@@ -1,4 +1,4 @@
-// Part of the stand-in for Android.Support.V4.App.FragmentTransaction: animations (nothing moves).
+// Part of the stand-in for Android.Support.V4.App.FragmentTransaction: animations (nothing moves); running it at once.
 namespace Android.Support.V4.App
 {
 	public partial class FragmentTransaction
@@ -6,5 +6,6 @@ namespace Android.Support.V4.App
 		public FragmentTransaction SetCustomAnimations (int enter, int exit) => this;
 		public FragmentTransaction SetCustomAnimations (int enter, int exit, int popEnter, int popExit) => this;
 		public FragmentTransaction SetTransition (int transit) => this;
+		public void CommitNow () => manager.Execute (this);
 	}
 }

@@ -34,8 +34,6 @@ namespace Android.Views
 		public virtual ViewStates Visibility { get; set; }
 		public virtual bool Enabled { get; set; } = true;
 		public bool Clickable { get; set; }
-		public bool LongClickable { get; set; }
-		public bool Focusable { get; set; }
 		public Java.Lang.Object Tag { get; set; }
 		public IViewParent Parent { get; internal set; }
 		public ViewGroup.LayoutParams LayoutParameters { get; set; } = new ViewGroup.MarginLayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
@@ -48,15 +46,6 @@ namespace Android.Views
 		public int MeasuredWidth { get; private set; }
 		public int MeasuredHeight { get; private set; }
 		public bool HasFocus { get; private set; }
-
-		public View RootView {
-			get {
-				View v = this;
-				while (v.Parent is View p)
-					v = p;
-				return v;
-			}
-		}
 
 		public event EventHandler Click;
 
@@ -135,20 +124,11 @@ namespace Android.Views
 			return true;
 		}
 
-		public void ClearFocus ()
-		{
-			if (!HasFocus)
-				return;
-			HasFocus = false;
-			FocusChange?.Invoke (this, new FocusChangeEventArgs (false, false));
-		}
-
 		public void SetBackgroundResource (int resid) => Background = AndroidHost.Drawables.Get (resid);
 		public void SetBackgroundColor (Color color) => Background = new ColorDrawable (color);
 		public void SetBackgroundDrawable (Drawable d) => Background = d;
 		public void SetPadding (int left, int top, int right, int bottom) { }
 		public void Invalidate () { }
-		public void RequestLayout () { }
 		public bool Post (Action action) { AndroidHost.Host.Ui.Post (action); return true; }
 
 		protected virtual void OnDraw (Canvas canvas) { }

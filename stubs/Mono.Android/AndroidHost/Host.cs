@@ -16,7 +16,7 @@ namespace AndroidHost
 		public static AppResources Resources { get; private set; }
 		public static Application App { get; private set; }
 		public static UiThread Ui => UiThread.Current;
-		public static string DataDir { get; private set; }
+		public static string DataDir => JavaSide.AppData.Directory;
 		public static List<Activity> Activities { get; } = new List<Activity> ();
 		public static List<string> Toasts { get; } = new List<string> ();
 		public static List<Intent> ExternalIntents { get; } = new List<Intent> ();
@@ -30,7 +30,7 @@ namespace AndroidHost
 		{
 			Stop ();
 			Killed = false;
-			DataDir = dataDir;
+			JavaSide.AppData.Directory = dataDir;
 			Directory.CreateDirectory (dataDir);
 			// The app's preferences and its Personal folder (Android: /data/data/<package>/files) are in the data dir.
 			JavaSide.AppData.Directory = dataDir;

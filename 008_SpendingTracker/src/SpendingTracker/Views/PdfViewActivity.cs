@@ -15,6 +15,7 @@ using Java.IO;
 using AndroidX.AppCompat.App;
 using Android.Net;
 using FileProvider = AndroidX.Core.Content.FileProvider;
+using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace SpendingTracker.Views
 {

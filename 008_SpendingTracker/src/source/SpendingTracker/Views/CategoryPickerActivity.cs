@@ -7,6 +7,7 @@ using AndroidX.AppCompat.App;
 
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager.Widget;
+using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace SpendingTracker.Views
 {
