@@ -46,6 +46,15 @@ namespace Enterprise.Tests.SpendingTrackerDevice
                 return screen;
             }
 
+            // Back until the view is on the screen (a nag the app shows on the way, e.g. "like us", is closed too).
+            public string BackTo(string id)
+            {
+                string screen = Run("back");
+                for (int i = 0; i < 3 && !screen.Contains(" " + id + " "); i++)
+                    screen = Run("back");
+                return screen;
+            }
+
             // A new expense of the first category, its amount typed on the calculator keypad.
             public string AddExpense(string keys)
             {
@@ -114,7 +123,7 @@ namespace Enterprise.Tests.SpendingTrackerDevice
         {
             using var app = new App();
             Assert.Contains("toast \"'Category' must be entered\"", app.Run("tap expense_button", "tap amountRow", "tap calc7", "tap calcDone", "menu menu_save"));
-            app.Run("back");
+            app.BackTo("expense_button");
 
             app.AddExpense("7");
             string screen = app.Run("tap tabs 1");
@@ -132,6 +141,26 @@ namespace Enterprise.Tests.SpendingTrackerDevice
             screen = app.Run("dialog positive");
             Assert.DoesNotContain("transaction_amount", screen);
             Assert.EndsWith("0.00", Text(app.Run("tap tabs 0"), "expense"));
+        }
+    
+        [Fact]
+        public void TimePeriod_WeeklyFromMonday_MonthlyFromThe15th()
+        {
+            using var app = new App();
+            string screen = app.Run("menu menu_settings", "tap settings_row_11");
+            Assert.Equal("Monthly", Text(screen, "timePeriod"));
+
+            // each choice closes its list with back
+            app.Run("tap weekStartDayRow", "dialog 1", "back", "tap timePeriodRow", "dialog 1", "back");
+            screen = app.Run("back");
+            Assert.Equal("Weekly", Text(screen, "settings_timePeriod"));
+            DateTime today = DateTime.Today;
+            DateTime monday = today.AddDays(-(((int)today.DayOfWeek + 6) % 7));
+            Assert.StartsWith(monday.ToString("d MMM") + " - " + monday.AddDays(6).ToString("d MMM"), Text(app.Run("back"), "date"));
+
+            app.Run("menu menu_settings", "tap settings_row_11", "tap monthStartDayRow", "dialog 14", "back", "tap timePeriodRow", "dialog 2", "back", "back");
+            DateTime from = today.Day >= 15 ? new DateTime(today.Year, today.Month, 15) : new DateTime(today.Year, today.Month, 15).AddMonths(-1);
+            Assert.StartsWith(from.ToString("d MMM") + " - " + from.AddMonths(1).AddDays(-1).ToString("d MMM"), Text(app.Run("back"), "date"));
         }
     }
 }
