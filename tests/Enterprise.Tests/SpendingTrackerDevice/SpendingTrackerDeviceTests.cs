@@ -46,12 +46,12 @@ namespace Enterprise.Tests.SpendingTrackerDevice
                 return screen;
             }
 
-            // Back until the view is on the screen (a nag the app shows on the way, e.g. "like us", is closed too).
+            // Back until the view is on the screen; a nag the app shows on the way (e.g. "like us") is closed by its button.
             public string BackTo(string id)
             {
                 string screen = Run("back");
-                for (int i = 0; i < 3 && !screen.Contains(" " + id + " "); i++)
-                    screen = Run("back");
+                for (int i = 0; i < 3 && (!screen.Contains(" " + id + " ") || screen.Contains("-- dialog --")); i++)
+                    screen = Run(Regex.IsMatch(screen, @"-- dialog --[\s\S]*ImageButton close") ? "tap close" : "back");
                 return screen;
             }
 
