@@ -61,8 +61,12 @@ namespace Enterprise.Tests.SpendingTrackerDevice
                 Run("tap expense_button", "tap categoryRow", "tap list 0", "tap amountRow");
                 foreach (char key in keys)
                     Run("tap " + Key(key));
-                return Run("tap calcDone", "menu menu_save");
+                return CloseNag(Run("tap calcDone", "menu menu_save"));
             }
+
+            // A nag the app may show on coming back to the summary ("like us"...) is closed by its button.
+            public string CloseNag(string screen) =>
+                Regex.IsMatch(screen, @"-- dialog --[\s\S]*ImageButton close") ? Run("tap close") : screen;
 
             public static string Key(char key) => key switch
             {
@@ -156,11 +160,11 @@ namespace Enterprise.Tests.SpendingTrackerDevice
             Assert.Equal("Weekly", Text(screen, "settings_timePeriod"));
             DateTime today = DateTime.Today;
             DateTime monday = today.AddDays(-(((int)today.DayOfWeek + 6) % 7));
-            Assert.StartsWith(monday.ToString("d MMM") + " - " + monday.AddDays(6).ToString("d MMM"), Text(app.Run("back"), "date"));
+            Assert.StartsWith(monday.ToString("d MMM") + " - " + monday.AddDays(6).ToString("d MMM"), Text(app.CloseNag(app.Run("back")), "date"));
 
             app.Run("menu menu_settings", "tap settings_row_11", "tap monthStartDayRow", "dialog 14", "back", "tap timePeriodRow", "dialog 2", "back", "back");
             DateTime from = today.Day >= 15 ? new DateTime(today.Year, today.Month, 15) : new DateTime(today.Year, today.Month, 15).AddMonths(-1);
-            Assert.StartsWith(from.ToString("d MMM") + " - " + from.AddMonths(1).AddDays(-1).ToString("d MMM"), Text(app.Run("back"), "date"));
+            Assert.StartsWith(from.ToString("d MMM") + " - " + from.AddMonths(1).AddDays(-1).ToString("d MMM"), Text(app.CloseNag(app.Run("back")), "date"));
         }
     }
 }
