@@ -58,7 +58,7 @@ namespace Android.Support.V4.App
 			if (Activity == null) {
 				Activity = activity;
 				ChildFragmentManager = new FragmentManager (activity) { Parent = this };
-				OnAttach (activity);
+				OnAttach ((Context) activity);
 				OnCreate (null);
 			}
 			View = OnCreateView (activity.LayoutInflater, container, null);

@@ -55,6 +55,7 @@ namespace AndroidHost
 			}
 			if (addToBackStack)
 				backStack.Add (record);
+			activity.FragmentsChanged ();
 		}
 
 		public void Pop (int count)
@@ -74,6 +75,7 @@ namespace AndroidHost
 					}
 				}
 			}
+			activity.FragmentsChanged ();
 		}
 
 		// name null with inclusive pops everything; else down to the named entry (inclusive: that one too).
