@@ -157,6 +157,10 @@ namespace Device
                 case "type":
                     ((TextView)Find(words[1])).Text = words.Length > 2 ? words[2] : string.Empty;
                     break;
+                case "done":
+                    // the keyboard's Done key in field ID
+                    ((TextView)Find(words[1])).OnEditorAction(Android.Views.InputMethods.ImeAction.Done);
+                    break;
                 case "check":
                     Click(Find(words[1]));
                     break;

@@ -82,11 +82,11 @@ namespace SpendingTracker.Views
 	        }
 
 			// Get settings buttons
-            budgetMode = view.FindViewById<Switch>(Resource.Id.budgetModeRow).FindViewById<Switch>(Resource.Id.budgetModeSwitch);
+            budgetMode = view.FindViewById<TableRow>(Resource.Id.budgetModeRow).FindViewById<Switch>(Resource.Id.budgetModeSwitch);
 
             budgetAmount = view.FindViewById<EditText>(Resource.Id.budgetAmountText);
 
-            includeIncome = view.FindViewById<Switch>(Resource.Id.budgetIncludeIncomeRow).FindViewById<Switch>(Resource.Id.budgetIncludeIncomeSwitch);
+            includeIncome = view.FindViewById<TableRow>(Resource.Id.budgetIncludeIncomeRow).FindViewById<Switch>(Resource.Id.budgetIncludeIncomeSwitch);
 
             // Row groups
             budgetAmountRow = view.FindViewById<TableRow>(Resource.Id.budgetAmountRow);

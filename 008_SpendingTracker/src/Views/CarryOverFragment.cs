@@ -95,7 +95,7 @@ namespace SpendingTracker.Views
             }
 
 			// Get settings buttons
-            carryOver = view.FindViewById<Switch>(Resource.Id.carryOverRow).FindViewById<Switch>(Resource.Id.carryOverSwitch);
+            carryOver = view.FindViewById<TableRow>(Resource.Id.carryOverRow).FindViewById<Switch>(Resource.Id.carryOverSwitch);
 
             positiveOnlyRow = view.FindViewById<TableRow>(Resource.Id.carryPositiveOnlyRow);
             addToIncomeRow = view.FindViewById<TableRow>(Resource.Id.carryIncomeRow);

@@ -59,7 +59,12 @@ namespace Android.Widget
 		public void SetOnEditorActionListener (IOnEditorActionListener listener) => editorListener = listener;
 
 		// The keyboard's action key (Done, Next...) pressed in this field.
-		public bool OnEditorAction (Android.Views.InputMethods.ImeAction action) => editorListener?.OnEditorAction (this, action, null) ?? false;
+		public bool OnEditorAction (Android.Views.InputMethods.ImeAction action)
+		{
+			var args = new EditorActionEventArgs (true, action, null);
+			EditorAction?.Invoke (this, args);
+			return (editorListener?.OnEditorAction (this, action, null) ?? false) || EditorAction != null && args.Handled;
+		}
 
 		public partial interface IOnEditorActionListener : IJavaObject
 		{
