@@ -1,4 +1,5 @@
-// Part of the stand-in for Android.App.ActivityAttribute: the manifest's parent activity and other attributes.
+// Part of the stand-in for Android.App.ActivityAttribute: the manifest's parent activity, exported flag, soft input
+// mode and handled configuration changes.
 using System;
 
 namespace Android.App

@@ -1,4 +1,4 @@
-// Part of the stand-in for Android.Support.V4.App.FragmentTransaction: animations (nothing moves).
+// Part of the stand-in for Android.Support.V4.App.FragmentTransaction: animations (nothing moves); running it at once.
 namespace Android.Support.V4.App
 {
 	public partial class FragmentTransaction

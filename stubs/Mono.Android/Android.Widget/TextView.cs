@@ -49,10 +49,7 @@ namespace Android.Widget
 		public void SetTextColor (Color color) => CurrentTextColor = color;
 		public virtual void SetTextSize (ComplexUnitType unit, float size) { }
 		public void SetShadowLayer (float radius, float dx, float dy, Color color) { }
-		public virtual void SetSingleLine (bool singleLine) { }
-		public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
 		public Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
-		public Android.Views.GravityFlags Gravity { get; set; }
 
 		IOnEditorActionListener editorListener;
 
