@@ -54,6 +54,15 @@ namespace Enterprise.Tests.SpendingTrackerScreens
                 throw new Xunit.Sdk.XunitException(id + " not reached");
             }
 
+            // A new expense of the first category, its amount typed on the calculator keypad.
+            public string AddExpense(string keys)
+            {
+                Run("tap expense_button", "tap categoryRow", "tap list 0", "tap amountRow");
+                foreach (char key in keys)
+                    Run("tap " + (key == '.' ? "calcDecimal" : "calc" + key));
+                return Run("tap calcDone", "menu menu_save");
+            }
+
             public void Dispose()
             {
                 Phone.Dispose();
@@ -95,6 +104,25 @@ namespace Enterprise.Tests.SpendingTrackerScreens
             Assert.Equal("Budget", Text(screen, "income_label"));
             Assert.EndsWith("250.00", Text(screen, "income"));
             Assert.Matches(@"^\+\D*250\.00$", Text(screen, "balance"));
+        }
+    
+        [Fact]
+        public void SettingsHub_CurrencyIconsTabsTheme_ResetData()
+        {
+            using var app = new App();
+            app.AddExpense("12.5");
+            string screen = app.Run("menu menu_settings", "tap settings_table 4", "dialog 1", "dialog negative");
+            Assert.Equal("$", Text(screen, "settings_currencySymbol"));
+            Assert.Equal("Outline", Text(app.Run("tap settings_table 6", "dialog 1", "back"), "settings_categoryIconsStyle"));
+            Assert.Equal("Bottom", Text(app.Run("tap settings_table 7", "dialog 1", "back"), "settings_tabsPosition"));
+            Assert.Equal("Top", Text(app.Run("tap settings_table 7", "dialog 0", "back"), "settings_tabsPosition"));
+            Assert.Equal("On", Text(app.Run("tap settings_table 8", "dialog 1", "back"), "settings_darkMode"));
+            Assert.Equal("$12.50", Text(app.BackTo("expense_button"), "expense"));
+
+            screen = app.Run("menu menu_settings", "tap settings_table 15", "tap reset");
+            Assert.Contains("All of your data will be deleted permanently", screen);
+            app.Run("dialog positive");
+            Assert.Equal("$0.00", Text(app.BackTo("expense_button"), "expense"));
         }
     }
 }
