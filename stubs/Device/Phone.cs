@@ -204,6 +204,42 @@ namespace Device
                     else
                         Host.Back();
                     break;
+                case "alarm":
+                {
+                    // the clock reaches the next alarm: its broadcast is delivered to its receiver
+                    var alarm = Android.App.AlarmManager.Alarms.OrderBy(a => a.time).FirstOrDefault();
+                    if (alarm.operation?.Intent?.ComponentType == null)
+                        throw new InvalidOperationException("No alarm is set");
+                    Android.App.AlarmManager.Alarms.Remove(alarm);
+                    var receiver = (Android.Content.BroadcastReceiver)Activator.CreateInstance(alarm.operation.Intent.ComponentType);
+                    receiver.OnReceive(Host.App, alarm.operation.Intent);
+                    break;
+                }
+                case "notification":
+                {
+                    // the notification N in the shade tapped: its intent starts
+                    var id = int.Parse(words[1]);
+                    if (!Android.App.NotificationManager.Posted.TryGetValue(id, out var posted))
+                        throw new InvalidOperationException($"No notification {id}");
+                    Android.App.NotificationManager.Posted.Remove(id);
+                    Host.StartActivity(Host.App, posted.ContentIntent.Intent);
+                    break;
+                }
+                case "time":
+                {
+                    // the open time picker set to HH:MM (then `dialog positive`)
+                    var picker = JavaSide.Screen.OpenDialog as TimePickerDialog ?? throw new InvalidOperationException("No time picker is open");
+                    var parts = words[1].Split(':');
+                    picker.Hour = int.Parse(parts[0]);
+                    picker.Minute = int.Parse(parts[1]);
+                    break;
+                }
+                case "home":
+                    Host.Home();
+                    break;
+                case "reopen":
+                    Host.Reopen();
+                    break;
                 case "swipe":
                     throw new InvalidOperationException("swipe is not supported by this screen");
                 default:

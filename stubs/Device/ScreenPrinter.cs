@@ -75,6 +75,8 @@ namespace Device
             foreach (var toast in Host.Toasts)
                 text.AppendLine($"toast \"{toast}\"");
             Host.Toasts.Clear();
+            foreach (var posted in Android.App.NotificationManager.Posted)
+                text.AppendLine($"notification {posted.Key} \"{posted.Value.Title}\" \"{posted.Value.Text}\"");
             foreach (var intent in Host.ExternalIntents)
                 text.AppendLine($"intent {intent.Action} \"{intent.Data}\"");
             Host.ExternalIntents.Clear();

@@ -118,10 +118,16 @@ namespace Android.App
 			PerformResume ();
 		}
 
+		bool attachedToWindow;
+
 		internal void PerformResume ()
 		{
 			IsResumed = true;
 			OnResume ();
+			if (!attachedToWindow && !IsFinishing) {
+				attachedToWindow = true;
+				OnAttachedToWindow ();
+			}
 			if (menu == null && !IsFinishing) {
 				menu = new AndroidHost.Menu ();
 				if (OnCreateOptionsMenu (menu))

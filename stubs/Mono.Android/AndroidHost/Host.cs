@@ -133,5 +133,15 @@ namespace AndroidHost
 
 		public static void Back () => Top?.OnBackPressed ();
 
+		// The home key: the app goes to the background (its top activity pauses and stops).
+		public static void Home ()
+		{
+			Top?.PerformPause ();
+			Top?.PerformStop ();
+		}
+
+		// The app's icon tapped again: its top activity comes back.
+		public static void Reopen () => Top?.PerformRestart ();
+
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Device;
 using SpendingTracker;
@@ -42,16 +43,19 @@ namespace Enterprise.Tests.SpendingTrackerScreens
                 return screen;
             }
 
-            // Back until the view shows (a first back closes the keyboard).
+            // Back until the view shows (a back that changes nothing is followed by the toolbar's up button).
             public string BackTo(string id)
             {
-                for (int i = 0; i < 4; i++)
+                string screen = Run("screen");
+                for (int i = 0; i < 6 && !Regex.IsMatch(screen, @"\b" + id + @"\b"); i++)
                 {
-                    string screen = Run("back");
-                    if (Regex.IsMatch(screen, @"\b" + id + @"\b"))
-                        return screen;
+                    string before = screen;
+                    screen = Run("back");
+                    if (screen == before)
+                        screen = Phone.Run("menu home");
                 }
-                throw new Xunit.Sdk.XunitException(id + " not reached");
+                Assert.Matches(@"\b" + id + @"\b", screen);
+                return screen;
             }
 
             // A new expense of the first category, its amount typed on the calculator keypad.
@@ -61,6 +65,21 @@ namespace Enterprise.Tests.SpendingTrackerScreens
                 foreach (char key in keys)
                     Run("tap " + (key == '.' ? "calcDecimal" : "calc" + key));
                 return Run("tap calcDone", "menu menu_save");
+            }
+
+            // Four digits typed into the passcode boxes (each digit lands in the focused box, then moves on).
+            public string Passcode(string code)
+            {
+                if (Run("screen").Contains("speech_bubble"))
+                    Run("tap close");   // a nag the app shows on coming back
+                Run("type char1 " + code[0], "type char1 " + code.Substring(0, 2), "type char2 " + code.Substring(1, 2));
+                return Run("type char3 " + code.Substring(2, 2));
+            }
+
+            // The app comes back from the background after more than 5 s .
+            public string Reopen()
+            {
+                return Run("home", "wait 5200", "reopen");
             }
 
             public void Dispose()
@@ -123,6 +142,45 @@ namespace Enterprise.Tests.SpendingTrackerScreens
             Assert.Contains("All of your data will be deleted permanently", screen);
             app.Run("dialog positive");
             Assert.Equal("$0.00", Text(app.BackTo("expense_button"), "expense"));
+        }
+    
+        [Fact]
+        public void Passcode_SetAskedAfterBackground_WrongRefused_Removed()
+        {
+            using var app = new App();
+            app.Run("menu menu_settings", "check settings_passcode");
+            Assert.Contains("confirm your new passcode", app.Passcode("1234"));
+            Assert.Contains("settings_passcode \"\" [x]", app.Passcode("1234"));
+
+            app.BackTo("expense_button");
+            Assert.Contains("Please enter your passcode", app.Reopen());
+            Assert.Contains("Passcode incorrect", app.Passcode("9876"));
+            Assert.Contains("expense_button", app.Passcode("1234"));
+
+            app.Run("menu menu_settings", "check settings_passcode");
+            Assert.Contains("settings_passcode \"\" [ ]", app.Passcode("1234"));
+            app.BackTo("expense_button");
+            Assert.Contains("expense_button", app.Reopen());
+        }
+    
+        [Fact]
+        public void Reminders_WeeklyAtATime_AlarmNotificationOpensEntry_Never()
+        {
+            using var app = new App();
+            app.Run("menu menu_settings", "tap settings_table 11", "tap frequency 1", "tap time", "time 21:30");
+            Assert.Equal("21:30", Text(app.Run("dialog positive"), "time"));
+            var alarms = Android.App.AlarmManager.Alarms.Select(a => a.time).OrderBy(t => t).ToList();
+            Assert.Equal(4, alarms.Count);
+            Assert.All(alarms.Skip(1).Zip(alarms, (next, previous) => next - previous), gap => Assert.Equal(7 * 86400000L, gap));
+
+            string screen = app.Run("alarm");
+            Assert.Contains("notification 0 \"Spending Tracker\" \"Touch to add your recent expenses.\"", screen);
+            Assert.Contains("AmountTextView", app.Run("notification 0"));
+
+            app.BackTo("frequency");
+            app.Run("tap frequency 3");
+            Assert.Empty(Android.App.AlarmManager.Alarms);
+            Assert.Equal("Never", Text(app.BackTo("settings_table"), "settings_remindersFreq"));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace SpendingTracker.Views
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
 			var layout = new LinearLayout(Activity) { Orientation = Orientation.Vertical };
-			frequency = new RadioGroup(Activity);
+			frequency = new RadioGroup(Activity) { Id = Resource.Id.frequency };
 			for (int i = 0; i < frequencies.Length; i++)
 			{
 				frequency.AddView(new RadioButton(Activity) { Text = frequencies[i], Id = i + 1 });
