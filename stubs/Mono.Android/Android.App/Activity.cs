@@ -76,9 +76,13 @@ namespace Android.App
 			DeliverResult ();
 		}
 
+		// The options menu is built again (onCreateOptionsMenu, then onPrepareOptionsMenu).
 		public void InvalidateOptionsMenu ()
 		{
-			if (menu != null)
+			if (menu == null)
+				return;
+			((AndroidHost.Menu) menu).Clear ();
+			if (OnCreateOptionsMenu (menu))
 				OnPrepareOptionsMenu (menu);
 		}
 

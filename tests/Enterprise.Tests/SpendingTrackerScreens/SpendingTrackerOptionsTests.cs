@@ -6,6 +6,7 @@ using Device;
 using SpendingTracker;
 using SpendingTracker.Database;
 using SpendingTracker.Managers;
+using SpendingTracker.Utilities;
 using Xunit;
 
 namespace Enterprise.Tests.SpendingTrackerScreens
@@ -55,7 +56,7 @@ namespace Enterprise.Tests.SpendingTrackerScreens
                         screen = Phone.Run("menu home");
                 }
                 Assert.Matches(@"\b" + id + @"\b", screen);
-                return screen;
+                return screen.Contains("speech_bubble") ? Run("tap close") : screen;   // a nag the app shows on the way
             }
 
             // A new expense of the first category, its amount typed on the calculator keypad.
@@ -181,6 +182,29 @@ namespace Enterprise.Tests.SpendingTrackerScreens
             app.Run("tap frequency 3");
             Assert.Empty(Android.App.AlarmManager.Alarms);
             Assert.Equal("Never", Text(app.BackTo("settings_table"), "settings_remindersFreq"));
+        }
+    
+        [Fact]
+        public void ProUpgrade_UnpaidByDefault_PurchaseRemovesAds_RevokedBringsThemBack()
+        {
+            using var app = new App();
+            string screen = app.Run("screen");
+            Assert.Contains("remove_ads \"Remove Ads\"", screen);
+
+            screen = app.Run("menu remove_ads");
+            Assert.Contains("remove_ads \"Remove Ads\"", app.Run("wait 300"));
+            Assert.False(Utils.optionEnabled(ManagerFactory.PRO_UPGRADE));
+
+            // the test's own purchase: the store answers purchased once
+            Plugin.InAppBilling.UnpaidStore.NextPurchase = id => new Plugin.InAppBilling.InAppBillingPurchase { ProductId = id, State = Plugin.InAppBilling.PurchaseState.Purchased, IsAcknowledged = false, TransactionIdentifier = "test-1" };
+            app.Run("menu remove_ads", "wait 300");
+            Assert.True(Utils.optionEnabled(ManagerFactory.PRO_UPGRADE));
+            Assert.DoesNotContain("remove_ads", app.Run("screen"));
+
+            // the store no longer reports the purchase when the app comes back
+            screen = app.Reopen();
+            Assert.False(Utils.optionEnabled(ManagerFactory.PRO_UPGRADE));
+            Assert.Contains("remove_ads \"Remove Ads\"", app.Run("wait 300"));
         }
     }
 }
