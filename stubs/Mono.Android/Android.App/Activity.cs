@@ -86,9 +86,13 @@ namespace Android.App
 			DeliverResult ();
 		}
 
+		// The options menu is built again (onCreateOptionsMenu, then onPrepareOptionsMenu).
 		public void InvalidateOptionsMenu ()
 		{
-			if (menu != null)
+			if (menu == null)
+				return;
+			((AndroidHost.Menu) menu).Clear ();
+			if (OnCreateOptionsMenu (menu))
 				OnPrepareOptionsMenu (menu);
 		}
 
@@ -128,10 +132,16 @@ namespace Android.App
 			PerformResume ();
 		}
 
+		bool attachedToWindow;
+
 		internal void PerformResume ()
 		{
 			IsResumed = true;
 			OnResume ();
+			if (!attachedToWindow && !IsFinishing) {
+				attachedToWindow = true;
+				OnAttachedToWindow ();
+			}
 			if (menu == null && !IsFinishing) {
 				menu = new AndroidHost.Menu ();
 				if (OnCreateOptionsMenu (menu))

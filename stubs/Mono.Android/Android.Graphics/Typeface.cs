@@ -16,6 +16,7 @@ namespace Android.Graphics
 
 
 		public static Typeface Create (string familyName, TypefaceStyle style) => new Typeface { FamilyName = familyName, Style = style };
+		public static Typeface CreateFromAsset (Android.Content.Res.AssetManager mgr, string path) => new Typeface { FamilyName = path };
 
 
 		protected Typeface (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)

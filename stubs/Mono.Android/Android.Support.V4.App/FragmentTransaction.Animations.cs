@@ -6,6 +6,5 @@ namespace Android.Support.V4.App
 		public FragmentTransaction SetCustomAnimations (int enter, int exit) => this;
 		public FragmentTransaction SetCustomAnimations (int enter, int exit, int popEnter, int popExit) => this;
 		public FragmentTransaction SetTransition (int transit) => this;
-		public void CommitNow () => manager.Execute (this);
 	}
 }

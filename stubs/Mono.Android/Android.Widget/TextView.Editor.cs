@@ -22,20 +22,6 @@ namespace Android.Widget
 
 		public event EventHandler<EditorActionEventArgs> EditorAction;
 
-		public Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
-
-		IOnEditorActionListener editorListener;
-
-		public void SetOnEditorActionListener (IOnEditorActionListener listener) => editorListener = listener;
-
-		// The keyboard's action key (Done, Next...) pressed in this field.
-		public bool OnEditorAction (ImeAction action) => editorListener?.OnEditorAction (this, action, null) ?? false;
-
-		public partial interface IOnEditorActionListener : Android.Runtime.IJavaObject
-		{
-			bool OnEditorAction (TextView v, ImeAction actionId, Android.Views.KeyEvent e);
-		}
-
 		public partial class EditorActionEventArgs : EventArgs
 		{
 			public EditorActionEventArgs (bool handled, ImeAction actionId, Android.Views.KeyEvent e)

@@ -49,6 +49,24 @@ namespace Android.Widget
 		public void SetTextColor (Color color) => CurrentTextColor = color;
 		public virtual void SetTextSize (ComplexUnitType unit, float size) { }
 		public void SetShadowLayer (float radius, float dx, float dy, Color color) { }
+		public Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
+
+		IOnEditorActionListener editorListener;
+
+		public void SetOnEditorActionListener (IOnEditorActionListener listener) => editorListener = listener;
+
+		// The keyboard's action key (Done, Next...) pressed in this field.
+		public bool OnEditorAction (Android.Views.InputMethods.ImeAction action)
+		{
+			var args = new EditorActionEventArgs (true, action, null);
+			EditorAction?.Invoke (this, args);
+			return (editorListener?.OnEditorAction (this, action, null) ?? false) || EditorAction != null && args.Handled;
+		}
+
+		public partial interface IOnEditorActionListener : IJavaObject
+		{
+			bool OnEditorAction (TextView v, Android.Views.InputMethods.ImeAction actionId, Android.Views.KeyEvent e);
+		}
 		public void SetText (string value, BufferType type) => Text = value;
 
 		public enum BufferType
