@@ -71,8 +71,11 @@ namespace Enterprise.Tests.SpendingTrackerScreens
             // Four digits typed into the passcode boxes (each digit lands in the focused box, then moves on).
             public string Passcode(string code)
             {
-                if (Run("screen").Contains("speech_bubble"))
+                var screen = Run("screen");
+                if (screen.Contains("speech_bubble"))
                     Run("tap close");   // a nag the app shows on coming back
+                else if (!screen.Contains(" char1 "))
+                    Run("wait 1500");   // the passcode screen still coming up
                 Run("type char1 " + code[0], "type char1 " + code.Substring(0, 2), "type char2 " + code.Substring(1, 2));
                 return Run("type char3 " + code.Substring(2, 2));
             }
