@@ -164,6 +164,12 @@ namespace Device
                         var row = int.Parse(words[2]);
                         list.PerformItemLongClick(list.GetChildAt(row), row, row);
                     }
+                    else if (words.Length > 2 && view is ViewGroup rows)
+                    {
+                        // row N of a recycler view
+                        if (!rows.GetChildAt(int.Parse(words[2])).PerformLongClick())
+                            throw new InvalidOperationException($"Row {words[2]} of {words[1]} does not react to a long press");
+                    }
                     else if (!view.PerformLongClick())
                         throw new InvalidOperationException($"{words[1]} does not react to a long press");
                     break;
@@ -197,6 +203,12 @@ namespace Device
                     var menu = (AndroidHost.Menu)activity.OptionsMenu;
                     // An item by its id name, or by its number (items the app adds in code with its own ids)
                     var id = words[1] == "home" ? Android.Resource.Id.Home : int.TryParse(words[1], out var number) ? number : Host.Resources.Id("id", words[1]);
+                    // an item of the contextual action bar (a multi-select) while it is shown
+                    if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode } && mode.Menu.FindItem(id) is AndroidHost.MenuItem { IsVisible: true } modeItem)
+                    {
+                        mode.Click(modeItem);
+                        break;
+                    }
                     var item = menu?.FindItem(id) ?? (id == Android.Resource.Id.Home ? new AndroidHost.MenuItem(id, "home") : null);
                     if (item == null || !item.IsVisible || !item.IsEnabled)
                         throw new InvalidOperationException($"No menu item {words[1]} on the screen");
@@ -321,6 +333,11 @@ namespace Device
             if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
                 && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
                 root = custom;
+            // a view of an action view of the options menu (a search box) when the screen has none
+            var id = int.TryParse(idName, out var number) ? number : Host.Resources.Id("id", idName);
+            if (Host.Top.OptionsMenu is AndroidHost.Menu menu && !Descendants(root).Any(v => v.Id == id && ScreenPrinter.IsShown(v))
+                && menu.Items.Select(i => i.ActionView).FirstOrDefault(a => Descendants(a).Any(v => v.Id == id)) is View action)
+                root = action;
             return FindIn(root, idName);
         }
 

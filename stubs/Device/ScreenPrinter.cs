@@ -29,7 +29,12 @@ namespace Device
                     if (bar.DisplayHomeAsUpEnabled)
                         items = new[] { "home" }.Concat(items);
                     text.AppendLine("menu: " + string.Join(", ", items));
+                    foreach (var action in menu.Items.Where(i => i.IsVisible && i.ActionView != null))
+                        PrintView(text, action.ActionView, 1);
                 }
+                if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode })
+                    text.AppendLine($"action mode \"{mode.Title}\": " + string.Join(", ", ((AndroidHost.Menu)mode.Menu).Items.Where(i => i.IsVisible)
+                        .Select(i => $"{Host.Resources.Name(i.ItemId)} \"{i.TitleFormatted}\"")));
                 if (activity is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom)
                     PrintView(text, custom, 0);
                 PrintView(text, activity.ContentView, 0);

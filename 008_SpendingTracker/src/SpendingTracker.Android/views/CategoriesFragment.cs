@@ -349,11 +349,11 @@ namespace SpendingTracker.Views
                 fragment.viewModel.SelectionCommand.Execute(items);
                 switch (item.ItemId) 
                 {
-                    case Resource.Id.action_delete:
+                    case Resource.Id.delete:
                         fragment.viewModel.DeleteCommand.Execute(null);
                         fragment.refreshView();
                         break;
-                    case Resource.Id.action_edit:
+                    case Resource.Id.edit:
                         if(items.Count > 0)
                         {
                             Intent intent = new Intent(fragment.Activity, typeof(CategoryActivity));

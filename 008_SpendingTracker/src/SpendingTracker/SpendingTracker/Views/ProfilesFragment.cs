@@ -260,12 +260,12 @@ namespace SpendingTracker.Views
 
 				switch (item.ItemId)
 				{
-					case Resource.Id.menuDelete:
+					case Resource.Id.delete:
 						fragment.viewModel.DeleteCommand.Execute(null);
 						fragment.refreshView();
 						Messenger.Default.Send(new RefreshProfilesSignal());
 						break;
-					case Resource.Id.menuEdit:
+					case Resource.Id.edit:
 						var intent = new Intent(fragment.Activity, typeof(ProfileActivity));
 						var json = JsonConvert.SerializeObject(selected[0]);
 						intent.PutExtra("profile", json);
