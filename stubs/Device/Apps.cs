@@ -13,6 +13,10 @@ namespace Device
 
         // Points the app at a server: (data dir, server URL).
         public Action<string, string> UseServer { get; set; }
+
+        // What a new process of the app has, run before its launcher activity: the Device may start an app several
+        // times in one process (the tests), where its process-wide singletons would otherwise carry over.
+        public Action NewProcess { get; set; }
     }
 
     public static class Apps
@@ -24,7 +28,16 @@ namespace Device
             ["miconnect"] = new AppEntry { Assembly = "QuavaRel.DiagnosticApp" },
             ["hc24"] = new AppEntry { Assembly = "HC24Android", UseServer = (data, url) => SetJson(Path.Combine(data, "files", "settings.json"), "APIURLOverride", url) },
             // Spending Tracker works offline (its database and preferences are in the data dir).
-            ["spendingtracker"] = new AppEntry { Assembly = "SpendingTracker" },
+            // Its nag manager is made once a process: then it stores its first-run defaults (the counts before each prompt)
+            // in the app's preferences, and no nag is on the screen.
+            ["spendingtracker"] = new AppEntry { Assembly = "SpendingTracker", NewProcess = () =>
+            {
+                var nags = Type.GetType("SpendingTracker.Managers.NagManager, SpendingTracker");
+                Activator.CreateInstance(nags, nonPublic: true);
+                var instance = nags.GetProperty("Instance").GetValue(null);
+                nags.GetProperty("Nagging").SetValue(instance, false);
+                nags.GetProperty("ConsentPending").SetValue(instance, false);
+            } },
         };
 
         public static void SetJson(string file, string key, string value)

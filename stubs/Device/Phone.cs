@@ -39,7 +39,7 @@ namespace Device
                     throw new ArgumentException($"The Device does not know how to give {app} a server");
                 entry.UseServer(dataDir, server);
             }
-            return Start(assembly, dataDir, beforeLaunch);
+            return Start(assembly, dataDir, entry?.NewProcess == null ? beforeLaunch : entry.NewProcess + beforeLaunch);
         }
 
         public static Phone Start(Assembly app, string dataDir, Action beforeLaunch = null)
