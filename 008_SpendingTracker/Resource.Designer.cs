@@ -106,6 +106,8 @@ namespace SpendingTracker
             public const int edittext_underline_blue = 0x7f07000c;
             public const int file_document = 0x7f07000d;
             public const int hatch_background = 0x7f07000e;
+            public const int ic_action_delete = 0x7f0700f0;
+            public const int ic_action_edit = 0x7f0700f1;
             public const int ic_appbar_close = 0x7f07000f;
             public const int ic_launcher = 0x7f070010;
             public const int ic_up = 0x7f070011;

@@ -164,6 +164,12 @@ namespace Device
                         var row = int.Parse(words[2]);
                         list.PerformItemLongClick(list.GetChildAt(row), row, row);
                     }
+                    else if (words.Length > 2 && view is ViewGroup rows)
+                    {
+                        // row N of a recycler view
+                        if (!rows.GetChildAt(int.Parse(words[2])).PerformLongClick())
+                            throw new InvalidOperationException($"Row {words[2]} of {words[1]} does not react to a long press");
+                    }
                     else if (!view.PerformLongClick())
                         throw new InvalidOperationException($"{words[1]} does not react to a long press");
                     break;
@@ -197,6 +203,12 @@ namespace Device
                     var menu = (AndroidHost.Menu)activity.OptionsMenu;
                     // An item by its id name, or by its number (items the app adds in code with its own ids)
                     var id = words[1] == "home" ? Android.Resource.Id.Home : int.TryParse(words[1], out var number) ? number : Host.Resources.Id("id", words[1]);
+                    // an action mode (multi-select) covers the action bar: its items first
+                    if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode } && mode.Menu.FindItem(id) is { IsVisible: true } modeItem)
+                    {
+                        mode.Click(modeItem);
+                        break;
+                    }
                     var item = menu?.FindItem(id) ?? (id == Android.Resource.Id.Home ? new AndroidHost.MenuItem(id, "home") : null);
                     if (item == null || !item.IsVisible || !item.IsEnabled)
                         throw new InvalidOperationException($"No menu item {words[1]} on the screen");
@@ -318,6 +330,9 @@ namespace Device
         private static View Find(string idName)
         {
             var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView : Host.Top.ContentView;
+            if (root == Host.Top.ContentView && ScreenPrinter.ExpandedActionView(Host.Top) is View expanded
+                && Descendants(expanded).Any(v => v.Id == Host.Resources.Id("id", idName)))
+                root = expanded;
             if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
                 && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
                 root = custom;

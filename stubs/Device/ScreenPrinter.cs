@@ -30,6 +30,10 @@ namespace Device
                         items = new[] { "home" }.Concat(items);
                     text.AppendLine("menu: " + string.Join(", ", items));
                 }
+                // an action mode (multi-select) over the action bar, an expanded action view (a search field) in it
+                if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode })
+                    text.AppendLine($"action mode \"{mode.Title}\": " + string.Join(", ", ((AndroidHost.Menu)mode.Menu).Items.Where(i => i.IsVisible).Select(i => $"{Host.Resources.Name(i.ItemId)} \"{i.TitleFormatted}\"")));
+                PrintView(text, ExpandedActionView(activity), 0);
                 if (activity is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom)
                     PrintView(text, custom, 0);
                 PrintView(text, activity.ContentView, 0);
@@ -92,6 +96,9 @@ namespace Device
             }
             return text.ToString();
         }
+
+        public static View ExpandedActionView(Activity activity) =>
+            (activity.OptionsMenu as AndroidHost.Menu)?.Items.FirstOrDefault(i => i.IsActionViewExpanded && i.IsVisible)?.ActionView;
 
         public static bool IsShown(View view)
         {

@@ -6,7 +6,7 @@ namespace Android.App
 {
 	public partial class Activity
 	{
-		public View CurrentFocus => FindFocus (ContentView);
+		public View CurrentFocus => FindFocus (ContentView) ?? FindFocus ((menu as AndroidHost.Menu)?.Items.Find (i => i.IsActionViewExpanded)?.ActionView);
 		public Android.Content.Res.Resources.Theme Theme { get; } = new Android.Content.Res.Resources.Theme ();
 
 		public virtual void SetContentView (View view, ViewGroup.LayoutParams @params) => SetContentView (view);

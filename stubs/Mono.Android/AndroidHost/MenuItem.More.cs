@@ -32,6 +32,7 @@ namespace AndroidHost
 			if (IsActionViewExpanded || expandListener?.OnMenuItemActionExpand (this) == false)
 				return false;
 			IsActionViewExpanded = true;
+			(ActionView as AndroidX.AppCompat.Widget.SearchView)?.OnActionViewExpanded ();
 			return true;
 		}
 

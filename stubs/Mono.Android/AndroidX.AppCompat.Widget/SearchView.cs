@@ -18,6 +18,8 @@ namespace AndroidX.AppCompat.Widget
 				if (text.Text != query)
 					SetQuery (text.Text, false);
 			};
+			// the keyboard's search (or done) key submits the query
+			text.EditorAction += (s, e) => SetQuery (text.Text, true);
 			AddView (text);
 			AddView (new Android.Widget.ImageView (context) { Id = AppCompatId ("search_close_btn") });
 			AddView (new Android.Widget.ImageView (context) { Id = AppCompatId ("search_go_btn") });

@@ -57,10 +57,15 @@ namespace AndroidX.ViewPager.Widget
 
 		void Show (int item)
 		{
+			// the page left is no longer the one the user sees (FragmentPagerAdapter.setPrimaryItem)
+			if (pages.TryGetValue (current, out var left) && left is AndroidX.Fragment.App.Fragment leftPage)
+				leftPage.UserVisibleHint = false;
 			current = item;
 			if (adapter is AndroidX.Fragment.App.FragmentPagerAdapter fa) {
 				if (!pages.TryGetValue (item, out var fragment))
 					pages [item] = fragment = fa.GetItem (item);
+				if (fragment is AndroidX.Fragment.App.Fragment page)
+					page.UserVisibleHint = true;
 				if (Id == 0)
 					Id = GetHashCode ();
 				fa.Manager.BeginTransaction ().Replace (Id, fragment).CommitNow ();

@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Device;
+using SpendingTracker;
+using SpendingTracker.Database;
+using SpendingTracker.Managers;
+using SpendingTracker.ViewModels;
+using Xunit;
+
+namespace Enterprise.Tests.SpendingTrackerList
+{
+    /// <summary>
+    /// Spending Tracker's transactions tab on the Device, from the app's start (SpendingTrackerApp, then TabActivity), on
+    /// a new data folder.
+    /// </summary>
+    [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
+    public class SpendingTrackerListTests
+    {
+        sealed class App : IDisposable
+        {
+            readonly string data = Path.Combine(Path.GetTempPath(), "spendingtracker-list", Guid.NewGuid().ToString("N"));
+            public Phone Phone { get; }
+
+            public App()
+            {
+                // a new process: the app initialises again, its database in the app's files
+                StartupManager.Instance.Started = false;
+                SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
+                SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
+                Phone = Phone.Start("spendingtracker", dataDir: data);
+                // the managers' process-wide caches still hold an earlier app's data of this test process
+                AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
+                Phone.Settle();
+            }
+
+            public string Run(params string[] commands)
+            {
+                string screen = null;
+                foreach (string command in commands)
+                {
+                    screen = Phone.Run(command);
+                    Assert.DoesNotContain("!! crash", screen);
+                    Assert.False(screen.StartsWith("??"), command + ": " + screen);
+                }
+                return screen;
+            }
+
+            // A new transaction from the summary's expense or income button: category N of the picker, the amount on the keypad.
+            public string Add(string button, int category, string keys)
+            {
+                Run("tap " + button, "tap categoryRow", "tap list " + category, "tap amountRow");
+                foreach (char key in keys)
+                    Run(key == '.' ? "tap calcDecimal" : "tap calc" + key);
+                string screen = Run("tap calcDone", "menu menu_save");
+                // a nag the app may show on coming back to the summary ("like us"...) is closed by its button
+                return Regex.IsMatch(screen, @"-- dialog --[\s\S]*ImageButton close") ? Run("tap close") : screen;
+            }
+
+            public void Dispose()
+            {
+                Phone.Dispose();
+                STDatabase.unloadDatabase();
+                try
+                {
+                    Directory.Delete(data, true);
+                }
+                catch (IOException)
+                {
+                }
+            }
+        }
+
+        // The rows' names and amounts in the order shown ("Clothes 7.00").
+        static string[] Rows(string screen) =>
+            Regex.Matches(screen, @"transaction_name ""([^""]*)""[\s\S]*?transaction_amount ""\D*([^""]*)""")
+                .Select(m => m.Groups[1].Value + " " + m.Groups[2].Value).ToArray();
+
+        // The number of the dialog's list item with this text.
+        static int Choice(string screen, string item) =>
+            Array.IndexOf(Regex.Matches(screen, @"^\[\d+\][^""\n]*""([^""]*)""", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray(), item);
+
+        static string Text(string screen, string id) => Regex.Match(screen, @"\b" + id + @" ""([^""]*)""").Groups[1].Value;
+
+        [Fact]
+        public void TransactionsList_SortFilterSearchPeriodsAccounts_MultiSelectDelete()
+        {
+            using var app = new App();
+            app.Add("expense_button", 0, "7");   // Clothes
+            app.Add("income_button", 0, "50");   // Salary
+            app.Add("expense_button", 0, "3");
+
+            string screen = app.Run("tap tabs 1");
+            Assert.Equal(new[] { "Clothes 3.00", "Salary 50.00", "Clothes 7.00" }, Rows(screen));  // newest first
+            Assert.EndsWith("10.00", Text(screen, "transactions_total_expense"));
+            Assert.Equal(new[] { "Clothes 3.00", "Clothes 7.00", "Salary 50.00" }, Rows(app.Run("menu sort_amount_asc")));
+
+            // category filter: all income, then cleared
+            app.Run("tap filter", "dialog 2");
+            screen = app.Run("back");
+            Assert.Equal(new[] { "Salary 50.00" }, Rows(screen));
+            Assert.Equal("All Income", Text(screen, "transactions_account_name"));
+            Assert.Equal(3, Rows(app.Run("tap filter", "dialog neutral")).Length);
+
+            // search (the search field of the action bar): the category's name
+            app.Run("menu 99", "type search_src_text cloth");
+            screen = app.Run("done search_src_text");
+            Assert.Equal(new[] { "Clothes 3.00", "Clothes 7.00" }, Rows(screen));
+            Assert.EndsWith("0.00", Text(screen, "transactions_total_income"));
+            Assert.Equal(3, Rows(app.Run("tap tabs 0", "tap tabs 1")).Length);
+
+            // multi-select: a long press starts it, a tap adds a row; delete removes just those
+            Assert.Contains("action mode \"1 selected\": edit \"Edit\", delete \"Delete\"", app.Run("longtap list 1"));
+            Assert.Contains("action mode \"2 selected\": delete \"Delete\"", app.Run("tap list 3"));
+            Assert.Contains("You are about to delete the selected transactions", app.Run("menu delete"));
+            screen = app.Run("dialog positive");
+            Assert.Equal(new[] { "Clothes 7.00" }, Rows(screen));
+            Assert.DoesNotContain("action mode", screen);
+
+            // previous and next period
+            screen = app.Run("tap previous");
+            Assert.Equal(DateTime.Today.AddMonths(-1).ToString("MMMM yyyy"), Text(screen, "date_range"));
+            Assert.Empty(Rows(screen));
+            Assert.Equal(new[] { "Clothes 7.00" }, Rows(app.Run("tap next")));
+
+            // a second account: the list switches to it, then to all accounts
+            AndroidHost.Host.Ui.Send(() => new global::SpendingTracker.ViewModels.ProfileViewModel(ViewModelLocator.NavService, ViewModelLocator.AlertService) { Name = "Business" }.SaveCommand.Execute(null));
+            app.Run("tap tabs 0", "tap tabs 1");
+            screen = app.Run("dialog " + Choice(app.Run("tap switch_accounts"), "Business"), "back");
+            Assert.Empty(Rows(screen));
+            Assert.Contains("TextView empty_message", screen);
+            screen = app.Run("dialog " + Choice(app.Run("tap switch_accounts"), "All Accounts"), "back");
+            Assert.Equal(new[] { "Clothes 7.00" }, Rows(screen));
+            Assert.StartsWith("Personal, ", Text(screen, "transaction_date"));
+            Assert.Equal("All Accounts", Text(screen, "transactions_account_name"));
+        }
+    }
+}
