@@ -28,7 +28,7 @@ namespace SpendingTracker.Views
 		public int Type { get; set; }
 
         public void addLegendItems(Context context, Collection<SpendingTracker.ViewModels.TransactionViewModel> categories, IList<System.Drawing.Color> colours) {
-			var legend = (LinearLayout)FindViewById(Resource.Id.legend);
+			var legend = (LinearLayout)GetChildAt(0).FindViewById(Resource.Id.legend);
 			legend.RemoveAllViews();
             int i = 0;
 			foreach (var category in categories) {
