@@ -135,5 +135,41 @@ namespace Enterprise.Tests.SpendingTrackerList
             Assert.StartsWith("Personal, ", Text(screen, "transaction_date"));
             Assert.Equal("All Accounts", Text(screen, "transactions_account_name"));
         }
+
+        [Fact]
+        public void Search_MatchesNoteCategoryOrAmount_OfAnyDate_InTheAccount_WithoutCarryOvers()
+        {
+            using var app = new App();
+            string[] Search(string text)
+            {
+                string[] found = null;
+                AndroidHost.Host.Ui.Send(() => found = TransactionManager.Instance.getSearchTransactions(text, ViewModelLocator.AppService)
+                    .Select(t => t.Type + " " + t.Amount.ToString("0.00")).OrderBy(x => x).ToArray());
+                return found;
+            }
+            AndroidHost.Host.Ui.Send(() =>
+            {
+                var business = new ProfileViewModel(ViewModelLocator.NavService, ViewModelLocator.AlertService) { Name = "Business" };
+                business.SaveCommand.Execute(null);
+                int businessId = ProfileManager.Instance.getProfile("Business").Id;
+                DateTime today = DateTime.Today;
+                // seed categories: 1 Clothes (expense), 2 Salary (income); no account id = the default account
+                STDatabase.SaveItem(new global::SpendingTracker.Models.Transaction { Type = "Expense", Date = today.AddMonths(-3), Amount = 12.5, Note = "Lunch with Sam", CategoryId = 1 });
+                STDatabase.SaveItem(new global::SpendingTracker.Models.Transaction { Type = "Expense", Date = today, Amount = 40, Note = "Taxi", CategoryId = 1 });
+                STDatabase.SaveItem(new global::SpendingTracker.Models.Transaction { Type = "Income", Date = today, Amount = 500, Note = "", CategoryId = 2 });
+                STDatabase.SaveItem(new global::SpendingTracker.Models.Transaction { Type = "Carry", Date = today, Amount = 3, Note = "lunch", CategoryId = 1 });
+                STDatabase.SaveItem(new global::SpendingTracker.Models.Transaction { Type = "Expense", Date = today, Amount = 9, Note = "Team lunch", CategoryId = 1, ProfileId = businessId });
+            });
+
+            Assert.Equal(new[] { "Expense 12.50" }, Search("LUNCH"));     // the note, any case, of three months ago
+            Assert.Equal(new[] { "Expense 12.50" }, Search(" 12.5 "));    // the amount
+            Assert.Equal(new[] { "Income 500.00" }, Search("sal"));       // the category's name
+            Assert.Equal(new[] { "Expense 12.50", "Expense 40.00" }, Search("cloth"));
+            Assert.Empty(Search("  "));
+
+            AndroidHost.Host.Ui.Send(() => ProfileManager.Instance.switchProfile(null));   // All Accounts
+            app.Phone.Settle();
+            Assert.Equal(new[] { "Expense 12.50", "Expense 9.00" }, Search("lunch"));
+        }
     }
 }
