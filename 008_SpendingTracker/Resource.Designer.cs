@@ -259,6 +259,7 @@ namespace SpendingTracker
             public const int date = 0x7f0b007a;
             public const int dateRow = 0x7f0b007b;
             public const int dateTimePeriodLayout = 0x7f0b007c;
+            public const int date_picker = 0x7f0b0f01;
             public const int date_range = 0x7f0b007d;
             public const int dedup = 0x7f0b007e;
             public const int delete = 0x7f0b007f;

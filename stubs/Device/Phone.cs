@@ -181,6 +181,11 @@ namespace Device
                     }
                     if (view is SearchView search)
                         search.SetQuery(text, false);
+                    else if (view is DatePicker picker)
+                    {
+                        var date = DateTime.ParseExact(text, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                        picker.UpdateDate(date.Year, date.Month - 1, date.Day);
+                    }
                     else
                         ((TextView)view).Text = text;
                     break;
@@ -317,7 +322,8 @@ namespace Device
         // A view by id name among what is shown: the open dialog first (it is modal), else the activity's views.
         private static View Find(string idName)
         {
-            var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView : Host.Top.ContentView;
+            var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView
+                : JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog { CustomView: View customView } ? customView : Host.Top.ContentView;
             if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
                 && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
                 root = custom;

@@ -26,6 +26,8 @@ namespace Android.Views
 
 		public View Inflate (int resource, ViewGroup root, bool attachToRoot)
 		{
+			if (root != null && attachToRoot && AndroidHost.LayoutLoader.Merge (Context, resource, root))
+				return root;
 			var view = AndroidHost.LayoutLoader.Inflate (Context, resource, null);
 			if (root != null && attachToRoot) {
 				root.AddView (view);

@@ -14,7 +14,7 @@ using Android.Widget;
 
 namespace AndroidHost
 {
-	public static class LayoutLoader
+	public static partial class LayoutLoader
 	{
 		static readonly ConcurrentDictionary<string, Type> types = new ConcurrentDictionary<string, Type> ();
 
