@@ -45,6 +45,7 @@ namespace Device
         public static Phone Start(Assembly app, string dataDir, Action beforeLaunch = null)
         {
             HttpActivity.Listen();
+            heldFinger = null;
             Host.Start(app, dataDir, beforeLaunch);
             var phone = new Phone();
             phone.Settle(StartQuietMilliseconds);
@@ -127,9 +128,17 @@ namespace Device
 
         private static bool Quiet() => Host.Ui.IsIdle && HttpActivity.InFlight == 0 && ThreadPool.PendingWorkItemCount == 0;
 
+        // The finger `touch` holds on a view (and its x), lifted at the next command.
+        private static (View view, float x)? heldFinger;
+
         private static void Execute(string[] words)
         {
             var activity = Host.Top ?? throw new InvalidOperationException("No app is running");
+            if (heldFinger is (View held, float heldX))
+            {
+                heldFinger = null;
+                held.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, heldX, 250));
+            }
             switch (words[0])
             {
                 case "tap":
@@ -236,11 +245,12 @@ namespace Device
                 case "touch":
                 {
                     // `touch ID X`: a finger put down on the view (or the first view inside it that takes touches) at x = X
-                    // (px, y in its middle) and held there.
+                    // (px, y in its middle) and held there until the next command lifts it.
                     var view = Descendants(Find(words[1])).FirstOrDefault(v => v.HandlesTouch) ?? Find(words[1]);
                     var x = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
                     view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, 250));
                     view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, x, 250));
+                    heldFinger = (view, x);
                     break;
                 }
                 case "alarm":

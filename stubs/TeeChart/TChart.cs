@@ -53,10 +53,12 @@ namespace Steema.TeeChart
 
 		internal SeriesCollection (Chart chart) { this.chart = chart; }
 
+		// A series already made for this chart is not added twice.
 		public new Series Add (Series s)
 		{
 			s.Chart = chart;
-			base.Add (s);
+			if (!Contains (s))
+				base.Add (s);
 			return s;
 		}
 	}

@@ -24,6 +24,16 @@ namespace Enterprise.Tests.HC24App
             app.Portal.Reports[report].AsArray().Select(r => r["GroupId"] != null
                 ? (string)app.Portal.FindGroup((int)r["GroupId"])["Name"] : CowNumber(app, r)).ToArray();
 
+        // A group chart's read-out at the touched time (the screen's "MMM dd, HH:mm"): the portal's value of that
+        // 5-minute cell in the series, as a whole number, blank where the series has none.
+        static string ReadOut(string screen, JsonObject graph, string series)
+        {
+            var time = Regex.Match(screen, "GroupChartView_TouchDateLabel \"[^\"]* (\\d\\d):(\\d\\d)\"");
+            var cell = (int.Parse(time.Groups[1].Value) * 60 + int.Parse(time.Groups[2].Value)) / 5;
+            var value = graph[series]["GraphPoints"][cell]["V"];
+            return value == null ? "" : ((int)(double)value).ToString();
+        }
+
         static JsonObject Cow(HC24Phone app, string number) =>
             app.Portal.Cows.Select(c => c.AsObject()).Single(c => (string)c["CowNumber"] == number);
 
@@ -270,9 +280,35 @@ namespace Enterprise.Tests.HC24App
             Assert.Contains("TextView txtGroupName \"Fresh\"", screen);
             Assert.Matches("TChart \"unlicensed chart: \\d+ series, \\d+ points\"", screen);
 
+            // The card opens on the rumination page (the group's rumination alert); a finger on a chart reads out
+            // the portal's values at that time; the pager turns to the heat stress and activity pages.
+            var group = app.Portal.Groups.Select(g => g.AsObject()).Single(g => (string)g["Name"] == "Fresh");
+            var routine = app.Portal.Reports["grouproutine"].AsArray().First(r => (int)r["GroupId"] == (int)group["GroupId"]);
+            var rumination = HC24Server.Series.GroupRoutine(group, routine, 0, app.Portal.Seed["GroupEvents"]);
+            var activity = HC24Server.Series.GroupRoutine(group, routine, 1, app.Portal.Seed["GroupEvents"]);
+            var heatStress = HC24Server.Series.HeatStress(group, app.Portal.Seed["GroupEvents"]);
+            Assert.Contains("CirclePageIndicator indicator \"○●○\"", screen);
+            Assert.Contains("TextView GroupChartView_MetricsHolder \"Group Rumination\"", screen);
+            Assert.Contains("TChart \"unlicensed chart: 4 series, 1152 points\"", screen);
             screen = app.Run("touch GroupChartView_TChart 500");
             Assert.Matches("TextView GroupChartView_TouchDateLabel \"\\w+ \\d+, \\d\\d:\\d\\d\"", screen);
-            Assert.Matches("TextView GroupChartView_MainLegend \"\\d+\"", screen);
+            Assert.Contains($"TextView GroupChartView_MainLegend \"{ReadOut(screen, rumination, "CurrentSeries")}\"", screen);
+            Assert.Contains($"TextView GroupChartView_SecondaryLegend \"{ReadOut(screen, rumination, "DailySeries")}\"", screen);
+
+            screen = app.Run("swipe pager left");
+            Assert.Contains("CirclePageIndicator indicator \"○○●\"", screen);
+            Assert.Contains("TextView GroupChartView_MetricsHolder \"Heat Stress\"", screen);
+            Assert.Contains("TChart \"unlicensed chart: 1 series, 288 points\"", screen);
+            screen = app.Run("touch GroupChartView_TChart 500");
+            Assert.Contains($"TextView GroupChartView_MainLegend \"{ReadOut(screen, heatStress, "CurrentSeries")}%\"", screen);
+
+            screen = app.Run("swipe pager right", "swipe pager right");
+            Assert.Contains("CirclePageIndicator indicator \"●○○\"", screen);
+            Assert.Contains("TextView GroupChartView_MetricsHolder \"Group Activity\"", screen);
+            Assert.Contains("TChart \"unlicensed chart: 4 series, 1152 points\"", screen);
+            screen = app.Run("touch GroupChartView_TChart 500");
+            Assert.Contains($"TextView GroupChartView_MainLegend \"{ReadOut(screen, activity, "CurrentSeries")}\"", screen);
+            Assert.Contains($"TextView GroupChartView_SecondaryLegend \"{ReadOut(screen, activity, "DailySeries")}\"", screen);
 
             screen = app.Run("tap nextButton");
             Assert.Contains("TextView txtGroupName \"High Yield\"", screen);

@@ -4,7 +4,7 @@ using HC24Android.Views.Frags.Group;
 namespace HC24Android.Adapters
 {
     /// <summary>
-    /// The group card's chart pages: rumination, activity, heat stress.
+    /// The group card's chart pages in the order the card selects them: activity, rumination, heat stress.
     /// </summary>
     public class GroupFragmentAdapter : FragmentStatePagerAdapter
     {
@@ -18,8 +18,8 @@ namespace HC24Android.Adapters
         {
             switch (position)
             {
-                case 0: return new RoutineRuminationChartView();
-                case 1: return new RoutineActivityChartView();
+                case 0: return new RoutineActivityChartView();
+                case 1: return new RoutineRuminationChartView();
                 default: return new RoutineHeatStressChartView();
             }
         }
