@@ -95,11 +95,25 @@ namespace Controller
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
-        internal IEnumerable<MenuSession> MenuSessions()
+        internal List<MenuSession> MenuSessions()
         {
             lock (_connections)
             {
                 return _connections.FindAll(c => c is MenuSession).ConvertAll(c => (MenuSession)c);
+            }
+        }
+
+        /// <summary>The menu and action protocol sessions open now (a client's logout closes its session).</summary>
+        public int MenuSessionCount => MenuSessions().Count;
+
+        public int ActionSessionCount
+        {
+            get
+            {
+                lock (_connections)
+                {
+                    return _connections.FindAll(c => c is ActionSession).Count;
+                }
             }
         }
 

@@ -231,6 +231,10 @@ namespace Device
                         throw new InvalidOperationException($"The dialog has no {words[1]}");
                     break;
                 }
+                case "tab":
+                    // `tab N`: the action bar's navigation tab N
+                    activity.ActionBar.Tabs[int.Parse(words[1])].Select();
+                    break;
                 case "back":
                     if (JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog openMaterial)
                         openMaterial.Cancel();

@@ -30,6 +30,8 @@ namespace Device
                         items = new[] { "home" }.Concat(items);
                     text.AppendLine("menu: " + string.Join(", ", items));
                 }
+                if (bar.IsShowing && bar.NavigationMode == Android.App.ActionBarNavigationMode.Tabs)
+                    text.AppendLine("tabs: " + string.Join(", ", bar.Tabs.Select(t => t == bar.SelectedTab ? $"[{t.Text}]" : t.Text)));
                 if (activity is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom)
                     PrintView(text, custom, 0);
                 PrintView(text, activity.ContentView, 0);

@@ -27,8 +27,9 @@ namespace Android.App
 
 		public void AddTab (Tab tab, bool setSelected)
 		{
+			// Only a tab added as selected is selected (a tab added first is not selected by itself).
 			Tabs.Add (tab);
-			if (setSelected || SelectedTab == null && Tabs.Count == 1)
+			if (setSelected)
 				SelectTab (tab);
 		}
 

@@ -57,7 +57,13 @@ namespace AndroidHost
 		public override void Post (SendOrPostCallback d, object state)
 		{
 			Interlocked.Increment (ref posted);
-			if (!queue.TryAdd (() => d (state)))
+			bool added;
+			try {
+				added = queue.TryAdd (() => d (state));
+			} catch (InvalidOperationException) {
+				added = false;  // the thread has ended: the work is dropped, as a Handler on a dead thread drops it
+			}
+			if (!added)
 				Interlocked.Increment (ref done);
 		}
 

@@ -90,7 +90,7 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
-        public void LicenceCheck_IsRefused_TheMenuThenShowsNoLines_AndLoggingOutEndsBothSessions()
+        public void LicenceCheck_IsRefused_TheMenuThenShowsNoLines()
         {
             LaunchFresh();
             Run("tap profilefragment_list " + Row(QuavaRelFixture.ProfileName));
@@ -105,12 +105,28 @@ namespace Enterprise.Tests.QuavaRel
             Assert.DoesNotContain("MAIN MENU", screen);
             Assert.DoesNotContain("-- dialog --", screen);
 
-            screen = Run("back");
+            Run("back");
+            Run("dialog positive");  // log out
+        }
+
+        [Fact]
+        public void Logout_BehindTheCheck_EndsTheMenuAndTheActionSessions()
+        {
+            OpenTabBehindTheCheck(0);
+            QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"MAIN MENU\""), "the menu");
+            Assert.Contains("tabs: Menu, Trend, [Operation]", Run("tab 2"));  // Operation: the action protocol logs in
+            QuavaRelFixture.WaitFor(() => ActionService.Instance.ActionProtocol.CurrentState == global::QuavaRel.ActionProtocol.BL.ActionProtocolConnectionState.LoggedIn, "the action login");
+            Assert.Equal(DataModel.PanelState.LoggedIn, MenuService.Instance.GetModel(0).State);
+            Assert.True(_fixture.Controller.MenuSessionCount > 0);
+            Assert.True(_fixture.Controller.ActionSessionCount > 0);
+
+            string screen = Run("back");
             Assert.Contains("message \"Log out?\"", screen);
             screen = Run("dialog positive");
             Assert.Contains("Button activity1_btn_login_menu", screen);  // back on the start screen
             Assert.NotEqual(DataModel.PanelState.LoggedIn, MenuService.Instance.GetModel(0).State);
-            Assert.NotEqual(global::QuavaRel.ActionProtocol.BL.ActionProtocolConnectionState.LoggedIn, ActionService.Instance.ActionProtocol.CurrentState);
+            Assert.Equal(global::QuavaRel.ActionProtocol.BL.ActionProtocolConnectionState.NotConnected, ActionService.Instance.ActionProtocol.CurrentState);
+            QuavaRelFixture.WaitFor(() => _fixture.Controller.MenuSessionCount == 0 && _fixture.Controller.ActionSessionCount == 0, "the controller's sessions to close");
         }
 
         [Fact]
@@ -170,7 +186,7 @@ namespace Enterprise.Tests.QuavaRel
                         yield return child;
         }
 
-        /// <summary>Opens a tab of TabScreen (1 Trend, 2 Operation) from the start screen, on the controller's profile.</summary>
+        /// <summary>Opens a tab of TabScreen (0 Menu, 1 Trend, 2 Operation) from the start screen, on the controller's profile.</summary>
         private void OpenTabBehindTheCheck(int tab)
         {
             LaunchFresh();
@@ -243,9 +259,7 @@ namespace Enterprise.Tests.QuavaRel
             QuavaRelFixture.WaitFor(() => gauges.Single(g => g.Label == "Wind").TargetValue == 12.3, "the primary panel's gauge");
             Assert.Equal(2000, gauges.Single(g => g.Label == "Generator speed").MaxValue);
 
-            // A "Logging in…" left open by a second login attempt of the tab (the session is up already) is put away
-            if (Run("screen").Contains("message \"Logging in…\""))
-                Run("back");
+            Assert.DoesNotContain("Logging in…", Run("screen"));  // the login's progress dialog has gone
             screen = Run("tap sectionDown");  // the first section goes down
             Assert.True(screen.IndexOf("sectionName \"Grid\"") < screen.IndexOf("sectionName \"Generator\""), screen);
             screen = Run("tap sectionCloseButton");  // the first one (Grid) collapses
