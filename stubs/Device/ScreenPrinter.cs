@@ -30,6 +30,8 @@ namespace Device
                         items = new[] { "home" }.Concat(items);
                     text.AppendLine("menu: " + string.Join(", ", items));
                 }
+                if (bar.IsShowing && bar.NavigationMode == Android.App.ActionBarNavigationMode.Tabs)
+                    text.AppendLine("tabs: " + string.Join(", ", bar.Tabs.Select(t => t == bar.SelectedTab ? $"[{t.Text}]" : t.Text)));
                 // an action mode (multi-select) over the action bar, an expanded action view (a search field) in it
                 if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode })
                     text.AppendLine($"action mode \"{mode.Title}\": " + string.Join(", ", ((AndroidHost.Menu)mode.Menu).Items.Where(i => i.IsVisible).Select(i => $"{Host.Resources.Name(i.ItemId)} \"{i.TitleFormatted}\"")));
