@@ -45,6 +45,7 @@ namespace Device
         public static Phone Start(Assembly app, string dataDir, Action beforeLaunch = null)
         {
             HttpActivity.Listen();
+            heldFinger = null;
             Host.Start(app, dataDir, beforeLaunch);
             var phone = new Phone();
             phone.Settle(StartQuietMilliseconds);
@@ -127,9 +128,17 @@ namespace Device
 
         private static bool Quiet() => Host.Ui.IsIdle && HttpActivity.InFlight == 0 && ThreadPool.PendingWorkItemCount == 0;
 
+        // The finger `touch` holds on a view (and its x), lifted at the next command.
+        private static (View view, float x)? heldFinger;
+
         private static void Execute(string[] words)
         {
             var activity = Host.Top ?? throw new InvalidOperationException("No app is running");
+            if (heldFinger is (View held, float heldX))
+            {
+                heldFinger = null;
+                held.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, heldX, 250));
+            }
             switch (words[0])
             {
                 case "tap":
@@ -187,6 +196,11 @@ namespace Device
                     }
                     if (view is SearchView search)
                         search.SetQuery(text, false);
+                    else if (view is DatePicker picker)
+                    {
+                        var date = DateTime.ParseExact(text, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                        picker.UpdateDate(date.Year, date.Month - 1, date.Day);
+                    }
                     else
                         ((TextView)view).Text = text;
                     break;
@@ -203,8 +217,8 @@ namespace Device
                     var menu = (AndroidHost.Menu)activity.OptionsMenu;
                     // An item by its id name, or by its number (items the app adds in code with its own ids)
                     var id = words[1] == "home" ? Android.Resource.Id.Home : int.TryParse(words[1], out var number) ? number : Host.Resources.Id("id", words[1]);
-                    // an item of the contextual action bar (a multi-select) while it is shown
-                    if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode } && mode.Menu.FindItem(id) is AndroidHost.MenuItem { IsVisible: true } modeItem)
+                    // an action mode (multi-select) covers the action bar: its items first
+                    if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode } && mode.Menu.FindItem(id) is { IsVisible: true } modeItem)
                     {
                         mode.Click(modeItem);
                         break;
@@ -234,6 +248,10 @@ namespace Device
                         throw new InvalidOperationException($"The dialog has no {words[1]}");
                     break;
                 }
+                case "tab":
+                    // `tab N`: the action bar's navigation tab N
+                    activity.ActionBar.Tabs[int.Parse(words[1])].Select();
+                    break;
                 case "back":
                     if (JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog openMaterial)
                         openMaterial.Cancel();
@@ -248,11 +266,12 @@ namespace Device
                 case "touch":
                 {
                     // `touch ID X`: a finger put down on the view (or the first view inside it that takes touches) at x = X
-                    // (px, y in its middle) and held there.
+                    // (px, y in its middle) and held there until the next command lifts it.
                     var view = Descendants(Find(words[1])).FirstOrDefault(v => v.HandlesTouch) ?? Find(words[1]);
                     var x = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
                     view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, 250));
                     view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, x, 250));
+                    heldFinger = (view, x);
                     break;
                 }
                 case "alarm":
@@ -329,7 +348,11 @@ namespace Device
         // A view by id name among what is shown: the open dialog first (it is modal), else the activity's views.
         private static View Find(string idName)
         {
-            var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView : Host.Top.ContentView;
+            var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView
+                : JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog { CustomView: View customView } ? customView : Host.Top.ContentView;
+            if (root == Host.Top.ContentView && ScreenPrinter.ExpandedActionView(Host.Top) is View expanded
+                && Descendants(expanded).Any(v => v.Id == Host.Resources.Id("id", idName)))
+                root = expanded;
             if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
                 && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
                 root = custom;
