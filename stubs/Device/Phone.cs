@@ -279,6 +279,10 @@ namespace Device
                 case "reopen":
                     Host.Reopen();
                     break;
+                case "rotate":
+                    // the phone turned to landscape (or back): the top activity is created again
+                    Host.Rotate();
+                    break;
                 case "swipe":
                 {
                     // `swipe ID left|right`, or `swipe LISTID N left|right` on row N: a finger down, moved 400 px, up.

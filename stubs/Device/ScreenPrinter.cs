@@ -81,7 +81,7 @@ namespace Device
             {
                 // A chooser shows the intent it offers; a send intent shows its text.
                 var shown = intent.GetIntentExtra(Android.Content.Intent.ExtraIntent) ?? intent;
-                text.AppendLine($"intent {shown.Action} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText))?.Replace("\n", "\\n")}\"");
+                text.AppendLine($"intent {shown.Action} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText) ?? shown.GetParcelableExtra(Android.Content.Intent.ExtraStream)?.ToString())?.Replace("\n", "\\n")}\"");
             }
             Host.ExternalIntents.Clear();
             var crash = Host.Ui.Crash;

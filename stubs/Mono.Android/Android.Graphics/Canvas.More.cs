@@ -1,4 +1,4 @@
-// Part of the stand-in for Android.Graphics.Canvas: transforms and the other draw calls (nothing is drawn).
+// Part of the stand-in for Android.Graphics.Canvas: transforms (the translation is kept) and the other draw calls (nothing is drawn).
 namespace Android.Graphics
 {
 	public partial class Canvas
@@ -11,11 +11,24 @@ namespace Android.Graphics
 		{
 		}
 
-		public Matrix Matrix { get; set; } = new Matrix ();
+		Matrix matrix = new Matrix ();
+
+		// A matrix set replaces the translation (the stand-in matrix holds none: an identity).
+		public Matrix Matrix {
+			get => matrix;
+			set {
+				matrix = value;
+				dx = dy = 0;
+			}
+		}
 		public int Width { get; set; }
 		public int Height { get; set; }
 
-		public void Translate (float dx, float dy) { }
+		public void Translate (float dx, float dy)
+		{
+			this.dx += dx;
+			this.dy += dy;
+		}
 		public void Rotate (float degrees) { }
 		public void Rotate (float degrees, float px, float py) { }
 		public void Scale (float sx, float sy) { }

@@ -66,7 +66,17 @@ namespace Android.Views
 		public void SetMinimumWidth (int minWidth) { }
 		public void Measure (int widthMeasureSpec, int heightMeasureSpec) => OnMeasure (widthMeasureSpec, heightMeasureSpec);
 		public void Layout (int l, int t, int r, int b) { }
-		public void Draw (Android.Graphics.Canvas canvas) => OnDraw (canvas);
+		// The view draws itself, then a text view its text and a group its shown children, in order.
+		public void Draw (Android.Graphics.Canvas canvas)
+		{
+			OnDraw (canvas);
+			if (this is Android.Widget.TextView textView && !string.IsNullOrEmpty (textView.Text))
+				canvas.DrawText (textView.Text, 0, 0, textView.Paint);
+			if (this is ViewGroup group)
+				for (var i = 0; i < group.ChildCount; i++)
+					if (group.GetChildAt (i).Visibility == ViewStates.Visible)
+						group.GetChildAt (i).Draw (canvas);
+		}
 		public void ScrollTo (int x, int y) { }
 		public void PerformHapticFeedback (FeedbackConstants feedbackConstant) { }
 

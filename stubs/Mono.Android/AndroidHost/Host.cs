@@ -11,7 +11,7 @@ using Android.Content;
 
 namespace AndroidHost
 {
-	public static class Host
+	public static partial class Host
 	{
 		public static AppResources Resources { get; private set; }
 		public static Application App { get; private set; }
@@ -29,6 +29,7 @@ namespace AndroidHost
 		public static void Start (Assembly app, string dataDir, Action beforeLaunch = null)
 		{
 			Stop ();
+			Upright ();
 			Killed = false;
 			JavaSide.AppData.Directory = dataDir;
 			Directory.CreateDirectory (dataDir);

@@ -1,6 +1,6 @@
 // Part of the Android host stand-in: what the screen shows besides the activity's views (the open dialog: a C#
 // Android.App.Dialog, or the Java-side model of a library dialog such as JavaSide.MaterialDialogs.JMaterialDialog).
-// Dialogs stack: OpenDialog is the topmost; setting it shows one on top, setting null closes the topmost.
+// Dialogs stack: OpenDialog is the topmost of the top activity's; setting it shows one on top, setting null closes the topmost.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,12 +11,11 @@ namespace JavaSide
 		static readonly List<object> dialogs = new List<object> ();
 
 		public static object OpenDialog {
-			get { lock (dialogs) return dialogs.LastOrDefault (); }
+			get { lock (dialogs) return dialogs.LastOrDefault (d => !(Owner (d) is Android.App.Activity a) || a == AndroidHost.Host.Top || !AndroidHost.Host.Activities.Contains (a)); }
 			set {
 				lock (dialogs) {
 					if (value == null) {
-						if (dialogs.Count > 0)
-							dialogs.RemoveAt (dialogs.Count - 1);
+						dialogs.Remove (OpenDialog);
 						return;
 					}
 					dialogs.Remove (value);
@@ -24,6 +23,9 @@ namespace JavaSide
 				}
 			}
 		}
+
+		// A dialog belongs to the activity it was made in: it shows while that activity is on top.
+		static object Owner (object dialog) => dialog is Android.App.Dialog d ? d.Context : (dialog as MaterialDialogs.MaterialDialog)?.WindowContext;
 
 		public static bool IsOpen (object dialog)
 		{
@@ -38,7 +40,7 @@ namespace JavaSide
 		// An activity that finishes takes its dialogs with it.
 		public static void CloseOwnedBy (Android.Content.Context context)
 		{
-			lock (dialogs) dialogs.RemoveAll (d => d is Android.App.Dialog dialog && dialog.Context == context);
+			lock (dialogs) dialogs.RemoveAll (d => Owner (d) == context);
 		}
 
 		public static void Clear ()

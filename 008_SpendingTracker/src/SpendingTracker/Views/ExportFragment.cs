@@ -1,11 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Core.Content;
 using GalaSoft.MvvmLight.Ioc;
+using GarlaTix.MaterialDialogs;
+using GarlaTix.MaterialDialogs.List;
+using Kotlin.Jvm.Functions;
 using SpendingTracker.Managers;
 using SpendingTracker.Output;
 using SpendingTracker.Services;
@@ -15,11 +20,17 @@ using SpendingTracker.ViewModels;
 namespace SpendingTracker.Views
 {
 	// Export of the transactions between two dates (the current period by default), as CSV or PDF, shared as a file.
+	// Options (HelpViewModel's export help): negate expense, category filter, sort order, the CSV separator and the
+	// PDF's sections, kept in the options the outputs read.
 	public class ExportFragment : MySherlockFragment
 	{
+		static readonly string[] sortNames = { "Date (Newest First)", "Date (Oldest First)", "Amount (Highest First)", "Amount (Lowest First)", "Category (A-Z)", "Category (Z-A)" };
+
 		string exportType;
 		DateTime startDate, endDate;
-		Button start, end;
+		Button start, end, category, sort, delimiter;
+		CategoryViewModel categoryFilter;
+		TransactionManager.SortType sortType = TransactionManager.SortType.Date_Asc;
 
 		public static ExportFragment newInstance(string exportType)
 		{
@@ -45,13 +56,88 @@ namespace SpendingTracker.Views
 			end = new Button(Activity) { Id = Resource.Id.end_date };
 			start.Click += (s, e) => pickDate(startDate, date => startDate = date);
 			end.Click += (s, e) => pickDate(endDate, date => endDate = date);
-			var export = new Button(Activity) { Id = Resource.Id.export, Text = exportType == "pdf" ? "Export to PDF" : "Export to CSV" };
-			export.Click += (s, e) => exportTransactions();
 			layout.AddView(start);
 			layout.AddView(end);
+			layout.AddView(optionSwitch(Resource.Id.export_negate_expense, "Negate Expense", "negate_expense_pref"));
+
+			var categoriesViewModel = SimpleIoc.Default.GetInstance<CategoriesViewModel>();
+			categoryFilter = categoriesViewModel.AllCategories;
+			category = new Button(Activity) { Id = Resource.Id.export_category };
+			category.Click += (s, e) =>
+			{
+				var categories = categoriesViewModel.FilterCategories;
+				choose("Category", categories.Select(c => c.Name).ToList(), categories.IndexOf(categoryFilter), i => categoryFilter = categories[i]);
+			};
+			layout.AddView(category);
+			sort = new Button(Activity) { Id = Resource.Id.export_sort };
+			sort.Click += (s, e) => choose("Sort By", sortNames.ToList(), (int)sortType, i => sortType = (TransactionManager.SortType)i);
+			layout.AddView(sort);
+			if (exportType == "pdf")
+			{
+				layout.AddView(optionSwitch(Resource.Id.export_transactions, "Transactions", "include_transactions_pref"));
+				layout.AddView(optionSwitch(Resource.Id.export_category_totals, "Category Totals", "include_cat_totals_pref"));
+				layout.AddView(optionSwitch(Resource.Id.export_charts, "Charts", "include_charts_pref"));
+				layout.AddView(optionSwitch(Resource.Id.export_exclude_carry_over, "Exclude Carry Over", "exclude_carry_over_pdf_pref"));
+			}
+			else
+			{
+				delimiter = new Button(Activity) { Id = Resource.Id.export_delimiter };
+				delimiter.Click += (s, e) => choose("Separator", new List<string> { "Comma", "Tab" }, isTab() ? 1 : 0, i => Utils.setOptionValueForKey("csv_delimiter", i == 1 ? "tab" : "comma"));
+				layout.AddView(delimiter);
+			}
+
+			var export = new Button(Activity) { Id = Resource.Id.export, Text = exportType == "pdf" ? "Export to PDF" : "Export to CSV" };
+			export.Click += (s, e) => exportTransactions();
 			layout.AddView(export);
 			showDates();
+			showOptions();
 			return layout;
+		}
+
+		static bool isTab() => (string)Utils.getOptionValueForKey("csv_delimiter") == "tab";
+
+		Switch optionSwitch(int id, string text, string option)
+		{
+			var view = new Switch(Activity) { Id = id, Text = text, Checked = Utils.optionEnabled(option) };
+			view.CheckedChange += (s, e) => Utils.setOptionValueForKey(option, e.IsChecked);
+			return view;
+		}
+
+		void choose(string title, List<string> items, int selected, Action<int> set)
+		{
+			var dialog = new MaterialDialog(Activity, MaterialDialog.DEFAULT_BEHAVIOR).Title(null, title);
+			dialog.ListItemsSingleChoice(null, Utils.toJavaStrings(items), new int[] { }, selected, false, new ChoiceCallback(i =>
+			{
+				set(i);
+				showOptions();
+			}));
+			dialog.Show();
+		}
+
+		void showOptions()
+		{
+			category.Text = "Category: " + categoryFilter.Name;
+			sort.Text = "Sort By: " + sortNames[(int)sortType];
+			if (delimiter != null)
+			{
+				delimiter.Text = "Separator: " + (isTab() ? "Tab" : "Comma");
+			}
+		}
+
+		class ChoiceCallback : Java.Lang.Object, IFunction3
+		{
+			readonly Action<int> chosen;
+
+			public ChoiceCallback(Action<int> chosen)
+			{
+				this.chosen = chosen;
+			}
+
+			public Java.Lang.Object Invoke(Java.Lang.Object dialog, Java.Lang.Object index, Java.Lang.Object text)
+			{
+				chosen(((Java.Lang.Integer)index).IntValue());
+				return null;
+			}
 		}
 
 		void showDates()
@@ -71,8 +157,6 @@ namespace SpendingTracker.Views
 
 		void exportTransactions()
 		{
-			var sortType = TransactionManager.SortType.Date_Asc;
-			var categoryFilter = SimpleIoc.Default.GetInstance<CategoriesViewModel>().AllCategories;
 			var folder = Path.Combine(Activity.CacheDir.AbsolutePath, "exports");
 			Directory.CreateDirectory(folder);
 			string file;

@@ -127,8 +127,7 @@ namespace JavaSide.MaterialDialogs
 			if (!IsShowing)
 				return;
 			IsShowing = false;
-			if (Screen.OpenDialog == this)
-				Screen.OpenDialog = null;
+			Screen.Close (this);
 			Fire ("dismiss");
 		}
 

@@ -1,0 +1,39 @@
+// Part of the Android host stand-in: the phone turned (a configuration change). The orientation flips, the display's
+// width and height swap, and the top activity is destroyed and created again, as Android does for an activity that
+// does not handle the change itself (saved state is not restored on the Device).
+using System;
+using Android.App;
+using Android.Content.Res;
+
+namespace AndroidHost
+{
+	public static partial class Host
+	{
+		public static void Rotate ()
+		{
+			var resources = Android.Content.Res.Resources.Instance;
+			resources.Configuration.Orientation = resources.Configuration.Orientation == Orientation.Portrait ? Orientation.Landscape : Orientation.Portrait;
+			(resources.DisplayMetrics.WidthPixels, resources.DisplayMetrics.HeightPixels) = (resources.DisplayMetrics.HeightPixels, resources.DisplayMetrics.WidthPixels);
+			var old = Top;
+			if (old == null)
+				return;
+			old.PerformPause ();
+			old.PerformStop ();
+			var index = Activities.IndexOf (old);
+			Activities.Remove (old);
+			JavaSide.Screen.CloseOwnedBy (old);
+			old.PerformDestroy ();
+			var activity = (Activity) Activator.CreateInstance (old.GetType ());
+			Activities.Insert (index, activity);
+			activity.PerformCreate (old.Intent);
+		}
+
+		// A phone starts held upright.
+		static void Upright ()
+		{
+			var resources = Android.Content.Res.Resources.Instance;
+			if (resources.Configuration.Orientation != Orientation.Portrait)
+				Rotate ();
+		}
+	}
+}
