@@ -13,7 +13,7 @@ using SpendingTracker.Utilities;
 
 namespace SpendingTracker.Views
 {
-	public class LegendView : FrameLayout
+	public class LegendView : LinearLayout
 	{
 		public LegendView(Context context) : base(context){
 
