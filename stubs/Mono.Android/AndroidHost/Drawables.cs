@@ -1,5 +1,5 @@
 // Part of the Android host stand-in: drawables by resource id. An <animation-list> in Resources/drawable is an
-// AnimationDrawable; any other drawable id is a placeholder image (nothing is drawn).
+// AnimationDrawable, a <selector> a StateListDrawable; any other drawable id is a placeholder image (nothing is drawn).
 using System.Linq;
 using Android.Graphics.Drawables;
 using Android.Views;
@@ -22,8 +22,11 @@ namespace AndroidHost
 		public static Drawable Get (int id)
 		{
 			try {
-				if (Host.Resources.Xml (id).Root.Name.LocalName == "animation-list")
+				var root = Host.Resources.Xml (id).Root.Name.LocalName;
+				if (root == "animation-list")
 					return new AnimationDrawable ();
+				if (root == "selector")
+					return new StateListDrawable ();
 			} catch (System.IO.FileNotFoundException) {
 			} catch (System.InvalidOperationException) {
 				// a platform drawable (android.R.drawable): a placeholder too
