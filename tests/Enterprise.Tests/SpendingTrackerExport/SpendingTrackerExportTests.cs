@@ -145,7 +145,7 @@ namespace Enterprise.Tests.SpendingTrackerExport
         }
 
         [Fact]
-        public void Reports_TurnedPhone_CategoryPieAndBar_PercentOrAmount_IncomeAndCashFlowFollowTheData()
+        public void Reports_TurnedPhone_CategoryPieAndBar_PercentOrAmount_Income_CashFlowAndItsCategoryFilterFollowTheData()
         {
             using var app = new App();
             app.Add("expense_button", 0, "15");
@@ -169,6 +169,14 @@ namespace Enterprise.Tests.SpendingTrackerExport
             Assert.Equal("40", Shown(0).Last());
             Assert.Equal("20", Shown(1).Last());
             Assert.Equal(11, Shown(1).Count(v => v == "0"));
+
+            // the category filter (set on the transactions tab): the cash flow shows that category's line
+            app.Run("rotate", "tap tabs 1", "tap filter", "dialog 4", "dialog negative");
+            screen = app.Run("rotate");
+            Assert.Contains("RadioButton mode2 \"Cash Flow\" [x]", screen);
+            Assert.Equal("20", Shown(0).Last());
+            Assert.Equal(11, Shown(0).Count(v => v == "0"));
+            app.Run("rotate", "tap tabs 1", "tap filter", "dialog neutral");
         }
     }
 }
