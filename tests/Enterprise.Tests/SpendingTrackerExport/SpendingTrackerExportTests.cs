@@ -108,6 +108,14 @@ namespace Enterprise.Tests.SpendingTrackerExport
                 File.ReadAllLines(Path.Combine(app.Data, "cache", "exports", "SpendingTracker.csv")));
         }
 
+        // The test's own purchase of the pro upgrade ("Remove Ads"): the store answers purchased once.
+        static void BuyPro(App app)
+        {
+            Plugin.InAppBilling.UnpaidStore.NextPurchase = id => new Plugin.InAppBilling.InAppBillingPurchase { ProductId = id, State = Plugin.InAppBilling.PurchaseState.Purchased, IsAcknowledged = false, TransactionIdentifier = "test-export" };
+            app.Run("menu remove_ads", "wait 300");
+            Assert.True(Utils.optionEnabled(ManagerFactory.PRO_UPGRADE));
+        }
+
         [Fact]
         public void ExportPdf_UnpaidIsAskedToUpgrade_ProWritesTheChosenSections()
         {
@@ -121,10 +129,7 @@ namespace Enterprise.Tests.SpendingTrackerExport
             Assert.DoesNotContain("export_transactions", screen);
             app.Run("dialog negative", "dialog negative");
 
-            // the test's own purchase: the store answers purchased once
-            Plugin.InAppBilling.UnpaidStore.NextPurchase = id => new Plugin.InAppBilling.InAppBillingPurchase { ProductId = id, State = Plugin.InAppBilling.PurchaseState.Purchased, IsAcknowledged = false, TransactionIdentifier = "test-export" };
-            app.Run("menu remove_ads", "wait 300");
-            Assert.True(Utils.optionEnabled(ManagerFactory.PRO_UPGRADE));
+            BuyPro(app);
 
             app.Run("tap export");
             screen = app.Run("dialog 0");
@@ -177,6 +182,23 @@ namespace Enterprise.Tests.SpendingTrackerExport
             Assert.Equal("20", Shown(0).Last());
             Assert.Equal(11, Shown(0).Count(v => v == "0"));
             app.Run("rotate", "tap tabs 1", "tap filter", "dialog neutral");
+        }
+    
+        [Fact]
+        public void ExportPdf_OneCategory_OnlyItsTransactionsPage()
+        {
+            using var app = new App();
+            app.Add("expense_button", 0, "12");
+            app.Add("income_button", 0, "30");
+            BuyPro(app);
+
+            app.Run("tap tabs 1", "tap export", "dialog 0", "tap export_category", "dialog 4", "tap export");
+
+            string pdf = Encoding.Latin1.GetString(File.ReadAllBytes(Path.Combine(app.Data, "cache", "exports", "SpendingTracker.pdf")));
+            Assert.Contains("/Count 1", pdf);
+            Assert.Matches(@"\(\S+  Clothes  -  \S*12\.00\) Tj", pdf);
+            Assert.Matches(@"\(Total  -  \S*12\.00\) Tj", pdf);   // expense negated
+            Assert.DoesNotContain("Salary", pdf);
         }
     }
 }
