@@ -87,7 +87,7 @@ namespace Enterprise.Tests.SpendingTrackerExport
         }
 
         [Fact]
-        public void ExportCsv_ExpenseOnly_AmountLowestFirst_TabSeparated_FileHoldsTheTransactions()
+        public void ExportCsv_ExpenseOnly_AmountLowestFirst_TabSeparated_FileHoldsTheRangesTransactions()
         {
             using var app = new App();
             app.Add("expense_button", 0, "12");
@@ -106,6 +106,13 @@ namespace Enterprise.Tests.SpendingTrackerExport
             string day = DateTime.Today.ToString("d");
             Assert.Equal(new[] { "Date\tCategory\tAmount\tNote", day + "\tClothes\t-5.50\t", day + "\tClothes\t-12.00\t" },
                 File.ReadAllLines(Path.Combine(app.Data, "cache", "exports", "SpendingTracker.csv")));
+
+            // a range that ends before today: no transactions
+            string yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+            app.Run("tap start_date", "type date_picker " + yesterday, "dialog positive", "tap end_date", "type date_picker " + yesterday, "dialog positive");
+            screen = app.Run("tap export");
+            Assert.Contains("end_date \"To: " + DateTime.Today.AddDays(-1).ToString("d") + "\"", screen);
+            Assert.Equal(new[] { "Date\tCategory\tAmount\tNote" }, File.ReadAllLines(Path.Combine(app.Data, "cache", "exports", "SpendingTracker.csv")));
         }
 
         // The test's own purchase of the pro upgrade ("Remove Ads"): the store answers purchased once.
