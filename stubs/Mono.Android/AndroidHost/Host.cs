@@ -135,7 +135,7 @@ namespace AndroidHost
 				activity.PerformPause ();
 			Activities.Remove (activity);
 			JavaSide.Screen.CloseOwnedBy (activity);
-			if (wasTop && Top != null)
+			if (wasTop && Top != null && !RecreateIfTurned (Top))
 				Top.PerformRestart ();
 			activity.PerformStop ();
 			activity.PerformDestroy ();
