@@ -32,6 +32,10 @@ namespace Device
                 }
                 if (bar.IsShowing && bar.NavigationMode == Android.App.ActionBarNavigationMode.Tabs)
                     text.AppendLine("tabs: " + string.Join(", ", bar.Tabs.Select(t => t == bar.SelectedTab ? $"[{t.Text}]" : t.Text)));
+                // an action mode (multi-select) over the action bar, an expanded action view (a search field) in it
+                if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode })
+                    text.AppendLine($"action mode \"{mode.Title}\": " + string.Join(", ", ((AndroidHost.Menu)mode.Menu).Items.Where(i => i.IsVisible).Select(i => $"{Host.Resources.Name(i.ItemId)} \"{i.TitleFormatted}\"")));
+                PrintView(text, ExpandedActionView(activity), 0);
                 if (activity is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom)
                     PrintView(text, custom, 0);
                 PrintView(text, activity.ContentView, 0);
@@ -94,6 +98,9 @@ namespace Device
             }
             return text.ToString();
         }
+
+        public static View ExpandedActionView(Activity activity) =>
+            (activity.OptionsMenu as AndroidHost.Menu)?.Items.FirstOrDefault(i => i.IsActionViewExpanded && i.IsVisible)?.ActionView;
 
         public static bool IsShown(View view)
         {
