@@ -39,6 +39,8 @@ namespace Device
                     throw new ArgumentException($"The Device does not know how to give {app} a server");
                 entry.UseServer(dataDir, server);
             }
+            else
+                entry?.NoServer?.Invoke(dataDir);
             return Start(assembly, dataDir, beforeLaunch);
         }
 

@@ -81,7 +81,9 @@ namespace Device
             {
                 // A chooser shows the intent it offers; a send intent shows its text.
                 var shown = intent.GetIntentExtra(Android.Content.Intent.ExtraIntent) ?? intent;
-                text.AppendLine($"intent {shown.Action} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText))?.Replace("\n", "\\n")}\"");
+                // an e-mail also shows its addressee and subject
+                var mail = shown.GetStringArrayExtra(Android.Content.Intent.ExtraEmail) is string[] to ? $" to {string.Join(",", to)} \"{shown.GetStringExtra(Android.Content.Intent.ExtraSubject)}\"" : "";
+                text.AppendLine($"intent {shown.Action}{mail} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText))?.Replace("\n", "\\n")}\"");
             }
             Host.ExternalIntents.Clear();
             var crash = Host.Ui.Crash;

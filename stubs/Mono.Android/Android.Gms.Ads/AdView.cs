@@ -1,9 +1,10 @@
-// Stand-in for Android.Gms.Ads.AdView (AdMob banner; a plain stand-in): shows nothing, loads nothing, reports no error.
+// Stand-in for Android.Gms.Ads.AdView (AdMob banner; a plain stand-in): it records that it was asked to load and
+// reports each load done (OnAdLoaded, on the UI thread); it has no ad content. The screen print shows its loads.
 using Android.Content;
 
 namespace Android.Gms.Ads
 {
-	public partial class AdView : Android.Widget.FrameLayout
+	public partial class AdView : Android.Widget.FrameLayout, AndroidHost.IPrintable
 	{
 		public AdView (Context context) : base (context)
 		{
@@ -13,7 +14,17 @@ namespace Android.Gms.Ads
 		public AdSize AdSize { get; set; }
 		public string AdUnitId { get; set; }
 
-		public void LoadAd (AdRequest request) { }
+		// How often it was asked to load an ad.
+		public int Loads { get; private set; }
+
+		public string PrintText => $"banner ad, {Loads} load(s)";
+
+		public void LoadAd (AdRequest request)
+		{
+			Loads++;
+			new Android.OS.Handler (Android.OS.Looper.MainLooper).Post (() => AdListener?.OnAdLoaded ());
+		}
+
 		public void Pause () { }
 		public void Resume () { }
 		public void Destroy () { }

@@ -1,7 +1,8 @@
 // Part of the Android host stand-in: the layout inflater. An element names its view class (a short name is an
 // android.widget / android.view class, a dotted name is matched case-insensitively against the loaded C# types, so
 // "android.support.v4.widget.DrawerLayout" is Android.Support.V4.Widget.DrawerLayout); the view is built with its
-// (Context, IAttributeSet) or (Context) constructor and gets its id, text, hint, visibility, checked state and input type.
+// (Context, IAttributeSet) or (Context) constructor and gets its id, text, hint, visibility, checked state and input type
+// (and a navigation bar its app:menu).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -50,6 +51,8 @@ namespace AndroidHost
 				view.Enabled = false;
 			if (attributes ["orientation"] == "vertical" && view is LinearLayout ll)
 				ll.Orientation = Orientation.Vertical;
+			if (attributes ["menu"] is string menu && view is Google.Android.Material.Navigation.NavigationBarView bar)
+				bar.InflateMenu (app.Ref (menu));
 			view.Visibility = attributes ["visibility"] switch { "gone" => ViewStates.Gone, "invisible" => ViewStates.Invisible, _ => ViewStates.Visible };
 			if (view is ViewGroup group)
 				foreach (var child in element.Elements ())

@@ -101,8 +101,9 @@ namespace SpendingTracker.Managers
             {
                 string responseBody;
 
-                var url = debug ? "http://settings.example/spendingtracker/android/test.json"
-                                               : "http://settings.example/spendingtracker/android/settings.json";
+                var url = Environment.GetEnvironmentVariable("SPENDINGTRACKER_SETTINGS_URL")
+                          ?? (debug ? "http://settings.example/spendingtracker/android/test.json"
+                                               : "http://settings.example/spendingtracker/android/settings.json");
 
                 var client = new HttpClient();
                 var response = await client.GetAsync(url);
