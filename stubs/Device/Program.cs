@@ -22,6 +22,8 @@ namespace Device
                 else if (args[i] == "--data") data = args[++i];
                 else if (args[i] == "--reset") reset = true;
             }
+            // the phone in hand has the usual outside apps (store, browser, mail) that intents leaving the app resolve to
+            Android.Content.PM.PackageManager.OutsideApps = true;
             using var phone = Phone.Start(args[0], server, data, reset);
             Console.Write(phone.Screen());
             string line;

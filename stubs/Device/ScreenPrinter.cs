@@ -117,7 +117,10 @@ namespace Device
                 hasContent |= value.Length > 0;
             }
             if (view is IPrintable printable)
+            {
                 line += $" \"{printable.PrintText}\"";
+                hasContent = true;
+            }
             if (view is CompoundButton button)
                 line += button.Checked ? " [x]" : " [ ]";
             if (!view.Enabled)

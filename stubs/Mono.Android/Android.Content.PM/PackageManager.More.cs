@@ -1,4 +1,5 @@
-// Part of the stand-in for Android.Content.PM.PackageManager: flags objects and intent resolution (outside apps: none).
+// Part of the stand-in for Android.Content.PM.PackageManager: flags objects and intent resolution (outside apps: none,
+// unless the phone has them: OutsideApps, set by the interactive Device or a test's own call).
 using System.Collections.Generic;
 using Android.Content;
 
@@ -8,8 +9,11 @@ namespace Android.Content.PM
 	{
 		public PackageInfo GetPackageInfo (string packageName, PackageInfoFlags flags) => GetPackageInfo (packageName, (Android.Content.PM.PackageInfoFlags) 0);
 
-		public IList<ResolveInfo> QueryIntentActivities (Intent intent, ResolveInfoFlags flags) => new List<ResolveInfo> ();
-		public IList<ResolveInfo> QueryIntentActivities (Intent intent, int flags) => new List<ResolveInfo> ();
+		// Whether the phone has apps outside this one (a store, a browser, mail) that an intent leaving the app resolves to.
+		public static bool OutsideApps { get; set; }
+
+		public IList<ResolveInfo> QueryIntentActivities (Intent intent, ResolveInfoFlags flags) => QueryIntentActivities (intent, 0);
+		public IList<ResolveInfo> QueryIntentActivities (Intent intent, int flags) => OutsideApps ? new List<ResolveInfo> { new ResolveInfo () } : new List<ResolveInfo> ();
 
 		public sealed partial class PackageInfoFlags : Java.Lang.Object
 		{
