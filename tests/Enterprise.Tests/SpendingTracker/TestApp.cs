@@ -1,12 +1,14 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using Android.Runtime;
 using SpendingTracker;
 using SpendingTracker.Database;
 using SpendingTracker.Managers;
 using SpendingTracker.Utilities;
 using SpendingTracker.ViewModels;
+using SpendingTracker.Views;
 using Xunit;
 
 namespace Enterprise.Tests.SpendingTracker
@@ -47,6 +49,18 @@ namespace Enterprise.Tests.SpendingTracker
             Utils.setOptionValueForKey("range_frequency", (int)StrategyManager.Instance.getDateRangeFrequency());
             app.refreshModel(true, null);
             return new TestApp(folder);
+        }
+
+        /// <summary>
+        /// A new app process, run as Phone.Start's beforeLaunch (the preferences are then the new data folder's): the
+        /// nag manager's first-run defaults go into them, and no nag or hint of an earlier app of this test process is up.
+        /// </summary>
+        public static void NewProcess()
+        {
+            typeof(NagManager).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, Type.EmptyTypes).Invoke(NagManager.Instance, null);
+            NagManager.Instance.Nagging = NagManager.Instance.ConsentPending = false;
+            typeof(HintHandler).GetField("hintShowing", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(HintHandler.Instance, false);
+            typeof(HintHandler).GetField("hint", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(HintHandler.Instance, null);
         }
 
         public void Dispose()

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -12,7 +11,6 @@ using SpendingTracker;
 using SpendingTracker.Database;
 using SpendingTracker.Managers;
 using SpendingTracker.Utilities;
-using SpendingTracker.Views;
 using Xamarin.Google.UserMesssagingPlatform;
 using Xunit;
 
@@ -78,11 +76,7 @@ namespace Enterprise.Tests.SpendingTrackerAds
                 SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
                 Phone = Phone.Start("spendingtracker", server: Settings.Url, dataDir: data, beforeLaunch: () =>
                 {
-                    // a new process: the nag manager's first-run defaults go into the new preferences, no nag or hint is up
-                    typeof(NagManager).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, Type.EmptyTypes).Invoke(NagManager.Instance, null);
-                    NagManager.Instance.Nagging = NagManager.Instance.ConsentPending = false;
-                    typeof(HintHandler).GetField("hintShowing", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(HintHandler.Instance, false);
-                    typeof(HintHandler).GetField("hint", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(HintHandler.Instance, null);
+                    Enterprise.Tests.SpendingTracker.TestApp.NewProcess();
                     foreach (string hint in new[] { "hint_spending", "hint_rotate", "hint_date" })
                         Utils.setOptionValueForKey(hint, hintsSeen);
                 });
@@ -96,7 +90,6 @@ namespace Enterprise.Tests.SpendingTrackerAds
                 foreach (string command in commands)
                 {
                     screen = Phone.Run(command);
-                    if (Environment.GetEnvironmentVariable("ST_DEBUG") != null) File.AppendAllText("/tmp/stdbg.txt", "> " + command + "\n" + screen);
                     Assert.DoesNotContain("!! crash", screen);
                     Assert.False(screen.StartsWith("??"), command + ": " + screen);
                 }

@@ -27,7 +27,7 @@ namespace Enterprise.Tests.SpendingTrackerDevice
                 StartupManager.Instance.Started = false;
                 SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
                 SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: data);
+                Phone = Phone.Start("spendingtracker", dataDir: data, beforeLaunch: Enterprise.Tests.SpendingTracker.TestApp.NewProcess);
                 // the model's process-wide caches (managers) still hold an earlier app's data of this test process:
                 // reload them from the new database, as a new process would have them
                 AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
