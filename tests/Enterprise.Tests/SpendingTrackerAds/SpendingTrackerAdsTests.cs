@@ -190,6 +190,8 @@ namespace Enterprise.Tests.SpendingTrackerAds
 
             Assert.Contains("WebView \"file:///android_asset/help.html\"", app.Run("menu menu_help"));
             app.Run("back");
+            Assert.Contains("These details are required to be entered", app.Run("tap expense_button", "tap imageButton1"));   // a screen's help
+            app.Run("dialog negative", "back");
             Assert.Contains("intent android.intent.action.SEND to support@telririx.example \"Spending Tracker Android Feedback - Priority\"", app.Run("menu menu_send_feedback"));
 
             // after 2 new transactions (the remote settings' count) the app asks for a rating
