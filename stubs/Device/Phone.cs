@@ -47,6 +47,7 @@ namespace Device
         public static Phone Start(Assembly app, string dataDir, Action beforeLaunch = null)
         {
             HttpActivity.Listen();
+            heldFinger = null;
             Host.Start(app, dataDir, beforeLaunch);
             var phone = new Phone();
             phone.Settle(StartQuietMilliseconds);
@@ -129,9 +130,17 @@ namespace Device
 
         private static bool Quiet() => Host.Ui.IsIdle && HttpActivity.InFlight == 0 && ThreadPool.PendingWorkItemCount == 0;
 
+        // The finger `touch` holds on a view (and its x), lifted at the next command.
+        private static (View view, float x)? heldFinger;
+
         private static void Execute(string[] words)
         {
             var activity = Host.Top ?? throw new InvalidOperationException("No app is running");
+            if (heldFinger is (View held, float heldX))
+            {
+                heldFinger = null;
+                held.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, heldX, 250));
+            }
             switch (words[0])
             {
                 case "tap":
@@ -165,6 +174,12 @@ namespace Device
                     {
                         var row = int.Parse(words[2]);
                         list.PerformItemLongClick(list.GetChildAt(row), row, row);
+                    }
+                    else if (words.Length > 2 && view is ViewGroup rows)
+                    {
+                        // row N of a recycler view
+                        if (!rows.GetChildAt(int.Parse(words[2])).PerformLongClick())
+                            throw new InvalidOperationException($"Row {words[2]} of {words[1]} does not react to a long press");
                     }
                     else if (!view.PerformLongClick())
                         throw new InvalidOperationException($"{words[1]} does not react to a long press");
@@ -204,6 +219,12 @@ namespace Device
                     var menu = (AndroidHost.Menu)activity.OptionsMenu;
                     // An item by its id name, or by its number (items the app adds in code with its own ids)
                     var id = words[1] == "home" ? Android.Resource.Id.Home : int.TryParse(words[1], out var number) ? number : Host.Resources.Id("id", words[1]);
+                    // an action mode (multi-select) covers the action bar: its items first
+                    if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode } && mode.Menu.FindItem(id) is { IsVisible: true } modeItem)
+                    {
+                        mode.Click(modeItem);
+                        break;
+                    }
                     var item = menu?.FindItem(id) ?? (id == Android.Resource.Id.Home ? new AndroidHost.MenuItem(id, "home") : null);
                     if (item == null || !item.IsVisible || !item.IsEnabled)
                         throw new InvalidOperationException($"No menu item {words[1]} on the screen");
@@ -229,6 +250,10 @@ namespace Device
                         throw new InvalidOperationException($"The dialog has no {words[1]}");
                     break;
                 }
+                case "tab":
+                    // `tab N`: the action bar's navigation tab N
+                    activity.ActionBar.Tabs[int.Parse(words[1])].Select();
+                    break;
                 case "back":
                     if (JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog openMaterial)
                         openMaterial.Cancel();
@@ -243,11 +268,12 @@ namespace Device
                 case "touch":
                 {
                     // `touch ID X`: a finger put down on the view (or the first view inside it that takes touches) at x = X
-                    // (px, y in its middle) and held there.
+                    // (px, y in its middle) and held there until the next command lifts it.
                     var view = Descendants(Find(words[1])).FirstOrDefault(v => v.HandlesTouch) ?? Find(words[1]);
                     var x = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
                     view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, 250));
                     view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, x, 250));
+                    heldFinger = (view, x);
                     break;
                 }
                 case "alarm":
@@ -326,6 +352,9 @@ namespace Device
         {
             var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView
                 : JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog { CustomView: View customView } ? customView : Host.Top.ContentView;
+            if (root == Host.Top.ContentView && ScreenPrinter.ExpandedActionView(Host.Top) is View expanded
+                && Descendants(expanded).Any(v => v.Id == Host.Resources.Id("id", idName)))
+                root = expanded;
             if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
                 && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
                 root = custom;
