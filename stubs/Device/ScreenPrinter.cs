@@ -1,6 +1,6 @@
 // The Device's screen print (PLAN.md): the activity's title (and its action bar menu), then each visible view indented
-// as `Type id "text"` (value, [x] checked state, list rows), then the open dialog, then toasts and intents sent
-// outside the app since the last print. Layout containers without an id are not printed; their children are.
+// as `Type id "text"` (value, [x] checked state, list rows), then the open dialog, then interstitial ads shown, toasts and
+// intents sent outside the app since the last print. Layout containers without an id are not printed; their children are.
 using System.Linq;
 using System.Text;
 using Android.App;
@@ -13,6 +13,8 @@ namespace Device
 {
     public static class ScreenPrinter
     {
+        private static int printedAds;
+
         public static string Print()
         {
             var text = new StringBuilder();
@@ -78,6 +80,10 @@ namespace Device
                 else
                     text.AppendLine(dialog.ToString());
             }
+            // interstitial ads shown since the last print (no ad content)
+            printedAds = System.Math.Min(printedAds, Android.Gms.Ads.Interstitial.InterstitialAd.Shown.Count);
+            for (; printedAds < Android.Gms.Ads.Interstitial.InterstitialAd.Shown.Count; printedAds++)
+                text.AppendLine("interstitial ad shown");
             foreach (var toast in Host.Toasts)
                 text.AppendLine($"toast \"{toast}\"");
             Host.Toasts.Clear();

@@ -1,6 +1,6 @@
 // Stand-in for Android.Gms.Ads.Interstitial.InterstitialAd (AdMob; a plain stand-in): Load hands an ad to the callback's
-// onAdLoaded (the Java callback the binding registers), on the UI thread; Show records that it was shown and puts the
-// ad's full-screen activity (AdActivity, no ad content) over the app, which the back key closes.
+// onAdLoaded (the Java callback the binding registers), on the UI thread; Show records that it was shown (no ad content;
+// the Device's screen print notes it).
 using System.Linq;
 using System.Reflection;
 
@@ -29,11 +29,7 @@ namespace Android.Gms.Ads.Interstitial
 				this.adUnitId = adUnitId;
 			}
 
-			public override void Show (Android.App.Activity activity)
-			{
-				Shown.Add (adUnitId);
-				activity.StartActivity (new Android.Content.Intent (activity, typeof (AdActivity)));
-			}
+			public override void Show (Android.App.Activity activity) => Shown.Add (adUnitId);
 		}
 	}
 }

@@ -129,20 +129,17 @@ namespace Enterprise.Tests.SpendingTrackerAds
             Assert.Contains("AdView bannerAd \"banner ad, 1 load(s)\"", app.CloseNag(app.Run("screen")));
 
             // the first interstitial after 1 new transaction, then after every 2 (no gap)
-            Assert.StartsWith("== Ad ==", app.AddExpense());
-            Assert.Contains("Interstitial ad", app.Run("screen"));
-            app.Run("back");
-            Assert.StartsWith("== Spending Tracker ==", app.AddExpense());
-            Assert.StartsWith("== Ad ==", app.AddExpense());
+            Assert.Contains("interstitial ad shown", app.AddExpense());
+            Assert.DoesNotContain("interstitial ad shown", app.AddExpense());
+            Assert.Contains("interstitial ad shown", app.AddExpense());
             Assert.Equal(2, InterstitialAd.Shown.Count);
-            app.Run("back");
 
             // the remote settings read on coming back set a 60 minute gap: none shows after 2 more
             app.Settings.Json = SettingsServer.Settings(1, 2, 60);
             app.CloseNag(app.Run("home", "reopen"));
             Assert.Equal(60, NagManager.Instance.InterstitialGap);
             app.AddExpense();
-            Assert.StartsWith("== Spending Tracker ==", app.AddExpense());
+            Assert.DoesNotContain("interstitial ad shown", app.AddExpense());
             Assert.Equal(2, InterstitialAd.Shown.Count);
 
             // the test's own purchase removes the banner
