@@ -95,7 +95,7 @@ namespace Device
                 var shown = intent.GetIntentExtra(Android.Content.Intent.ExtraIntent) ?? intent;
                 // an e-mail also shows its addressee and subject
                 var mail = shown.GetStringArrayExtra(Android.Content.Intent.ExtraEmail) is string[] to ? $" to {string.Join(",", to)} \"{shown.GetStringExtra(Android.Content.Intent.ExtraSubject)}\"" : "";
-                text.AppendLine($"intent {shown.Action}{mail} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText))?.Replace("\n", "\\n")}\"");
+                text.AppendLine($"intent {shown.Action}{mail} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText) ?? shown.GetParcelableExtra(Android.Content.Intent.ExtraStream)?.ToString())?.Replace("\n", "\\n")}\"");
             }
             Host.ExternalIntents.Clear();
             var crash = Host.Ui.Crash;
