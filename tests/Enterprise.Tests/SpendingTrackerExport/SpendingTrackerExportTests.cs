@@ -31,7 +31,7 @@ namespace Enterprise.Tests.SpendingTrackerExport
                 StartupManager.Instance.Started = false;
                 SpendingTrackerApp.DBPath = Path.Combine(Data, "files", "SpendingTracker.sqlite");
                 SpendingTrackerApp.DBBackupPath = Path.Combine(Data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: Data);
+                Phone = Phone.Start("spendingtracker", dataDir: Data, beforeLaunch: Enterprise.Tests.SpendingTracker.TestApp.NewProcess);
                 AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
                 Phone.Settle();
             }

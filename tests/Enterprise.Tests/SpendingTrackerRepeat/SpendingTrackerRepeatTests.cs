@@ -29,7 +29,7 @@ namespace Enterprise.Tests.SpendingTrackerRepeat
                 StartupManager.Instance.Started = false;
                 SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
                 SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: data);
+                Phone = Phone.Start("spendingtracker", dataDir: data, beforeLaunch: Enterprise.Tests.SpendingTracker.TestApp.NewProcess);
                 AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
                 Phone.Settle();
             }
