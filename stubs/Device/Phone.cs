@@ -164,6 +164,12 @@ namespace Device
                         var row = int.Parse(words[2]);
                         list.PerformItemLongClick(list.GetChildAt(row), row, row);
                     }
+                    else if (words.Length > 2 && view is ViewGroup group)
+                    {
+                        // item N of another item view (a recycler view's row)
+                        if (!group.GetChildAt(int.Parse(words[2])).PerformLongClick())
+                            throw new InvalidOperationException($"Row {words[2]} of {words[1]} does not react to a long press");
+                    }
                     else if (!view.PerformLongClick())
                         throw new InvalidOperationException($"{words[1]} does not react to a long press");
                     break;
@@ -194,13 +200,18 @@ namespace Device
                     break;
                 case "menu":
                 {
-                    var menu = (AndroidHost.Menu)activity.OptionsMenu;
+                    // the contextual action bar of a multi-select, while it is up, else the options menu
+                    var mode = (activity as AndroidX.AppCompat.App.AppCompatActivity)?.ActionMode;
+                    var menu = (AndroidHost.Menu)(mode?.Menu ?? activity.OptionsMenu);
                     // An item by its id name, or by its number (items the app adds in code with its own ids)
                     var id = words[1] == "home" ? Android.Resource.Id.Home : int.TryParse(words[1], out var number) ? number : Host.Resources.Id("id", words[1]);
                     var item = menu?.FindItem(id) ?? (id == Android.Resource.Id.Home ? new AndroidHost.MenuItem(id, "home") : null);
                     if (item == null || !item.IsVisible || !item.IsEnabled)
                         throw new InvalidOperationException($"No menu item {words[1]} on the screen");
-                    activity.OnOptionsItemSelected(item);
+                    if (mode != null)
+                        mode.Click(item);
+                    else
+                        activity.OnOptionsItemSelected(item);
                     break;
                 }
                 case "dialog":

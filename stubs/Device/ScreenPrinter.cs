@@ -30,6 +30,8 @@ namespace Device
                         items = new[] { "home" }.Concat(items);
                     text.AppendLine("menu: " + string.Join(", ", items));
                 }
+                if ((activity as AndroidX.AppCompat.App.AppCompatActivity)?.ActionMode?.Menu is AndroidHost.Menu modeMenu)
+                    text.AppendLine("action mode: " + string.Join(", ", modeMenu.Items.Where(i => i.IsVisible).Select(i => $"{Host.Resources.Name(i.ItemId)} \"{i.TitleFormatted}\"")));
                 if (activity is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom)
                     PrintView(text, custom, 0);
                 PrintView(text, activity.ContentView, 0);

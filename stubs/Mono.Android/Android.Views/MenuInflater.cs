@@ -17,6 +17,8 @@ namespace Android.Views
 			var android = AndroidHost.AppResources.AndroidNs;
 			foreach (var item in root.Elements ("item").Concat (root.Elements ("group").Elements ("item"))) {
 				var added = menu.Add (0, app.Ref ((string) item.Attribute (android + "id")), 0, app.Text ((string) item.Attribute (android + "title")));
+				if ((string) item.Attribute (android + "icon") is string icon)
+					added.SetIcon (app.Ref (icon));
 				if ((string) item.Attribute (android + "visible") == "false")
 					added.SetVisible (false);
 				if (item.Element ("menu") is System.Xml.Linq.XElement sub)
