@@ -127,8 +127,8 @@ namespace JavaSide.MaterialDialogs
 			if (!IsShowing)
 				return;
 			IsShowing = false;
-			if (Screen.OpenDialog == this)
-				Screen.OpenDialog = null;
+			// (a dialog its own button's callback has opened stays on top)
+			Screen.Close (this);
 			Fire ("dismiss");
 		}
 
