@@ -13,7 +13,7 @@ using AndroidHost;
 
 namespace Device
 {
-    public sealed class Phone : IDisposable
+    public sealed partial class Phone : IDisposable
     {
         private Phone()
         {
@@ -72,6 +72,8 @@ namespace Device
             if (words.Length == 0)
                 return Screen();
             string error = null;
+            if (words.Length == 1 && words[0] == "widget")
+                return WidgetScreen();
             if (words[0] == "wait")
                 Thread.Sleep(int.Parse(words[1]));
             else if (words[0] != "screen")
@@ -187,6 +189,8 @@ namespace Device
                     }
                     if (view is SearchView search)
                         search.SetQuery(text, false);
+                    else if (view is SeekBar seek)
+                        seek.Progress = int.Parse(text);
                     else
                         ((TextView)view).Text = text;
                     break;
@@ -305,6 +309,9 @@ namespace Device
                         throw new InvalidOperationException($"{words[1]} does not react to a swipe");
                     break;
                 }
+                case "widget":
+                    Widget(words);
+                    break;
                 default:
                     throw new InvalidOperationException($"Unknown command {words[0]}");
             }

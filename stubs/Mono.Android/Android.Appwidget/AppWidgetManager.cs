@@ -1,4 +1,5 @@
-// Stand-in for Android.Appwidget.AppWidgetManager: the Device has no home screen, so no widgets are placed; updates are kept.
+// Stand-in for Android.Appwidget.AppWidgetManager: the widgets placed on the Device's home screen (`widget add`) and
+// the views each was last updated with.
 using System.Collections.Generic;
 using Android.Content;
 
@@ -14,9 +15,10 @@ namespace Android.Appwidget
 		static readonly AppWidgetManager instance = new AppWidgetManager ();
 
 		public Dictionary<int, Android.Widget.RemoteViews> Views { get; } = new Dictionary<int, Android.Widget.RemoteViews> ();
+		public List<int> Placed { get; } = new List<int> ();
 
 		public static AppWidgetManager GetInstance (Context context) => instance;
-		public int [] GetAppWidgetIds (ComponentName provider) => new int [0];
+		public int [] GetAppWidgetIds (ComponentName provider) => Placed.ToArray ();
 		public void UpdateAppWidget (int appWidgetId, Android.Widget.RemoteViews views) => Views [appWidgetId] = views;
 	}
 }

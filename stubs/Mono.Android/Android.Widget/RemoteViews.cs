@@ -17,7 +17,8 @@ namespace Android.Widget
 
 		public void SetTextViewText (int viewId, string text) => Texts [viewId] = text;
 		public void SetViewVisibility (int viewId, Android.Views.ViewStates visibility) => Visibility [viewId] = visibility;
-		public void SetInt (int viewId, string methodName, int value) { }
+		public Dictionary<int, string> Values { get; } = new Dictionary<int, string> ();
+		public void SetInt (int viewId, string methodName, int value) => Values [viewId] = methodName + "=" + value;
 		public void SetOnClickPendingIntent (int viewId, Android.App.PendingIntent pendingIntent) => Clicks [viewId] = pendingIntent;
 		public void SetRemoteAdapter (int viewId, Android.Content.Intent intent) { }
 		public void SetTextColor (int viewId, Android.Graphics.Color color) { }
