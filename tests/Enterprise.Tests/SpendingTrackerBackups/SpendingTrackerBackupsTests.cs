@@ -219,5 +219,31 @@ namespace Enterprise.Tests.SpendingTrackerBackups
                 Thread.Sleep(100);
             Assert.Equal(new[] { "info.txt" }, app.Files(device));
         }
+    
+        [Fact]
+        public void Widget_ConfiguredShowsTheBalance_AddButtonOpensTheTransactionScreen()
+        {
+            using var app = new App();
+            app.Run("tap expense_button", "tap categoryRow", "tap list 0", "tap amountRow", "tap calc5", "tap calcDone", "menu menu_save");
+
+            // the home screen places the widget: its configure screen opens
+            string screen = app.Run("home", "widget add", "tap widget_config_account");
+            Assert.Contains("title \"Choose Account\"", screen);
+            screen = app.Run("dialog 1", "type transparency_bar 100", "menu widget_config_done");
+            Assert.DoesNotContain("widget_config_done", screen);
+
+            string widget = app.Run("widget");
+            string account = ProfileManager.Instance.DefaultProfile.Name;
+            Assert.Contains("period_label \"" + DateTime.Today.ToString("MMMM yyyy") + " ~ " + account + "\"", widget);
+            Assert.Matches(@"amount ""-\D*5\.00""", widget);
+            Assert.Contains("widget_background setImageAlpha=155", widget);
+            Assert.Contains("btnAddExpense", widget);
+
+            // its add button opens the transaction screen; the new expense shows on the widget
+            screen = app.Run("widget tap btnAddExpense");
+            Assert.Contains("TableRow amountRow", screen);
+            app.Run("tap categoryRow", "tap list 0", "tap amountRow", "tap calc2", "tap calcDone", "menu menu_save");
+            Assert.Matches(@"amount ""-\D*7\.00""", app.Run("widget"));
+        }
     }
 }
