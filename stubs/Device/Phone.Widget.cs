@@ -41,6 +41,14 @@ namespace Device
                 throw new InvalidOperationException("widget add | widget | widget tap ID");
         }
 
+        // A phone started anew has no widgets on its home screen.
+        private static void ClearHomeScreen()
+        {
+            var manager = AppWidgetManager.GetInstance(null);
+            manager.Placed.Clear();
+            manager.Views.Clear();
+        }
+
         private static string WidgetScreen()
         {
             var text = new StringBuilder("== home screen ==" + Environment.NewLine);

@@ -45,6 +45,7 @@ namespace Device
         public static Phone Start(Assembly app, string dataDir, Action beforeLaunch = null)
         {
             HttpActivity.Listen();
+            ClearHomeScreen();
             Host.Start(app, dataDir, beforeLaunch);
             var phone = new Phone();
             phone.Settle(StartQuietMilliseconds);

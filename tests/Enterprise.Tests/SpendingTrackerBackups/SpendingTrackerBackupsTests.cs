@@ -31,10 +31,15 @@ namespace Enterprise.Tests.SpendingTrackerBackups
                 StartupManager.Instance.Started = false;
                 SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
                 SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: data);
+                Phone = Phone.Start("spendingtracker", dataDir: data, beforeLaunch: FirstRun);
                 AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
                 Phone.Settle();
             }
+
+            // The nag manager's first-run settings, made on the new data as a new process makes them (the process-wide
+            // manager made them for the data of the first app of this test process).
+            public static void FirstRun() =>
+                typeof(NagManager).GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, Type.EmptyTypes).Invoke(NagManager.Instance, null);
 
             public string Run(params string[] commands)
             {

@@ -27,7 +27,9 @@ namespace Enterprise.Tests.SpendingTrackerDevice
                 StartupManager.Instance.Started = false;
                 SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
                 SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: data);
+                // the nag manager's first-run settings on the new data, as a new process makes them
+                Phone = Phone.Start("spendingtracker", dataDir: data, beforeLaunch: () =>
+                    typeof(NagManager).GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, Type.EmptyTypes).Invoke(NagManager.Instance, null));
                 // the model's process-wide caches (managers) still hold an earlier app's data of this test process:
                 // reload them from the new database, as a new process would have them
                 AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
