@@ -46,6 +46,7 @@ namespace Device
         {
             HttpActivity.Listen();
             ClearHomeScreen();
+            heldFinger = null;
             Host.Start(app, dataDir, beforeLaunch);
             var phone = new Phone();
             phone.Settle(StartQuietMilliseconds);
@@ -130,9 +131,17 @@ namespace Device
 
         private static bool Quiet() => Host.Ui.IsIdle && HttpActivity.InFlight == 0 && ThreadPool.PendingWorkItemCount == 0;
 
+        // The finger `touch` holds on a view (and its x), lifted at the next command.
+        private static (View view, float x)? heldFinger;
+
         private static void Execute(string[] words)
         {
             var activity = Host.Top ?? throw new InvalidOperationException("No app is running");
+            if (heldFinger is (View held, float heldX))
+            {
+                heldFinger = null;
+                held.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, heldX, 250));
+            }
             switch (words[0])
             {
                 case "tap":
@@ -192,6 +201,11 @@ namespace Device
                         search.SetQuery(text, false);
                     else if (view is SeekBar seek)
                         seek.Progress = int.Parse(text);
+                    else if (view is DatePicker picker)
+                    {
+                        var date = DateTime.ParseExact(text, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                        picker.UpdateDate(date.Year, date.Month - 1, date.Day);
+                    }
                     else
                         ((TextView)view).Text = text;
                     break;
@@ -238,6 +252,10 @@ namespace Device
                         throw new InvalidOperationException($"The dialog has no {words[1]}");
                     break;
                 }
+                case "tab":
+                    // `tab N`: the action bar's navigation tab N
+                    activity.ActionBar.Tabs[int.Parse(words[1])].Select();
+                    break;
                 case "back":
                     if (JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog openMaterial)
                         openMaterial.Cancel();
@@ -252,11 +270,12 @@ namespace Device
                 case "touch":
                 {
                     // `touch ID X`: a finger put down on the view (or the first view inside it that takes touches) at x = X
-                    // (px, y in its middle) and held there.
+                    // (px, y in its middle) and held there until the next command lifts it.
                     var view = Descendants(Find(words[1])).FirstOrDefault(v => v.HandlesTouch) ?? Find(words[1]);
                     var x = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
                     view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, 250));
                     view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, x, 250));
+                    heldFinger = (view, x);
                     break;
                 }
                 case "alarm":
@@ -336,7 +355,8 @@ namespace Device
         // A view by id name among what is shown: the open dialog first (it is modal), else the activity's views.
         private static View Find(string idName)
         {
-            var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView : Host.Top.ContentView;
+            var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView
+                : JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog { CustomView: View customView } ? customView : Host.Top.ContentView;
             if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
                 && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
                 root = custom;

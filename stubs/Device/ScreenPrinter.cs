@@ -32,6 +32,8 @@ namespace Device
                 }
                 if ((activity as AndroidX.AppCompat.App.AppCompatActivity)?.ActionMode?.Menu is AndroidHost.Menu modeMenu)
                     text.AppendLine("action mode: " + string.Join(", ", modeMenu.Items.Where(i => i.IsVisible).Select(i => $"{Host.Resources.Name(i.ItemId)} \"{i.TitleFormatted}\"")));
+                if (bar.IsShowing && bar.NavigationMode == Android.App.ActionBarNavigationMode.Tabs)
+                    text.AppendLine("tabs: " + string.Join(", ", bar.Tabs.Select(t => t == bar.SelectedTab ? $"[{t.Text}]" : t.Text)));
                 if (activity is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom)
                     PrintView(text, custom, 0);
                 PrintView(text, activity.ContentView, 0);
