@@ -122,6 +122,8 @@ namespace Device
                 line += $" \"{printable.PrintText}\"";
             if (view is CompoundButton button)
                 line += button.Checked ? " [x]" : " [ ]";
+            if (view is SeekBar seek)
+                line += $" {seek.Progress}";
             if (!view.Enabled)
                 line += " (disabled)";
             if (hasContent || view is not ViewGroup)

@@ -65,17 +65,8 @@ namespace Enterprise.Tests.SpendingTrackerBackups
             }
 
             // A hint or nag the app shows on the summary is closed by its button.
-            // The nag to turn on auto backup (after some transactions, counted in this process) is declined, its note closed.
-            string CloseNag(string screen)
-            {
-                if (Regex.IsMatch(screen, @"(-- dialog --[\s\S]*|\n)ImageButton close\n"))
-                    return CloseNag(Phone.Run("tap close"));
-                if (screen.Contains("The easy way to do this is by turning on Auto Backup."))
-                    return CloseNag(Phone.Run("dialog negative"));
-                if (screen.Contains("Auto Backup is available in the Settings"))
-                    return CloseNag(Phone.Run("dialog negative"));
-                return screen;
-            }
+            string CloseNag(string screen) =>
+                Regex.IsMatch(screen, @"(-- dialog --[\s\S]*|\n)ImageButton close\n") ? CloseNag(Phone.Run("tap close")) : screen;
 
             // The files of a Dropbox folder, by name.
             public string[] Files(string folder) =>
