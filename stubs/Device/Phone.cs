@@ -176,10 +176,10 @@ namespace Device
                         var row = int.Parse(words[2]);
                         list.PerformItemLongClick(list.GetChildAt(row), row, row);
                     }
-                    else if (words.Length > 2 && view is ViewGroup group)
+                    else if (words.Length > 2 && view is ViewGroup rows)
                     {
-                        // item N of another item view (a recycler view's row)
-                        if (!group.GetChildAt(int.Parse(words[2])).PerformLongClick())
+                        // row N of a recycler view
+                        if (!rows.GetChildAt(int.Parse(words[2])).PerformLongClick())
                             throw new InvalidOperationException($"Row {words[2]} of {words[1]} does not react to a long press");
                     }
                     else if (!view.PerformLongClick())
@@ -219,18 +219,19 @@ namespace Device
                     break;
                 case "menu":
                 {
-                    // the contextual action bar of a multi-select, while it is up, else the options menu
-                    var mode = (activity as AndroidX.AppCompat.App.AppCompatActivity)?.ActionMode;
-                    var menu = (AndroidHost.Menu)(mode?.Menu ?? activity.OptionsMenu);
+                    var menu = (AndroidHost.Menu)activity.OptionsMenu;
                     // An item by its id name, or by its number (items the app adds in code with its own ids)
                     var id = words[1] == "home" ? Android.Resource.Id.Home : int.TryParse(words[1], out var number) ? number : Host.Resources.Id("id", words[1]);
+                    // an action mode (multi-select) covers the action bar: its items first
+                    if (activity is AndroidX.AppCompat.App.AppCompatActivity { ActionMode: { } mode } && mode.Menu.FindItem(id) is { IsVisible: true } modeItem)
+                    {
+                        mode.Click(modeItem);
+                        break;
+                    }
                     var item = menu?.FindItem(id) ?? (id == Android.Resource.Id.Home ? new AndroidHost.MenuItem(id, "home") : null);
                     if (item == null || !item.IsVisible || !item.IsEnabled)
                         throw new InvalidOperationException($"No menu item {words[1]} on the screen");
-                    if (mode != null)
-                        mode.Click(item);
-                    else
-                        activity.OnOptionsItemSelected(item);
+                    activity.OnOptionsItemSelected(item);
                     break;
                 }
                 case "dialog":
@@ -357,6 +358,9 @@ namespace Device
         {
             var root = JavaSide.Screen.OpenDialog is Dialog dialog ? dialog.ContentView
                 : JavaSide.Screen.OpenDialog is JavaSide.MaterialDialogs.MaterialDialog { CustomView: View customView } ? customView : Host.Top.ContentView;
+            if (root == Host.Top.ContentView && ScreenPrinter.ExpandedActionView(Host.Top) is View expanded
+                && Descendants(expanded).Any(v => v.Id == Host.Resources.Id("id", idName)))
+                root = expanded;
             if (root == Host.Top.ContentView && Host.Top is AndroidX.AppCompat.App.AppCompatActivity compat && compat.SupportActionBar.CustomView is View custom
                 && Descendants(custom).Any(v => v.Id == Host.Resources.Id("id", idName)))
                 root = custom;
