@@ -127,7 +127,6 @@ namespace JavaSide.MaterialDialogs
 			if (!IsShowing)
 				return;
 			IsShowing = false;
-			// (a dialog its own button's callback has opened stays on top)
 			Screen.Close (this);
 			Fire ("dismiss");
 		}
