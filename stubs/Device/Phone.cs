@@ -13,7 +13,7 @@ using AndroidHost;
 
 namespace Device
 {
-    public sealed class Phone : IDisposable
+    public sealed partial class Phone : IDisposable
     {
         private Phone()
         {
@@ -47,6 +47,7 @@ namespace Device
         public static Phone Start(Assembly app, string dataDir, Action beforeLaunch = null)
         {
             HttpActivity.Listen();
+            ClearHomeScreen();
             heldFinger = null;
             Host.Start(app, dataDir, beforeLaunch);
             var phone = new Phone();
@@ -75,6 +76,8 @@ namespace Device
             if (words.Length == 0)
                 return Screen();
             string error = null;
+            if (words.Length == 1 && words[0] == "widget")
+                return WidgetScreen();
             if (words[0] == "wait")
                 Thread.Sleep(int.Parse(words[1]));
             else if (words[0] != "screen")
@@ -198,6 +201,8 @@ namespace Device
                     }
                     if (view is SearchView search)
                         search.SetQuery(text, false);
+                    else if (view is SeekBar seek)
+                        seek.Progress = int.Parse(text);
                     else if (view is DatePicker picker)
                     {
                         var date = DateTime.ParseExact(text, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
@@ -331,6 +336,9 @@ namespace Device
                         throw new InvalidOperationException($"{words[1]} does not react to a swipe");
                     break;
                 }
+                case "widget":
+                    Widget(words);
+                    break;
                 default:
                     throw new InvalidOperationException($"Unknown command {words[0]}");
             }
