@@ -36,7 +36,6 @@ namespace Enterprise.Tests.SpendingTrackerBackups
                 Phone.Settle();
             }
 
-
             public string Run(params string[] commands)
             {
                 string screen = null;
