@@ -14,6 +14,9 @@ namespace Device
         // Points the app at a server: (data dir, server URL).
         public Action<string, string> UseServer { get; set; }
 
+        // Run when no server is given: (data dir).
+        public Action<string> NoServer { get; set; }
+
         // What a new process of the app has, run before its launcher activity: the Device may start an app several
         // times in one process (the tests), where its process-wide singletons would otherwise carry over.
         public Action NewProcess { get; set; }
@@ -27,18 +30,28 @@ namespace Device
             // MiConnect (QuavaRel, 006) reaches its controller through the profiles made in the app (IP 127.0.0.1 and the ports).
             ["miconnect"] = new AppEntry { Assembly = "QuavaRel.DiagnosticApp" },
             ["hc24"] = new AppEntry { Assembly = "HC24Android", UseServer = (data, url) => SetJson(Path.Combine(data, "files", "settings.json"), "APIURLOverride", url) },
-            // Spending Tracker works offline (its database and preferences are in the data dir).
+            // Spending Tracker works offline (its database and preferences are in the data dir). Its remote settings JSON
+            // is read from the URL in SPENDINGTRACKER_SETTINGS_URL (`--server`, e.g. a loopback server of a settings.json);
+            // without one it points at a closed loopback port, so the hard-coded settings host is never contacted.
             // Its nag manager is made once a process: then it stores its first-run defaults (the counts before each prompt)
             // in the app's preferences, and no nag is on the screen.
-            ["spendingtracker"] = new AppEntry { Assembly = "SpendingTracker", NewProcess = () =>
+            ["spendingtracker"] = new AppEntry
             {
-                var nags = Type.GetType("SpendingTracker.Managers.NagManager, SpendingTracker");
-                Activator.CreateInstance(nags, nonPublic: true);
-                var instance = nags.GetProperty("Instance").GetValue(null);
-                nags.GetProperty("Nagging").SetValue(instance, false);
-                nags.GetProperty("ConsentPending").SetValue(instance, false);
-            } },
+                Assembly = "SpendingTracker",
+                UseServer = (data, url) => Environment.SetEnvironmentVariable(SettingsUrl, url),
+                NoServer = data => Environment.SetEnvironmentVariable(SettingsUrl, Environment.GetEnvironmentVariable(SettingsUrl) ?? "http://127.0.0.1:9/settings.json"),
+                NewProcess = () =>
+                {
+                    var nags = Type.GetType("SpendingTracker.Managers.NagManager, SpendingTracker");
+                    Activator.CreateInstance(nags, nonPublic: true);
+                    var instance = nags.GetProperty("Instance").GetValue(null);
+                    nags.GetProperty("Nagging").SetValue(instance, false);
+                    nags.GetProperty("ConsentPending").SetValue(instance, false);
+                },
+            },
         };
+
+        public const string SettingsUrl = "SPENDINGTRACKER_SETTINGS_URL";
 
         public static void SetJson(string file, string key, string value)
         {

@@ -1,6 +1,6 @@
 // The Device's screen print (PLAN.md): the activity's title (and its action bar menu), then each visible view indented
-// as `Type id "text"` (value, [x] checked state, list rows), then the open dialog, then toasts and intents sent
-// outside the app since the last print. Layout containers without an id are not printed; their children are.
+// as `Type id "text"` (value, [x] checked state, list rows), then the open dialog, then interstitial ads shown, toasts and
+// intents sent outside the app since the last print. Layout containers without an id are not printed; their children are.
 using System.Linq;
 using System.Text;
 using Android.App;
@@ -13,6 +13,8 @@ namespace Device
 {
     public static class ScreenPrinter
     {
+        private static int printedAds;
+
         public static string Print()
         {
             var text = new StringBuilder();
@@ -81,6 +83,10 @@ namespace Device
                 else
                     text.AppendLine(dialog.ToString());
             }
+            // interstitial ads shown since the last print (no ad content)
+            printedAds = System.Math.Min(printedAds, Android.Gms.Ads.Interstitial.InterstitialAd.Shown.Count);
+            for (; printedAds < Android.Gms.Ads.Interstitial.InterstitialAd.Shown.Count; printedAds++)
+                text.AppendLine("interstitial ad shown");
             foreach (var toast in Host.Toasts)
                 text.AppendLine($"toast \"{toast}\"");
             Host.Toasts.Clear();
@@ -90,7 +96,9 @@ namespace Device
             {
                 // A chooser shows the intent it offers; a send intent shows its text.
                 var shown = intent.GetIntentExtra(Android.Content.Intent.ExtraIntent) ?? intent;
-                text.AppendLine($"intent {shown.Action} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText) ?? shown.GetParcelableExtra(Android.Content.Intent.ExtraStream)?.ToString())?.Replace("\n", "\\n")}\"");
+                // an e-mail also shows its addressee and subject
+                var mail = shown.GetStringArrayExtra(Android.Content.Intent.ExtraEmail) is string[] to ? $" to {string.Join(",", to)} \"{shown.GetStringExtra(Android.Content.Intent.ExtraSubject)}\"" : "";
+                text.AppendLine($"intent {shown.Action}{mail} \"{(shown.Data != null ? shown.Data.ToString() : shown.GetStringExtra(Android.Content.Intent.ExtraText) ?? shown.GetParcelableExtra(Android.Content.Intent.ExtraStream)?.ToString())?.Replace("\n", "\\n")}\"");
             }
             Host.ExternalIntents.Clear();
             var crash = Host.Ui.Crash;
@@ -127,9 +135,14 @@ namespace Device
                 hasContent |= value.Length > 0;
             }
             if (view is IPrintable printable)
+            {
                 line += $" \"{printable.PrintText}\"";
+                hasContent = true;
+            }
             if (view is CompoundButton button)
                 line += button.Checked ? " [x]" : " [ ]";
+            if (view is SeekBar seek)
+                line += $" {seek.Progress}";
             if (!view.Enabled)
                 line += " (disabled)";
             if (hasContent || view is not ViewGroup)
