@@ -16,10 +16,6 @@ namespace Device
 
         // Run when no server is given: (data dir).
         public Action<string> NoServer { get; set; }
-
-        // What a new process of the app has, run before its launcher activity: the Device may start an app several
-        // times in one process (the tests), where its process-wide singletons would otherwise carry over.
-        public Action NewProcess { get; set; }
     }
 
     public static class Apps
@@ -33,21 +29,11 @@ namespace Device
             // Spending Tracker works offline (its database and preferences are in the data dir). Its remote settings JSON
             // is read from the URL in SPENDINGTRACKER_SETTINGS_URL (`--server`, e.g. a loopback server of a settings.json);
             // without one it points at a closed loopback port, so the hard-coded settings host is never contacted.
-            // Its nag manager is made once a process: then it stores its first-run defaults (the counts before each prompt)
-            // in the app's preferences, and no nag is on the screen.
             ["spendingtracker"] = new AppEntry
             {
                 Assembly = "SpendingTracker",
                 UseServer = (data, url) => Environment.SetEnvironmentVariable(SettingsUrl, url),
                 NoServer = data => Environment.SetEnvironmentVariable(SettingsUrl, Environment.GetEnvironmentVariable(SettingsUrl) ?? "http://127.0.0.1:9/settings.json"),
-                NewProcess = () =>
-                {
-                    var nags = Type.GetType("SpendingTracker.Managers.NagManager, SpendingTracker");
-                    Activator.CreateInstance(nags, nonPublic: true);
-                    var instance = nags.GetProperty("Instance").GetValue(null);
-                    nags.GetProperty("Nagging").SetValue(instance, false);
-                    nags.GetProperty("ConsentPending").SetValue(instance, false);
-                },
             },
         };
 

@@ -41,7 +41,7 @@ namespace Device
             }
             else
                 entry?.NoServer?.Invoke(dataDir);
-            return Start(assembly, dataDir, entry?.NewProcess == null ? beforeLaunch : entry.NewProcess + beforeLaunch);
+            return Start(assembly, dataDir, beforeLaunch);
         }
 
         public static Phone Start(Assembly app, string dataDir, Action beforeLaunch = null)

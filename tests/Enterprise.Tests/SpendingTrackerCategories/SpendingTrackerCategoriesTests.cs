@@ -29,7 +29,7 @@ namespace Enterprise.Tests.SpendingTrackerCategories
                 StartupManager.Instance.Started = false;
                 SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
                 SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: data);
+                Phone = Phone.Start("spendingtracker", dataDir: data, beforeLaunch: Enterprise.Tests.SpendingTracker.TestApp.NewProcess);
                 // the managers' process-wide caches still hold an earlier app's data of this test process
                 AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
                 Phone.Settle();
