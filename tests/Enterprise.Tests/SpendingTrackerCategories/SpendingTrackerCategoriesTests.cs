@@ -18,35 +18,8 @@ namespace Enterprise.Tests.SpendingTrackerCategories
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerCategoriesTests
     {
-        sealed class App : IDisposable
+        sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
         {
-            readonly string data = Path.Combine(Path.GetTempPath(), "spendingtracker-categories", Guid.NewGuid().ToString("N"));
-            public Phone Phone { get; }
-
-            public App()
-            {
-                // a new process: the app initialises again, its database in the app's files
-                StartupManager.Instance.Started = false;
-                SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
-                SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: data, beforeLaunch: Enterprise.Tests.SpendingTracker.TestApp.NewProcess);
-                // the managers' process-wide caches still hold an earlier app's data of this test process
-                AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
-                Phone.Settle();
-            }
-
-            public string Run(params string[] commands)
-            {
-                string screen = null;
-                foreach (string command in commands)
-                {
-                    screen = Phone.Run(command);
-                    Assert.DoesNotContain("!! crash", screen);
-                    Assert.False(screen.StartsWith("??"), command + ": " + screen);
-                }
-                return screen;
-            }
-
             // A new expense of the given amount (one keypad digit) from the summary; the category is picked by searching
             // for it, which offers a new category of that name when none matches.
             public string AddExpense(string category, char digit)
@@ -63,18 +36,6 @@ namespace Enterprise.Tests.SpendingTrackerCategories
                 : Regex.IsMatch(screen, @"-- dialog --\ntitle ""Info""[\s\S]*\[negative ""Cancel""\]") ? CloseNag(Run("dialog negative"))
                 : screen;
 
-            public void Dispose()
-            {
-                Phone.Dispose();
-                STDatabase.unloadDatabase();
-                try
-                {
-                    Directory.Delete(data, true);
-                }
-                catch (IOException)
-                {
-                }
-            }
         }
 
         // The texts of the views with this id, in screen order (a list's rows).

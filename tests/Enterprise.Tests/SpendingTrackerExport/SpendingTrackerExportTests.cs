@@ -21,33 +21,8 @@ namespace Enterprise.Tests.SpendingTrackerExport
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerExportTests
     {
-        sealed class App : IDisposable
+        sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
         {
-            public readonly string Data = Path.Combine(Path.GetTempPath(), "spendingtracker-export", Guid.NewGuid().ToString("N"));
-            public Phone Phone { get; }
-
-            public App()
-            {
-                StartupManager.Instance.Started = false;
-                SpendingTrackerApp.DBPath = Path.Combine(Data, "files", "SpendingTracker.sqlite");
-                SpendingTrackerApp.DBBackupPath = Path.Combine(Data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: Data, beforeLaunch: Enterprise.Tests.SpendingTracker.TestApp.NewProcess);
-                AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
-                Phone.Settle();
-            }
-
-            public string Run(params string[] commands)
-            {
-                string screen = null;
-                foreach (string command in commands)
-                {
-                    screen = Phone.Run(command);
-                    Assert.DoesNotContain("!! crash", screen);
-                    Assert.False(screen.StartsWith("??"), command + ": " + screen);
-                }
-                return screen;
-            }
-
             // A new expense or income of category N, its amount typed on the keypad; a nag shown on coming back is closed.
             public string Add(string button, int category, string amount)
             {
@@ -56,19 +31,6 @@ namespace Enterprise.Tests.SpendingTrackerExport
                     Run(key == '.' ? "tap calcDecimal" : "tap calc" + key);
                 string screen = Run("tap calcDone", "menu menu_save");
                 return Regex.IsMatch(screen, @"-- dialog --[\s\S]*ImageButton close") ? Run("tap close") : screen;
-            }
-
-            public void Dispose()
-            {
-                Phone.Dispose();
-                STDatabase.unloadDatabase();
-                try
-                {
-                    Directory.Delete(Data, true);
-                }
-                catch (IOException)
-                {
-                }
             }
         }
 

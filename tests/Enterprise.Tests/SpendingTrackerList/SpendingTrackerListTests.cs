@@ -18,35 +18,8 @@ namespace Enterprise.Tests.SpendingTrackerList
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerListTests
     {
-        sealed class App : IDisposable
+        sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
         {
-            readonly string data = Path.Combine(Path.GetTempPath(), "spendingtracker-list", Guid.NewGuid().ToString("N"));
-            public Phone Phone { get; }
-
-            public App()
-            {
-                // a new process: the app initialises again, its database in the app's files
-                StartupManager.Instance.Started = false;
-                SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
-                SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: data, beforeLaunch: Enterprise.Tests.SpendingTracker.TestApp.NewProcess);
-                // the managers' process-wide caches still hold an earlier app's data of this test process
-                AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
-                Phone.Settle();
-            }
-
-            public string Run(params string[] commands)
-            {
-                string screen = null;
-                foreach (string command in commands)
-                {
-                    screen = Phone.Run(command);
-                    Assert.DoesNotContain("!! crash", screen);
-                    Assert.False(screen.StartsWith("??"), command + ": " + screen);
-                }
-                return screen;
-            }
-
             // A new transaction from the summary's expense or income button: category N of the picker, the amount on the keypad.
             public string Add(string button, int category, string keys)
             {
@@ -56,19 +29,6 @@ namespace Enterprise.Tests.SpendingTrackerList
                 string screen = Run("tap calcDone", "menu menu_save");
                 // a nag the app may show on coming back to the summary ("like us"...) is closed by its button
                 return Regex.IsMatch(screen, @"-- dialog --[\s\S]*ImageButton close") ? Run("tap close") : screen;
-            }
-
-            public void Dispose()
-            {
-                Phone.Dispose();
-                STDatabase.unloadDatabase();
-                try
-                {
-                    Directory.Delete(data, true);
-                }
-                catch (IOException)
-                {
-                }
             }
         }
 

@@ -18,46 +18,8 @@ namespace Enterprise.Tests.SpendingTrackerRepeat
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerRepeatTests
     {
-        sealed class App : IDisposable
+        sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
         {
-            readonly string data = Path.Combine(Path.GetTempPath(), "spendingtracker-repeat", Guid.NewGuid().ToString("N"));
-            public Phone Phone { get; }
-
-            public App()
-            {
-                // a new process: the app initialises again, its database in the app's files
-                StartupManager.Instance.Started = false;
-                SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
-                SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: data, beforeLaunch: Enterprise.Tests.SpendingTracker.TestApp.NewProcess);
-                AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
-                Phone.Settle();
-            }
-
-            public string Run(params string[] commands)
-            {
-                string screen = null;
-                foreach (string command in commands)
-                {
-                    screen = Phone.Run(command);
-                    Assert.DoesNotContain("!! crash", screen);
-                    Assert.False(screen.StartsWith("??"), command + ": " + screen);
-                }
-                return screen;
-            }
-
-            public void Dispose()
-            {
-                Phone.Dispose();
-                STDatabase.unloadDatabase();
-                try
-                {
-                    Directory.Delete(data, true);
-                }
-                catch (IOException)
-                {
-                }
-            }
         }
 
         // The texts of the views with this id that show one (list rows repeat ids; header rows' are empty).

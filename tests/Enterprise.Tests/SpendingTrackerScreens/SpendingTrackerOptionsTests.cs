@@ -17,33 +17,8 @@ namespace Enterprise.Tests.SpendingTrackerScreens
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerOptionsTests
     {
-        internal sealed class App : IDisposable
+        internal sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
         {
-            readonly string data = Path.Combine(Path.GetTempPath(), "spendingtracker-options", Guid.NewGuid().ToString("N"));
-            public Phone Phone { get; }
-
-            public App()
-            {
-                StartupManager.Instance.Started = false;
-                SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
-                SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", dataDir: data, beforeLaunch: Enterprise.Tests.SpendingTracker.TestApp.NewProcess);
-                AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
-                Phone.Settle();
-            }
-
-            public string Run(params string[] commands)
-            {
-                string screen = null;
-                foreach (string command in commands)
-                {
-                    screen = Phone.Run(command);
-                    Assert.DoesNotContain("!! crash", screen);
-                    Assert.False(screen.StartsWith("??"), command + ": " + screen);
-                }
-                return screen;
-            }
-
             // Back until the view shows (a back that changes nothing is followed by the toolbar's up button).
             public string BackTo(string id)
             {
@@ -84,19 +59,6 @@ namespace Enterprise.Tests.SpendingTrackerScreens
             public string Reopen()
             {
                 return Run("home", "wait 5200", "reopen");
-            }
-
-            public void Dispose()
-            {
-                Phone.Dispose();
-                STDatabase.unloadDatabase();
-                try
-                {
-                    Directory.Delete(data, true);
-                }
-                catch (IOException)
-                {
-                }
             }
         }
 
