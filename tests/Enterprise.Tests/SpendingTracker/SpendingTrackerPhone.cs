@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using Device;
 using SpendingTracker;
 using SpendingTracker.Database;
@@ -41,6 +42,17 @@ namespace Enterprise.Tests.SpendingTracker
                 Assert.False(screen.StartsWith("??"), command + ": " + screen);
             }
             return screen;
+        }
+
+        // A new transaction from the summary's expense or income button: category N of the picker, the amount on the keypad.
+        public string Add(string button, int category, string keys)
+        {
+            Run("tap " + button, "tap categoryRow", "tap list " + category, "tap amountRow");
+            foreach (char key in keys)
+                Run(key == '.' ? "tap calcDecimal" : "tap calc" + key);
+            string screen = Run("tap calcDone", "menu menu_save");
+            // a nag the app may show on coming back to the summary ("like us"...) is closed by its button
+            return Regex.IsMatch(screen, @"-- dialog --[\s\S]*ImageButton close") ? Run("tap close") : screen;
         }
 
         public void Dispose()

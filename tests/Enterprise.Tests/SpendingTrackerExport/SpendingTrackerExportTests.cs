@@ -23,15 +23,6 @@ namespace Enterprise.Tests.SpendingTrackerExport
     {
         sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
         {
-            // A new expense or income of category N, its amount typed on the keypad; a nag shown on coming back is closed.
-            public string Add(string button, int category, string amount)
-            {
-                Run("tap " + button, "tap categoryRow", "tap list " + category, "tap amountRow");
-                foreach (char key in amount)
-                    Run(key == '.' ? "tap calcDecimal" : "tap calc" + key);
-                string screen = Run("tap calcDone", "menu menu_save");
-                return Regex.IsMatch(screen, @"-- dialog --[\s\S]*ImageButton close") ? Run("tap close") : screen;
-            }
         }
 
         // The reports' chart on the screen: each point of a series as "label=mark" (a category), or its value (cash flow).
