@@ -329,8 +329,6 @@ namespace HC24Android
             public const int txtLegendTitle = 0x7f0a00e6;
             public const int txtLegendValue = 0x7f0a00e7;
             public const int txtMenuTitle = 0x7f0a0053;
-            public const int txtMilkTotal = 0x7f0a00f0;
-            public const int txtMilkWeeklyAvg = 0x7f0a00f1;
             public const int txtNetworkError = 0x7f0a0054;
             public const int txtNotIndetifiedCow = 0x7f0a00f2;
             public const int txtNotIndetifiedCowValue = 0x7f0a00f3;

@@ -80,8 +80,8 @@ namespace HC24Android
 
         public void Initialize(SearchAdapter adapter, string hint)
         {
-            _adapter = adapter;
             _txtSearch.Text = "";
+            _adapter = adapter;
             _txtSearch.Hint = hint;
             _lblError.Visibility = ViewStates.Gone;
             Items = adapter.Items;
