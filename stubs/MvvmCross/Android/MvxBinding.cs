@@ -1,8 +1,9 @@
 // Stand-in for MvvmCross's Android binding engine: one binding of a view property ("Text", "Checked", "Visibility",
 // "Click", "ItemsSource", ... or any property by name) to a view-model path, with an optional value converter.
-// Source changes reach the view on the UI thread; text boxes and switches write back (two-way).
+// Source changes (on any object along the path) reach the view on the UI thread; text boxes and switches write back (two-way).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
@@ -20,6 +21,7 @@ namespace MvvmCross.Platforms.Android.Binding
         private object _source;
         private bool _updatingTarget;
         private ICommand _command;
+        private readonly Dictionary<object, string> _listened = new Dictionary<object, string>(ReferenceEqualityComparer.Instance);
 
         public MvxBinding(object target, string targetProperty, string sourcePath, IMvxValueConverter converter = null, object converterParameter = null)
         {
@@ -70,29 +72,40 @@ namespace MvvmCross.Platforms.Android.Binding
 
         public void SetSource(object source)
         {
-            if (_source is INotifyPropertyChanged old)
-                old.PropertyChanged -= OnSourcePropertyChanged;
             _source = source;
-            if (_source is INotifyPropertyChanged now)
-                now.PropertyChanged += OnSourcePropertyChanged;
             if (source != null)
                 UpdateTarget();
+            else
+                ReadSource(); // lets go of the old path
         }
 
         private void OnSourcePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            var first = SourcePath.Split('.')[0];
-            if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == first)
+            string name;
+            lock (_listened)
+                _listened.TryGetValue(sender, out name);
+            if (name != null && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == name))
                 UpdateTarget();
         }
 
+        // Reads the path and, as MvvmCross does, listens to each object along it for the name read from it.
         private object ReadSource()
         {
             object value = _source;
             try
             {
-                foreach (var name in SourcePath.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
-                    value = value?.GetType().GetProperty(name)?.GetValue(value);
+                lock (_listened)
+                {
+                    foreach (var listened in _listened.Keys)
+                        ((INotifyPropertyChanged)listened).PropertyChanged -= OnSourcePropertyChanged;
+                    _listened.Clear();
+                    foreach (var name in SourcePath.Split('.'))
+                    {
+                        if (value is INotifyPropertyChanged notifying && _listened.TryAdd(value, name))
+                            notifying.PropertyChanged += OnSourcePropertyChanged;
+                        value = name.Length == 0 ? value : value?.GetType().GetProperty(name)?.GetValue(value);
+                    }
+                }
             }
             catch (System.Reflection.TargetInvocationException)
             {
@@ -196,9 +209,7 @@ namespace MvvmCross.Platforms.Android.Binding
 
         public void Dispose()
         {
-            if (_source is INotifyPropertyChanged old)
-                old.PropertyChanged -= OnSourcePropertyChanged;
-            _source = null;
+            SetSource(null);
         }
     }
 }
