@@ -106,6 +106,11 @@ namespace HC24Server
                         return Fail(404, "Farm not found", "farmId", "farm_not_found");
                     var kpis = state.Seed["Kpis"];
                     int Count(string report) => state.Reports[report].AsArray().Count;
+                    int Percent(int part, int whole) => whole == 0 ? 0 : (int)Math.Round(100.0 * part / whole);
+                    // Heat detection: the open (not pregnant) cows in the heat report; herd health: the cows not to check.
+                    var open = state.Cows.Where(c => (bool?)c["Pregnant"] != true).Select(c => (int)c["Id"]).ToList();
+                    var rumination = kpis["RuminationMinutes"].DeepClone();
+                    rumination["TotalMinutes"] = (int)Math.Round(state.Cows.Average(c => (int)c["Rumination"]));
                     var worstRoutine = state.Reports["grouproutine"].AsArray()
                         .SelectMany(r => new[] { (string)r["RuminationRoutine"], (string)r["ActivityRoutine"] })
                         .Select(r => Array.IndexOf(new[] { "NotAvailable", "Intermediate", "High" }, r)).DefaultIfEmpty(0).Max();
@@ -113,7 +118,7 @@ namespace HC24Server
                     {
                         ["CowsInHeat"] = new JsonObject { ["NumberOfCows"] = Count("heat"), ["WeeklyAverage"] = kpis["CowsInHeatWeeklyAverage"].DeepClone() },
                         ["CowsToCheck"] = new JsonObject { ["NumberOfCows"] = Count("health"), ["WeeklyAverage"] = kpis["CowsToCheckWeeklyAverage"].DeepClone() },
-                        ["RuminationMinutes"] = kpis["RuminationMinutes"].DeepClone(),
+                        ["RuminationMinutes"] = rumination,
                         ["InStress"] = Count("distress"),
                         ["NotDetected"] = Count("noid"),
                         // A farm without tag checks has only the not-identified count.
@@ -123,11 +128,11 @@ namespace HC24Server
                         ["GroupRoutineAlert"] = Count("grouproutine"),
                         ["HeatStressCount"] = Count("heatstress"),
                         ["FreshCowsCount"] = Count("freshcow"),
-                        ["HDRPercentage"] = kpis["HDRPercentage"].DeepClone(),
-                        ["HerdHealthPercentage"] = kpis["HerdHealthPercentage"].DeepClone(),
+                        ["HDRPercentage"] = Percent(state.Reports["heat"].AsArray().Count(r => open.Contains((int)r["CowSiloID"])), open.Count),
+                        ["HerdHealthPercentage"] = Percent(state.Cows.Count - Count("health"), state.Cows.Count),
                         ["AlertMaxRanking"] = worstRoutine,
                         ["HasData"] = true,
-                        ["LastUpdatedAt"] = "2",
+                        ["LastUpdatedAt"] = state.HoursSinceLastData,
                         ["PassedThreshold"] = true
                     });
                 }
@@ -144,7 +149,7 @@ namespace HC24Server
                     if (report.ToLowerInvariant() == "heattoai")
                         rows = rows.Where(state.IsForAi);
                     var result = new JsonArray(rows.Select(r => (JsonNode)RowOf(state, name, r)).ToArray());
-                    return Json(ReportResult(result));
+                    return Json(ReportResult(state, result));
                 }
             });
 
@@ -183,7 +188,7 @@ namespace HC24Server
                 lock (state.Lock)
                 {
                     var tags = state.UnassignedTags.Select((t, i) => (JsonNode)new JsonObject { ["Id"] = i + 1, ["ScrTagNumber"] = (long)t });
-                    return Json(ReportResult(new JsonArray(tags.ToArray())));
+                    return Json(ReportResult(state, new JsonArray(tags.ToArray())));
                 }
             });
 
@@ -287,10 +292,10 @@ namespace HC24Server
             }
         }
 
-        static JsonObject ReportResult(JsonArray rows) => new JsonObject
+        static JsonObject ReportResult(PortalState state, JsonArray rows) => new JsonObject
         {
             ["Result"] = rows,
-            ["Meta"] = new JsonObject { ["TotalResults"] = rows.Count, ["Offset"] = 0, ["Limit"] = rows.Count, ["LastUpdatedAt"] = "2", ["PassedThreshold"] = true }
+            ["Meta"] = new JsonObject { ["TotalResults"] = rows.Count, ["Offset"] = 0, ["Limit"] = rows.Count, ["LastUpdatedAt"] = state.HoursSinceLastData, ["PassedThreshold"] = true }
         };
 
         static JsonObject Authenticate(PortalState state, HttpRequest request)

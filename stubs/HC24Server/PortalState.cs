@@ -37,6 +37,9 @@ namespace HC24Server
 
         public JsonObject Configuration(JsonObject user) => Seed["Configurations"][(string)user["Plan"]].AsObject();
 
+        /// <summary>Whole hours since the farm's last data came in (the KPIs' and reports' LastUpdatedAt).</summary>
+        public string HoursSinceLastData => ((int)(DateTime.Now - DateTime.Parse((string)Seed["LastDataTime"])).TotalHours).ToString();
+
         public static ulong UnixSeconds(string date) =>
             date == null ? 0 : (ulong)(DateTime.Parse(date) - new DateTime(1970, 1, 1)).TotalSeconds;
 

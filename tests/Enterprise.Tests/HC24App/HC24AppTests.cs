@@ -109,8 +109,9 @@ namespace Enterprise.Tests.HC24App
             Assert.True(screen.Contains("Button btnAccept \"Accept\" (disabled)") && screen.Contains("CheckBox chkTermsOfUse \"\" [ ] (disabled)"), screen);
 
             screen = app.Run("tap lnkTermsOfUse");
-            Assert.Contains("intent android.intent.action.VIEW", screen);
-            screen = app.Run("check chkTermsOfUse", "tap lnkPrivacyPolicy", "check chkPrivacyPolicy");
+            Assert.Contains("intent android.intent.action.VIEW \"http://127.0.0.1/agreement.html\"", screen);
+            Assert.Contains("intent android.intent.action.VIEW \"http://127.0.0.1/privacy.html\"", app.Run("check chkTermsOfUse", "tap lnkPrivacyPolicy"));
+            screen = app.Run("check chkPrivacyPolicy");
             Assert.Contains("Button btnAccept \"Accept\"\n", screen.Replace("\r", ""));
             screen = app.Run("tap btnAccept");
 
@@ -154,7 +155,9 @@ namespace Enterprise.Tests.HC24App
             var screen = app.Run("screen");
             Assert.Contains("TextView tvCowsInHeatValue \"5\"", screen);
             Assert.Contains("TextView tvCowsToCheckValue \"3\"", screen);
-            Assert.Contains("TextView tvHeatValue \"64\"", screen);
+            // The portal's figures of its cows: 4 of the 10 open cows are in heat; the 12 cows ruminate 492.5 minutes on average.
+            Assert.Contains("TextView tvHeatValue \"40\"", screen);
+            Assert.Contains("TextView tvRuminationValue \"492\"", screen);
             Assert.Contains("TextView tvCowsInDistressValue \"2\"", screen);
 
             app.Run("tap llHeat");
@@ -204,6 +207,7 @@ namespace Enterprise.Tests.HC24App
             Assert.Contains("TextView lblDeviceTypeValue \"HC24 Controller 5.2.1\"", screen);
             Assert.Contains("TextView lblPaymentPlanValue \"Full\"", screen);
             Assert.Contains("TextView lblApplicationPlanValue \"YoungStock\"", screen);
+            Assert.Contains("TextView lblDeviceModeValue \"Full\"", screen);
 
             Assert.Contains("intent android.intent.action.VIEW \"http://127.0.0.1/agreement.html\"", app.Run("tap lblAgreementValue"));
             Assert.Contains("intent android.intent.action.VIEW \"http://127.0.0.1/privacy.html\"", app.Run("tap lblTermsValue"));

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
@@ -63,7 +64,9 @@ namespace Enterprise.Tests.HC24App
                 app.Run("back");
             }
 
-            var heat = app.Run("tap lvReports 0 tileLeft", "type searchView 101");
+            var heat = app.Run("tap lvReports 0 tileLeft");
+            Assert.Contains("TextView lblLastUpdated \"Last Updated\"\n      TextView txtLastUpdated \"Hours Ago\"", heat.Replace("\r", ""));
+            heat = app.Run("type searchView 101");
             Assert.Equal(ServerOrder(app, "heat").Where(n => n.StartsWith("101")), Keys(heat));
             Assert.Contains("No animals found", app.Run("type searchView 999"));
             Assert.DoesNotContain("No animals found", app.Run("type searchView"));
@@ -168,6 +171,7 @@ namespace Enterprise.Tests.HC24App
             Assert.Contains("TextView cow_details_group_value \"Fresh\"", screen);
             Assert.Contains("TextView cow_details_scr_tag_value \"5001001\"", screen);
             Assert.Contains("TextView cow_details_lactation_value \"2\"", screen);
+            Assert.Contains($"TextView cow_details_calving_value \"{DateTime.Parse((string)Cow(app, "101")["Calving"]).ToShortDateString()}\"", screen);
 
             screen = app.Run("menu dashboard", "tap llHeat", "tap lstSearchResults 1");
             Assert.Contains("TextView txtCowCardNumber \"103\"", screen);
@@ -217,6 +221,12 @@ namespace Enterprise.Tests.HC24App
             Assert.Contains("TextView lblItemNotFound \"5007777\"", screen);
             app.Run("tap lblItemNotFound");
             Assert.Equal(5007777, (long)Cow(app, "101")["Tag"]);
+
+            // Change group from the drawer: pick the cow, then the group.
+            Assert.StartsWith("== Change Group ==", HC24AppTests.Drawer(app, "Change Group"));
+            app.Run("type txtSearch 102", "tap lstSearchItems 0", "type txtSearch Dr", "tap lstSearchItems 0");
+            Assert.Equal(3, (int)Cow(app, "102")["GroupId"]);
+            Assert.Contains("TextView cow_details_group_value \"Dry\"", OpenCowCard(app, "102"));
         }
 
         [Fact]
