@@ -1,6 +1,7 @@
 // Stand-in for MvvmCross.Platforms.Android.Views.MvxActivity / MvxSplashScreenActivity / MvxAndroidApplication:
 // an activity with its view model as DataContext, whose SetContentView binds the layout; the view model hears the
-// view's lifecycle.
+// view's lifecycle. It is built on the support FragmentActivity (one with no fragments acts as a plain Activity), so
+// that MvxFragmentActivity is this class.
 using System.Threading.Tasks;
 using Android.App;
 using Android.OS;
@@ -16,25 +17,11 @@ namespace MvvmCross.Platforms.Android.Views
         IMvxViewModel ViewModel { get; set; }
     }
 
-    public class MvxActivity : Activity, IMvxAndroidView
+    public class MvxActivity : global::Android.Support.V4.App.FragmentActivity, IMvxAndroidView
     {
         public IMvxBindingContext BindingContext { get; set; } = new MvxBindingContext();
-
-        public object DataContext
-        {
-            get { return BindingContext.DataContext; }
-            set { BindingContext.DataContext = value; }
-        }
-
-        public IMvxViewModel ViewModel
-        {
-            get { return DataContext as IMvxViewModel; }
-            set
-            {
-                DataContext = value;
-                OnViewModelSet();
-            }
-        }
+        public object DataContext { get => BindingContext.DataContext; set => BindingContext.DataContext = value; }
+        public IMvxViewModel ViewModel { get => DataContext as IMvxViewModel; set { DataContext = value; OnViewModelSet(); } }
 
         protected virtual void OnViewModelSet()
         {
