@@ -35,13 +35,12 @@ namespace Enterprise.Tests.HC24
 
         WebApplication _server;
 
-        public PortalState Portal { get; } = new PortalState();
         public List<IMvxViewModel> Shown { get; } = new List<IMvxViewModel>();
 
         public static async Task<HC24Harness> StartAsync(string appVersion = "3.2.0.1")
         {
             var harness = new HC24Harness();
-            harness._server = PortalHost.Create(0, harness.Portal);
+            harness._server = PortalHost.Create(0);
             await harness._server.StartAsync();
             var portalUrl = harness._server.Urls.Single();
 
@@ -77,13 +76,6 @@ namespace Enterprise.Tests.HC24
             login.PasswordValue = password;
             await login.StartLoginTask();
             return Last<HomeViewModel>();
-        }
-
-        public static async Task WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 100 && !condition(); i++)
-                await Task.Delay(50);
-            Assert.True(condition());
         }
 
         public async ValueTask DisposeAsync()
