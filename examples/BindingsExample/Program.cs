@@ -2,7 +2,8 @@
 // 007 Dalvidex) running on the fake JNI of stubs/Mono.Android; results are printed.
 using System;
 using System.Collections.Generic;
-using Com.Amazon.Device.Iap;
+using Android.Runtime;
+using Com.Amazon.Device.Iap.Internal.Model;
 using Com.Amazon.Device.Iap.Model;
 using Com.Dalvidex;
 using GarlaTix.MaterialDialogs;
@@ -13,12 +14,8 @@ using Kotlin.Jvm.Functions;
 
 static class Program
 {
-	class Printer : Java.Lang.Object, IPurchasingListener, IFunction1, IFunction3, DalvidexTip.IDalvidexTipListener
+	class Printer : Java.Lang.Object, IFunction1, IFunction3, DalvidexTip.IDalvidexTipListener
 	{
-		public void OnUserDataResponse (UserDataResponse r) => Console.WriteLine ($"  user data: {(string) r.GetRequestStatus ()}, user {r.UserData.UserId} in {r.UserData.Marketplace}");
-		public void OnProductDataResponse (ProductDataResponse r) => Console.WriteLine ($"  product data: {(string) r.GetRequestStatus ()}, unavailable: {string.Join (", ", r.UnavailableSkus)}");
-		public void OnPurchaseUpdatesResponse (PurchaseUpdatesResponse r) => Console.WriteLine ($"  purchase updates: {(string) r.GetRequestStatus ()}, {r.Receipts.Count} receipts");
-		public void OnPurchaseResponse (PurchaseResponse r) => Console.WriteLine ($"  purchase: {(string) r.GetRequestStatus ()}");
 		public Java.Lang.Object Invoke (Java.Lang.Object dialog) { Console.WriteLine ("  dialog callback"); return null; }
 		public Java.Lang.Object Invoke (Java.Lang.Object dialog, Java.Lang.Object index, Java.Lang.Object text) { Console.WriteLine ($"  chosen item {index}: {text}"); return null; }
 		public void WillShow (DalvidexTip tip) => Console.WriteLine ("  tip will show");
@@ -34,16 +31,27 @@ static class Program
 		public void SetUpdateListener (Java.Lang.IRunnable p0) { }
 	}
 
+	// The SDK's builders have no bound public constructor: one is created the JNI way, then wrapped.
+	static T Builder<T> (string name) where T : class, IJavaObject
+	{
+		var h = JNIEnv.StartCreateInstance ("com/amazon/device/iap/internal/model/" + name, "()V");
+		JNIEnv.FinishCreateInstance (h, "()V");
+		return Java.Lang.Object.GetObject<T> (h, JniHandleOwnership.TransferLocalRef);
+	}
+
 	static void Main ()
 	{
 		var printer = new Printer ();
 
-		Console.WriteLine ("001 Amazon IAP (local Appstore, answers unpaid):");
-		PurchasingService.RegisterListener (Android.App.Application.Context, printer);
-		PurchasingService.GetUserData ();
-		PurchasingService.GetProductData (new List<string> { "com.telririx.spendingtracker.pro_upgrade" });
-		PurchasingService.GetPurchaseUpdates (true);
-		PurchasingService.Purchase ("com.telririx.spendingtracker.pro_upgrade");
+		Console.WriteLine ("001 Amazon IAP (models built through the SDK's builders, read back through the binding):");
+		var receipt = Builder<ReceiptBuilder> ("ReceiptBuilder").SetReceiptId ("r-1").SetSku ("com.telririx.spendingtracker.pro_upgrade").SetProductType (ProductType.Entitled).Build ();
+		var user = Builder<UserDataBuilder> ("UserDataBuilder").SetUserId ("local-user").SetMarketplace ("US").Build ();
+		var purchase = Builder<PurchaseResponseBuilder> ("PurchaseResponseBuilder").SetReceipt (receipt).SetUserData (user).SetRequestStatus (PurchaseResponse.RequestStatus.Successful).Build ();
+		Console.WriteLine ($"  purchase: {(string) purchase.GetRequestStatus ()}, {purchase.Receipt.Sku} ({(string) purchase.Receipt.ProductType}) for user {purchase.UserData.UserId} in {purchase.UserData.Marketplace}");
+		Console.WriteLine ($"  as JSON: {purchase.ToJSON ()}");
+		var products = Builder<ProductDataResponseBuilder> ("ProductDataResponseBuilder").SetUnavailableSkus (new List<string> { "com.telririx.spendingtracker.remove_ads" })
+			.SetRequestStatus (ProductDataResponse.RequestStatus.Successful).Build ();
+		Console.WriteLine ($"  product data: {(string) products.GetRequestStatus ()}, unavailable: {string.Join (", ", products.UnavailableSkus)}");
 		Console.WriteLine ($"  product types: {string.Join (", ", Array.ConvertAll (ProductType.Values (), t => (string) t))}");
 
 		Console.WriteLine ("002 MaterialDialogs:");

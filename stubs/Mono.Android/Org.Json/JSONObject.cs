@@ -15,12 +15,7 @@ namespace Org.Json
 		{
 		}
 
-		public virtual JSONObject Put (string name, Java.Lang.Object value) { values [name] = value; return this; }
-		public virtual JSONObject Put (string name, long value) { values [name] = value; return this; }
-		public virtual JSONObject Put (string name, bool value) { values [name] = value; return this; }
-
 		internal JSONObject Set (string name, object value) { values [name] = value; return this; }
-
 
 		public override string ToString () =>
 			"{" + string.Join (",", values.Select (p => Quote (p.Key) + ":" + Text (p.Value))) + "}";

@@ -1,6 +1,0 @@
-// Java side of com.amazon.device.iap.model.FulfillmentResult (Amazon Appstore In-App Purchasing SDK 2.x), for the fake JNI.
-namespace JavaSide.AmazonIap
-{
-	[JavaClass ("com/amazon/device/iap/model/FulfillmentResult")]
-	public enum FulfillmentResult { FULFILLED, UNAVAILABLE }
-}
