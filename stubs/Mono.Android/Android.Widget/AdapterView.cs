@@ -57,6 +57,13 @@ namespace Android.Widget
 			public long Id { get; }
 		}
 
+		public partial class ItemSelectedEventArgs : ItemClickEventArgs
+		{
+			public ItemSelectedEventArgs (AdapterView parent, View view, int position, long id) : base (parent, view, position, id)
+			{
+			}
+		}
+
 		public partial class ItemLongClickEventArgs : EventArgs
 		{
 			public ItemLongClickEventArgs (bool handled, AdapterView parent, View view, int position, long id)
