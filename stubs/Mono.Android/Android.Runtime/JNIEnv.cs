@@ -37,7 +37,6 @@ namespace Android.Runtime
 		public static unsafe void CallVoidMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => Call (null, jobject, jmethod, parms);
 		public static unsafe bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod) => (bool) Call (null, jobject, jmethod, null);
 		public static unsafe bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => (bool) Call (null, jobject, jmethod, parms);
-		public static unsafe int CallIntMethod (IntPtr jobject, IntPtr jmethod) => Convert.ToInt32 (Call (null, jobject, jmethod, null));
 		public static unsafe int CallIntMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => Convert.ToInt32 (Call (null, jobject, jmethod, parms));
 		public static unsafe IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => Vm.ToHandle (Call (null, jobject, jmethod, null));
 		public static unsafe IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => Vm.ToHandle (Call (null, jobject, jmethod, parms));
@@ -46,7 +45,6 @@ namespace Android.Runtime
 		public static unsafe bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => (bool) Call (null, jobject, jmethod, null);
 		public static unsafe bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => (bool) Call (null, jobject, jmethod, parms);
 		public static unsafe IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod) => Vm.ToHandle (Call (ClassOf (jclass), IntPtr.Zero, jmethod, null));
-		public static unsafe IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => Vm.ToHandle (Call (ClassOf (jclass), IntPtr.Zero, jmethod, parms));
 
 		static string FieldName (IntPtr jfieldID) => ((string) Vm.FromHandle (jfieldID)).Split ('.') [0];
 		public static IntPtr GetObjectField (IntPtr jobject, IntPtr jfieldID) => Vm.ToHandle (Vm.GetField (Vm.FromHandle (jobject), FieldName (jfieldID)));

@@ -20,11 +20,9 @@ namespace JavaSide.MaterialDialogs
 		public MaterialDialog (object windowContext, object dialogBehavior)
 		{
 			WindowContext = windowContext;
-			DialogBehavior = dialogBehavior;
 		}
 
 		public object WindowContext { get; }
-		public object DialogBehavior { get; }
 		public string Title { get; private set; }
 		public string Message { get; private set; }
 		public Dictionary<string, string> Buttons { get; } = new Dictionary<string, string> ();
@@ -36,34 +34,19 @@ namespace JavaSide.MaterialDialogs
 		public int? CheckedColor { get; private set; }
 		public object CustomView { get; set; }
 		public bool Cancelable { get; private set; } = true;
-		public bool CancelOnTouchOutside { get; private set; } = true;
 		public bool AutoDismiss { get; private set; } = true;
 		public bool IsShowing { get; private set; }
 
 		public static object getDEFAULT_BEHAVIOR () => defaultBehavior;
-		public static void setDEFAULT_BEHAVIOR (object behavior) => defaultBehavior = behavior;
 
-		public object getWindowContext () => WindowContext;
-		public object getDialogBehavior () => DialogBehavior;
 		public bool getCancelable () => Cancelable;
-		public bool getCancelOnTouchOutside () => CancelOnTouchOutside;
-		public bool getAutoDismissEnabled () => AutoDismiss;
 
 		public MaterialDialog title (object res, string text) { Title = text; return this; }
 		public MaterialDialog message (object res, object text, object applySettings) { Message = text?.ToString (); return this; }
 		public MaterialDialog positiveButton (object res, object text, object click) => Button ("positive", text, click);
 		public MaterialDialog negativeButton (object res, object text, object click) => Button ("negative", text, click);
 		public MaterialDialog neutralButton (object res, object text, object click) => Button ("neutral", text, click);
-		public MaterialDialog clearPositiveListeners () { listeners.Remove ("positive"); return this; }
-		public MaterialDialog clearNegativeListeners () { listeners.Remove ("negative"); return this; }
-		public MaterialDialog clearNeutralListeners () { listeners.Remove ("neutral"); return this; }
 		public MaterialDialog cancelable2 (bool cancelable) { Cancelable = cancelable; return this; }
-		public MaterialDialog cancelOnTouchOutside (bool cancelable) { CancelOnTouchOutside = cancelable; return this; }
-		public MaterialDialog noAutoDismiss () { AutoDismiss = false; return this; }
-		public MaterialDialog debugMode (bool debugMode) => this;
-		public MaterialDialog icon (object res, object drawable) => this;
-		public MaterialDialog maxWidth (object res, object literal) => this;
-		public MaterialDialog cornerRadius (object literalDp, object res) => this;
 
 		MaterialDialog Button (string which, object text, object click)
 		{
@@ -102,14 +85,6 @@ namespace JavaSide.MaterialDialogs
 			CheckedColor = initialSelection?.IntValue ();
 			this.waitForPositiveButton = waitForPositiveButton;
 			colorSelection = selection;
-		}
-
-		public MaterialDialog show (object func)
-		{
-			if (func != null)
-				Vm.Call (null, func, "invoke", Function1, this);
-			show ();
-			return this;
 		}
 
 		public void show2 () => show ();
