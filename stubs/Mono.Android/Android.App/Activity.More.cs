@@ -9,11 +9,9 @@ namespace Android.App
 		public View CurrentFocus => FindFocus (ContentView) ?? FindFocus ((menu as AndroidHost.Menu)?.Items.Find (i => i.IsActionViewExpanded)?.ActionView);
 		public Android.Content.Res.Resources.Theme Theme { get; } = new Android.Content.Res.Resources.Theme ();
 
-		public virtual void SetContentView (View view, ViewGroup.LayoutParams @params) => SetContentView (view);
 		public void OverrideActivityTransition (OverrideTransition overrideType, int enterAnim, int exitAnim) { }
 		public void OverridePendingTransition (int enterAnim, int exitAnim) { }
 		public void SetDefaultKeyMode (DefaultKey mode) { }
-		public bool RequestWindowFeature (WindowFeatures featureId) => true;
 
 		static View FindFocus (View view)
 		{

@@ -1,6 +1,5 @@
 // Part of the stand-in for Android.App.Activity: StartActivityForResult / SetResult / OnActivityResult — when the started
 // activity finishes, its result goes back to the one that started it.
-using System;
 using Android.Content;
 
 namespace Android.App
@@ -18,8 +17,6 @@ namespace Android.App
 
 		public virtual void StartActivityForResult (Intent intent, int requestCode) =>
 			AndroidHost.ActivityResults.Start (this, intent, (code, data) => OnActivityResult (requestCode, (Result) code, data));
-
-		public void StartActivityForResult (Type activityType, int requestCode) => StartActivityForResult (new Intent (this, activityType), requestCode);
 
 		protected virtual void OnActivityResult (int requestCode, Result resultCode, Intent data) { }
 

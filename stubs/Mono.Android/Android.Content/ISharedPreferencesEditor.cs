@@ -3,9 +3,7 @@ namespace Android.Content
 {
 	public partial interface ISharedPreferencesEditor
 	{
-		void Apply ();
 		bool Commit ();
-		ISharedPreferencesEditor Clear ();
 		ISharedPreferencesEditor PutBoolean (string key, bool value);
 		ISharedPreferencesEditor PutFloat (string key, float value);
 		ISharedPreferencesEditor PutInt (string key, int value);

@@ -13,8 +13,6 @@ namespace Android.Views
 			outLocation [1] = 0;
 		}
 
-		public void GetLocationOnScreen (int [] outLocation) => GetLocationInWindow (outLocation);
-
 		public bool GetGlobalVisibleRect (Android.Graphics.Rect r) => Visibility == ViewStates.Visible;
 	}
 }

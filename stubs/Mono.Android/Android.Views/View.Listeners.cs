@@ -14,19 +14,8 @@ namespace Android.Views
 
 		public ViewTreeObserver ViewTreeObserver { get; } = new ViewTreeObserver ();
 		public TouchDelegate TouchDelegate { get; set; }
-		public bool Selected { get; set; }
-		public bool Activated { get; set; }
 		public float TranslationX { get; set; }
 		public float TranslationY { get; set; }
-		public float Elevation { get; set; }
-		public int Left => 0;
-		public int Top => 0;
-		public int Right => 0;
-		public int Bottom => 0;
-		public int PaddingLeft => 0;
-		public int PaddingTop => 0;
-		public int PaddingRight => 0;
-		public int PaddingBottom => 0;
 		public Animations.Animation Animation { get; private set; }
 
 		public void SetOnClickListener (IOnClickListener l)
@@ -58,12 +47,7 @@ namespace Android.Views
 			animation?.Run ();
 		}
 
-		public void ClearAnimation () => Animation = null;
-		public void BringToFront () { }
-		public void SetLayerType (LayerType layerType, Android.Graphics.Paint paint) { }
 		public void GetHitRect (Android.Graphics.Rect outRect) { }
-		public void SetMinimumHeight (int minHeight) { }
-		public void SetMinimumWidth (int minWidth) { }
 		public void Measure (int widthMeasureSpec, int heightMeasureSpec) => OnMeasure (widthMeasureSpec, heightMeasureSpec);
 		public void Layout (int l, int t, int r, int b) { }
 		// The view draws itself, then a text view its text and a group its shown children, in order.
@@ -77,8 +61,6 @@ namespace Android.Views
 					if (group.GetChildAt (i).Visibility == ViewStates.Visible)
 						group.GetChildAt (i).Draw (canvas);
 		}
-		public void ScrollTo (int x, int y) { }
-		public void PerformHapticFeedback (FeedbackConstants feedbackConstant) { }
 
 		public virtual bool OnTouchEvent (MotionEvent e) => false;
 

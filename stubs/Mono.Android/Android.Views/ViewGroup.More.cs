@@ -13,6 +13,5 @@ namespace Android.Views
 		protected virtual bool CheckLayoutParams (LayoutParams p) => p != null;
 		protected virtual LayoutParams GenerateLayoutParams (LayoutParams p) => p ?? new MarginLayoutParams (LayoutParams.MatchParent, LayoutParams.WrapContent);
 
-		public void AddView (View child, int width, int height) => AddView (child, new LayoutParams (width, height));
 	}
 }

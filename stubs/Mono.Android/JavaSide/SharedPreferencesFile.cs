@@ -96,7 +96,6 @@ namespace JavaSide
 			readonly SharedPreferencesFile prefs;
 			readonly Dictionary<string, object> changes = new Dictionary<string, object> ();
 			readonly HashSet<string> removals = new HashSet<string> ();
-			bool clear;
 
 			public Editor (SharedPreferencesFile prefs)
 			{
@@ -121,17 +120,9 @@ namespace JavaSide
 				return this;
 			}
 
-			public ISharedPreferencesEditor Clear ()
-			{
-				clear = true;
-				return this;
-			}
-
 			public bool Commit ()
 			{
 				lock (prefs.values) {
-					if (clear)
-						prefs.values.Clear ();
 					foreach (var key in removals)
 						prefs.values.Remove (key);
 					foreach (var change in changes)
@@ -140,8 +131,6 @@ namespace JavaSide
 				}
 				return true;
 			}
-
-			public void Apply () => Commit ();
 		}
 	}
 }
