@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Linq;
 using QuavaRel.DiagnosticApp.Android.Common.Services.Ftp.Exceptions;
 using QuavaRel.DiagnosticApp.Core.Database;
+using QuavaRel.DiagnosticApp.Core.Exceptions;
 using QuavaRel.DiagnosticApp.Core.OperationItems;
 using QuavaRel.DiagnosticApp.Core.ProfileManagers;
 using QuavaRel.DiagnosticApp.Core.Services.Ftp;
@@ -91,7 +92,7 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
-        public void AMissingFile_AndWrongCredentials_FailTheLoadingWithTheirErrors()
+        public void AMissingFile_WrongCredentials_AndAGaugeWithItsMinAboveItsMax_FailTheLoadingWithTheirErrors()
         {
             Profile profile = _fixture.Activate();
             Assert.True(_fixture.Controller.Files.TryRemove(@"\Log\OS.PRP", out byte[] osPrp));
@@ -112,6 +113,21 @@ namespace Enterprise.Tests.QuavaRel
             wrong.FtpPassword = "nope";
             ChartSessionInfo refused = LoadChartList(wrong, English);
             Assert.True(refused.IsLoginException);
+
+            byte[] layout = _fixture.Controller.Files[@"\APPLETS\Mobile\Layout.xml"];
+            _fixture.Controller.Files[@"\APPLETS\Mobile\Layout.xml"] = System.Text.Encoding.UTF8.GetBytes(
+                System.Text.Encoding.UTF8.GetString(layout).Replace("minValue=\"0\" maxValue=\"2000\"", "minValue=\"2100\" maxValue=\"2000\""));
+            try
+            {
+                SessionHodler.NewSession();
+                OperationSessionInfo panel = Load<OperationSessionInfo, OperationPanelXmlResult>(SessionHodler.SessionInstance.OperationInfo, profile, English);
+                Assert.IsType<ParsingFtpFileException>(panel.Exception);
+                Assert.Equal("Gauge with vardb GenSpeed : Min > Max", panel.Exception.Message);
+            }
+            finally
+            {
+                _fixture.Controller.Files[@"\APPLETS\Mobile\Layout.xml"] = layout;
+            }
         }
     }
 

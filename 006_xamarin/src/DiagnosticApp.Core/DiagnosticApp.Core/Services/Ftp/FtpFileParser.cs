@@ -465,7 +465,7 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Ftp
         private static void ThrowMinMaxException(string vardb)
         {
             StringBuilder builder = new StringBuilder();
-            builder.Append(CommonSingleton.Instance.CommonInterface.Translate("CommonGaugeWithVardb"))
+            builder.Append(CommonSingleton.Instance.CommonInterface.Translate("GaugeWithVardb"))
                 .Append(" ")
                 .Append(vardb)
                 .Append(" : Min > Max");
@@ -476,7 +476,7 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Ftp
         //Слишком много секций.
         private static void ThrowTooManySections()
         {
-            throw new ParsingFtpFileException(CommonSingleton.Instance.CommonInterface.Translate("CommonTooManySectionsMaxAllowed")
+            throw new ParsingFtpFileException(CommonSingleton.Instance.CommonInterface.Translate("TooManySectionsMaxAllowed")
                 + " = " + MaxAllowedSections + ".");
         }
 
