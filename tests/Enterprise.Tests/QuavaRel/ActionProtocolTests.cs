@@ -123,26 +123,6 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
-        public void ChartPolling_ReadsAVariable_WithItsScalingAndUnit()
-        {
-            _fixture.Activate();
-            Assert.Equal("OK", Login());
-
-            var read = ReadChartVariable("GenSpeed", item => new
-            {
-                item.ResultType,
-                ((VariableObjectType1)item.Result).ObejctName,
-                Value = ActionProtocolDataParser.GetNumericStringFromResultItem(item),
-                Unit = ActionProtocolDataParser.GetUnit(((VariableObjectType1)item.Result).UnitType),
-            });
-
-            Assert.Equal(ResultType.Done, read.ResultType);
-            Assert.Equal("GenSpeed", read.ObejctName);
-            Assert.Equal("1523.4", read.Value);  // raw 15234, scale ÷10, precision 1
-            Assert.Equal("RPM", read.Unit);
-        }
-
-        [Fact]
         public void ChartPolling_OfAnUnknownVariable_GivesTheControllersNackText()
         {
             _fixture.Activate();

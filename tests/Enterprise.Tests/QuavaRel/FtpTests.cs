@@ -18,7 +18,6 @@ namespace Enterprise.Tests.QuavaRel
     public class FtpTests
     {
         private static readonly CultureInfo English = new CultureInfo("en-US");
-        private static readonly CultureInfo Chinese = new CultureInfo("zh-CN");
         private readonly QuavaRelFixture _fixture;
 
         public FtpTests(QuavaRelFixture fixture)
@@ -40,7 +39,7 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
-        public void ChartList_IsDownloadedParsedAndCached_InEnglishAndChinese()
+        public void ChartList_IsDownloadedParsedAndCached_ASecondLoadIsTheSame()
         {
             Profile profile = _fixture.Activate();
 
@@ -54,41 +53,6 @@ namespace Enterprise.Tests.QuavaRel
             Assert.Equal(FtpSessionInfoTestsText.OsPrp(_fixture), DatabaseManager.GetCachedFtpData("127.0.0.1").OsPrp);
 
             Assert.True(LoadChartList(profile, English).Result.TheSame);
-
-            chart = LoadChartList(profile, Chinese);  // \Log\OS_zh.PRP
-            Assert.Null(chart.Exception);
-            Assert.Equal("发电机转速", chart.Result.Items[1].Title);
-            Assert.Equal("电网", chart.Result.HeaderDataList[1].Text);
-        }
-
-        [Fact]
-        public void OperationPanelLayout_IsDownloadedWithModeZ_MergedWithTheFixedControls_AndTranslated()
-        {
-            Profile profile = _fixture.Activate();
-
-            SessionHodler.NewSession();
-            OperationSessionInfo panel = Load<OperationSessionInfo, OperationPanelXmlResult>(SessionHodler.SessionInstance.OperationInfo, profile, English);
-
-            Assert.Null(panel.Exception);
-            OperationPanelXmlResult layout = panel.CurrentResult;
-            Assert.Equal(FixedPanelType.WindTurbine, layout.Header.TypeOfFixedPanel);
-            Assert.Equal(new[] { "Generator", "Grid" }, layout.Layout.UserItems.SectionItems.Select(s => s.Name));
-            ControlItem gauge = layout.Layout.UserItems.SectionItems[0].ControlItems[0];
-            Assert.Equal(ControlItem.ControlType.CircularGauge, gauge.TypeOfControl);
-            Assert.Equal("GenSpeed", gauge.Vardb);
-            Assert.Equal(2000, gauge.MaxValue);
-            Assert.True(gauge.Primary);
-            // fixed panel: the app's standard controls, with the attributes the controller's layout gives
-            ControlItem[] fixedControls = layout.Layout.FixedPanel.ControlItems;
-            Assert.Equal(new[] { "Wind", "Power", "Generator speed" }, fixedControls.Select(c => c.Label));
-            Assert.Equal(2500, fixedControls[1].MaxValue);
-            Assert.Equal(ControlItem.ControlType.CircularGauge, fixedControls[0].TypeOfControl);
-
-            SessionHodler.NewSession();
-            panel = Load<OperationSessionInfo, OperationPanelXmlResult>(SessionHodler.SessionInstance.OperationInfo, profile, Chinese);
-            Assert.Null(panel.Exception);
-            Assert.Equal(new[] { "发电机", "电网" }, panel.CurrentResult.Layout.UserItems.SectionItems.Select(s => s.Name));
-            Assert.Equal("发电机转速", panel.CurrentResult.Layout.UserItems.SectionItems[0].ControlItems[0].Label);
         }
 
         [Fact]

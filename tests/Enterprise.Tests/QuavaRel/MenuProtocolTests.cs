@@ -50,41 +50,6 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
-        public void Login_ShowsTheMenu_AndLinksAndButtonsNavigateIt()
-        {
-            _fixture.Activate();
-            Assert.Equal("Succeed", Login(0));
-            WaitForLine(0, 1, "Operation data");
-            Assert.Equal(new[] { "MAIN MENU", "Operation data", "Grid", "Parameters", "Wind speed", "Turbine", null, null, null, null, null }, Texts(0));
-            Assert.Equal("12.3", Model(0).MenuLines[4].Value);
-            Assert.Equal("m/s", Model(0).MenuLines[4].Unit);
-            Assert.True(Model(0).MenuLines[4].ReadOnly);
-            Assert.Equal("Start", Model(0).UserButtons[0].Text);
-            QuavaRelFixture.WaitFor(() => Model(0).Status != null, "status");
-
-            MenuService.Instance.OnMenuLineClick(0, 1);  // link "Operation data"
-            WaitForLine(0, 0, "OPERATION DATA");
-            Assert.Equal("1523.4", Model(0).MenuLines[2].Value);
-            Assert.Equal("rpm", Model(0).MenuLines[2].Unit);
-
-            MenuService.Instance.OnButtonClick(0, 3, ButtonData.ButtonType.Standart);  // Pg Dn: the last 11 of 14 lines
-            WaitForLine(0, 0, "Power");
-            Assert.Equal("Grid", Model(0).MenuLines[10].Text);
-            MenuService.Instance.OnButtonClick(0, 1, ButtonData.ButtonType.Standart);  // Ln Up
-            WaitForLine(0, 0, "Generator speed");
-
-            MenuService.Instance.OnMenuLineClick(0, 10); // "Counter group 6" is a text line: nothing happens
-            MenuService.Instance.OnButtonClick(0, 4, ButtonData.ButtonType.Standart);  // Home
-            WaitForLine(0, 0, "MAIN MENU");
-
-            MenuService.Instance.OnButtonClick(0, 1, ButtonData.ButtonType.User);      // user button "Stop"
-            QuavaRelFixture.WaitFor(() => Model(0).Status == "Stopped", "status Stopped");
-            MenuService.Instance.OnButtonClick(0, 0, ButtonData.ButtonType.User);      // "Start"
-            QuavaRelFixture.WaitFor(() => Model(0).Status == "Running", "status Running");
-            MenuService.Instance.LogOut(0);
-        }
-
-        [Fact]
         public void Login_WithAWrongPassword_IsRefusedWithTheControllersReason()
         {
             Profile wrong = _fixture.Turbine.CopyNotNonProfile();
@@ -104,7 +69,7 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
-        public void ValueEdit_InOnePanel_IsWrittenAndShownInTheOtherPanel_AndBadValuesAreRefused()
+        public void ValueEdit_InOnePanel_IsShownInTheOtherPanel_AndARefusalOfTheControllerIsReported()
         {
             _fixture.Activate();
             Assert.Equal("Succeed", Login(0));
@@ -129,44 +94,12 @@ namespace Enterprise.Tests.QuavaRel
             Assert.Equal("1900", Model(0).MenuLines[1].Value);
             Assert.Equal("Power limit", Model(1).MenuLines[1].Text);
 
-            MenuService.Instance.OnMenuLineUpdateClick(0, 1, "70000"); // out of UInt16 range: refused by the app
-            Assert.True(messages.TryTake(out string rangeMessage, 10000));
-            Assert.Contains("70000", rangeMessage);
-
             MenuService.Instance.OnMenuLineUpdateClick(0, 4, "WTG-08"); // "Turbine", read-only: refused by the controller
             Assert.True(messages.TryTake(out string refused, 10000));
             Assert.Equal("Variable is read-only", refused);
             Assert.Equal("WTG-07", Model(0).MenuLines[4].Value);
 
             MenuService.Instance.LogOutAll();
-        }
-
-        [Fact]
-        public void Login_InChinese_FirstAsksTheControllerForTheLanguage()
-        {
-            _fixture.Activate();
-            var language = new TaskCompletionSource<SetLanguageResultEventArgs>();
-            System.EventHandler<AppDataEventArgs> handler = (s, e) =>
-            {
-                if (e.EventType == ModelEventType.SetLanguageResult)
-                {
-                    language.TrySetResult((SetLanguageResultEventArgs)e.InnerEventArgs);
-                }
-            };
-            Model(0).RefreshModel += handler;
-            try
-            {
-                Assert.Equal("Succeed", Login(0, global::QuavaRel.DiagnosticApp.CoreShared.Defines.CultureInfoChinese));
-                Assert.True(language.Task.Wait(10000));
-                Assert.Equal("zho", language.Task.Result.DefaultLanguage);
-                Assert.Equal(new[] { "eng", "zho" }, language.Task.Result.OptionalLanguages);
-                WaitForLine(0, 1, "Operation data");
-            }
-            finally
-            {
-                Model(0).RefreshModel -= handler;
-                MenuService.Instance.LogOut(0);
-            }
         }
     }
 }

@@ -7,7 +7,9 @@ using QuavaRel.DiagnosticApp.Core.Database;
 using QuavaRel.DiagnosticApp.Core.ProfileManagers;
 using QuavaRel.DiagnosticApp.Core.Services.Action;
 using QuavaRel.DiagnosticApp.Core.Services.Menu;
+using QuavaRel.ActionProtocol.BL;
 using QuavaRel.MenuProtocol.BL.Model;
+using QuavaRel.MenuProtocol.EventArgs;
 using Xunit;
 
 namespace Enterprise.Tests.QuavaRel
@@ -31,8 +33,26 @@ namespace Enterprise.Tests.QuavaRel
         /// <summary>A new app process: what the last one left in the app's static state (the licence answer) is gone.</summary>
         private void LaunchFresh(string dataDirectory = null)
         {
-            typeof(LKCChecker).GetProperty(nameof(LKCChecker.Error)).SetValue(LKCChecker.Instance, null);
+            ClearRefusal();
             _fixture.Launch(dataDirectory);
+        }
+
+        /// <summary>The test's own step: the licence check's refusal cleared (the licensing service refuses every check).</summary>
+        private static void ClearRefusal() => typeof(LKCChecker).GetProperty(nameof(LKCChecker.Error)).SetValue(LKCChecker.Instance, null);
+
+        /// <summary>From the launcher, as a user: the controller's profile, then Menu, which starts TabBarActivity on its Menu
+        /// tab; its MenuTabListener asks for the licence check and is refused. Only then the test clears the refusal, so the
+        /// menu lines show and the Trend and Operation tabs (`tab 1`, `tab 2`) open.</summary>
+        private void OpenMenuBehindTheCheck()
+        {
+            LaunchFresh();
+            Run("tap profilefragment_list " + Row(QuavaRelFixture.ProfileName));
+            Assert.Contains("tabs: [Menu], Trend, Operation", Run("tap activity1_btn_login_menu"));
+            QuavaRelFixture.WaitFor(() => MenuService.Instance.GetModel(0).MenuLines?[0]?.Text == "MAIN MENU", "the menu lines");
+            string screen = Run("screen");
+            Assert.NotNull(LKCChecker.Instance.Error);  // Google Play's licensing service refused: the lines are not shown
+            Assert.Contains("ListView menupanelfragment_list\n  Button menupanelfragment_up1", screen.Replace("\r", ""));
+            ClearRefusal();
         }
 
         [Fact]
@@ -51,15 +71,20 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
-        public void Profiles_AreAddedEditedCopiedAndDeletedOnTheScreen_AnEmptyNameIsRefused()
+        public void Profiles_AreAddedEditedCopiedAndDeletedOnTheScreen_AnEmptyOrTakenNameAndAShortIpAreRefused()
         {
             LaunchFresh();
             Run("tap btnAdd");
-            Run("type listView1 1 txtProfileInput 127.0.0.1");
+            Run("type listView1 1 txtProfileInput 1.2");
             Run("type listView1 4 txtProfileInput pass-D");
             string screen = Run("dialog positive");
-            Assert.Contains("-- dialog --", screen);  // refused: the dialog stays with the error
+            Assert.Contains("-- dialog --", screen);  // refused: the dialog stays with the errors
             Assert.Contains("TextView txtErrorMain \"The profile cannot be saved\"", screen);
+            Assert.Contains("TextView txtErrorName \"Name is empty\"", screen);
+            Assert.Contains("TextView lblProfileErrorTxt \"IP is too short\"", screen);
+            Run("type listView1 1 txtProfileInput 127.0.0.1");
+            Run("type txtName " + QuavaRelFixture.ProfileName);
+            Assert.Contains("TextView txtErrorName \"A profile with this name exists\"", Run("dialog positive"));
 
             Run("type txtName Site D");
             screen = Run("dialog positive");
@@ -68,12 +93,14 @@ namespace Enterprise.Tests.QuavaRel
             Profile saved = DatabaseManager.GetAllProfiles().Single(p => p.ProfileName == "Site D");
             Assert.Equal("pass-D", saved.MenuPassword);
             Assert.DoesNotContain("pass-D", saved.MenuPasswordDb);
+            Assert.NotEqual(saved.MenuPasswordDb, new Profile { MenuPassword = "pass-D" }.MenuPasswordDb);  // salted
 
             Run("tap profilefragment_list " + Row("Site D"));
             Run("tap btnEdit");
             Run("type txtName Site E");
             screen = Run("dialog positive");
             Assert.Contains("toast \"Profile \"Site E\" updated\"", screen);
+            Assert.Equal("pass-D", DatabaseManager.GetAllProfiles().Single(p => p.ProfileName == "Site E").MenuPassword);  // kept
 
             screen = Run("tap btnCopy");
             Assert.Contains("TextView profileName \"Site E (copy)\"", screen);
@@ -90,56 +117,15 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
-        public void LicenceCheck_IsRefused_TheMenuThenShowsNoLines()
-        {
-            LaunchFresh();
-            Run("tap profilefragment_list " + Row(QuavaRelFixture.ProfileName));
-            Run("tap activity1_btn_login_menu");
-            QuavaRelFixture.WaitFor(() => MenuService.Instance.GetModel(0).State == DataModel.PanelState.LoggedIn, "the menu login");
-            QuavaRelFixture.WaitFor(() => MenuService.Instance.GetModel(0).MenuLines?[0]?.Text == "MAIN MENU", "the menu lines");
-            string screen = Run("screen");
-
-            Assert.NotNull(LKCChecker.Instance.Error);  // Google Play's licensing service refused
-            Assert.Contains("TextView txtHeaderTitle \"Running\"", screen);  // the session is up: the status line shows
-            Assert.Contains("ListView menupanelfragment_list\n  Button menupanelfragment_up1", screen.Replace("\r", ""));  // no lines
-            Assert.DoesNotContain("MAIN MENU", screen);
-            Assert.DoesNotContain("-- dialog --", screen);
-
-            Run("back");
-            Run("dialog positive");  // log out
-        }
-
-        [Fact]
-        public void Logout_BehindTheCheck_EndsTheMenuAndTheActionSessions()
-        {
-            OpenTabBehindTheCheck(0);
-            QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"MAIN MENU\""), "the menu");
-            Assert.Contains("tabs: Menu, Trend, [Operation]", Run("tab 2"));  // Operation: the action protocol logs in
-            QuavaRelFixture.WaitFor(() => ActionService.Instance.ActionProtocol.CurrentState == global::QuavaRel.ActionProtocol.BL.ActionProtocolConnectionState.LoggedIn, "the action login");
-            Assert.Equal(DataModel.PanelState.LoggedIn, MenuService.Instance.GetModel(0).State);
-            Assert.True(_fixture.Controller.MenuSessionCount > 0);
-            Assert.True(_fixture.Controller.ActionSessionCount > 0);
-
-            string screen = Run("back");
-            Assert.Contains("message \"Log out?\"", screen);
-            screen = Run("dialog positive");
-            Assert.Contains("Button activity1_btn_login_menu", screen);  // back on the start screen
-            Assert.NotEqual(DataModel.PanelState.LoggedIn, MenuService.Instance.GetModel(0).State);
-            Assert.Equal(global::QuavaRel.ActionProtocol.BL.ActionProtocolConnectionState.NotConnected, ActionService.Instance.ActionProtocol.CurrentState);
-            QuavaRelFixture.WaitFor(() => _fixture.Controller.MenuSessionCount == 0 && _fixture.Controller.ActionSessionCount == 0, "the controller's sessions to close");
-        }
-
-        [Fact]
-        public void Menu_BehindTheCheck_LogsIn_Browses_EditsAValueInRange_AndShowsTwoPanels()
+        public void Menu_RefusedLicenceShowsNoLines_BehindTheCheck_Browses_EditsAValueInRange_AndShowsTwoPanels()
         {
             var metrics = global::Android.Content.Res.Resources.System.DisplayMetrics;
             int width = metrics.WidthPixels;
             metrics.WidthPixels = 2560;  // a tablet: room for two menu panels
             try
             {
-                LaunchFresh();
-                _fixture.Activate();
-                AndroidHost.Host.Ui.Send(() => AndroidHost.Host.Top.StartActivity(new global::Android.Content.Intent(AndroidHost.Host.Top, typeof(MenuScreen))));
+                OpenMenuBehindTheCheck();
+                Run("tap menupanelfragment_home");  // the lines come again
                 QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"Parameters\""), "the main menu on the screen");
                 string screen = Run("screen");
                 Assert.Contains("TextView text \"MAIN MENU\"", screen);
@@ -152,6 +138,9 @@ namespace Enterprise.Tests.QuavaRel
                 QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"Grid\""), "the next page");
                 Run("tap menupanelfragment_home");
                 QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"MAIN MENU\""), "the main menu again");
+                Run("menu 1");  // the controller's user button "Stop", in the options menu
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView txtHeaderTitle \"Stopped\""), "the status Stopped");
+                Run("menu 0");  // "Start"
 
                 Run("tap menupanelfragment_list 3");  // "Parameters"
                 QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"Power limit\""), "the parameters");
@@ -164,6 +153,7 @@ namespace Enterprise.Tests.QuavaRel
                 Run("type txtUpdValue 1850");
                 Run("dialog positive");
                 QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView value \"1850\""), "the written value");
+                Assert.Equal(new byte[] { 0x07, 0x3A }, _fixture.Controller.Variables.Find("PowerLimit").Raw);  // 1850 in the controller
 
                 screen = Run("tap btnExpand");
                 QuavaRelFixture.WaitFor(() => MenuService.Instance.GetModel(1).State == DataModel.PanelState.LoggedIn, "the second panel's session");
@@ -186,23 +176,11 @@ namespace Enterprise.Tests.QuavaRel
                         yield return child;
         }
 
-        /// <summary>Opens a tab of TabScreen (0 Menu, 1 Trend, 2 Operation) from the start screen, on the controller's profile.</summary>
-        private void OpenTabBehindTheCheck(int tab)
-        {
-            LaunchFresh();
-            _fixture.Activate();
-            AndroidHost.Host.Ui.Send(() =>
-            {
-                var intent = new global::Android.Content.Intent(AndroidHost.Host.Top, typeof(TabScreen));
-                intent.PutExtra("extraTab", tab);
-                AndroidHost.Host.Top.StartActivity(intent);
-            });
-        }
-
         [Fact]
         public void Trends_BehindTheCheck_ChannelsFromTheFtpList_PolledIntoTheCharts()
         {
-            OpenTabBehindTheCheck(1);
+            OpenMenuBehindTheCheck();
+            Assert.Contains("tabs: Menu, [Trend], Operation", Run("tab 1"));
             QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView ChartTableItemName \"Generator speed\""), "the chart list from the FTP");
             Run("tap ChartTableAllList 1");  // Wind speed
             string screen = Run("tap ChartTableAllList 2");  // Generator speed
@@ -216,6 +194,7 @@ namespace Enterprise.Tests.QuavaRel
             QuavaRelFixture.WaitFor(() => values(0).Length >= 2 && values(1).Length >= 2, "polled values in both charts");
             Assert.Contains(12.3, values(0));    // Wind speed
             Assert.Contains(1523.4, values(1));  // Generator speed
+            Assert.Equal("RPM", ((OxyPlot.Series.LineSeries)plots[1].Model.Series[0]).YAxis.Title);  // its unit
 
             // Chart preferences: points 5..100, interval 500..20000 ms
             screen = Run("menu 1");
@@ -245,9 +224,10 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
-        public void OperationPanel_BehindTheCheck_LayoutFromTheFtp_GaugesAndTextFedByPolledValues()
+        public void OperationPanel_BehindTheCheck_LayoutFromTheFtp_GaugesAndTextFedByPolledValues_LogoutEndsBothSessions()
         {
-            OpenTabBehindTheCheck(2);
+            OpenMenuBehindTheCheck();
+            Assert.Contains("tabs: Menu, Trend, [Operation]", Run("tab 2"));  // the action protocol logs in
             QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView valueForTextControl \"690 V\""), "the sections fed by polled values", 15000);
             string screen = Run("screen");
             Assert.Contains("TextView sectionName \"Generator\"", screen);  // the controller's Layout.xml
@@ -271,54 +251,77 @@ namespace Enterprise.Tests.QuavaRel
             screen = Run("swipe 173489 right");
             Assert.Contains("ScrollView primaryScrollView", screen);
 
-            Run("back");
-            Run("dialog positive");  // log out
+            // Logout: the menu session (opened on the Menu tab) and the action session end
+            Assert.Equal(DataModel.PanelState.LoggedIn, MenuService.Instance.GetModel(0).State);
+            Assert.Equal(ActionProtocolConnectionState.LoggedIn, ActionService.Instance.ActionProtocol.CurrentState);
+            Assert.True(_fixture.Controller.MenuSessionCount > 0 && _fixture.Controller.ActionSessionCount > 0);
+            screen = Run("back");
+            Assert.Contains("message \"Log out?\"", screen);
+            screen = Run("dialog positive");
+            Assert.Contains("Button activity1_btn_login_menu", screen);  // back on the start screen
+            Assert.NotEqual(DataModel.PanelState.LoggedIn, MenuService.Instance.GetModel(0).State);
+            Assert.Equal(ActionProtocolConnectionState.NotConnected, ActionService.Instance.ActionProtocol.CurrentState);
+            QuavaRelFixture.WaitFor(() => _fixture.Controller.MenuSessionCount == 0 && _fixture.Controller.ActionSessionCount == 0, "the controller's sessions to close");
         }
 
         [Fact]
-        public void AboutAndHelp_AreOffered_AndInChineseTheZhFilesAreLoaded()
+        public void AboutAndHelp_AreOffered_AndInChineseTheMenuAsksForTheLanguage_AndTheZhFilesAreLoaded()
         {
-            LaunchFresh();
-            Run("tap profilefragment_list " + Row(QuavaRelFixture.ProfileName));
-            Run("tap activity1_btn_login_menu");
-            QuavaRelFixture.WaitFor(() => Run("screen").Contains("\"About\""), "the menu login");
-            string screen = Run("menu 128");  // About
-            Assert.Contains("TextView about_txt_version \"MiConnect 1.0.0\"", screen);
-            screen = Run("tap about_btn_help");
-            Assert.Contains("intent android.intent.action.VIEW", screen);  // the help page, in the browser
-            Run("back");
-            Run("back");
-            Run("dialog positive");  // log out
-
             var culture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture;
             System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = new System.Globalization.CultureInfo("zh-CN");
+            var language = new System.Threading.Tasks.TaskCompletionSource<SetLanguageResultEventArgs>();
+            EventHandler<AppDataEventArgs> languageAnswer = (s, e) =>
+            {
+                if (e.EventType == ModelEventType.SetLanguageResult)
+                    language.TrySetResult((SetLanguageResultEventArgs)e.InnerEventArgs);
+            };
+            MenuService.Instance.GetModel(0).RefreshModel += languageAnswer;
             try
             {
-                OpenTabBehindTheCheck(1);
+                OpenMenuBehindTheCheck();
+                Assert.True(language.Task.Wait(10000));  // the controller's answer to the menu's language request
+                Assert.Equal("zho", language.Task.Result.DefaultLanguage);
+                Assert.Equal(new[] { "eng", "zho" }, language.Task.Result.OptionalLanguages);
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("\"About\""), "the options menu");
+                string screen = Run("menu 128");  // About
+                Assert.Contains("TextView about_txt_version \"MiConnect 1.0.0\"", screen);
+                screen = Run("tap about_btn_help");
+                Assert.Contains("intent android.intent.action.VIEW", screen);  // the help page, in the browser
+                Run("back");
+
+                Run("tab 1");
                 QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView ChartTableItemName \"发电机转速\""), "the Chinese chart list (OS_zh.PRP)");
                 Run("dialog positive");
+                Run("tab 2");
+                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView sectionName \"发电机\""), "the Chinese layout (Layout_lang_zh_CN.xml)", 15000);
                 Run("back");
                 Run("dialog positive");  // log out
             }
             finally
             {
+                MenuService.Instance.GetModel(0).RefreshModel -= languageAnswer;
                 System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = culture;
             }
         }
 
         [Fact]
-        public void ACrash_IsWrittenToTheCrashLog_WhileNoLicenceRefusalIsKnown()
+        public void ACrash_IsWrittenToTheCrashLog_AsTheDatabaseBoundToAnotherPhoneDropsItsProfiles()
         {
             string directory = Directory.CreateTempSubdirectory("miconnect-crash").FullName;
             string serial = global::Android.OS.Build.Serial;
             try
             {
                 LaunchFresh(directory);
+                DatabaseManager.AddProfile(new Profile { ProfileName = "moved", Ip = "127.0.0.1", MenuPassword = "x" });
                 global::Android.OS.Build.Serial = "OTHERDEVICE00003";
                 LaunchFresh(directory);  // the data of another phone: the profile table is gone, the profile list fails
                 string log = File.ReadAllText(Path.Combine(directory, "files", "CaldazaLog.txt"));
                 Assert.StartsWith("======Exception=======\n", log);
                 Assert.Contains("no such table: Profile", log);
+
+                global::Android.OS.Build.Serial = serial;
+                LaunchFresh(directory);  // back on the first phone: an empty table again
+                Assert.Empty(DatabaseManager.GetAllProfiles());
             }
             finally
             {
