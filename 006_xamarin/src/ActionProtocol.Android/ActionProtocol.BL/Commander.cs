@@ -5,7 +5,7 @@ using QuavaRel.ActionProtocol.BL.SpecificRequestResolvers.Interfaces;
 using QuavaRel.ActionProtocol.Callback;
 using QuavaRel.ActionProtocol.Communication;
 using QuavaRel.ActionProtocol.Protocol.MessagePackets;
-using QuavaRel.ActionProtocol.Threading;
+using QuavaRel.MenuProtocol.Threading;
 using System;
 using System.Collections.Generic;
 using System.Threading;
