@@ -2,12 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using QuavaRel.ActionProtocol.BL;
 using QuavaRel.DiagnosticApp.Android;
 using QuavaRel.DiagnosticApp.Core.Database;
 using QuavaRel.DiagnosticApp.Core.ProfileManagers;
 using QuavaRel.DiagnosticApp.Core.Services.Action;
 using QuavaRel.DiagnosticApp.Core.Services.Menu;
-using QuavaRel.ActionProtocol.BL;
 using QuavaRel.MenuProtocol.BL.Model;
 using QuavaRel.MenuProtocol.EventArgs;
 using Xunit;
@@ -48,9 +48,11 @@ namespace Enterprise.Tests.QuavaRel
             LaunchFresh();
             Run("tap profilefragment_list " + Row(QuavaRelFixture.ProfileName));
             Assert.Contains("tabs: [Menu], Trend, Operation", Run("tap activity1_btn_login_menu"));
+            QuavaRelFixture.WaitFor(() => MenuService.Instance.GetModel(0).State == DataModel.PanelState.LoggedIn, "the menu login");
             QuavaRelFixture.WaitFor(() => MenuService.Instance.GetModel(0).MenuLines?[0]?.Text == "MAIN MENU", "the menu lines");
-            string screen = Run("screen");
-            Assert.NotNull(LKCChecker.Instance.Error);  // Google Play's licensing service refused: the lines are not shown
+            string screen = null;
+            QuavaRelFixture.WaitFor(() => (screen = Run("screen")).Contains("TextView txtHeaderTitle \"Running\""), "the status line");
+            Assert.NotNull(LKCChecker.Instance.Error);  // Google Play's licensing service refused: the session is up, its lines not shown
             Assert.Contains("ListView menupanelfragment_list\n  Button menupanelfragment_up1", screen.Replace("\r", ""));
             ClearRefusal();
         }
@@ -130,7 +132,6 @@ namespace Enterprise.Tests.QuavaRel
                 string screen = Run("screen");
                 Assert.Contains("TextView text \"MAIN MENU\"", screen);
                 Assert.Contains("TextView value \"12.3\"", screen);  // Wind speed
-                QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView txtHeaderTitle \"Running\""), "the status line");
 
                 Run("tap menupanelfragment_list 1");  // the link "Operation data"
                 QuavaRelFixture.WaitFor(() => Run("screen").Contains("TextView text \"OPERATION DATA\""), "the submenu");
