@@ -15,7 +15,7 @@ namespace SpendingTracker.Managers
 		/// <summary>
 		/// Generated (not stored) carry over rows get the id CARRY_TEMP_ID + the account's id.
 		/// </summary>
-		public const int CARRY_TEMP_ID = -1000000;
+		public const int CARRY_TEMP_ID = 99999999;
 
 		public static TransactionManager Instance
 		{
@@ -297,7 +297,7 @@ namespace SpendingTracker.Managers
 			{
 				return;
 			}
-			foreach (int id in transactionsDictionary.Keys.Where(id => id < 0).ToList())
+			foreach (int id in transactionsDictionary.Keys.Where(id => id >= CARRY_TEMP_ID).ToList())
 			{
 				transactionsDictionary.Remove(id);
 			}
