@@ -12,6 +12,7 @@ namespace SpendingTracker
 		public override void OnReceive(Context context, Intent intent)
 		{
 			var open = new Intent(context, typeof(TransactionActivity));
+			open.PutExtra("transaction_type", "expense");
 			var pendingIntent = PendingIntent.GetActivity(context, 0, open, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
 			var notification = new Notification.Builder(context, "reminders")
 				.SetContentTitle(intent.GetStringExtra("title"))
