@@ -35,12 +35,10 @@ namespace AndroidHost
 			Directory.CreateDirectory (dataDir);
 			// The app's preferences and its Personal folder (Android: /data/data/<package>/files) are in the data dir.
 			JavaSide.AppData.Directory = dataDir;
-			// (.NET's Personal folder is $HOME/Documents: here a link to the files dir)
+			// (.NET's UserProfile is $HOME, its Personal folder $XDG_DOCUMENTS_DIR: both the files dir, as on Android)
 			var files = Directory.CreateDirectory (Path.Combine (dataDir, "files")).FullName;
-			var home = Directory.CreateDirectory (Path.Combine (dataDir, "home")).FullName;
-			if (!Directory.Exists (Path.Combine (home, "Documents")))
-				Directory.CreateSymbolicLink (Path.Combine (home, "Documents"), files);
-			Environment.SetEnvironmentVariable ("HOME", home);
+			Environment.SetEnvironmentVariable ("HOME", files);
+			Environment.SetEnvironmentVariable ("XDG_DOCUMENTS_DIR", files);
 			Resources = new AppResources (app);
 			var appDir = Path.GetDirectoryName (app.Location);
 			Android.Content.Res.AssetManager.Folder = Path.Combine (appDir, "Assets");
@@ -51,15 +49,7 @@ namespace AndroidHost
 					: appType.GetConstructor (Type.EmptyTypes) != null ? (Application) Activator.CreateInstance (appType)
 					: (Application) Activator.CreateInstance (appType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object [] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer }, null);
 				Application.Context = App;
-				// The app's Personal folder (Environment.SpecialFolder.Personal) is its data dir while it starts.
-				var home = Environment.GetEnvironmentVariable ("HOME");
-				Directory.CreateDirectory (Path.Combine (dataDir, "Documents"));
-				Environment.SetEnvironmentVariable ("HOME", dataDir);
-				try {
-					App.OnCreate ();
-				} finally {
-					Environment.SetEnvironmentVariable ("HOME", home);
-				}
+				App.OnCreate ();
 				beforeLaunch?.Invoke ();
 				Launcher = app.GetTypes ().FirstOrDefault (t => t.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true)
 					?? throw new InvalidOperationException ("The app has no [Activity(MainLauncher = true)]");

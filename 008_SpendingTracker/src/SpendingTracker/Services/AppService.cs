@@ -22,8 +22,8 @@ namespace SpendingTracker.Services
 
 		public string getDBPath()
 		{
-			// the database the app opens (on Android, UserProfile is the Personal folder of SpendingTrackerApp.DBPath)
-			return SpendingTrackerApp.DBPath;
+			var folder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile);
+			return System.IO.Path.Combine(folder, getDBName());
 		}
 
 		public string getDBName()
