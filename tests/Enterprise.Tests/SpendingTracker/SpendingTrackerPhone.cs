@@ -18,13 +18,18 @@ namespace Enterprise.Tests.SpendingTracker
         public readonly string Data = Path.Combine(Path.GetTempPath(), "spendingtracker-device", Guid.NewGuid().ToString("N"));
         public Phone Phone { get; }
 
-        public SpendingTrackerPhone()
+        // server: the remote settings' URL (the Device's --server); beforeLaunch: more of the new process's state.
+        public SpendingTrackerPhone(string server = null, Action beforeLaunch = null)
         {
             // a new process: the app initialises again, its database in the app's files
             StartupManager.Instance.Started = false;
             SpendingTrackerApp.DBPath = Path.Combine(Data, "files", "SpendingTracker.sqlite");
             SpendingTrackerApp.DBBackupPath = Path.Combine(Data, "files", "SpendingTrackerBackup.sqlite");
-            Phone = Phone.Start("spendingtracker", dataDir: Data, beforeLaunch: TestApp.NewProcess);
+            Phone = Phone.Start("spendingtracker", server: server, dataDir: Data, beforeLaunch: () =>
+            {
+                TestApp.NewProcess();
+                beforeLaunch?.Invoke();
+            });
             // the model's process-wide caches (managers) still hold an earlier app's data of this test process:
             // reload them from the new database, as a new process would have them
             AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
@@ -55,7 +60,7 @@ namespace Enterprise.Tests.SpendingTracker
             return Regex.IsMatch(screen, @"-- dialog --[\s\S]*ImageButton close") ? Run("tap close") : screen;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Phone.Dispose();
             STDatabase.unloadDatabase();

@@ -7,8 +7,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.Gms.Ads.Interstitial;
 using Device;
-using SpendingTracker;
-using SpendingTracker.Database;
 using SpendingTracker.Managers;
 using SpendingTracker.Utilities;
 using Xamarin.Google.UserMesssagingPlatform;
@@ -60,40 +58,23 @@ namespace Enterprise.Tests.SpendingTrackerAds
             public void Dispose() => listener.Close();
         }
 
-        sealed class App : IDisposable
+        sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
         {
-            readonly string data = Path.Combine(Path.GetTempPath(), "spendingtracker-ads", Guid.NewGuid().ToString("N"));
-            public SettingsServer Settings { get; } = new SettingsServer();
-            public Phone Phone { get; }
+            public SettingsServer Settings { get; }
 
             // hintsSeen: a user who has seen the first hints (ads and consent wait for them).
-            public App(string settings, bool hintsSeen)
+            public App(string settings, bool hintsSeen) : this(new SettingsServer { Json = settings }, hintsSeen)
             {
-                InterstitialAd.Shown.Clear();
-                Settings.Json = settings;
-                StartupManager.Instance.Started = false;
-                SpendingTrackerApp.DBPath = Path.Combine(data, "files", "SpendingTracker.sqlite");
-                SpendingTrackerApp.DBBackupPath = Path.Combine(data, "files", "SpendingTrackerBackup.sqlite");
-                Phone = Phone.Start("spendingtracker", server: Settings.Url, dataDir: data, beforeLaunch: () =>
-                {
-                    Enterprise.Tests.SpendingTracker.TestApp.NewProcess();
-                    foreach (string hint in new[] { "hint_spending", "hint_rotate", "hint_date" })
-                        Utils.setOptionValueForKey(hint, hintsSeen);
-                });
-                AndroidHost.Host.Ui.Send(() => SpendingTrackerApp.Instance.refreshModel(true, null));
-                Phone.Settle();
             }
 
-            public string Run(params string[] commands)
+            App(SettingsServer settings, bool hintsSeen) : base(settings.Url, () =>
             {
-                string screen = null;
-                foreach (string command in commands)
-                {
-                    screen = Phone.Run(command);
-                    Assert.DoesNotContain("!! crash", screen);
-                    Assert.False(screen.StartsWith("??"), command + ": " + screen);
-                }
-                return screen;
+                InterstitialAd.Shown.Clear();
+                foreach (string hint in new[] { "hint_spending", "hint_rotate", "hint_date" })
+                    Utils.setOptionValueForKey(hint, hintsSeen);
+            })
+            {
+                Settings = settings;
             }
 
             // A "like us" nag the app may show on coming to the summary is closed by its button.
@@ -104,21 +85,13 @@ namespace Enterprise.Tests.SpendingTrackerAds
             public string AddExpense() =>
                 Run("tap expense_button", "tap categoryRow", "tap list 0", "tap amountRow", "tap calc5", "tap calcDone", "menu menu_save");
 
-            public void Dispose()
+            public override void Dispose()
             {
-                Phone.Dispose();
-                STDatabase.unloadDatabase();
+                base.Dispose();
                 Settings.Dispose();
                 Environment.SetEnvironmentVariable(Apps.SettingsUrl, null);
                 UserMessagingPlatform.GetConsentInformation(null).Reset();
                 Android.Content.PM.PackageManager.OutsideApps = false;
-                try
-                {
-                    Directory.Delete(data, true);
-                }
-                catch (IOException)
-                {
-                }
             }
         }
 
@@ -174,6 +147,8 @@ namespace Enterprise.Tests.SpendingTrackerAds
 
             Assert.Contains("intent android.intent.action.SEND to support@telririx.com \"Spending Tracker Privacy Request\"", app.Run("tap settingsTable 4"));
             Assert.Contains("intent android.intent.action.SEND to support@telririx.com \"Spending Tracker Android Data\"", app.Run("tap settingsTable 5"));
+            // the database attached is the one the app opens, in its files folder
+            Assert.Equal(File.ReadAllBytes(Path.Combine(app.Data, "files", "SpendingTracker.sqlite")), File.ReadAllBytes(Path.Combine(app.Data, "external", "exports", "SpendingTracker.sqlite")));
         }
 
         [Fact]

@@ -70,6 +70,7 @@ namespace Enterprise.Tests.SpendingTrackerDevice
 
             Assert.StartsWith("== Spending Tracker ==", screen);
             Assert.EndsWith("12.50", Text(screen, "expense"));
+            Assert.Equal("Expense", Text(screen, "expense_label"));
             Assert.Matches(@"^-\D*12\.50$", Text(screen, "balance"));
             Assert.EndsWith("12.50", Text(screen, "categoryAmount"));
 

@@ -82,6 +82,13 @@ namespace Enterprise.Tests.SpendingTrackerRepeat
             screen = app.Run("menu switch_accounts");
             screen = app.Run("dialog " + Regex.Match(screen, @"\[(\d+)\][^\n]*""Savings""").Groups[1].Value);
             Assert.Matches(@"^\D*40\.00$", Text(screen, "balance"));
+            Assert.Equal("Transfer", Text(screen, "transfer_label"));
+
+            // All Accounts: the transfers sum to 0, no transfer line is left from the account before
+            screen = app.Run("dialog 0");
+            Assert.Equal("All Accounts", Text(screen, "account_name"));
+            Assert.DoesNotContain("TextView transfer ", screen);
+            Assert.EndsWith("0.00", Text(screen, "balance"));
         }
     }
 }

@@ -89,6 +89,14 @@ namespace Enterprise.Tests.SpendingTrackerScreens
             Assert.Equal("Budget", Text(screen, "income_label"));
             Assert.EndsWith("250.00", Text(screen, "income"));
             Assert.Matches(@"^\+\D*250\.00$", Text(screen, "balance"));
+
+            // the carry over row edited by hand: the code's prompt, then the budget carries the new amount
+            Assert.Equal("Carry Over", Text(app.Run("tap tabs 1", "tap list 1"), "CategoryTextView"));
+            Assert.Contains("Changing the 'Carry Over' Amount", app.Run("tap amountRow", "tap calc7", "tap calc0", "tap calcDone", "menu menu_save"));
+            screen = app.Run("dialog positive", "tap tabs 0");
+            Assert.Equal("Carry Over", Text(screen, "budget_carry_over_label"));
+            Assert.Matches(@"^\+\D*70\.00$", Text(screen, "budget_carry_over"));
+            Assert.EndsWith("320.00", Text(screen, "income"));
         }
     
         [Fact]
@@ -142,6 +150,10 @@ namespace Enterprise.Tests.SpendingTrackerScreens
             string screen = app.Run("alarm");
             Assert.Contains("notification 0 \"Spending Tracker\" \"Touch to add your recent expenses.\"", screen);
             Assert.Contains("AmountTextView", app.Run("notification 0"));
+            // an expense: the picker lists the expense categories
+            Assert.Equal("Clothes", Text(app.Run("tap categoryRow", "tap list 0"), "CategoryTextView"));
+            app.Run("tap amountRow", "tap calc3", "tap calc2", "tap calcDone", "menu menu_save");
+            Assert.Equal("Expense", STDatabase.GetItems<global::SpendingTracker.Models.Transaction>().Single().Type);
 
             app.BackTo("frequency");
             app.Run("tap frequency 3");
