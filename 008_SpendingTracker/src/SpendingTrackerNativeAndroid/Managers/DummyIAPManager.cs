@@ -5,7 +5,6 @@ using Android.Content;
 using GalaSoft.MvvmLight.Messaging;
 using SpendingTracker.Services;
 using SpendingTracker.Utilities;
-using static SpendingTracker.Services.DropboxService;
 using static SpendingTracker.ViewModels.ViewModelLocator;
 
 namespace SpendingTracker.Managers

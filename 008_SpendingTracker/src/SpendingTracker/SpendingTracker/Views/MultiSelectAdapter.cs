@@ -6,7 +6,6 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
-using Android.Database;
 using System.Collections.Generic;
 
 namespace SpendingTracker.Views
