@@ -161,39 +161,30 @@ namespace SpendingTracker.Managers
 
 		public List<Transaction> getTransactions(IEnumerable<Transaction> transactions, SortType sortType)
 		{
-			switch (sortType)
-			{
-				case SortType.Date_Asc:
-					return transactions.OrderBy(t => t.Date).ThenBy(t => t.Id).ToList();
-				case SortType.Amount_Desc:
-					return transactions.OrderByDescending(t => t.Amount).ToList();
-				case SortType.Amount_Asc:
-					return transactions.OrderBy(t => t.Amount).ToList();
-				case SortType.Name_Asc:
-					return transactions.OrderBy(t => t.CategoryName).ToList();
-				case SortType.Name_Desc:
-					return transactions.OrderByDescending(t => t.CategoryName).ToList();
-				default:
-					return transactions.OrderByDescending(t => t.Date).ThenByDescending(t => t.Id).ToList();
-			}
+			return sort(transactions, sortType, t => t.Date, t => t.Id, t => t.Amount, t => t.CategoryName);
 		}
 
 		public List<TransactionViewModel> getTransactions(IEnumerable<TransactionViewModel> transactions, SortType sortType)
 		{
+			return sort(transactions, sortType, t => t.Date, t => t.Id, t => t.Amount, t => t.CategoryName);
+		}
+
+		static List<T> sort<T>(IEnumerable<T> transactions, SortType sortType, Func<T, DateTime> date, Func<T, int> id, Func<T, double> amount, Func<T, string> name)
+		{
 			switch (sortType)
 			{
 				case SortType.Date_Asc:
-					return transactions.OrderBy(t => t.Date).ThenBy(t => t.Id).ToList();
+					return transactions.OrderBy(date).ThenBy(id).ToList();
 				case SortType.Amount_Desc:
-					return transactions.OrderByDescending(t => t.Amount).ToList();
+					return transactions.OrderByDescending(amount).ToList();
 				case SortType.Amount_Asc:
-					return transactions.OrderBy(t => t.Amount).ToList();
+					return transactions.OrderBy(amount).ToList();
 				case SortType.Name_Asc:
-					return transactions.OrderBy(t => t.CategoryName).ToList();
+					return transactions.OrderBy(name).ToList();
 				case SortType.Name_Desc:
-					return transactions.OrderByDescending(t => t.CategoryName).ToList();
+					return transactions.OrderByDescending(name).ToList();
 				default:
-					return transactions.OrderByDescending(t => t.Date).ThenByDescending(t => t.Id).ToList();
+					return transactions.OrderByDescending(date).ThenByDescending(id).ToList();
 			}
 		}
 
@@ -232,27 +223,8 @@ namespace SpendingTracker.Managers
 				{
 					continue;
 				}
-				RecurringTransaction recurringTransaction = transaction.getRecurringTransaction();
-				result.Add(new TransactionViewModel(SimpleIoc.Default.GetInstance<INavigationService>(), SimpleIoc.Default.GetInstance<IAlertService>(), appService)
-				{
-					Id = transaction.Id,
-					Type = transaction.Type,
-					Date = transaction.Date,
-					Amount = transaction.Amount,
-					OccurrenceNumber = transaction.OccurrenceNumber,
-					Recurring = transaction.Recurring,
-					WasRecurring = transaction.Recurring,
-					Reconciled = transaction.Reconciled,
-					Note = transaction.Note,
-					ProfileId = transaction.ProfileId,
-					CategoryId = transaction.CategoryId,
-					RecurringTransactionId = transaction.RecurringTransactionId,
-					RecurringType = recurringTransaction == null ? "Monthly" : recurringTransaction.RecurringType,
-					RecurringPeriod = recurringTransaction == null ? 1 : recurringTransaction.RecurringPeriod,
-					EndDate = recurringTransaction?.EndDate,
-					CategoriesDictionary = categories,
-					ProfilesDictionary = profiles
-				});
+				transaction.RecurringTransaction = transaction.getRecurringTransaction();
+				result.Add(SimpleIoc.Default.GetInstance<TransactionsViewModel>().getTransaction(transaction, categories, profiles));
 			}
 			return getTransactions(result, getSortOrder());
 		}
