@@ -9,40 +9,18 @@ namespace Plugin.InAppBilling
 {
     public enum ItemType
     {
-        InAppPurchase,
-        Subscription
+        InAppPurchase
     }
 
     public enum PurchaseState
     {
         Purchased,
-        Canceled,
-        Refunded,
-        Purchasing,
-        Failed,
-        Restored,
-        Deferred,
-        FreeTrial,
-        PaymentPending,
-        Unknown
+        PaymentPending
     }
 
     public enum PurchaseError
     {
-        BillingUnavailable,
-        DeveloperError,
-        ItemUnavailable,
-        GeneralError,
-        UserCancelled,
-        AppStoreUnavailable,
-        PaymentNotAllowed,
-        PaymentInvalid,
-        InvalidProduct,
-        ProductRequestFailed,
-        RestoreFailed,
-        ServiceUnavailable,
-        AlreadyOwned,
-        NotOwned
+        AlreadyOwned
     }
 
     public class InAppBillingProduct
@@ -55,7 +33,6 @@ namespace Plugin.InAppBilling
 
     public class InAppBillingPurchase
     {
-        public string Id { get; set; }
         public string TransactionIdentifier { get; set; }
         public string ProductId { get; set; }
         public PurchaseState State { get; set; }
@@ -64,21 +41,16 @@ namespace Plugin.InAppBilling
 
     public class InAppBillingPurchaseException : Exception
     {
-        public InAppBillingPurchaseException(PurchaseError error) : base(error.ToString())
-        {
-            PurchaseError = error;
-        }
-
         public PurchaseError PurchaseError { get; }
     }
 
     public interface IInAppBilling
     {
-        Task<bool> ConnectAsync(bool enablePendingPurchases = true);
+        Task<bool> ConnectAsync(bool enablePendingPurchases);
         Task DisconnectAsync();
         Task<IEnumerable<InAppBillingProduct>> GetProductInfoAsync(ItemType itemType, params string[] productIds);
         Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType);
-        Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType, string obfuscatedAccountId = null, string obfuscatedProfileId = null);
+        Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType);
         Task<IEnumerable<(string Id, bool Success)>> FinalizePurchaseAsync(params string[] transactionIdentifier);
     }
 
@@ -94,7 +66,7 @@ namespace Plugin.InAppBilling
     {
         public static Func<string, InAppBillingPurchase> NextPurchase { get; set; }
 
-        public Task<bool> ConnectAsync(bool enablePendingPurchases = true) => Task.FromResult(true);
+        public Task<bool> ConnectAsync(bool enablePendingPurchases) => Task.FromResult(true);
 
         public Task DisconnectAsync() => Task.CompletedTask;
 
@@ -108,7 +80,7 @@ namespace Plugin.InAppBilling
             return Task.FromResult(Enumerable.Empty<InAppBillingPurchase>());
         }
 
-        public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType, string obfuscatedAccountId = null, string obfuscatedProfileId = null)
+        public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType)
         {
             Func<string, InAppBillingPurchase> next = NextPurchase;
             NextPurchase = null;
