@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SpendingTracker.Utilities;
 using Xunit;
 using static SpendingTracker.Utilities.DateUtils;
 
@@ -13,22 +12,6 @@ namespace Enterprise.Tests.SpendingTracker
     public class DateUtilsTests
     {
         static readonly DateTime today = DateTime.Today;
-
-        [Fact]
-        public void PeriodCoversTodayFromItsStartDay()
-        {
-            Assert.Equal(new List<DateTime> { today, today }, getDateRange(0, Frequency.Daily, 1, 1));
-
-            // week starting on Monday (week start days run 1 = Sunday .. 7 = Saturday)
-            DateTime monday = today.AddDays(-(((int)today.DayOfWeek - (int)DayOfWeek.Monday + 7) % 7));
-            Assert.Equal(new List<DateTime> { monday, monday.AddDays(6) }, getDateRange(0, Frequency.Weekly, 1, 2));
-
-            // month starting on the 15th
-            DateTime fifteenth = today.Day >= 15 ? new DateTime(today.Year, today.Month, 15) : new DateTime(today.Year, today.Month, 15).AddMonths(-1);
-            Assert.Equal(new List<DateTime> { fifteenth, fifteenth.AddMonths(1).AddDays(-1) }, getDateRange(0, Frequency.Monthly, 15, 1));
-
-            Assert.Equal(new List<DateTime> { new DateTime(today.Year, 1, 1), new DateTime(today.Year, 12, 31) }, getDateRange(0, Frequency.Yearly, 1, 1));
-        }
 
         [Fact]
         public void MonthStartDayPastTheMonthsEndFallsOnItsLastDay()

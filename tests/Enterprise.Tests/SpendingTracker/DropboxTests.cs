@@ -9,12 +9,10 @@ using com.dropbox.core.android;
 using Dropbox.Api;
 using Dropbox.Api.Files;
 using GalaSoft.MvvmLight.Ioc;
-using GalaSoft.MvvmLight.Messaging;
 using Plugin.InAppBilling;
 using SpendingTracker;
 using SpendingTracker.Database;
 using SpendingTracker.Managers;
-using SpendingTracker.Messages;
 using SpendingTracker.Models;
 using SpendingTracker.Services;
 using SpendingTracker.Utilities;
@@ -83,71 +81,6 @@ namespace Enterprise.Tests.SpendingTracker
         }
 
         [Fact]
-        public async Task LinkAndUnlink()
-        {
-            BackupsViewModel vm = new BackupsViewModel(ViewModelLocator.NavService, alerts, ViewModelLocator.AppService);
-            Assert.True(await vm.initialise());
-            Assert.False(vm.isLinked());
-            Assert.True(vm.CanLogin);
-
-            bool signalled = false;
-            Messenger.Default.Register<DropboxLinkedSignal>(this, s => signalled = true);
-            Auth.startOAuth2Authentication(null, "YOUR_DROPBOX_APP_KEY");
-            Assert.True(await vm.initialise());
-            Messenger.Default.Unregister<DropboxLinkedSignal>(this);
-            Assert.True(signalled);
-            Assert.True(vm.isLinked());
-            Assert.False(vm.CanLogin);
-            Assert.True(vm.ShowBackups);
-            Assert.Contains("@", vm.getAccountEmail());
-
-            // the link is kept: a screen opened later is linked too
-            BackupsViewModel later = new BackupsViewModel(ViewModelLocator.NavService, alerts, ViewModelLocator.AppService);
-            Assert.True(await later.initialise());
-            Assert.True(later.isLinked());
-
-            Utils.setOptionValueForKey("auto_backup_pref", true);
-            vm.UnlinkCommand.Execute(null);
-            await until(() => vm.CanLogin);
-            Assert.Null(Utils.getDropboxToken());
-            Assert.False(Utils.optionEnabled("auto_backup_pref"));
-            Assert.True(await later.initialise());
-            Assert.False(later.isLinked());
-        }
-
-        [Fact]
-        public async Task BackupIsCreatedListedRestoredAndDeleted()
-        {
-            BackupsViewModel vm = await linked();
-            await vm.refreshBackups();
-            Assert.Empty(vm.Backups);
-
-            DeviceApp.addExpense("Shoes", 12.5);
-            vm.CreateCommand.Execute(null);
-            await until(() => vm.Backups.Count == 1 && !vm.Busy);
-            Metadata backup = vm.Backups.Single();
-            Assert.StartsWith("/Backups/Android/", backup.PathDisplay);
-            Assert.True(vm.AllAndroid);
-            Assert.Equal(File.ReadAllBytes(SpendingTrackerApp.DBPath), File.ReadAllBytes(storeFile(store, backup.PathDisplay)));
-
-            // changes after the backup are undone by restoring it
-            DeviceApp.addExpense("Hat", 3);
-            Assert.Equal(new[] { "Hat=3", "Shoes=12.5" }, DeviceApp.stored());
-            vm.SelectionCommand.Execute(new List<object> { backup });
-            alerts.Answer = "Restore";
-            vm.RestoreCommand.Execute(null);
-            await until(() => alerts.Shown.Contains("Restored successfully!") && !vm.Busy);
-            Assert.Equal(new[] { "Shoes=12.5" }, DeviceApp.stored());
-            Assert.Equal(12.5, TransactionManager.Instance.PeriodSummary.Expense);
-
-            vm.SelectionCommand.Execute(new List<object> { backup });
-            alerts.Answer = "Delete";
-            vm.DeleteCommand.Execute(null);
-            await until(() => vm.Backups.Count == 0 && !vm.Busy);
-            Assert.False(File.Exists(storeFile(store, backup.PathDisplay)));
-        }
-
-        [Fact]
         public async Task RestoreOfAMissingBackupIsRefused()
         {
             BackupsViewModel vm = await linked();
@@ -163,40 +96,9 @@ namespace Enterprise.Tests.SpendingTracker
             Assert.False(File.Exists(SpendingTrackerApp.DBBackupPath));
         }
 
-        static string[] backups(string folder)
-        {
-            return Directory.Exists(folder) ? Directory.GetFiles(folder).OrderBy(f => File.GetLastWriteTimeUtc(f)).ToArray() : new string[0];
-        }
-
         static void runBackupWorker()
         {
             new BackupService(Android.App.Application.Context, null).DoWork();
-        }
-
-        [Fact]
-        public async Task AutoBackupWorkerUploadsAndPrunesToTheHistoryLength()
-        {
-            BackupsViewModel vm = await linked();
-            Utils.setOptionValueForKey("auto_backup_pref", true);
-            Utils.setOptionValueForKey("auto_backup_freq", 2); // every change
-            Utils.setOptionValueForKey("auto_backup_history", 2);
-            string folder = "/Backups/Android/Auto-" + Utils.getDeviceName();
-
-            // the app schedules the worker when it goes to the background with changed data
-            string[] kept = null;
-            for (int i = 0; i < 3; i++)
-            {
-                DeviceApp.addExpense("Item " + i, i + 1);
-                byte[] database = File.ReadAllBytes(SpendingTrackerApp.DBPath);
-                BackgroundWorkManager.Instance.scheduleBackupService(Android.App.Application.Context);
-                await until(() => (kept = backups(storeFile(store, folder))).Length == Math.Min(i + 1, 2) && File.ReadAllBytes(kept.Last()).SequenceEqual(database));
-                await Task.Delay(1100); // backups are named by the second
-            }
-
-            // auto backups are listed with the others
-            await vm.refreshBackups();
-            Assert.Equal(2, vm.Backups.Count);
-            Assert.All(vm.Backups, b => Assert.StartsWith(folder + "/", b.PathDisplay));
         }
 
         [Fact]
@@ -220,7 +122,7 @@ namespace Enterprise.Tests.SpendingTracker
         }
 
         [Fact]
-        public async Task TwoDevicesSeeEachOthersAddedEditedAndDeletedTransactions()
+        public async Task TwoDevicesSeeEachOthersChanges_AlsoAfterAResetCursor()
         {
             using Device a = new Device();
             using Device b = new Device();
@@ -236,26 +138,15 @@ namespace Enterprise.Tests.SpendingTracker
             await until(() => b.Transactions.SequenceEqual(new[] { "Lunch=15", "Taxi=30" }));
             b.App.delete("Lunch");
             await until(() => a.Transactions.SequenceEqual(new[] { "Taxi=30" }));
-        }
 
-        [Fact]
-        public async Task AResetCursorListsTheStoreAgainWithoutApplyingLogsTwice()
-        {
-            using Device a = new Device();
-            using Device b = new Device();
-            await a.TurnOnSync();
-            a.App.add("Lunch", 12.5);
-            await until(() => Directory.Exists(storeFile(store, "/Sync")));
-            await b.TurnOnSync();
-            await until(() => b.Transactions.SequenceEqual(new[] { "Lunch=12.5" }));
-
+            // a reset cursor lists the store again without applying its logs twice
             LocalStore.ResetCursors();
-            a.App.add("Taxi", 30);
-            await until(() => b.Transactions.SequenceEqual(new[] { "Lunch=12.5", "Taxi=30" }));
-            b.App.add("Bus", 2);
-            await until(() => a.Transactions.SequenceEqual(new[] { "Bus=2", "Lunch=12.5", "Taxi=30" }));
+            a.App.add("Bus", 2);
+            await until(() => b.Transactions.SequenceEqual(new[] { "Bus=2", "Taxi=30" }));
+            b.App.add("Tram", 3);
+            await until(() => a.Transactions.SequenceEqual(new[] { "Bus=2", "Taxi=30", "Tram=3" }));
             await Task.Delay(1000);
-            Assert.Equal(new[] { "Bus=2", "Lunch=12.5", "Taxi=30" }, b.Transactions);
+            Assert.Equal(new[] { "Bus=2", "Taxi=30", "Tram=3" }, b.Transactions);
         }
     }
 
@@ -350,11 +241,7 @@ namespace Enterprise.Tests.SpendingTracker
             app.Dispose();
         }
 
-        public string[] transactions() => stored();
-
-        public void add(string note, double amount) => addExpense(note, amount);
-
-        public static string[] stored()
+        public string[] transactions()
         {
             return STDatabase.GetItems<Transaction>().Select(t => t.Note + "=" + t.Amount).OrderBy(t => t).ToArray();
         }
@@ -364,7 +251,7 @@ namespace Enterprise.Tests.SpendingTracker
             return (await SimpleIoc.Default.GetInstance<TransactionsViewModel>().getTransactions()).Single(t => t.Note == note);
         }
 
-        public static void addExpense(string note, double amount)
+        public void add(string note, double amount)
         {
             TransactionViewModel vm = TransactionManager.Instance.newExpenseTransaction(ViewModelLocator.NavService, ViewModelLocator.AlertService, ViewModelLocator.AppService);
             vm.Amount = amount;

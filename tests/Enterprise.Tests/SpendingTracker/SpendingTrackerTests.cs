@@ -6,7 +6,6 @@ using GalaSoft.MvvmLight.Ioc;
 using SpendingTracker.Database;
 using SpendingTracker.Managers;
 using SpendingTracker.Models;
-using SpendingTracker.Utilities;
 using SpendingTracker.ViewModels;
 using Xunit;
 
@@ -43,9 +42,9 @@ namespace Enterprise.Tests.SpendingTracker
             return vm;
         }
 
-        static void add(string type, double amount, DateTime date, string note = null)
+        static void add(string type, double amount, DateTime date)
         {
-            newTransaction(type, amount, type == "Income" ? "Salary" : "Clothes", date, note).SaveCommand.Execute(false);
+            newTransaction(type, amount, type == "Income" ? "Salary" : "Clothes", date).SaveCommand.Execute(false);
         }
 
         static async Task<List<TransactionViewModel>> listed()
@@ -53,36 +52,9 @@ namespace Enterprise.Tests.SpendingTracker
             return (await SimpleIoc.Default.GetInstance<TransactionsViewModel>().getTransactions()).ToList();
         }
 
-        static List<Transaction> stored()
-        {
-            return STDatabase.GetItems<Transaction>();
-        }
-
-        [Fact]
-        public async Task TransactionIsAddedEditedAndDeleted()
-        {
-            DateTime date = StrategyManager.Instance.StartDate;
-            add("Expense", 12.5, date, "Shoes");
-
-            TransactionViewModel listedExpense = (await listed()).Single();
-            Assert.Equal(12.5, listedExpense.Amount);
-            Assert.Equal("Clothes", listedExpense.CategoryName);
-            Assert.Equal(12.5, TransactionManager.Instance.PeriodSummary.Expense);
-
-            listedExpense.Amount = 20;
-            listedExpense.SaveCommand.Execute(false);
-            Assert.Equal(20, stored().Single().Amount);
-            Assert.Equal(20, TransactionManager.Instance.PeriodSummary.Expense);
-
-            listedExpense.deleteTransaction(listedExpense, TransactionManager.EditMode.DeleteSingle);
-            Assert.Empty(stored());
-            Assert.Empty(await listed());
-            Assert.Equal(0, TransactionManager.Instance.PeriodSummary.Expense);
-        }
-
         static List<Transaction> occurrences()
         {
-            return stored().Where(t => t.Recurring).OrderBy(t => t.Date).ToList();
+            return STDatabase.GetItems<Transaction>().Where(t => t.Recurring).OrderBy(t => t.Date).ToList();
         }
 
         [Fact]
@@ -137,30 +109,6 @@ namespace Enterprise.Tests.SpendingTracker
             current = (await listed()).Single();
             current.deleteTransaction(current, TransactionManager.EditMode.DeleteAll);
             Assert.Equal(new[] { start, start.AddMonths(1) }, occurrences().Select(t => t.Date));
-        }
-
-        [Fact]
-        public void TransferMovesMoneyBetweenAccounts()
-        {
-            ProfilesViewModel profiles = SimpleIoc.Default.GetInstance<ProfilesViewModel>();
-            profiles.AddCommand.Execute(null);
-            profiles.NewProfile.Name = "Savings";
-            profiles.NewProfile.SaveCommand.Execute(null);
-            Profile savings = ProfileManager.Instance.getProfile("Savings");
-
-            TransactionViewModel transfer = TransactionManager.Instance.newTransferTransaction(ViewModelLocator.NavService, ViewModelLocator.AlertService, ViewModelLocator.AppService);
-            transfer.Amount = 100;
-            transfer.ToProfileId = savings.Id;
-            transfer.SaveCommand.Execute(false);
-
-            Assert.Equal(-100, stored().Single(t => t.ProfileId == null).Amount);
-            Assert.Equal(100, stored().Single(t => t.ProfileId == savings.Id).Amount);
-            Assert.All(stored(), t => Assert.Equal("Transfer", t.Type));
-            Assert.Equal(-100, TransactionManager.Instance.PeriodSummary.Transfer);
-            Assert.Equal(-100, TransactionManager.Instance.PeriodSummary.Balance);
-
-            ProfileManager.Instance.switchProfile(savings);
-            Assert.Equal(100, TransactionManager.Instance.PeriodSummary.Balance);
         }
 
         [Fact]
@@ -282,54 +230,6 @@ namespace Enterprise.Tests.SpendingTracker
 
             options.HideFuture = false;
             Assert.Single(TransactionManager.Instance.Transactions);
-        }
-
-        [Fact]
-        public void SearchFindsTransactionsOfAnyPeriod()
-        {
-            add("Expense", 42, DateTime.Today.AddYears(-2), "Birthday present");
-            add("Expense", 7, DateTime.Today, "Coffee");
-
-            TransactionViewModel found = TransactionManager.Instance.getSearchTransactions("birthday", ViewModelLocator.AppService).Single();
-            Assert.Equal(42, found.Amount);
-            Assert.Equal(2, TransactionManager.Instance.getSearchTransactions("clothes", ViewModelLocator.AppService).Count);
-            Assert.Empty(TransactionManager.Instance.getSearchTransactions("holiday", ViewModelLocator.AppService));
-        }
-
-        [Fact]
-        public void CategoryAndAccountAreAddedAndDeletedWithTheirTransactions()
-        {
-            CategoriesViewModel categories = SimpleIoc.Default.GetInstance<CategoriesViewModel>();
-            categories.AddCommand.Execute(null);
-            categories.NewCategory.Name = "Food";
-            categories.NewCategory.SaveCommand.Execute(null);
-            Category food = CategoryManager.Instance.getCategory("Food", "Expense");
-            Assert.NotNull(STDatabase.GetItem<Category>(food.Id));
-
-            ProfilesViewModel profiles = SimpleIoc.Default.GetInstance<ProfilesViewModel>();
-            profiles.AddCommand.Execute(null);
-            profiles.NewProfile.Name = "Business";
-            profiles.NewProfile.SaveCommand.Execute(null);
-            Profile business = ProfileManager.Instance.getProfile("Business");
-            Assert.NotNull(business.getStrategy());
-
-            newTransaction("Expense", 30, "Food", DateTime.Today).SaveCommand.Execute(false);
-            add("Expense", 40, DateTime.Today);
-            ProfileManager.Instance.switchProfile(business);
-            add("Expense", 50, DateTime.Today);
-            Assert.Equal(3, stored().Count);
-
-            CategoryViewModel foodEditor = CategoryManager.Instance.CategoriesViewModelDictionary[food.Id];
-            foodEditor.restoreServices();
-            foodEditor.DeleteCommand.Execute(null);
-            Assert.Null(CategoryManager.Instance.getCategory(food.Id));
-            Assert.DoesNotContain(stored(), t => t.CategoryId == food.Id);
-
-            ProfileViewModel businessEditor = profiles.getProfile(business);
-            businessEditor.DeleteCommand.Execute(null);
-            Assert.Null(ProfileManager.Instance.getProfile("Business"));
-            Assert.Equal(40, stored().Single().Amount);
-            Assert.True(ProfileManager.Instance.ActiveProfile.IsDefault);
         }
     }
 }

@@ -1,11 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Device;
 using SpendingTracker;
 using SpendingTracker.Database;
-using SpendingTracker.Managers;
 using SpendingTracker.Models;
 using Xunit;
 

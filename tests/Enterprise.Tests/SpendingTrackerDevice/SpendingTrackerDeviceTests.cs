@@ -1,10 +1,5 @@
 using System;
-using System.IO;
 using System.Text.RegularExpressions;
-using Device;
-using SpendingTracker;
-using SpendingTracker.Database;
-using SpendingTracker.Managers;
 using Xunit;
 
 namespace Enterprise.Tests.SpendingTrackerDevice

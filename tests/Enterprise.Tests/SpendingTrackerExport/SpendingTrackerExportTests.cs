@@ -4,13 +4,12 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Android.Views;
-using Device;
 using SpendingTracker;
-using SpendingTracker.Database;
 using SpendingTracker.Managers;
 using SpendingTracker.Utilities;
 using TChart = Steema.TeeChart.TChart;
 using Xunit;
+using App = Enterprise.Tests.SpendingTracker.SpendingTrackerPhone;
 
 namespace Enterprise.Tests.SpendingTrackerExport
 {
@@ -21,10 +20,6 @@ namespace Enterprise.Tests.SpendingTrackerExport
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerExportTests
     {
-        sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
-        {
-        }
-
         // The reports' chart on the screen: each point of a series as "label=mark" (a category), or its value (cash flow).
         static string[] Shown(int series = 0)
         {

@@ -1,13 +1,11 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Device;
-using SpendingTracker;
 using SpendingTracker.Database;
 using SpendingTracker.Managers;
 using SpendingTracker.ViewModels;
 using Xunit;
+using App = Enterprise.Tests.SpendingTracker.SpendingTrackerPhone;
 
 namespace Enterprise.Tests.SpendingTrackerList
 {
@@ -18,10 +16,6 @@ namespace Enterprise.Tests.SpendingTrackerList
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerListTests
     {
-        sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
-        {
-        }
-
         // The rows' names and amounts in the order shown ("Clothes 7.00").
         static string[] Rows(string screen) =>
             Regex.Matches(screen, @"transaction_name ""([^""]*)""[\s\S]*?transaction_amount ""\D*([^""]*)""")

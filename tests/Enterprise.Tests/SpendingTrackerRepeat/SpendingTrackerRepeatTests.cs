@@ -1,13 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Device;
-using SpendingTracker;
-using SpendingTracker.Database;
-using SpendingTracker.Managers;
 using SpendingTracker.ViewModels;
 using Xunit;
+using App = Enterprise.Tests.SpendingTracker.SpendingTrackerPhone;
 
 namespace Enterprise.Tests.SpendingTrackerRepeat
 {
@@ -18,10 +14,6 @@ namespace Enterprise.Tests.SpendingTrackerRepeat
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerRepeatTests
     {
-        sealed class App : Enterprise.Tests.SpendingTracker.SpendingTrackerPhone
-        {
-        }
-
         // The texts of the views with this id that show one (list rows repeat ids; header rows' are empty).
         static string[] Texts(string screen, string id) =>
             Regex.Matches(screen, @"\b" + id + @" ""([^""]*)""").Select(m => m.Groups[1].Value).Where(v => v != "").ToArray();
