@@ -1,10 +1,5 @@
 using System;
-using System.IO;
 using System.Text.RegularExpressions;
-using Device;
-using SpendingTracker;
-using SpendingTracker.Database;
-using SpendingTracker.Managers;
 using Xunit;
 
 namespace Enterprise.Tests.SpendingTrackerDevice
@@ -70,6 +65,7 @@ namespace Enterprise.Tests.SpendingTrackerDevice
 
             Assert.StartsWith("== Spending Tracker ==", screen);
             Assert.EndsWith("12.50", Text(screen, "expense"));
+            Assert.Equal("Expense", Text(screen, "expense_label"));
             Assert.Matches(@"^-\D*12\.50$", Text(screen, "balance"));
             Assert.EndsWith("12.50", Text(screen, "categoryAmount"));
 
