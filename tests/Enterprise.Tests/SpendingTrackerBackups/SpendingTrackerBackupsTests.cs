@@ -116,9 +116,11 @@ namespace Enterprise.Tests.SpendingTrackerBackups
             Assert.Equal(0, Count(screen, "Button restore"));
             Assert.Empty(app.Files("Backups/Android"));
 
+            Utils.setOptionValueForKey("auto_backup_pref", true);
             screen = app.Run("menu unlink_item");
             Assert.Contains("Button link_button \"Link\"", screen);
             Assert.DoesNotContain("backup_button", screen);
+            Assert.False(Utils.optionEnabled("auto_backup_pref"));  // unlinking turns auto backup off
         }
 
         [Fact]
