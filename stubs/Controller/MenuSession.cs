@@ -13,13 +13,13 @@ namespace Controller
     internal sealed class MenuSession : IDisposable
     {
         public const int PageLines = 11;
-        private const int PageUp = 0xFEFE, PageDown = 0xFEFF, LineUp = 0xFEFC, LineDown = 0xFEFD, Home = 0, Escape = 0xF003;
-        private static readonly int[] LogOutCodes = { 0xF002, 5555 };
+        private const int PageUp = 0xFEFE, PageDown = 0xFEFF, LineUp = 0xFEFC, LineDown = 0xFEFD, Home = 0;
+        private static readonly int[] LogOutCodes = { 5555 };
 
         // WP4000 value type -> menu value type
         private static readonly Dictionary<byte, byte> MenuTypes = new Dictionary<byte, byte>
         {
-            { 1, 0 }, { 2, 1 }, { 3, 2 }, { 4, 3 }, { 5, 4 }, { 6, 5 }, { 7, 6 }, { 8, 7 }, { 13, 8 }, { 14, 9 }, { 9, 11 }, { 11, 14 },
+            { 2, 1 }, { 6, 5 }, { 7, 6 }, { 13, 8 }, { 14, 9 }, { 9, 11 }, { 11, 14 },
         };
 
         private static readonly Dictionary<byte, string> Units = new Dictionary<byte, string>
@@ -54,8 +54,6 @@ namespace Controller
                     int type = U8();
                     switch (type)
                     {
-                        case 0:  // keep-alive
-                            break;
                         case 11: // host info
                             Int(4);
                             break;
@@ -127,7 +125,6 @@ namespace Controller
                 case LineUp: _top = Math.Max(0, _top - 1); break;
                 case LineDown: _top = Math.Min(max, _top + 1); break;
                 case Home: _page = _server.Menu.Home; _top = 0; break;
-                case Escape: _page = _page.Parent ?? _page; _top = 0; break;
                 case MenuTree.StartButton: SetStatus("Running"); return;
                 case MenuTree.StopButton: SetStatus("Stopped"); return;
                 case MenuTree.ResetButton: SetStatus("Reset done"); return;
@@ -240,10 +237,9 @@ namespace Controller
         {
             switch (menuType)
             {
-                case 0: case 4: return Bytes(1);
                 case 1: case 5: return Bytes(2);
-                case 2: case 6: case 8: return Bytes(4);
-                case 3: case 7: case 9: case 14: return Bytes(8);
+                case 6: case 8: return Bytes(4);
+                case 9: case 14: return Bytes(8);
                 case 11: return VariableTable.Str(Str());
                 default: throw new IOException("Unsupported menu value type " + menuType);
             }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Controller
 {
-    internal enum LineType { Null = 0, Link = 1, VarRo = 2, VarRw = 3, Text = 4, LinkVarRo = 5, LinkVarRw = 6 }
+    internal enum LineType { Null = 0, Link = 1, VarRo = 2, VarRw = 3, Text = 4 }
 
     internal sealed class MenuLine
     {
@@ -16,8 +16,6 @@ namespace Controller
 
     internal sealed class MenuPage
     {
-        public string Title;
-        public MenuPage Parent;
         public readonly List<MenuLine> Lines = new List<MenuLine>();
     }
 
@@ -30,10 +28,10 @@ namespace Controller
 
         public MenuTree(VariableTable variables)
         {
-            Home = new MenuPage { Title = "Main menu" };
-            var operation = Page("Operation data", Home);
-            var grid = Page("Grid", Home);
-            var parameters = Page("Parameters", Home);
+            Home = new MenuPage();
+            var operation = new MenuPage();
+            var grid = new MenuPage();
+            var parameters = new MenuPage();
 
             Text(Home, "MAIN MENU");
             Link(Home, "Operation data", operation);
@@ -67,8 +65,6 @@ namespace Controller
         }
 
         public MenuPage Home { get; }
-
-        private static MenuPage Page(string title, MenuPage parent) => new MenuPage { Title = title, Parent = parent };
 
         private void Text(MenuPage page, string text) => page.Lines.Add(new MenuLine { Id = _nextId++, Type = LineType.Text, Text = text });
 

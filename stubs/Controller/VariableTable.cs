@@ -63,21 +63,6 @@ namespace Controller
             }
         }
 
-        public Variable Find(int id)
-        {
-            lock (_lock)
-            {
-                foreach (var v in _byName.Values)
-                {
-                    if (v.Id == id)
-                    {
-                        return v;
-                    }
-                }
-                return null;
-            }
-        }
-
         public IEnumerable<Variable> All()
         {
             lock (_lock)
@@ -111,10 +96,7 @@ namespace Controller
         {
             switch (valueType)
             {
-                case 1: case 5: return 1;
                 case 2: case 6: return 2;
-                case 3: case 7: case 13: return 4;
-                case 4: case 8: case 11: case 14: return 8;
                 default: return 0;
             }
         }
