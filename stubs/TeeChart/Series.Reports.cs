@@ -82,10 +82,10 @@ namespace Steema.TeeChart.Styles
 		public string MarkText { get; set; }
 	}
 
-	public enum MarksStyles { Value, Percent, Label, LabelPercent, LabelValue }
-	public enum BevelStyles { None, Lowered, Raised }
-	public enum PointerStyles { Rectangle, Circle, Triangle, Diamond, PolishedSphere }
-	public enum DateTimeSteps { OneSecond, OneMinute, OneHour, OneDay, OneWeek, OneMonth, OneYear }
+	public enum MarksStyles { Value }
+	public enum BevelStyles { None }
+	public enum PointerStyles { Diamond, PolishedSphere }
+	public enum DateTimeSteps { OneDay, OneMonth }
 
 	public partial class MarksArrow : ChartPen { }
 

@@ -1,6 +1,5 @@
 // Part of the TeeChart stand-in (Steema TeeChart for Xamarin.Android): the chart-view members Spending Tracker's
-// reports and summary pie use — series by index, events raised as a chart would before drawing (labels, marks, legend
-// texts), the axes' ranges; nothing is drawn.
+// reports and summary pie use — series by index, the label events its handlers join, the axes' ranges; nothing is drawn.
 using System;
 using System.Drawing;
 using Android.Views;
@@ -10,35 +9,16 @@ using Steema.TeeChart.Styles;
 namespace Steema.TeeChart
 {
 	public delegate void GetAxisLabelEventHandler (object sender, GetAxisLabelEventArgs e);
-	public delegate void GetLegendTextEventHandler (object sender, GetLegendTextEventArgs e);
 
 	public partial class TChart
 	{
 		public Series this [int index] => Series [index];
 		public event GetAxisLabelEventHandler GetAxisLabel;
-		public event GetLegendTextEventHandler GetLegendText;
 		public bool FocusableInTouchMode { get; set; }
 		public Page Page => Chart.Page;
 		public Panning Panning => Chart.Panning;
 
 		public virtual bool OnInterceptTouchEvent (MotionEvent ev) => false;
-
-		public override bool OnTouchEvent (MotionEvent e) => false;
-
-		// The label text of value index of the series, as the GetAxisLabel handlers make it.
-		public string AxisLabel (Series series, int valueIndex)
-		{
-			var e = new GetAxisLabelEventArgs { ValueIndex = valueIndex, LabelText = series.Labels.Count > valueIndex ? series.Labels [valueIndex] : series.YValues [valueIndex].ToString () };
-			GetAxisLabel?.Invoke (series, e);
-			return e.LabelText;
-		}
-
-		public string LegendText (int index, string text)
-		{
-			var e = new GetLegendTextEventArgs { Index = index, Text = text };
-			GetLegendText?.Invoke (this, e);
-			return e.Text;
-		}
 	}
 
 	public partial class Chart
@@ -54,13 +34,12 @@ namespace Steema.TeeChart
 
 	public partial class Page { public int Count { get; set; } = 1; public int Current { get; set; } = 1; }
 	public partial class Panning { public ScrollModes Allow { get; set; } = ScrollModes.Both; }
-	public enum ScrollModes { None, Horizontal, Vertical, Both }
-	public enum ZoomDirections { Horizontal, Vertical, Both }
-	public enum LegendAlignments { Left, Right, Top, Bottom }
-	public enum LegendSymbolSize { Percentage, Pixels }
+	public enum ScrollModes { None, Both }
+	public enum ZoomDirections { Both }
+	public enum LegendAlignments { Right, Top }
+	public enum LegendSymbolSize { Percentage }
 
 	public partial class Zoom { public ZoomDirections Direction { get; set; } }
-	public partial class Title { public ChartFont TitleFont => Font; }
 	public partial class LegendSymbol { public int Width { get; set; } public LegendSymbolSize WidthUnits { get; set; } public bool Squared { get; set; } }
 
 	public partial class Legend
@@ -125,18 +104,14 @@ namespace Steema.TeeChart
 	{
 		public Annotation (Chart chart)
 		{
-			Chart = chart;
 		}
 
-		public Chart Chart { get; }
 		public bool Active { get; set; } = true;
-		public string Text { get; set; }
 	}
 }
 
 namespace Steema.TeeChart.Drawing
 {
-	public partial class ChartFont { public void SetCalibri () => Name = "Calibri"; }
 	public partial class Gradient { public int Transparency { get; set; } }
 	public partial class Shadow { public bool Visible { get; set; } public int Width { get; set; } public int Height { get; set; } }
 }

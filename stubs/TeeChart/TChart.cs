@@ -63,7 +63,7 @@ namespace Steema.TeeChart
 		}
 	}
 
-	public enum ZoomStyles { None, Classic, InChart, FullChart, ScrollRight }
+	public enum ZoomStyles { None, FullChart, ScrollRight }
 
 	public partial class Zoom { public ZoomStyles Style { get; set; } }
 	public partial class Aspect { public bool View3D { get; set; } = true; }
@@ -100,14 +100,6 @@ namespace Steema.TeeChart
 		public TicksPen Ticks { get; } = new TicksPen ();
 		public TicksPen MinorTicks { get; } = new TicksPen ();
 		public event GetAxisDrawLabelEventHandler GetAxisDrawLabel;
-
-		// The text of a label, as the event handlers change it before it is drawn (null: not drawn).
-		public string LabelText (string text)
-		{
-			var e = new GetAxisDrawLabelEventArgs { Text = text };
-			GetAxisDrawLabel?.Invoke (this, e);
-			return e.DrawLabel ? e.Text : null;
-		}
 	}
 }
 

@@ -6,13 +6,8 @@ namespace Steema.TeeChart
 	public static partial class Utils
 	{
 		public static double GetDateTimeStep (DateTimeSteps step) => step switch {
-			DateTimeSteps.OneSecond => 1.0 / 86400,
-			DateTimeSteps.OneMinute => 1.0 / 1440,
-			DateTimeSteps.OneHour => 1.0 / 24,
 			DateTimeSteps.OneDay => 1,
-			DateTimeSteps.OneWeek => 7,
-			DateTimeSteps.OneMonth => 30,
-			_ => 365,
+			_ => 30,
 		};
 	}
 }

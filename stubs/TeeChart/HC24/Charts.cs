@@ -97,7 +97,7 @@ namespace Steema.TeeChart
 
 namespace Steema.TeeChart.Drawing
 {
-	public enum DashStyle { Solid, Dash, Dot, DashDot }
+	public enum DashStyle { Solid }
 
 	public partial class ChartPen
 	{
@@ -136,8 +136,8 @@ namespace Steema.TeeChart.Drawing
 
 namespace Steema.TeeChart.Styles
 {
-	public enum TreatNullsStyle { Ignore, Skip, DoNotPaint }
-	public enum MultiBars { None, Side, Stacked, Stacked100 }
+	public enum TreatNullsStyle { Skip, DoNotPaint }
+	public enum MultiBars { Stacked }
 
 	public class BeforeDrawPointEventArgs : EventArgs
 	{
@@ -181,10 +181,6 @@ namespace Steema.TeeChart.Styles
 
 	public partial class Area : Series
 	{
-		public Area ()
-		{
-		}
-
 		public Area (Chart chart) : base (chart)
 		{
 		}
