@@ -12,7 +12,7 @@ using MvvmCross.ViewModels;
 
 namespace MvvmCross.Platforms.Android.Views
 {
-    public interface IMvxAndroidView : IMvxAndroidBindingContextOwner
+    public interface IMvxAndroidView : IMvxBindingContextOwner
     {
         IMvxViewModel ViewModel { get; set; }
     }
@@ -86,10 +86,6 @@ namespace MvvmCross.Platforms.Android.Views
         where TMvxAndroidSetup : MvxSetup, new()
         where TApplication : class, IMvxApplication, new()
     {
-        public MvxAndroidApplication()
-        {
-        }
-
         protected MvxAndroidApplication(System.IntPtr javaReference, global::Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }

@@ -8,10 +8,6 @@ using MvvmCross.Platforms.Android.Binding.Views;
 
 namespace MvvmCross.Platforms.Android.Binding.BindingContext
 {
-    public interface IMvxAndroidBindingContextOwner : IMvxBindingContextOwner
-    {
-    }
-
     public static class MvxAndroidBindingContextHelpers
     {
         public static View BindingInflate(this IMvxBindingContextOwner owner, int resourceId, ViewGroup viewGroup)

@@ -19,9 +19,6 @@ namespace MvvmCross.Platforms.Android.Presenters.Attributes
     public class MvxFragmentPresentationAttribute : Attribute
     {
         public Type ViewModelType { get; set; }
-        public Type ActivityHostViewModelType { get; set; }
-        public int FragmentContentId { get; set; }
-        public bool AddToBackStack { get; set; }
     }
 }
 

@@ -1,10 +1,9 @@
 // Stand-in for MvvmCross.Binding.BindingContext's fluent bindings: CreateBindingSet<TView, TViewModel>().Bind(target)
-// .For(v => v.Property).To(vm => vm.Path).WithConversion(...), then Apply().
+// .For(v => v.Property).To(vm => vm.Path), then Apply().
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Android.Widget;
-using MvvmCross.Converters;
 using MvvmCross.Platforms.Android.Binding;
 
 namespace MvvmCross.Binding.BindingContext
@@ -53,8 +52,6 @@ namespace MvvmCross.Binding.BindingContext
         private readonly TTarget _target;
         private string _targetProperty;
         private string _sourcePath = ".";
-        private IMvxValueConverter _converter;
-        private object _converterParameter;
 
         public MvxFluentBindingDescription(IMvxBindingContextOwner owner, TTarget target)
         {
@@ -62,21 +59,9 @@ namespace MvvmCross.Binding.BindingContext
             _target = target;
         }
 
-        public MvxFluentBindingDescription<TTarget, TSource> For(string targetPropertyName)
-        {
-            _targetProperty = targetPropertyName;
-            return this;
-        }
-
         public MvxFluentBindingDescription<TTarget, TSource> For(Expression<Func<TTarget, object>> targetProperty)
         {
             _targetProperty = Path(targetProperty.Body);
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> To(string sourcePath)
-        {
-            _sourcePath = sourcePath;
             return this;
         }
 
@@ -86,25 +71,10 @@ namespace MvvmCross.Binding.BindingContext
             return this;
         }
 
-        public MvxFluentBindingDescription<TTarget, TSource> WithConversion(string converterName, object converterParameter = null)
-        {
-            return WithConversion(MvxValueConverterRegistry.Find(converterName), converterParameter);
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> WithConversion(IMvxValueConverter converter, object converterParameter = null)
-        {
-            _converter = converter;
-            _converterParameter = converterParameter;
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> OneWay() => this;
-        public MvxFluentBindingDescription<TTarget, TSource> TwoWay() => this;
-
         public void Apply()
         {
             var property = _targetProperty ?? (_target is CompoundButton ? "Checked" : _target is TextView ? "Text" : "Click");
-            _owner.BindingContext.RegisterBinding(_target, new MvxBinding(_target, property, _sourcePath, _converter, _converterParameter));
+            _owner.BindingContext.RegisterBinding(_target, new MvxBinding(_target, property, _sourcePath, null, null));
         }
 
         private static string Path(Expression body)

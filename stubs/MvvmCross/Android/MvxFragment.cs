@@ -1,7 +1,6 @@
 // Stand-in for MvvmCross.Droid.Support.V4.MvxFragmentActivity / MvxFragment: support activities (MvxActivity, which
 // is one) and fragments with a view model as DataContext.
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views;
 using MvvmCross.ViewModels;
 
@@ -11,13 +10,11 @@ namespace MvvmCross.Droid.Support.V4
     {
     }
 
-    public class MvxFragment : global::Android.Support.V4.App.Fragment, IMvxAndroidBindingContextOwner
+    public class MvxFragment : global::Android.Support.V4.App.Fragment, IMvxBindingContextOwner
     {
         public IMvxBindingContext BindingContext { get; set; } = new MvxBindingContext();
         public object DataContext { get => BindingContext.DataContext; set => BindingContext.DataContext = value; }
         public IMvxViewModel ViewModel { get => DataContext as IMvxViewModel; set => DataContext = value; }
-
-        public System.Type ViewModelType => ViewModel?.GetType();
 
         public override void OnResume()
         {

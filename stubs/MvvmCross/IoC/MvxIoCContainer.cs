@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross's IoC container (MvvmCross.IoC.IMvxIoCProvider / MvxIoCContainer):
-// singletons, lazy singletons, dynamic types and constructor injection.
+// singletons, lazy singletons and constructor injection.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,15 +10,11 @@ namespace MvvmCross.IoC
     public interface IMvxIoCProvider
     {
         bool CanResolve<T>() where T : class;
-        bool CanResolve(Type type);
         T Resolve<T>() where T : class;
-        object Resolve(Type type);
         bool TryResolve<T>(out T resolved) where T : class;
         void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class;
         void RegisterSingleton<TInterface>(Func<TInterface> theConstructor) where TInterface : class;
         void RegisterSingleton(Type tInterface, Func<object> theConstructor);
-        void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom;
-        void RegisterType(Type tFrom, Type tTo);
         void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface;
         T IoCConstruct<T>() where T : class;
         object IoCConstruct(Type type);
@@ -69,16 +65,6 @@ namespace MvvmCross.IoC
         {
             var lazy = new Lazy<object>(theConstructor);
             lock (_lock) _resolvers[tInterface] = () => lazy.Value;
-        }
-
-        public void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom
-        {
-            RegisterType(typeof(TFrom), typeof(TTo));
-        }
-
-        public void RegisterType(Type tFrom, Type tTo)
-        {
-            lock (_lock) _resolvers[tFrom] = () => IoCConstruct(tTo);
         }
 
         public void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface

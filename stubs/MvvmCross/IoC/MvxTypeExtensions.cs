@@ -33,11 +33,6 @@ namespace MvvmCross.IoC
             return types.Where(t => t.Name.EndsWith(endingWith, StringComparison.Ordinal));
         }
 
-        public static IEnumerable<Type> StartingWith(this IEnumerable<Type> types, string startingWith)
-        {
-            return types.Where(t => t.Name.StartsWith(startingWith, StringComparison.Ordinal));
-        }
-
         public static IEnumerable<ServiceTypeAndImplementationTypePair> AsTypes(this IEnumerable<Type> types)
         {
             return types.Select(t => new ServiceTypeAndImplementationTypePair(new List<Type> { t }, t));
@@ -58,13 +53,6 @@ namespace MvvmCross.IoC
                 foreach (var serviceType in pair.ServiceTypes)
                     Mvx.IoCProvider.RegisterSingleton(serviceType, () => lazy.Value);
             }
-        }
-
-        public static void RegisterAsDynamic(this IEnumerable<ServiceTypeAndImplementationTypePair> pairs)
-        {
-            foreach (var pair in pairs.ToList())
-                foreach (var serviceType in pair.ServiceTypes)
-                    Mvx.IoCProvider.RegisterType(serviceType, pair.ImplementationType);
         }
     }
 }

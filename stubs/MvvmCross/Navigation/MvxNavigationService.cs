@@ -21,12 +21,9 @@ namespace MvvmCross.Navigation
     {
         event EventHandler<MvxNavigateEventArgs> BeforeNavigate;
         event EventHandler<MvxNavigateEventArgs> AfterNavigate;
-        event EventHandler<MvxNavigateEventArgs> AfterClose;
 
         Task Navigate<TViewModel>() where TViewModel : IMvxViewModel;
         Task Navigate<TViewModel, TParameter>(TParameter param) where TViewModel : IMvxViewModel<TParameter>;
-        Task Navigate(IMvxViewModel viewModel);
-        Task Navigate(Type viewModelType);
         Task<bool> Close(IMvxViewModel viewModel);
     }
 
@@ -41,7 +38,6 @@ namespace MvvmCross.Navigation
 
         public event EventHandler<MvxNavigateEventArgs> BeforeNavigate;
         public event EventHandler<MvxNavigateEventArgs> AfterNavigate;
-        public event EventHandler<MvxNavigateEventArgs> AfterClose;
 
         public Task Navigate<TViewModel>() where TViewModel : IMvxViewModel
         {
@@ -60,18 +56,12 @@ namespace MvvmCross.Navigation
             return Show(request, _viewModelLoader.LoadViewModel(request, param, null));
         }
 
-        public Task Navigate(IMvxViewModel viewModel)
-        {
-            return Show(new MvxViewModelInstanceRequest(viewModel), viewModel);
-        }
-
         public async Task<bool> Close(IMvxViewModel viewModel)
         {
             var closed = true;
             if (Mvx.IoCProvider.TryResolve(out IMvxViewPresenter presenter))
                 closed = await presenter.Close(viewModel);
             viewModel.ViewDestroy(true);
-            AfterClose?.Invoke(this, new MvxNavigateEventArgs(viewModel));
             return closed;
         }
 

@@ -19,8 +19,7 @@ namespace MvvmCross.Plugin.Messenger
 
     public enum MvxReference
     {
-        Weak,
-        Strong
+        Weak
     }
 
     public sealed class MvxSubscriptionToken : IDisposable
@@ -43,12 +42,9 @@ namespace MvvmCross.Plugin.Messenger
 
     public interface IMvxMessenger
     {
-        MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage;
         MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage;
-        MvxSubscriptionToken SubscribeOnThreadPoolThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage;
         void Unsubscribe<TMessage>(MvxSubscriptionToken mvxSubscriptionId) where TMessage : MvxMessage;
         void Publish<TMessage>(TMessage message) where TMessage : MvxMessage;
-        void Publish(MvxMessage message);
     }
 
     public class MvxMessengerHub : IMvxMessenger
@@ -62,11 +58,6 @@ namespace MvvmCross.Plugin.Messenger
         private readonly object _lock = new object();
         private readonly Dictionary<Guid, Subscription> _subscriptions = new Dictionary<Guid, Subscription>();
 
-        public MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage
-        {
-            return Add<TMessage>(message => deliveryAction((TMessage)message));
-        }
-
         public MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage
         {
             var context = SynchronizationContext.Current;
@@ -77,11 +68,6 @@ namespace MvvmCross.Plugin.Messenger
                 else
                     context.Post(_ => deliveryAction((TMessage)message), null);
             });
-        }
-
-        public MvxSubscriptionToken SubscribeOnThreadPoolThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage
-        {
-            return Add<TMessage>(message => ThreadPool.QueueUserWorkItem(_ => deliveryAction((TMessage)message)));
         }
 
         public void Unsubscribe<TMessage>(MvxSubscriptionToken mvxSubscriptionId) where TMessage : MvxMessage

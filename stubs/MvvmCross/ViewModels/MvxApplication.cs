@@ -25,54 +25,27 @@ namespace MvvmCross.ViewModels
         {
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IMvxAppStart, TMvxAppStart>();
         }
-
-        protected void RegisterAppStart<TViewModel>() where TViewModel : IMvxViewModel
-        {
-            Mvx.IoCProvider.RegisterSingleton<IMvxAppStart>(() => new MvxAppStart<TViewModel>(this, Mvx.IoCProvider.Resolve<IMvxNavigationService>()));
-        }
     }
 
     public interface IMvxAppStart
     {
         Task StartAsync(object hint = null);
-        bool IsStarted { get; }
-        void ResetStart();
     }
 
     public abstract class MvxAppStart : IMvxAppStart
     {
         protected readonly IMvxNavigationService NavigationService;
-        protected readonly IMvxApplication Application;
 
         protected MvxAppStart(IMvxApplication application, IMvxNavigationService navigationService)
         {
-            Application = application;
             NavigationService = navigationService;
         }
 
-        public bool IsStarted { get; private set; }
-
         public async Task StartAsync(object hint = null)
         {
-            IsStarted = true;
             await NavigateToFirstViewModel(hint);
         }
 
         protected abstract Task NavigateToFirstViewModel(object hint = null);
-
-        public void ResetStart()
-        {
-            IsStarted = false;
-        }
-    }
-
-    public class MvxAppStart<TViewModel> : MvxAppStart where TViewModel : IMvxViewModel
-    {
-        public MvxAppStart(IMvxApplication application, IMvxNavigationService navigationService) : base(application, navigationService) { }
-
-        protected override Task NavigateToFirstViewModel(object hint = null)
-        {
-            return NavigationService.Navigate<TViewModel>();
-        }
     }
 }

@@ -29,11 +29,6 @@ namespace MvvmCross.ViewModels
             return Task.CompletedTask;
         }
 
-        public Task RaiseAllPropertiesChanged()
-        {
-            return RaisePropertyChanged(new PropertyChangedEventArgs(string.Empty));
-        }
-
         protected virtual bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
         {
             if (EqualityComparer<T>.Default.Equals(storage, value))

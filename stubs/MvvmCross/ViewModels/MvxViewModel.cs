@@ -1,4 +1,4 @@
-// Stand-in for MvvmCross.ViewModels.MvxViewModel(<TParameter>) and IMvxViewModel: Prepare/Initialize and the view lifecycle.
+// Stand-in for MvvmCross.ViewModels.MvxViewModel and IMvxViewModel(<TParameter>): Prepare/Initialize and the view lifecycle.
 using System.Threading.Tasks;
 
 namespace MvvmCross.ViewModels
@@ -32,10 +32,5 @@ namespace MvvmCross.ViewModels
         public virtual void Prepare() { }
         public virtual Task Initialize() => Task.CompletedTask;
         public Task InitializeTask { get; set; }
-    }
-
-    public abstract class MvxViewModel<TParameter> : MvxViewModel, IMvxViewModel<TParameter>
-    {
-        public abstract void Prepare(TParameter parameter);
     }
 }
