@@ -3,13 +3,11 @@ using System.ComponentModel;
 
 namespace GalaSoft.MvvmLight
 {
-    public abstract class ViewModelBase : INotifyPropertyChanged, INotifyPropertyChanging
+    public abstract class ViewModelBase : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
-        public event PropertyChangingEventHandler PropertyChanging;
 
-        public bool IsInDesignMode => IsInDesignModeStatic;
-        public static bool IsInDesignModeStatic => false;
+        public bool IsInDesignMode => false;
 
         protected virtual void RaisePropertyChanged(string propertyName = null)
         {
@@ -18,12 +16,6 @@ namespace GalaSoft.MvvmLight
 
         protected virtual void RaisePropertyChanging(string propertyName = null)
         {
-            PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
-        }
-
-        public virtual void Cleanup()
-        {
-            Messaging.Messenger.Default.Unregister(this);
         }
     }
 }

@@ -23,11 +23,8 @@ namespace GalaSoft.MvvmLight.Ioc
         }
 
         readonly Dictionary<Type, Type> implementations = new Dictionary<Type, Type>();
-        readonly Dictionary<Type, Func<object>> factories = new Dictionary<Type, Func<object>>();
         readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
         readonly object syncLock = new object();
-
-        public bool IsRegistered<TClass>() => implementations.ContainsKey(typeof(TClass)) || factories.ContainsKey(typeof(TClass));
 
         public void Register<TClass>() where TClass : class => Register<TClass, TClass>();
 
@@ -36,14 +33,6 @@ namespace GalaSoft.MvvmLight.Ioc
             lock (syncLock)
             {
                 implementations[typeof(TInterface)] = typeof(TClass);
-            }
-        }
-
-        public void Register<TClass>(Func<TClass> factory) where TClass : class
-        {
-            lock (syncLock)
-            {
-                factories[typeof(TClass)] = factory;
             }
         }
 
@@ -58,11 +47,7 @@ namespace GalaSoft.MvvmLight.Ioc
                     return existing;
                 }
                 object instance;
-                if (factories.TryGetValue(serviceType, out Func<object> factory))
-                {
-                    instance = factory();
-                }
-                else if (implementations.TryGetValue(serviceType, out Type implementation))
+                if (implementations.TryGetValue(serviceType, out Type implementation))
                 {
                     instance = build(implementation);
                 }
@@ -83,26 +68,6 @@ namespace GalaSoft.MvvmLight.Ioc
                   ?? throw new ActivationException("Cannot register: Multiple constructors found in " + type.Name + " but none marked with PreferredConstructor.");
             object[] args = constructor.GetParameters().Select(p => GetInstance(p.ParameterType)).ToArray();
             return constructor.Invoke(args);
-        }
-
-        public void Unregister<TClass>() where TClass : class
-        {
-            lock (syncLock)
-            {
-                instances.Remove(typeof(TClass));
-                implementations.Remove(typeof(TClass));
-                factories.Remove(typeof(TClass));
-            }
-        }
-
-        public void Reset()
-        {
-            lock (syncLock)
-            {
-                instances.Clear();
-                implementations.Clear();
-                factories.Clear();
-            }
         }
     }
 

@@ -57,14 +57,6 @@ namespace GalaSoft.MvvmLight.Messaging
             }
         }
 
-        public virtual void Unregister(object recipient)
-        {
-            lock (registrations)
-            {
-                registrations.RemoveAll(r => r.Recipient.Target == recipient);
-            }
-        }
-
         public virtual void Unregister<TMessage>(object recipient)
         {
             lock (registrations)
@@ -78,14 +70,6 @@ namespace GalaSoft.MvvmLight.Messaging
             lock (registrations)
             {
                 registrations.RemoveAll(r => r.Recipient.Target == recipient && r.MessageType == typeof(TMessage) && Equals(r.Action, action));
-            }
-        }
-
-        public static void Reset()
-        {
-            lock (creationLock)
-            {
-                defaultInstance = null;
             }
         }
     }
