@@ -1,5 +1,5 @@
 // Stand-in for the Dropbox Android SDK's sign-in (com.dropbox.core.android.Auth and its AuthActivity): a plain sign-in
-// service. startOAuth2Authentication records the request and signs in at once; its sign-in screen closes straight away,
+// service. startOAuth2Authentication signs in at once; its sign-in screen closes straight away,
 // so the screen that started it resumes and reads the token, which getOAuth2Token() hands back once.
 using System;
 using System.Security.Cryptography;
@@ -12,12 +12,8 @@ namespace com.dropbox.core.android
     {
         static string result;
 
-        /// <summary>The app key of the last sign-in started (null before any).</summary>
-        public static string RequestedAppKey { get; private set; }
-
         public static void startOAuth2Authentication(Context context, string appKey)
         {
-            RequestedAppKey = appKey;
             result = "sl." + Convert.ToHexString(RandomNumberGenerator.GetBytes(24)).ToLowerInvariant();
             context?.StartActivity(typeof(AuthActivity));
         }

@@ -106,19 +106,16 @@ namespace Dropbox.Api.Files
             => DropboxClient.Request(token, () => LocalStore.GetMetadata(path, includeDeleted));
 
         public Task<DeleteResult> DeleteV2Async(string path, string parentRev = null)
-            => DropboxClient.Request(token, () => new DeleteResult(LocalStore.Delete(path)));
+            => DropboxClient.Request(token, () => { LocalStore.Delete(path); return new DeleteResult(); });
 
         class DownloadResponse : IDownloadResponse<FileMetadata>
         {
             readonly byte[] content;
 
-            public DownloadResponse((FileMetadata metadata, byte[] content) download)
+            public DownloadResponse(byte[] content)
             {
-                Response = download.metadata;
-                content = download.content;
+                this.content = content;
             }
-
-            public FileMetadata Response { get; }
 
             public Task<byte[]> GetContentAsByteArrayAsync() => Task.FromResult(content);
 
@@ -130,7 +127,6 @@ namespace Dropbox.Api.Files
 
     public interface IDownloadResponse<out TResponse> : IDisposable
     {
-        TResponse Response { get; }
         Task<byte[]> GetContentAsByteArrayAsync();
     }
 
@@ -140,12 +136,10 @@ namespace Dropbox.Api.Files
         {
             Name = name;
             PathDisplay = pathDisplay;
-            PathLower = pathDisplay.ToLowerInvariant();
         }
 
         public string Name { get; }
         public string PathDisplay { get; }
-        public string PathLower { get; }
         public bool IsFile => this is FileMetadata;
         public bool IsFolder => this is FolderMetadata;
         public bool IsDeleted => this is DeletedMetadata;
@@ -174,28 +168,18 @@ namespace Dropbox.Api.Files
         internal DeletedMetadata(string name, string pathDisplay) : base(name, pathDisplay) { }
     }
 
-    public class DeleteResult
-    {
-        internal DeleteResult(Metadata metadata)
-        {
-            Metadata = metadata;
-        }
-
-        public Metadata Metadata { get; }
-    }
+    public class DeleteResult { }
 
     public class ListFolderResult
     {
-        internal ListFolderResult(IList<Metadata> entries, string cursor, bool hasMore)
+        internal ListFolderResult(IList<Metadata> entries, string cursor)
         {
             Entries = entries;
             Cursor = cursor;
-            HasMore = hasMore;
         }
 
         public IList<Metadata> Entries { get; }
         public string Cursor { get; }
-        public bool HasMore { get; }
     }
 
     public class ListFolderLongpollResult
@@ -214,14 +198,12 @@ namespace Dropbox.Api.Files
 
     public class ListFolderContinueError
     {
-        public ListFolderContinueError() { }
         internal ListFolderContinueError(bool reset) { IsReset = reset; }
         public bool IsReset { get; }
     }
 
     public class ListFolderLongpollError
     {
-        public ListFolderLongpollError() { }
         internal ListFolderLongpollError(bool reset) { IsReset = reset; }
         public bool IsReset { get; }
     }

@@ -198,7 +198,7 @@ namespace Dropbox.Api
                         entries.Add(metadata(root, path + "/" + Path.GetRelativePath(folder, entry).Replace(Path.DirectorySeparatorChar, '/')));
                     }
                 }
-                return new ListFolderResult(entries, cursor(Journal.Read(root), path, recursive), false);
+                return new ListFolderResult(entries, cursor(Journal.Read(root), path, recursive));
             });
         }
 
@@ -213,7 +213,7 @@ namespace Dropbox.Api
                     throw new ApiException<ListFolderContinueError>(new ListFolderContinueError(true), "reset/...");
                 }
                 var entries = journal.ChangedSince(seq, folder, recursive).Select(p => metadata(root, p) ?? new DeletedMetadata(name(p), p)).ToList();
-                return new ListFolderResult(entries, LocalStore.cursor(journal, folder, recursive), false);
+                return new ListFolderResult(entries, LocalStore.cursor(journal, folder, recursive));
             });
         }
 
@@ -242,16 +242,16 @@ namespace Dropbox.Api
             }
         }
 
-        internal static (FileMetadata, byte[]) Download(string path)
+        internal static byte[] Download(string path)
         {
             path = normalise(path);
             return locked(root =>
             {
-                if (!(metadata(root, path) is FileMetadata file))
+                if (!(metadata(root, path) is FileMetadata))
                 {
                     throw notFound(new DownloadError(), "path", path);
                 }
-                return (file, File.ReadAllBytes(local(root, path)));
+                return File.ReadAllBytes(local(root, path));
             });
         }
 
