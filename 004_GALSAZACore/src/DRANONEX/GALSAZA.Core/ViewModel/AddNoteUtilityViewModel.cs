@@ -16,7 +16,7 @@ namespace GALSAZA.Core.ViewModels
         public string Note
         {
             get { return _note; }
-            set { _note = value; RaisePropertyChanged(() => Note);}
+            set { _note = value; RaisePropertyChanged(() => Note); RaisePropertyChanged(() => IsAddNoteEnabled);}
         }
 
         public string Title => LocalSettings.GetTranslation("AddNoteTitle");
