@@ -40,7 +40,7 @@ namespace GALSAZA.Core.ViewModels
                 ColorRows();
             }
         }
-        public bool HasCowNotes => CowNotes.Count > 0;
+        public bool HasCowNotes => CowNotes != null && CowNotes.Count > 0;
 
         public string Title => LocalSettings.GetTranslation("CowCard", "Cow Card");
         public string AddNoteText => LocalSettings.GetTranslation("AddNote", "Add cow note");
@@ -56,7 +56,7 @@ namespace GALSAZA.Core.ViewModels
 
                 IocHelper.Resolve<IMvxMessenger>().Publish(new DeleteModeChangedMessage(this));
 
-                foreach (var noteItem in _cowNotes)
+                foreach (var noteItem in _cowNotes ?? new ObservableCollection<CowNote>())
                 {
                     noteItem.IsDeleteMode = IsDeleteMode;
                 }
