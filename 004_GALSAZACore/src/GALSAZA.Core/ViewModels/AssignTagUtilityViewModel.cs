@@ -106,7 +106,7 @@ namespace GALSAZA.Core.ViewModels
             if (!string.IsNullOrWhiteSpace(text))
             {
                 Tags = new ObservableCollection<UnassignedTagReportRecord>();
-                foreach (var item in TagsArray)
+                foreach (var item in TagsArray ?? Array.Empty<UnassignedTagReportRecord>())
                 {
                     if (item.Find(text.ToLowerInvariant()))
                         Tags.Add(item);
