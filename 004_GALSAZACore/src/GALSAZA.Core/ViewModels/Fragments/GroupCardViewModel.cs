@@ -407,7 +407,7 @@ namespace GALSAZA.Core.ViewModels.Fragments
 				SetChartSeries();
 			}
 
-			if (wResult.Data != null && wResult.Data.GroupEvents != null && !_eventsAdded)
+			if (wResult?.Data != null && wResult.Data.GroupEvents != null && !_eventsAdded)
 			{
 				AddGraphEvents(wResult.Data.GroupEvents);
 			}
@@ -443,7 +443,7 @@ namespace GALSAZA.Core.ViewModels.Fragments
 				HasIntermediateActivityAlert = false;
 			}
 
-			if (wResult.Data != null && wResult.Data.GroupEvents != null && !_eventsAdded)
+			if (wResult?.Data != null && wResult.Data.GroupEvents != null && !_eventsAdded)
 			{
 				AddGraphEvents(wResult.Data.GroupEvents);
 			}
