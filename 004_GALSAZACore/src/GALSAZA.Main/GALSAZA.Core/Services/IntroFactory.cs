@@ -30,6 +30,7 @@ namespace GALSAZA.Core.Services
         public List<IntroPageViewModel> GetIntroPages()
         {
             List<IntroPageViewModel> pages = new List<IntroPageViewModel>();
+            if (_backgrounds.Count > 0)
             pages.Add(new IntroPageViewModel
             {
                 Description = "Milk Yield with the Shift Yield Graph",
