@@ -344,7 +344,8 @@ namespace GALSAZA.Core.Settings
 			if (SelectedUrlType == null)
 			{
 				//set selected type
-				SelectedUrlType = ApiUrlTypes[(URLTypes)Enum.Parse(typeof(URLTypes), APIURLTypeName)];
+				APIURLType storedUrlType;
+				SelectedUrlType = ApiUrlTypes.TryGetValue((URLTypes)Enum.Parse(typeof(URLTypes), APIURLTypeName), out storedUrlType) ? storedUrlType : ApiUrlTypes[URLTypes.Production];
 			}
 		}
 
