@@ -45,7 +45,7 @@ namespace GALSAZA.Core.Models
             }
             else
             {
-                if (IsWithTag)
+                if (IsWithTag && TagNumber != null)
                 {
                     result = TagNumber.StartsWith(findString);
                     if (result && !String.IsNullOrEmpty(CowNumber))
@@ -75,7 +75,7 @@ namespace GALSAZA.Core.Models
             }
             else
             {
-                if (IsWithTag)
+                if (IsWithTag && TagNumber != null)
                 {
                     result = TagNumber.Contains(findString);
                     if (result && !String.IsNullOrEmpty(CowNumber))
