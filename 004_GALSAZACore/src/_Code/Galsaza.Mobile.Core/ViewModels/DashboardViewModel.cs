@@ -169,7 +169,7 @@ namespace GALSAZA.Core.ViewModels
 
         public async Task OnCowsInDistressClicked()
         {
-            if (_farmStatistics.InStress == 0)
+            if (_farmStatistics == null || _farmStatistics.InStress == 0)
             {
                 return;
             }
@@ -179,7 +179,7 @@ namespace GALSAZA.Core.ViewModels
 
         public async Task OnHealthClicked()
         {
-            if (_farmStatistics.CowsToCheck.NumberOfCows == 0)
+            if (_farmStatistics == null || _farmStatistics.CowsToCheck.NumberOfCows == 0)
             {
                 return;
             }
@@ -189,7 +189,7 @@ namespace GALSAZA.Core.ViewModels
 
         public async Task OnHeatClicked()
         {
-            if (_farmStatistics.CowsInHeat.NumberOfCows == 0)
+            if (_farmStatistics == null || _farmStatistics.CowsInHeat.NumberOfCows == 0)
             {
                 return;
             }
@@ -199,6 +199,11 @@ namespace GALSAZA.Core.ViewModels
 
         public async Task OnCowsNotDetectedClicked()
         {
+            if (_farmStatistics == null)
+            {
+                return;
+            }
+
             if (_farmStatistics.TagsToCheck.HasValue)
             {
                 await NavigationHelper.NavigateToView<ReportViewModel, string>(typeof(TagsToCheckRecordViewModel).ToString());
