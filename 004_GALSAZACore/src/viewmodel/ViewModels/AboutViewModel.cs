@@ -116,7 +116,7 @@ namespace GALSAZA.Core.ViewModels
         {
             get
             {
-                return Model.Link ? LocalSettings.GetTranslation("Yes", "Yes") : LocalSettings.GetTranslation("No", "No");
+                return Model == null ? string.Empty : Model.Link ? LocalSettings.GetTranslation("Yes", "Yes") : LocalSettings.GetTranslation("No", "No");
             }
         }
 
@@ -132,7 +132,7 @@ namespace GALSAZA.Core.ViewModels
         {
             get
             {
-                return Model.ModeSelected.ToString();
+                return Model?.ModeSelected.ToString();
             }
         }
 
@@ -147,6 +147,9 @@ namespace GALSAZA.Core.ViewModels
             {
                 _model = value;
                 RaisePropertyChanged(() => Model);
+                RaisePropertyChanged(() => IsLinkValue);
+                RaisePropertyChanged(() => PaymentPlanValue);
+                RaisePropertyChanged(() => DeviceType);
             }
         }
 
@@ -177,6 +180,10 @@ namespace GALSAZA.Core.ViewModels
             try
             {
                 var result = await AuthWebAccessManager.GetInstance().GetAboutModelAsync();
+                if (result?.Data == null)
+                {
+                    return;
+                }
                 Model = result.Data;
                 var wmtTraslationKey = $"WorkModeTypes{result.Data.WorkModeTypes}";
                 WorkModeTypes = LocalSettings.GetTranslation(wmtTraslationKey, wmtTraslationKey);
