@@ -96,8 +96,10 @@ namespace HC24Android
 
                     break;
 
-                case MotionEventActions.Up:
                 case MotionEventActions.Cancel:
+                    break;
+
+                case MotionEventActions.Up:
 
                     int id = subView.Id;
                     while (!(subView is TableRow))
