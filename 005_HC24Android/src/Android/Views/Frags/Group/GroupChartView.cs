@@ -321,7 +321,7 @@ namespace HC24Android.Views.Frags.Group
             g.Pen.Color = System.Drawing.Color.FromArgb(_red.ToArgb());
             g.Pen.Width = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 1, Resources.DisplayMetrics);
             g.Pen.Style = DashStyle.Solid;
-            var i = 0;
+            var i = _viewModel.GraphData[3].Count - 1;
             var pointsValue = new List<double?>(_viewModel.GraphData[3].Values);
             for (var index = 1; index < _viewModel.GraphData[3].Count; index++)
             {
