@@ -63,7 +63,7 @@ namespace HC24Android.Views.Frags
                 set.Bind(lblApplicationPlanValue).To(vm => vm.ApplicationPlanValue);
                 set.Bind(lblPaymentPlanValue).To(vm => vm.PaymentPlanValue);
                 set.Bind(lblIsLinkedValue).To(vm => vm.IsLinkValue);
-                set.Apply();
+                Activity.RunOnUiThread(() => set.Apply());
             });
 
             return view;
