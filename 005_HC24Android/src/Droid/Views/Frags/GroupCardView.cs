@@ -137,7 +137,7 @@ namespace HC24Android.Views.Frags
                 EnablePaging(true);
             }
 
-            Task.Run(async () =>
+            _rootView.Post(async () =>
             {
                 if (CurrentViewModel.CurrentGraphType == GroupGraph.GroupGraphType.RuminationMinutes && !LocalSettings.IsFromPush)
                 {
@@ -167,7 +167,7 @@ namespace HC24Android.Views.Frags
                     }
                 }
 
-                if (!IsRotated)
+                if (!IsRotated && IsAdded)
                 {
                     var infoAmbient = _rootView.FindViewById<ImageView>(Resource.Id.img_info_ambient);
                     var infoActivity = _rootView.FindViewById<ImageView>(Resource.Id.img_info_activity);
