@@ -116,7 +116,13 @@ namespace Enterprise.Tests.HC24App
             app.Run("tap llHeat", "swipe lstSearchResults 0 left");
             var screen = app.Run("tap lstSearchResults 0 menuInHeatItemSetAiText");
             Assert.Contains("TextView txtUtilityTitle \"102\"", screen);
-            app.Run("tap btnUtilitySet");
+            var cow102 = Cow(app, "102");
+            int at = app.Portal.Cows.IndexOf(cow102);
+            lock (app.Portal.Lock) app.Portal.Cows.RemoveAt(at);   // the portal refuses: no "Done"
+            Assert.DoesNotContain("toast", app.Run("tap btnUtilitySet"));
+            lock (app.Portal.Lock) app.Portal.Cows.Insert(at, cow102);
+            app.Run("swipe lstSearchResults 0 left", "tap lstSearchResults 0 menuInHeatItemSetAiText");
+            Assert.Contains("toast", app.Run("tap btnUtilitySet"));
             Assert.NotNull(Cow(app, "102")["Ai"]);
 
             app.Run("swipe lstSearchResults 1 left");

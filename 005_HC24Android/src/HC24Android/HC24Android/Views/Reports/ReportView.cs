@@ -131,9 +131,12 @@ namespace HC24Android
         void aiAlertDialog_SetEvent(object sender, DialogExtraDataEventArgs e)
         {
             GoogleAnalyticsTracker.NotifyEvent(CurrentContext.ToString().Replace("ViewModel", ""), "Button Click", "Set AI", Activity);
-            _viewModel.CurrentContext.StartSetAITask(e.DateIndex).ContinueWith(_ =>
+            _viewModel.CurrentContext.StartSetAITask(e.DateIndex).ContinueWith(t =>
             {
-                _doneToast.Show();
+                if (t.Status == TaskStatus.RanToCompletion && !_viewModel.CurrentContext.IsSetUtilityFailed)
+                {
+                    _doneToast.Show();
+                }
 
                 this.Activity.RunOnUiThread(() =>
                 {
