@@ -133,7 +133,10 @@ namespace HC24Android
             messenger.Unsubscribe<NavigateBetweenCows>(_navigateBetweenCowsToken);
             messenger.Unsubscribe<NoteDeletedMessage>(_cowNoteDeletedToken);
 
-            _viewModel.IsDeleteMode = false;
+            if (_viewModel != null)
+            {
+                _viewModel.IsDeleteMode = false;
+            }
             UnsubscribeFromEvents();
         }
 
