@@ -111,6 +111,16 @@ namespace QuavaRel.MenuProtocol.BL.Protocol
             int degrees = Math.Abs((int)(val / 100));
             int minutes = Math.Abs((int)(val % 100));
             int seconds = Math.Abs((int)Math.Round(((val - (int)val) * 60)));
+            if (seconds == 60)
+            {
+                seconds = 0;
+                minutes++;
+            }
+            if (minutes == 60)
+            {
+                minutes = 0;
+                degrees++;
+            }
 
             string degStr = degrees.ToString();
             if (val < 0)
@@ -138,6 +148,16 @@ namespace QuavaRel.MenuProtocol.BL.Protocol
             int degrees = Math.Abs((int)(val / 100));
             int minutes = Math.Abs((int)(val % 100));
             int seconds = Math.Abs((int)Math.Round(((val - (int)val) * 60)));
+            if (seconds == 60)
+            {
+                seconds = 0;
+                minutes++;
+            }
+            if (minutes == 60)
+            {
+                minutes = 0;
+                degrees++;
+            }
 
             StringBuilder resultString = new StringBuilder();
 
