@@ -28,7 +28,7 @@ namespace QuavaRel.ActionProtocol.Protocol.MessagePackets
 
         public ClientDataResponseGeneralItem DataItem { get; private set; }
 
-        public int DataSize => 4 + this.KeyItem.DataSize + ((this.DataItem != null) ? this.DataItem.DataSize : 0);
+        public int DataSize => 8 + this.KeyItem.DataSize + ((this.DataItem != null) ? this.DataItem.DataSize : 0);
 
         public void GetBytes(ByteBuffer buffer)
         {
