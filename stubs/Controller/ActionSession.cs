@@ -146,8 +146,9 @@ namespace Controller
                         string after = null;
                         if (r.U8() == 1)
                         {
-                            r.U8();  // the last item received: u8 type, u16 length, data
+                            r.U8();  // the last item received: u8 type, u16 length, data, i64 timestamp
                             after = Encoding.UTF8.GetString(r.Bytes(r.U16())).TrimEnd('\0');
+                            r.Int(8);
                         }
                         if (!_loggedIn)
                         {

@@ -13,7 +13,7 @@ namespace QuavaRel.ActionProtocol.Protocol.MessagePackets
 
         public int Length { get; private set; }
 
-        public int LengthOfRepresentation => 3 + Data.Length;
+        public int LengthOfRepresentation => 11 + Data.Length;
 
         public byte[] Data { get; private set; }
 
@@ -57,6 +57,7 @@ namespace QuavaRel.ActionProtocol.Protocol.MessagePackets
             buffer.WriteByte((byte)TypeOfItem);
             buffer.WriteUInt16BigEndian(Length);
             buffer.WriteByteArrayAsIs(Data);
+            buffer.WriteSInt64BigEndian(Timestamp);
             MessageBytes = buffer.ToByteArray();
         }
 
