@@ -201,7 +201,10 @@ namespace QuavaRel.DiagnosticApp.Core.FTPConnection
                                 }
                                 byte[] buffer = new byte[BUFFER_SIZE];
 
-                                socketData.Receive(buffer, 2, 0);
+                                if (isConvertNeeded)
+                                {
+                                    socketData.Receive(buffer, 2, 0);
+                                }
 
                                 int receivedBytesCount;
                                 do
