@@ -88,7 +88,7 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Action
                 return;
             }
             int port = 8081;
-            int.TryParse(profile.ActionPort, out port);
+            if (!int.TryParse(profile.ActionPort, out port)) port = 8081;
 
             ActionProtocol.PlainLogin(
                 profile.ActionLogin ?? String.Empty,
@@ -350,7 +350,7 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Action
 
         public void OnDestroy()
         {
-            _timer.Dispose();
+            if (_timer != null) _timer.Dispose();
             ActionProtocol = null;
         }
     }   
