@@ -138,7 +138,7 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Ftp
             connection.Password = password;
             try
             {
-                return await connection.Download(path, new CancellationTokenSource());
+                return await connection.Download(path, CancellationTokenSource.CreateLinkedTokenSource(token));
             }
             //Пробрасываем выше FileNoFound
             catch (FTPFileLoadException)
