@@ -104,7 +104,7 @@ namespace Enterprise.Tests.QuavaRel
             try
             {
                 // The resolver reports a refusal only for NACK 13; the controller's text comes through.
-                Assert.Equal("Failed: WRONG USER OR PASSWORD", Login());
+                Assert.Equal("Refused: WRONG USER OR PASSWORD", Login());
                 Assert.Equal(ActionProtocolConnectionState.NotConnected, ActionService.Instance.ActionProtocol.CurrentState);
             }
             finally
@@ -174,7 +174,7 @@ namespace Enterprise.Tests.QuavaRel
             var refused = new LoginCallback();
             protocol.Login(global::Controller.ControllerServer.User, "nope", "127.0.0.1", port, 0x0123, 4711u, refused);
             Assert.True(refused.Result.Task.Wait(15000));
-            Assert.Equal("Failed: WRONG PASSWORD", refused.Result.Task.Result);  // NACK 13 to the MD5 challenge response
+            Assert.Equal("Refused: WRONG PASSWORD", refused.Result.Task.Result);  // NACK 13 to the MD5 challenge response
             System.Threading.Thread.Sleep(300);
 
             var accepted = new LoginCallback();

@@ -253,7 +253,7 @@ namespace QuavaRel.ActionProtocol.BL
             }
             if (userLoginCallback != null)
             {
-                userLoginCallback.FailedConnectToController(message);
+                userLoginCallback.LoginFailed(message);
             }
         }
 
