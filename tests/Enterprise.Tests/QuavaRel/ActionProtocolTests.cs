@@ -166,6 +166,19 @@ namespace Enterprise.Tests.QuavaRel
         }
     
         [Fact]
+        public void AControllerClosingTheSession_LogsTheLibrarysClientOut()
+        {
+            var other = global::Controller.ControllerServer.Start(0, 0, 0);
+            var protocol = new ActionProtocolImpl(new NoLog(), false);
+            var login = new LoginCallback();
+            protocol.PlainLogin(global::Controller.ControllerServer.User, global::Controller.ControllerServer.Password, "127.0.0.1", other.ActionPort, login);
+            Assert.True(login.Result.Task.Wait(15000));
+            Assert.Equal("OK", login.Result.Task.Result);
+            other.Dispose();
+            QuavaRelFixture.WaitFor(() => protocol.CurrentState == ActionProtocolConnectionState.NotConnected, "the lost session", 4000);
+        }
+
+        [Fact]
         public void ChallengeLogin_AndTheVariableNamespaceList_OfTheLibrary()
         {
             // Library API without a screen: its own protocol object, as a client of the library would use it.

@@ -138,7 +138,8 @@ namespace QuavaRel.ActionProtocol.Communication
                 }
                 if (temp < 0)
                 {
-                    continue;
+                    _communicationStream.CloseTcpConnection(ExceptionStrings.ConnectionWasLost);
+                    return null;
                 }
                 bytesToRead--;
                 buffer[position] = Convert.ToByte(temp);
