@@ -195,11 +195,6 @@ namespace QuavaRel.MenuProtocol.BL.Model
             if (protocolVersion > 1) _fieldType = (byte)reader.ReadUInt8();
             _varType = (MenuProtocol.BL.Protocol.ControllerValueType)reader.ReadUInt8();
 
-            if (_varType == MenuProtocol.BL.Protocol.ControllerValueType.Sangle)
-            {
-                throw new Exception();
-            }
-
             _rawValue = new MenuProtocol.BL.Protocol.Value();
             _rawValue.ReadValue(reader, _varType);
 
