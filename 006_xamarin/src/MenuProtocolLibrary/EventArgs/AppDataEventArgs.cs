@@ -14,6 +14,7 @@ namespace QuavaRel.MenuProtocol.EventArgs
         {
             Message = newStringValue;
             LineToUpdateIndex = lineIndex;
+            Lines = lines;
 
             EventType = en;
         }
