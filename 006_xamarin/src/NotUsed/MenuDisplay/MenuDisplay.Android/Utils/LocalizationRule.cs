@@ -93,7 +93,7 @@ namespace QuavaRel.StandardLib.Utils
             {
                 var attr = element.Attribute("lang_id");
                 if (attr == null)
-                    return;
+                    continue;
                 var items = ParseAttribute(attr.Value);
                 foreach (var item in items)
                 {
