@@ -110,7 +110,7 @@ namespace QuavaRel.ActionProtocol.Helpers
             {
                 throw new ParsingValuesException();
             }
-            if (stringLength <= 0)
+            if (stringLength < 0)
             {
                 throw new ParsingValuesException();
             }
