@@ -6,7 +6,7 @@ namespace QuavaRel.ActionProtocol.Helpers
     {
         public static long GetCurrentTimeMs()
         {
-            return (long)(DateTime.Now - new DateTime(1970, 1, 1)).TotalMilliseconds;
+            return (long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
         }
     }
 }
