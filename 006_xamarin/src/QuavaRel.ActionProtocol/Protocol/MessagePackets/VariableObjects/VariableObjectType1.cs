@@ -117,7 +117,7 @@ namespace QuavaRel.ActionProtocol.Protocol.MessagePackets.VariableObjects
         /// </summary>
         public IVariableObjectValue VariableObject { get; private set; }
 
-        public int Length => ObjectID == 1 ? _baseType1Length + ObejctName.Length + RawValue.Length : 0;
+        public int Length => _baseType1Length + Encoding.UTF8.GetByteCount(ObejctName) + RawValue.Length;
 
         public void GetBytes(ByteBuffer byffer)
         {
