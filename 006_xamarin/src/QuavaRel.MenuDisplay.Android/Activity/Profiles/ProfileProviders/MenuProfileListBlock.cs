@@ -203,7 +203,7 @@ namespace QuavaRel.DiagnosticApp.Android
 
 		public bool HasEditText(int index)
 		{
-			if (index == 1 || index == 2) return true;
+			if (index == 1 || index == 2 || index == 3) return true;
 			else return false;
 		}
 	}
