@@ -363,6 +363,12 @@ namespace QuavaRel.DiagnosticApp.Android
 
                     // Update gauge value
                     _bar1.Value = TeeChartFactory.GetChartValue((TChartChild)_bar1.Chart.Parent, dValue, 0.5);
+
+                    // Restore active mode
+                    if (!_active)
+                    {
+                        SetActive();
+                    }
                 }
                 else
                 {
