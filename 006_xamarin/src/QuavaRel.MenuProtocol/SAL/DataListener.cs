@@ -36,7 +36,7 @@ namespace QuavaRel.MenuProtocol.SAL
         /// <summary>
         /// switcher, to stop reciving loop
         /// </summary>
-        private bool _stopped = true;
+        private volatile bool _stopped = true;
 
         /// <summary>
         /// protocol version
