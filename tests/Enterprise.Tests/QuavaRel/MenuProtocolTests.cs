@@ -69,6 +69,28 @@ namespace Enterprise.Tests.QuavaRel
         }
 
         [Fact]
+        public void AControllerClosingTheSession_LogsThePanelOut()
+        {
+            var other = global::Controller.ControllerServer.Start(0, 0, 0);
+            Profile closing = _fixture.Turbine.CopyNotNonProfile();
+            closing.ProfileName = "closing controller";
+            closing.MenuPort = other.MenuPort.ToString();
+            Assert.Null(ProfileManager.Instance.AddProfile(closing));
+            ProfileManager.Instance.SetActiveProfile(ProfileManager.Instance.CurrentProfileList.Find(p => p.ProfileName == closing.ProfileName).ID);
+            try
+            {
+                Assert.Equal("Succeed", Login(0));
+                other.Dispose();
+                QuavaRelFixture.WaitFor(() => Model(0).State != DataModel.PanelState.LoggedIn, "the lost session", 4000);
+            }
+            finally
+            {
+                ProfileManager.Instance.DeleteProfile(ProfileManager.Instance.ActiveProfile.ID);
+                _fixture.Activate();
+            }
+        }
+
+        [Fact]
         public void ValueEdit_InOnePanel_IsShownInTheOtherPanel_AndARefusalOfTheControllerIsReported()
         {
             _fixture.Activate();

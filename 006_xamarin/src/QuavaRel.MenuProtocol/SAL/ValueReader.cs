@@ -282,6 +282,11 @@ namespace QuavaRel.MenuProtocol.SAL
                 try
                 {
                     red = _stream.ReadByte();
+                    if (red < 0)
+                    {
+                        _connectionLostHandler.OnConnectionLost();
+                        return 0;
+                    }
                 }
                 catch (ObjectDisposedException ex)
                 {
