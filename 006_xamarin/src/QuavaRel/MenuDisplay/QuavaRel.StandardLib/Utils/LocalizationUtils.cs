@@ -465,6 +465,7 @@ namespace QuavaRel.StandardLib.Utils
 					switch (item.Rule.DataType)
 					{
 						case LocalizationRule.LocalizedDataType.NodeValue:
+							item.Element.Value = translation;
 							break;
 						case LocalizationRule.LocalizedDataType.Attribute:
 							{
