@@ -296,7 +296,7 @@ namespace QuavaRel.DiagnosticApp.Core.Singletons
                 return true;
             }
 
-            foreach (var item in Result.Items)
+            if (position < Result.Items.Count)
             {
                 if (Result.Items[position].Active != active)
                 {
@@ -305,7 +305,8 @@ namespace QuavaRel.DiagnosticApp.Core.Singletons
                 }
                 return true;
             }
-            foreach (var item in UserItems)
+            position -= Result.Items.Count;
+            if (position < UserItems.Count)
             {
                 if (UserItems[position].Active != active)
                 {
