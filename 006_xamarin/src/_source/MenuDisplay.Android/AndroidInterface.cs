@@ -43,6 +43,8 @@ namespace QuavaRel.DiagnosticApp.Android
         {
             string resname = "Common" + id;
             int resId = AppContext.GetApplicationContext.Resources.GetIdentifier(resname, "string", AppContext.GetApplicationContext.PackageName);
+            if (resId == 0)
+                return string.Empty;
             return AppContext.GetApplicationContext.Resources.GetString(resId) ?? string.Empty;
         }
 
