@@ -81,7 +81,9 @@ namespace QuavaRel.DiagnosticApp.Android
             {
                 Loger.WriteFatalError(e.Exception.Message + "\n" + e.Exception + "\n" + e.Exception.StackTrace);
             }
-            StartActivity(new Intent(_context, typeof(MainActivity)));
+            var intent = new Intent(_context, typeof(MainActivity));
+            intent.AddFlags(ActivityFlags.NewTask);
+            StartActivity(intent);
         }
 
         public static int GetWidthDp()
