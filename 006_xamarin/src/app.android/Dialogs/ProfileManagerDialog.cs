@@ -49,6 +49,7 @@ namespace QuavaRel.DiagnosticApp.Android
                     _profileForEditing = ProfileManager.Instance.ProfileForEditing;
                     break;
                 case ProfileManager.ProfileEditingType.None:
+                    _profileForEditing = null;
                     Dismiss();
                     break;
             }
@@ -56,6 +57,7 @@ namespace QuavaRel.DiagnosticApp.Android
             if (_profileForEditing == null)
             {
                 Dismiss();
+                return base.OnCreateDialog(savedInstanceState);
             }
 
             AlertDialog.Builder b = new AlertDialog.Builder(Activity);
@@ -128,6 +130,10 @@ namespace QuavaRel.DiagnosticApp.Android
         public override void OnDestroy()
         {
             base.OnDestroy();
+            if (_list == null)
+            {
+                return;
+            }
 		    ((ProfileAdapter)_list.Adapter).DisposeObjectiveC();
             _list.Adapter = null;
             _list = null;
