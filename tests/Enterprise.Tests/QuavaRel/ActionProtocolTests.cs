@@ -154,6 +154,16 @@ namespace Enterprise.Tests.QuavaRel
             Assert.True(ack.OperationSuccess, ack.ErrorMessage);
             Assert.Equal("1800", ReadChartVariable("PowerLimit", item => ActionProtocolDataParser.GetNumericStringFromResultItem(item)));
 
+            var site = ReadChartVariable("SiteName", item => new VariableObjectType1((VariableObjectType1)item.Result));
+            foreach (string name in new[] { "North ridge", "Caldaza Hill" })
+            {
+                site.SetStringData(name);
+                written = new ResultCallback();
+                protocol.SetVardbRequest(site, "VARDB", written);
+                Assert.True(written.Done.Task.Wait(10000));
+                Assert.Equal(name, ReadChartVariable("SiteName", item => ActionProtocolDataParser.GetStringFromResultItem(item)));
+            }
+
             var power = ReadChartVariable("Power", item => new VariableObjectType1((VariableObjectType1)item.Result));
             power.SetNumericData(1m, true);
             var refused = new ResultCallback();

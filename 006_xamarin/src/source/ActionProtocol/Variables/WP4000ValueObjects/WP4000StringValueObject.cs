@@ -22,7 +22,6 @@ namespace QuavaRel.ActionProtocol.Controller.WP4000ValueObjects
             //UTF-8 to WP4000 string encoding
             List<byte> converted = new List<byte>(Encoding.UTF8.GetBytes(userValue));
             converted.Add(byte.MinValue);
-            converted.Reverse();
             return converted.ToArray();
         }
 
