@@ -179,7 +179,8 @@ namespace QuavaRel.DiagnosticApp.Android {
                                 HideProgressDialog();
                                 ShowLoginDialog(message);
 
-                                _connectionListener.NotConnected();
+                                if (_connectionListener != null)
+                                    _connectionListener.NotConnected();
                                 break;
                             case LoginObjectState.Connecting:
                                 HideLoginDialog();
@@ -188,7 +189,8 @@ namespace QuavaRel.DiagnosticApp.Android {
                             case LoginObjectState.LoggedIn:
                                 HideLoginDialog();
                                 HideProgressDialog();
-                                _connectionListener.Connected();
+                                if (_connectionListener != null)
+                                    _connectionListener.Connected();
                                 break;
 						}
 				    });
