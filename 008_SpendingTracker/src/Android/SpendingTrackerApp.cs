@@ -475,12 +475,12 @@ namespace SpendingTracker {
         void seedDatabase() {
             if (File.Exists(DBBackupPath)) {
                 var readStream = new StreamReader(DBBackupPath).BaseStream;
-                var writeStream = new FileStream(DBPath, FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+                var writeStream = new FileStream(DBPath, FileMode.Create, System.IO.FileAccess.Write);
                 ReadWriteStream(readStream, writeStream);
             }
             else {
                 Stream readStream = Resources.OpenRawResource(Resource.Raw.SpendingTracker);
-                FileStream writeStream = new FileStream(DBPath, FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+                FileStream writeStream = new FileStream(DBPath, FileMode.Create, System.IO.FileAccess.Write);
                 ReadWriteStream(readStream, writeStream);
             }
         }
