@@ -490,6 +490,8 @@ namespace SpendingTracker.ViewModels
 			RaisePropertyChanged(IncomeLabelPropertyName);
 			RaisePropertyChanged(BalanceLabelPropertyName);
 			RaisePropertyChanged(BalancePropertyName);
+			RaisePropertyChanged(CarryOverPropertyName);
+			RaisePropertyChanged(TransferPropertyName);
 			ShowTransactionPrompt = Transactions.Count == 0;
 
 			Messenger.Default.Send(new RefreshHubSignal());
