@@ -377,6 +377,7 @@ namespace SpendingTracker.Managers
                     {
 
                         Utils.logDebug(ex.Message);
+                        this.start(true);
                     }
                     if (cancelled)
                     {
@@ -919,6 +920,7 @@ namespace SpendingTracker.Managers
                 this.syncExistingCancellation = null;
 
                 DropboxManager.dismissHUD();
+                throw;
             }
             finally
             {
@@ -2023,8 +2025,8 @@ namespace SpendingTracker.Managers
         {
             string info = this.readText(this.getOwnInfoPath());
             IList<string> components = info == null ? null : info.Split(new string[] { ":" }, StringSplitOptions.RemoveEmptyEntries);
-            string lastFileName = components == null ? "1" : components[0];
-            string lastIndexName = components == null ? "0" : components[1];
+            string lastFileName = components == null || components.Count < 2 ? "1" : components[0];
+            string lastIndexName = components == null || components.Count < 2 ? "0" : components[1];
             string fileName = this.getNextFileName(lastFileName, lastIndexName);
             string indexName = this.getNextIndexName(lastIndexName);
             this.writeText(this.getOwnInfoPath(), this.getInfoString(string.Format("{0}:{1}", fileName, indexName)));
@@ -2118,11 +2120,11 @@ namespace SpendingTracker.Managers
                     var byteArray = await response.GetContentAsByteArrayAsync();
                     this.writeBytes(this.getSyncFilePath(this.DevicePath, entry.Name), byteArray);
                 }
+                Utils.setOptionValueForKey("download_own_logs", false);
             }
             catch
             {
             }
-            Utils.setOptionValueForKey("download_own_logs", false);
         }
 
         private void _logTransaction(SpendingTracker.Models.Transaction transaction, Dictionary<string, object> originalKeys, LogType action)
