@@ -405,6 +405,10 @@ namespace SpendingTracker.Managers
                 DropboxManager.logProfile(profile, null, DropboxManager.LogType.kLogDelete);
             }
             ProfilesDictionary.Remove(profile.Id);
+            if (defaultProfile?.Id == profile.Id)
+            {
+                defaultProfile = null;
+            }
             StrategyManager.Instance.removeStrategy(profile);
             if (isActiveProfile(profile) || Profiles.Count == 1)
             {
