@@ -215,6 +215,7 @@ namespace SpendingTracker.Managers
 			Strategy allAccounts = readStrategy(null);
 			if(allAccounts == null)
 			{
+				defaultStrategy = DefaultStrategy;
 				allAccounts = new Strategy
 				{
 					ProfileId = null,
@@ -246,6 +247,7 @@ namespace SpendingTracker.Managers
 
 		public Strategy addStrategy(Profile profile)
 		{
+			defaultStrategy = DefaultStrategy;
 			Strategy strategy = new Strategy
 			{
 				ProfileId = profile.Id,
