@@ -208,6 +208,7 @@ namespace SpendingTracker.Managers
 				}
 				catch (Exception ex)
 				{
+					throw;
 				}
 			});
 
