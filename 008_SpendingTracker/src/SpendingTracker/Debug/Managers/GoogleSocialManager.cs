@@ -171,6 +171,10 @@ namespace SpendingTracker.Managers
 					connectionResult = null;
 					googleApiClient.Connect();
 				}
+				else if (resultCode != Android.App.Result.Ok)
+				{
+					signingIn = false;
+				}
 			}
 		}
 	}
