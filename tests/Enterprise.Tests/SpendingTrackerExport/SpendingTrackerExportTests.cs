@@ -154,6 +154,10 @@ namespace Enterprise.Tests.SpendingTrackerExport
             Assert.Matches(@"\(\S+  Clothes  -  \S*12\.00\) Tj", pdf);
             Assert.Matches(@"\(Total  -  \S*12\.00\) Tj", pdf);   // expense negated
             Assert.DoesNotContain("Salary", pdf);
+
+            app.Run("tap export_category", "dialog 2", "tap export");
+            pdf = Encoding.Latin1.GetString(File.ReadAllBytes(Path.Combine(app.Data, "cache", "exports", "SpendingTracker.pdf")));
+            Assert.DoesNotContain("(Total  -", pdf);   // income not negated
         }
     }
 }

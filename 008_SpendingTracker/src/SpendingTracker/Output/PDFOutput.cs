@@ -481,6 +481,7 @@ namespace SpendingTracker.Output
                     properties.Add("pdf missing category", categoryName);
                     Crashes.TrackError(new Exception(), properties);
                 }
+                imageView.SetImageDrawable(null);
             }
             else
             {
@@ -568,6 +569,10 @@ namespace SpendingTracker.Output
                 rowTextView2.Text = transaction.Category.Name;
                 setFontSize(rowTextView2, 130);
             }
+            else
+            {
+                rowTextView2.Text = "";
+            }
             if (hasMultipleAccount)
             {
                 string accountName = transaction.ProfileId != null ? ProfileManager.Instance.getProfile(transaction.ProfileId).Name : ProfileManager.Instance.DefaultProfile.Name;
@@ -590,6 +595,14 @@ namespace SpendingTracker.Output
                 String res = "drawable/" + Utils.iconImageName(transaction.Category.Icon);
                 int imageId = Android.App.Application.Context.Resources.GetIdentifier(res, null, Android.App.Application.Context.PackageName);
                 imageView.SetImageResource(imageId);
+            }
+            else
+            {
+                bool negate = transaction.Amount < -0.001;
+                rowTextView5.Text = negate ? "-" : "";
+                rowTextView6.Text = getFormattedAmount(Math.Abs(transaction.Amount), 625f, 0f, 16f, negate, true, false, 85f);
+                setFontSize(rowTextView6, 80);
+                imageView.SetImageDrawable(null);
             }
             drawView(container, 720, 36, MeasureSpecMode.AtMost);
         }
@@ -616,7 +629,7 @@ namespace SpendingTracker.Output
             double amount = 0;
             if (hasCatFilter)
             {
-                amount = Utils.optionEnabled("negate_expense_pref") ? -transactions.Sum(t => t.Amount) : transactions.Sum(t => t.Amount);
+                amount = Utils.optionEnabled("negate_expense_pref") ? transactions.Sum(t => t.Type == "Expense" ? -t.Amount : t.Amount) : transactions.Sum(t => t.Amount);
             }
             else
             {
