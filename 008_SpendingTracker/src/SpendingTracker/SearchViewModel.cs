@@ -48,6 +48,7 @@ namespace SpendingTracker.ViewModels
         public void search(Filter f)
         {
             Transactions = TransactionManager.Instance.getSearchTransactions(this.SearchString,this.appService);
+            RaisePropertyChanged(SearchViewModel.ShowFiltersPropertyName);
 
             filter(f);
         }
