@@ -45,7 +45,7 @@ namespace SpendingTracker.Services
 		public void showAsync (string desc, AlertType type, uint defaultCommandIndex, bool cancelable, bool goBack,
 													Action cancelAction, params AlertAction[] commands)
 		{
-			SpendingTrackerApp.Instance.CurrentActivity.RunOnUiThread (new Action (() => {
+			SpendingTrackerApp.Instance.CurrentActivity?.RunOnUiThread (new Action (() => {
 				if (SpendingTrackerApp.Instance.CurrentActivity == null) {
 					return;
 				}
