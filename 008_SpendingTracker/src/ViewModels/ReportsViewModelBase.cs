@@ -915,7 +915,7 @@ namespace SpendingTracker.ViewModels
             this.PieColours = null;
             this.ExpensePieColours = null;
             this.refreshTitle();
-            if (isCashFlow())
+            if (!isCashFlow())
             {
                 ShowNextPeriod = !StrategyManager.Instance.hideNextPeriod(StrategyManager.Instance.DateRange);
             }
