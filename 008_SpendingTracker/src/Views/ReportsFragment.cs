@@ -819,6 +819,7 @@ namespace SpendingTracker.Views
             clearSeries();
             refreshCashFlowSeries();
             refreshCategorySeries();
+            legend.addLegendItems(Activity, getCategories(), getPieColours());
         }
 
         public void switchToIncomeBarChartForPdf(Context context)
@@ -1143,13 +1144,16 @@ namespace SpendingTracker.Views
                 {
                     int xPosition = cashFlowChart[0].CalcXPos(i);
 
-                    if (minIndex == -1 || Math.Abs(xPosition - e.Event.RawX) < Math.Abs(minIndex - e.Event.RawX))
+                    if (minIndex == -1 || Math.Abs(xPosition - e.Event.GetX()) < Math.Abs(minIndex - e.Event.GetX()))
                     {
                         minIndex = xPosition;
                         index++;
                     }
                 }
 					
+                if (index == -1)
+                    return;
+
                 // Get details from history
                 TransactionViewModel expense = viewModel.ExpenseHistory[index];
                 TransactionViewModel income = viewModel.IncomeHistory[index];
