@@ -61,7 +61,7 @@ namespace SpendingTracker.Views
         public void SetText(Java.Lang.ICharSequence text, BufferType type)
         {
             base.SetText(text, type);
-            adjustTextSize(text.ToString());
+            adjustTextSize(text?.ToString());
         }
 
         override
