@@ -104,7 +104,7 @@ namespace Enterprise.Tests.QuavaRel
             try
             {
                 // The resolver reports a refusal only for NACK 13; the controller's text comes through.
-                Assert.Equal("Failed: WRONG USER OR PASSWORD", Login());
+                Assert.Equal("Refused: WRONG USER OR PASSWORD", Login());
                 Assert.Equal(ActionProtocolConnectionState.NotConnected, ActionService.Instance.ActionProtocol.CurrentState);
             }
             finally
@@ -154,6 +154,16 @@ namespace Enterprise.Tests.QuavaRel
             Assert.True(ack.OperationSuccess, ack.ErrorMessage);
             Assert.Equal("1800", ReadChartVariable("PowerLimit", item => ActionProtocolDataParser.GetNumericStringFromResultItem(item)));
 
+            var site = ReadChartVariable("SiteName", item => new VariableObjectType1((VariableObjectType1)item.Result));
+            foreach (string name in new[] { "North ridge", "Caldaza Hill" })
+            {
+                site.SetStringData(name);
+                written = new ResultCallback();
+                protocol.SetVardbRequest(site, "VARDB", written);
+                Assert.True(written.Done.Task.Wait(10000));
+                Assert.Equal(name, ReadChartVariable("SiteName", item => ActionProtocolDataParser.GetStringFromResultItem(item)));
+            }
+
             var power = ReadChartVariable("Power", item => new VariableObjectType1((VariableObjectType1)item.Result));
             power.SetNumericData(1m, true);
             var refused = new ResultCallback();
@@ -166,6 +176,19 @@ namespace Enterprise.Tests.QuavaRel
         }
     
         [Fact]
+        public void AControllerClosingTheSession_LogsTheLibrarysClientOut()
+        {
+            var other = global::Controller.ControllerServer.Start(0, 0, 0);
+            var protocol = new ActionProtocolImpl(new NoLog(), false);
+            var login = new LoginCallback();
+            protocol.PlainLogin(global::Controller.ControllerServer.User, global::Controller.ControllerServer.Password, "127.0.0.1", other.ActionPort, login);
+            Assert.True(login.Result.Task.Wait(15000));
+            Assert.Equal("OK", login.Result.Task.Result);
+            other.Dispose();
+            QuavaRelFixture.WaitFor(() => protocol.CurrentState == ActionProtocolConnectionState.NotConnected, "the lost session", 4000);
+        }
+
+        [Fact]
         public void ChallengeLogin_AndTheVariableNamespaceList_OfTheLibrary()
         {
             // Library API without a screen: its own protocol object, as a client of the library would use it.
@@ -174,7 +197,7 @@ namespace Enterprise.Tests.QuavaRel
             var refused = new LoginCallback();
             protocol.Login(global::Controller.ControllerServer.User, "nope", "127.0.0.1", port, 0x0123, 4711u, refused);
             Assert.True(refused.Result.Task.Wait(15000));
-            Assert.Equal("Failed: WRONG PASSWORD", refused.Result.Task.Result);  // NACK 13 to the MD5 challenge response
+            Assert.Equal("Refused: WRONG PASSWORD", refused.Result.Task.Result);  // NACK 13 to the MD5 challenge response
             System.Threading.Thread.Sleep(300);
 
             var accepted = new LoginCallback();
