@@ -1,4 +1,4 @@
-// The Device (the phone stand-in): starts an app on the Mono.Android host, runs the console commands of PLAN.md on its
+// The Device (the phone stand-in): starts an app on the Mono.Android host, runs the console commands of the README on its
 // UI thread, waits until the app is idle (UI queue empty, no HTTP request in flight) and prints the screen.
 using System;
 using System.Diagnostics;

@@ -1,5 +1,5 @@
 // `Device APP [--server URL] [--data DIR] [--reset]`: starts APP (a known name such as hc24, or the path of an app
-// assembly) and reads commands from standard input, printing the screen after each (see PLAN.md).
+// assembly) and reads commands from standard input, printing the screen after each (see README).
 using System;
 using System.IO;
 

@@ -1,4 +1,4 @@
-// The Device's screen print (PLAN.md): the activity's title (and its action bar menu), then each visible view indented
+// The Device's screen print (README): the activity's title (and its action bar menu), then each visible view indented
 // as `Type id "text"` (value, [x] checked state, list rows), then the open dialog, then interstitial ads shown, toasts and
 // intents sent outside the app since the last print. Layout containers without an id are not printed; their children are.
 using System.Linq;

@@ -15,7 +15,8 @@ using Xunit;
 namespace Enterprise.Tests.HC24App
 {
     /// <summary>
-    /// HC24 on the Device, started from SplashView against HC24Server: one test per job of the first Android issue.
+    /// HC24 on the Device, started from SplashView against HC24Server: one test per job of the start, login, drawer,
+    /// dashboard, settings and about screens.
     /// </summary>
     [Collection("HC24")]
     public class HC24AppTests

@@ -9,7 +9,7 @@ using Xunit;
 namespace Enterprise.Tests.HC24App
 {
     /// <summary>
-    /// HC24 on the Device against HC24Server, the jobs of the second Android issue: reports, find cow, cow card,
+    /// HC24 on the Device against HC24Server, one test per job of the reports, find cow, cow card,
     /// cow events and utilities, notes, group card, milk, charts, push.
     /// </summary>
     [Collection("HC24")]

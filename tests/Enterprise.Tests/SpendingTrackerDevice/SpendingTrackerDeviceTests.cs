@@ -6,7 +6,7 @@ namespace Enterprise.Tests.SpendingTrackerDevice
 {
     /// <summary>
     /// Spending Tracker on the Device, started as a phone starts it (SpendingTrackerApp, then TabActivity), on a new data
-    /// folder: one test per job of the issue.
+    /// folder: one test per job of the summary, transaction and time period screens.
     /// </summary>
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerDeviceTests

@@ -9,7 +9,7 @@ namespace Enterprise.Tests.SpendingTrackerRepeat
 {
     /// <summary>
     /// Spending Tracker on the Device from its start (SpendingTrackerApp, then TabActivity): repeating transactions and
-    /// transfers between accounts (issue 11, jobs 3 and 4).
+    /// transfers between accounts.
     /// </summary>
     [Collection(Enterprise.Tests.SpendingTracker.TestApp.Collection)]
     public class SpendingTrackerRepeatTests
