@@ -335,7 +335,7 @@ namespace SpendingTracker.Views
                         }
                         transaction = transaction.Clone();
 
-                        if(transaction.Id >= 99999999)
+                        if(transaction.Id >= TransactionManager.CARRY_TEMP_ID)
                         {
                             transaction.Id = 0;
                         }

@@ -87,8 +87,8 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Action
             {
                 return;
             }
-            int port = 8081;
-            if (!int.TryParse(profile.ActionPort, out port)) port = 8081;
+            int port = Defines.DEFAULT_ACTION_PROTOCOL_PORT;
+            if (!int.TryParse(profile.ActionPort, out port)) port = Defines.DEFAULT_ACTION_PROTOCOL_PORT;
 
             ActionProtocol.PlainLogin(
                 profile.ActionLogin ?? String.Empty,

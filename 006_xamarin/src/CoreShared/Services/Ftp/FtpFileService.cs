@@ -11,6 +11,7 @@ using QuavaRel.DiagnosticApp.Core.Singletons;
 using QuavaRel.DiagnosticApp.Core.Services.Ftp.Extensions;
 using QuavaRel.StandardLib.Utils;
 using QuavaRel.DiagnosticApp.CoreShared.Translation;
+using QuavaRel.DiagnosticApp.CoreShared;
 using QuavaRel.DiagnosticApp.CoreShared.Utils;
 
 namespace QuavaRel.DiagnosticApp.Core.Services.Ftp
@@ -131,7 +132,7 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Ftp
             int newPort;
             if (!int.TryParse(port, out newPort))
             {
-                newPort = 21;
+                newPort = Defines.DEFAULT_FTP_PORT;
             }
             connection.Port = newPort;
             connection.UserName = name;

@@ -60,7 +60,7 @@ namespace QuavaRel.DiagnosticApp.Core.Services.Menu
 
             if (!int.TryParse(profile.MenuPort, out int port))
             {
-                port = 8080;
+                port = Defines.DEFAULT_MENU_PORT;
             }
 
             Applet[panelID].LogInAccount(
