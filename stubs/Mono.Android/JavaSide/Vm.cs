@@ -268,7 +268,7 @@ namespace JavaSide
 			var t = JavaClass (cls);
 			if (t.IsEnum)
 				return Enum.Parse (t, name);
-			return (object) t.GetField (name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)?.GetValue (null)
+			return t.GetField (name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)?.GetValue (null)
 				?? t.GetProperty (name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).GetValue (null);
 		}
 
