@@ -15,7 +15,7 @@ namespace QuavaRel.DiagnosticApp.Android
         public override Dialog OnCreateDialog(global::Android.OS.Bundle savedInstanceState)
         {
             AlertDialog.Builder builder = new AlertDialog.Builder(Activity);
-            builder.SetMessage(IntExtensions.GetResourceString(2131165254));
+            builder.SetMessage(IntExtensions.GetResourceString(Resource.String.LoadingOperation));
             // Create the AlertDialog object and return it
             return builder.Create();
         }

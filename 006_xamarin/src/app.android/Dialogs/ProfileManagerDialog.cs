@@ -183,14 +183,14 @@ namespace QuavaRel.DiagnosticApp.Android
         private void MakeToast()
         {
             StringBuilder b = new StringBuilder();
-            b.Append(2131165242.GetResourceString()).Append(" \"").Append(_profileForEditing.ProfileName).Append("\" ");
+            b.Append(Resource.String.Profile.GetResourceString()).Append(" \"").Append(_profileForEditing.ProfileName).Append("\" ");
             switch (TypeOfDialog)
             {
                 case ProfileManager.ProfileEditingType.Add:
-                    b.Append(2131165244.GetResourceString());
+                    b.Append(Resource.String.Added.GetResourceString());
                     break;
                 case ProfileManager.ProfileEditingType.Edit:
-                    b.Append(2131165245.GetResourceString());
+                    b.Append(Resource.String.Updated.GetResourceString());
                     break;
             }
             Toast.MakeText(AppContext.GetApplicationContext, b.ToString(), ToastLength.Long).Show();

@@ -61,7 +61,7 @@ namespace QuavaRel.DiagnosticApp.Android
 
         void InitControls(View view)
         {
-            _listView = view.FindViewById<ListView>(2131296361);
+            _listView = view.FindViewById<ListView>(Resource.Id.profilefragment_list);
             _btnAdd = view.FindViewById<ImageButton>(Resource.Id.btnAdd);
             _btnCopy = view.FindViewById<ImageButton>(Resource.Id.btnCopy);
             _btnDelete = view.FindViewById<ImageButton>(Resource.Id.btnDelete);
@@ -81,31 +81,31 @@ namespace QuavaRel.DiagnosticApp.Android
 
         private void _listView_ChildViewRemoved(object sender, ViewGroup.ChildViewRemovedEventArgs e)
         {
-            if(e.Child.Id == 2131296368)
+            if(e.Child.Id == Resource.Id.profileroweditview)
             {
-                var z = (ImageButton)e.Child.FindViewById(2131296369);
-                z.Click -= EditClick;
+                var editButton = (ImageButton)e.Child.FindViewById(Resource.Id.profilerow_edit);
+                editButton.Click -= EditClick;
             }
         }
 
         private void _listView_ChildViewAdded(object sender, ViewGroup.ChildViewAddedEventArgs e)
         {
-            if (e.Child.Id == 2131296368)
+            if (e.Child.Id == Resource.Id.profileroweditview)
             {
-                var z = (ImageButton)e.Child.FindViewById(2131296369);
-                z.Click += EditClick;
+                var editButton = (ImageButton)e.Child.FindViewById(Resource.Id.profilerow_edit);
+                editButton.Click += EditClick;
             }
         }
 
-        void ItemClick(object ob, AdapterView.ItemClickEventArgs handler)
+        void ItemClick(object ob, AdapterView.ItemClickEventArgs e)
         {
-            if(handler.Position == 0)
+            if(e.Position == 0)
             {
                 ProfileManager.Instance.SetNonProfileMode();
             }
             else
             {
-                ProfileManager.Instance.SetActiveProfile(ProfileManager.Instance.CurrentProfileList[handler.Position - 1].ID);
+                ProfileManager.Instance.SetActiveProfile(ProfileManager.Instance.CurrentProfileList[e.Position - 1].ID);
             }
 
             ((ProfileAdapter)_listView.Adapter).NotifyDataSetChanged();
@@ -169,8 +169,8 @@ namespace QuavaRel.DiagnosticApp.Android
         private void MakeDeleteToast()
         {
             StringBuilder b = new StringBuilder();
-            b.Append(2131165242.GetResourceString()).Append(" \"").Append(ProfileManager.Instance.ActiveProfile.ProfileName).Append("\" ");
-            b.Append(2131165246.GetResourceString());
+            b.Append(Resource.String.Profile.GetResourceString()).Append(" \"").Append(ProfileManager.Instance.ActiveProfile.ProfileName).Append("\" ");
+            b.Append(Resource.String.Deleted.GetResourceString());
             Toast.MakeText(AppContext.GetApplicationContext, b.ToString(), ToastLength.Long).Show();
         }
 
