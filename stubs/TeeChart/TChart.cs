@@ -121,8 +121,3 @@ namespace Steema.TeeChart.Tools
 {
 	public abstract partial class Tool { }
 }
-
-namespace Com.TeeChart.Chart.Tools
-{
-	public abstract partial class Tool { }
-}

@@ -12,7 +12,7 @@ using QuavaRel.DiagnosticApp.Core.ProfileManagers;
 using QuavaRel.DiagnosticApp.CoreShared.Singletons;
 using QuavaRel.DiagnosticApp.Core.Singletons;
 using QuavaRel.DiagnosticApp.Core.Interface;
-using Com.TeeChart.Chart.Tools;
+using Steema.TeeChart.Tools;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using QuavaRel.DiagnosticApp.CoreAndroidShared;

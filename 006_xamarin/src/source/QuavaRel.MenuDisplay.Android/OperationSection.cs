@@ -1,6 +1,6 @@
 using System;
 
-using Com.TeeChart.Chart.Tools;
+using Steema.TeeChart.Tools;
 
 using Android.App;
 using Android.Content;
