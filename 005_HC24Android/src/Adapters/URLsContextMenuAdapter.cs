@@ -26,13 +26,13 @@ namespace HC24Android
 			{
 				LayoutInflater = (LayoutInflater)ParentActivity.GetSystemService(Android.App.Activity.LayoutInflaterService);
 				view = LayoutInflater.Inflate(Resource.Layout.URLsContextMenuAdapterItem, null);
-				var title = view.FindViewById<TextView>(Resource.Id.urlItemText);
-				title.Text = Items[position].Description;
-				title.SetTypeface(TypefaceFactory.GetInstance().GuardianSansRegular, Android.Graphics.TypefaceStyle.Normal);
-				if (Items[position] == LocalSettings.SelectedUrlType)
-				{
-					title.SetTypeface(TypefaceFactory.GetInstance().GuardianSansSemiBold, Android.Graphics.TypefaceStyle.Normal);
-				}
+			}
+			var title = view.FindViewById<TextView>(Resource.Id.urlItemText);
+			title.Text = Items[position].Description;
+			title.SetTypeface(TypefaceFactory.GetInstance().GuardianSansRegular, Android.Graphics.TypefaceStyle.Normal);
+			if (Items[position] == LocalSettings.SelectedUrlType)
+			{
+				title.SetTypeface(TypefaceFactory.GetInstance().GuardianSansSemiBold, Android.Graphics.TypefaceStyle.Normal);
 			}
 			return view;
 		}

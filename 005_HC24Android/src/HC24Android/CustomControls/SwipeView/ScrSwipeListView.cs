@@ -39,16 +39,18 @@ namespace HC24Android.CustomControls.SwipeView
                 case MotionEventActions.Down:
                     _downX = e.GetX();
                     _downPosition = PointToPosition((int)e.GetX(), (int)e.GetY());
-                    return true;
+                    break;
                 case MotionEventActions.Up:
                     var position = _downPosition;
                     _downPosition = -1;
                     if (SwipeMode == 3 || position < 0)
-                        return false;
+                        break;
                     if (_downX - e.GetX() >= MinSwipeDistance)
                         Open(position);
                     else if (e.GetX() - _downX >= MinSwipeDistance)
                         closeAnimate(position);
+                    else
+                        break;
                     return true;
             }
             return base.OnTouchEvent(e);
@@ -67,13 +69,13 @@ namespace HC24Android.CustomControls.SwipeView
 
         private void Open(int position)
         {
-            SetOpened(GetChildAt(position), true);
+            SetOpened(GetChildAt(position - FirstVisiblePosition), true);
             ItemOpened?.Invoke(this, new SwipeListViewOpenedEventArgs(position, true));
         }
 
         public void closeAnimate(int position)
         {
-            SetOpened(GetChildAt(position), false);
+            SetOpened(GetChildAt(position - FirstVisiblePosition), false);
         }
 
         public void closeOpenedItems()
