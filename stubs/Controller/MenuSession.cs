@@ -14,7 +14,7 @@ namespace Controller
     {
         public const int PageLines = 11;
         private const int PageUp = 0xFEFE, PageDown = 0xFEFF, LineUp = 0xFEFC, LineDown = 0xFEFD, Home = 0;
-        private static readonly int[] LogOutCodes = { 5555 };
+        private static readonly int[] LogOutCodes = { 0xF002 };
 
         // WP4000 value type -> menu value type
         private static readonly Dictionary<byte, byte> MenuTypes = new Dictionary<byte, byte>

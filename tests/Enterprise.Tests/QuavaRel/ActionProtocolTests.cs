@@ -216,6 +216,11 @@ namespace Enterprise.Tests.QuavaRel
             Assert.Equal(2, all.Done.Task.Result.Count);
             Assert.Equal(12, Names(all.Done.Task.Result).Length);
             Assert.Contains("TurbineName", Names(all.Done.Task.Result));
+
+            var values = new ResultCallback();  // a null name is not asked for, and the request still ends
+            protocol.GetVarDbRequest(new[] { "GridFrequency", null }, values);
+            Assert.True(values.Done.Task.Wait(10000));
+            Assert.Single(values.Done.Task.Result);
             protocol.LogOut();
         }
 

@@ -90,6 +90,38 @@ namespace Enterprise.Tests.QuavaRel
             }
         }
 
+        private class NoScreen : global::QuavaRel.DiagnosticApp.Android.IStateChanged
+        {
+            public void StateChanged(global::QuavaRel.DiagnosticApp.Android.LoginObjectState newState, bool relogin, string message) { }
+        }
+
+        [Fact]
+        public void APanelOpenedWhileTheFirstIsLoggingIn_IsLoggedInToo()
+        {
+            var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);  // takes the connection, never answers
+            silent.Start();
+            Profile slow = _fixture.Turbine.CopyNotNonProfile();
+            slow.ProfileName = "silent controller";
+            slow.MenuPort = ((System.Net.IPEndPoint)silent.LocalEndpoint).Port.ToString();
+            Assert.Null(ProfileManager.Instance.AddProfile(slow));
+            ProfileManager.Instance.SetActiveProfile(ProfileManager.Instance.CurrentProfileList.Find(p => p.ProfileName == slow.ProfileName).ID);
+            var login = new global::QuavaRel.DiagnosticApp.Android.MenuLoginObject(new NoScreen());
+            try
+            {
+                login.Login(false);
+                Assert.Equal(global::QuavaRel.DiagnosticApp.Android.LoginObjectState.Connecting, login.State);
+                login.SetConnectionsNumber(2, true);
+                QuavaRelFixture.WaitFor(() => Model(1).State != DataModel.PanelState.Disconnected, "the second panel's login");
+            }
+            finally
+            {
+                login.Logout();
+                silent.Stop();
+                ProfileManager.Instance.DeleteProfile(ProfileManager.Instance.ActiveProfile.ID);
+                _fixture.Activate();
+            }
+        }
+
         [Fact]
         public void ValueEdit_InOnePanel_IsShownInTheOtherPanel_AndARefusalOfTheControllerIsReported()
         {

@@ -13,7 +13,7 @@ namespace QuavaRel.ActionProtocol.BL.RequestItems
             if (names == null)
                 throw new System.NullReferenceException();
             Names = names;
-            _nameNumber = names.Length;
+            _nameNumber = Array.FindAll(names, name => name != null).Length;
         }
 
         // variableNames

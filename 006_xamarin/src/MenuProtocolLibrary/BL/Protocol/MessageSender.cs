@@ -92,7 +92,7 @@ namespace QuavaRel.MenuProtocol.BL.Protocol
         public void LogOut()
         {
             _writer.WriteUInt8(ProtocolConstants.ProtLinkButtonAcivated);
-            _writer.WriteSInt16((short)LogOutCode);
+            _writer.WriteSInt16((short)ProtocolConstants.LogOutCode);
             _writer.WriteUInt8(ProtocolConstants.MenuLink);
             _writer.Flush();
         }

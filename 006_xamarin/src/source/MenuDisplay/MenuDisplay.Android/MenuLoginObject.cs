@@ -96,12 +96,15 @@ namespace QuavaRel.DiagnosticApp.Android {
             for (int i = number; i < MenuService.MaxPanelNumber; i++)
                 MenuService.Instance.LogOut(i);
 
-            // A panel opened while logged in gets its own session
-            if (number > old && State == LoginObjectState.LoggedIn)
+            // A panel opened while logged in or logging in gets its own session
+            if (number > old && State != LoginObjectState.Disconnected)
             {
                 UpdateState(LoginObjectState.Connecting, false);
                 LoginPanels();
             }
+            // A closed panel that was still logging in leaves the state to the open ones
+            else if (number < old && State == LoginObjectState.Connecting)
+                UpdateState(sendCallback);
         }
 
         public void UpdateState(bool sendCallback)

@@ -34,9 +34,9 @@ namespace QuavaRel.ActionProtocol.Protocol.MessagePackets
             builder.WriteStringUTF(DestinationObject);
             builder.WriteByte((byte)_arguments.Count);
             int l = 0;
-            ByteBuffer buffer = new ByteBuffer();
             foreach (ClientCommandRequestArgument arg in _arguments)
             {
+                ByteBuffer buffer = new ByteBuffer();
                 arg.GetBytes(builder);
                 arg.GetBytes(buffer);
                 l += buffer.Length;
