@@ -150,7 +150,14 @@ namespace SpendingTracker.ViewModels
                     }
                     else if (entry.IsFolder && entry.Name.StartsWith("Auto-"))
                     {
-                        backups.AddRange((await dropboxClient.Files.ListFolderAsync(entry.PathDisplay)).Entries.Where(f => f.IsFile));
+                        try
+                        {
+                            backups.AddRange((await dropboxClient.Files.ListFolderAsync(entry.PathDisplay)).Entries.Where(f => f.IsFile));
+                        }
+                        catch (Exception e)
+                        {
+                            Utils.logDebug("No backups in " + entry.PathDisplay + ": " + e.Message);
+                        }
                     }
                 }
             }
@@ -182,7 +189,10 @@ namespace SpendingTracker.ViewModels
                     }
                     Busy = true;
                     string timestamp = string.Format(CultureInfo.InvariantCulture, "{0:dd-MMM-yyyy HH:mm:ss}", DateTime.Now);
-                    await createBackup(timestamp);
+                    if (!await createBackup(timestamp))
+                    {
+                        alertService.showAsync("The backup could not be created. Please check your internet connection and try again.", AlertType.Error);
+                    }
                     await refreshBackups();
                 }));
             }
@@ -234,12 +244,23 @@ namespace SpendingTracker.ViewModels
             TransactionManager.Instance.deleteCachedCarrys();
             STDatabase.unloadDatabase();
 
-            using (IDownloadResponse<FileMetadata> response = await dropboxClient.Files.DownloadAsync(file.PathDisplay))
+            bool downloadFailed = false;
+            try
             {
-                File.WriteAllBytes(SpendingTrackerApp.DBPath, await response.GetContentAsByteArrayAsync());
+                using (IDownloadResponse<FileMetadata> response = await dropboxClient.Files.DownloadAsync(file.PathDisplay))
+                {
+                    File.WriteAllBytes(SpendingTrackerApp.DBPath, await response.GetContentAsByteArrayAsync());
+                }
+            }
+            catch (Exception e)
+            {
+                // the saved copy comes back
+                Utils.logDebug("Backup download failed: " + e.Message);
+                File.Copy(SpendingTrackerApp.DBBackupPath, SpendingTrackerApp.DBPath, true);
+                downloadFailed = true;
             }
 
-            bool failed = await appService.switchDatabase(getSource(file.PathDisplay), file.AsFile.ServerModified.ToLocalTime());
+            bool failed = await appService.switchDatabase(getSource(file.PathDisplay), file.AsFile.ServerModified.ToLocalTime()) || downloadFailed;
 
             SelectionCommand.Execute(new List<object>());
 

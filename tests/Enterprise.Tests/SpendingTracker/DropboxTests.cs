@@ -81,7 +81,7 @@ namespace Enterprise.Tests.SpendingTracker
         }
 
         [Fact]
-        public async Task RestoreOfAMissingBackupIsRefused()
+        public async Task RestoreOfAMissingBackupIsRefused_AndAFailedBackupIsReported()
         {
             BackupsViewModel vm = await linked();
             Assert.True(await vm.createBackup("old"));
@@ -94,6 +94,10 @@ namespace Enterprise.Tests.SpendingTracker
             vm.RestoreCommand.Execute(null);
             await until(() => alerts.Shown.Any(m => m.StartsWith("Backup file cannot be found")));
             Assert.False(File.Exists(SpendingTrackerApp.DBBackupPath));
+
+            await Utils.removeDropboxToken();  // the link is gone while the screen is open
+            vm.CreateCommand.Execute(null);
+            await until(() => alerts.Shown.Contains("The backup could not be created. Please check your internet connection and try again."));
         }
 
         static void runBackupWorker()
